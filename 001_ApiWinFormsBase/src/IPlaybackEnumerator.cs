@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+	/// <summary>
+	/// MoveNext returns a one-byte bool; call it before reading the current ID and pointer.
+	/// </summary>
+	unsafe interface IPlaybackEnumerator
+	{
+		[return:MarshalAs(UnmanagedType.U1)]
+		bool MoveNext();
+		uint GetPlaybackId();
+		CqxAVPlayback * GetPlaybackPtr();
+	} // IPlaybackEnumerator
