@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using WinFormEx;
+using Xunit;
+
+namespace WinFormEx.Tests
+{
+    public class MultiByteTextBoxConverterTests
+    {
+        class TypingTextBox : TextBox
+        {
+            public char Type(char c)
+            {
+                var e = new KeyPressEventArgs(c);
+                OnKeyPress(e);
+                return e.KeyChar;
+            }
+        }
+
+        [Fact]
+        public void TextBoxAddedAfterRegisterIsConvertedToTheAnsiCodePage()
+        {
+            using (var form = new Panel())
+            {
+                var inner = new Panel();
+                form.Controls.Add(inner);
+                VelverioMultiByteTextBoxConverter.Register(form);
+                var box = new TypingTextBox();
+                inner.Controls.Add(box);
+                Assert.Equal('A', box.Type('A'));
+                // Only the low byte is kept: U+0141 becomes 0x41.
+                Assert.Equal('A', box.Type('\u0141'));
+            }
+        }
+    }
+}
