@@ -34,6 +34,131 @@ public partial class KeypadTcpListsner : IKeypadTcpListsnerCallbacks, IDisposabl
     public virtual void RequestClearTextFromMonitor(uint nMonitorId, uint nQuadrant)
     {
     }
+	unsafe public KeypadTcpListsner(void *pControl, [MarshalAs(UnmanagedType.U1)] bool bDisplayKeypress)
+	{
+		m_pControl = pControl;
+		m_bDisplayKeypress = bDisplayKeypress ? 1 : 0;
+		m_socketsList = new List<KeypadTcpSocket>();
+		m_syncEvent = new AutoResetEvent(false);
+		m_threadEvent = new AutoResetEvent(false);
+	}
+	/// <summary>
+	/// Listens for keypads on the given local address and port (a setting of the host).
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public bool Start(IPAddress localAddress, int nPort)
+	{
+		if (m_bRunning)
+		{
+			return true;
+		}
+		try
+		{
+			m_tcpListener = new TcpListener(localAddress, nPort);
+			m_tcpListener.Start();
+		}
+		catch (Exception ex)
+		{
+			Module1.ODS_BASIC(1u, "KeypadTcpListsner::Start: Exception: " + ex.Message + "\n", 0, 0u, 0, 0);
+			return false;
+		}
+		m_bRunning = true;
+		m_listeningThread = new Thread(ListeningThread);
+		m_listeningThread.IsBackground = true;
+		m_listeningThread.Start();
+		// The thread signals m_threadEvent once it runs.
+		m_threadEvent.WaitOne(10000);
+		return true;
+	}
+	public void Stop()
+	{
+		if (!m_bRunning)
+		{
+			return;
+		}
+		m_bRunning = false;
+		// The thread signals m_syncEvent when it leaves its loop.
+		m_syncEvent.WaitOne(10000);
+		m_tcpListener.Stop();
+		if (!Monitor.TryEnter(m_socketsList, 10000))
+		{
+			Module1.ODS_BASIC(1u, "KeypadTcpListsner::Stop: Waited too much time to get lock for m_socketsList\n", 0, 0u, 0, 0);
+			return;
+		}
+		foreach (KeypadTcpSocket pKeypadTcpSocket in m_socketsList.ToArray())
+		{
+			RemoveExistingSocket(pKeypadTcpSocket.Socket);
+		}
+		Monitor.Exit(m_socketsList);
+	}
+	private void ListeningThread()
+	{
+		m_threadEvent.Set();
+		while (m_bRunning)
+		{
+			List<Socket> readList = new List<Socket>();
+			readList.Add(m_tcpListener.Server);
+			if (Monitor.TryEnter(m_socketsList, 10000))
+			{
+				foreach (KeypadTcpSocket pKeypadTcpSocket in m_socketsList)
+				{
+					readList.Add(pKeypadTcpSocket.Socket);
+				}
+				Monitor.Exit(m_socketsList);
+			}
+			try
+			{
+				Socket.Select(readList, null, null, 200000);
+			}
+			catch (Exception ex)
+			{
+				Module1.ODS_BASIC(1u, "KeypadTcpListsner::ListeningThread: Select threw - " + ex.Message + "\n", 0, 0u, 0, 0);
+				continue;
+			}
+			foreach (Socket pSocket in readList)
+			{
+				if (pSocket == m_tcpListener.Server)
+				{
+					AcceptNewSocket();
+				}
+				else
+				{
+					HandleSocketEvent(pSocket);
+				}
+			}
+		}
+		m_syncEvent.Set();
+	}
+	/// <summary>
+	/// Closes the keypad's connection, drops it from m_socketsList and raises SocketDisconnected with its IP.
+	/// </summary>
+	unsafe private void RemoveExistingSocket(Socket socket)
+	{
+		if (!Monitor.TryEnter(m_socketsList, 10000))
+		{
+			Module1.ODS_BASIC(1u, "KeypadTcpListsner::RemoveExistingSocket: Waited too much time to get lock for m_socketsList\n", 0, 0u, 0, 0);
+			return;
+		}
+		KeypadTcpSocket pKeypadTcpSocket = FindKeypadTcpSocket(socket);
+		if (pKeypadTcpSocket != null)
+		{
+			m_socketsList.Remove(pKeypadTcpSocket);
+			pKeypadTcpSocket.SocketDisconnected -= new EventHandler(OnSocketDisconnected);
+			socket.Close();
+			pKeypadTcpSocket.Dispose();
+			IntPtr pSocketIP = Marshal.StringToHGlobalAnsi(pKeypadTcpSocket.IP);
+			SocketChangedEventHandler socketDisconnected = SocketDisconnected;
+			if (socketDisconnected != null)
+			{
+				socketDisconnected(m_pControl, (sbyte*)pSocketIP.ToPointer());
+			}
+			Marshal.FreeHGlobal(pSocketIP);
+		}
+		Monitor.Exit(m_socketsList);
+	}
+	public virtual void RequestPerformPtzAction(uint nMonitorId, uint nRectangle, e_QS_PtzCommand ePtzCommand, uint nParam1, uint nParam2)
+	{
+	}
 	/// <summary>
 	/// Logs the keypress only when m_bDisplayKeypress is nonzero. For example, command "K5" at
 	/// 14:03:07.250 becomes "02:03:07.250:K5", because "hh" is a 12-hour clock.

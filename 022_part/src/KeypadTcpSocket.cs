@@ -115,6 +115,11 @@ public partial class KeypadTcpSocket : IDisposable {
         }
     }
     
+    public KeypadTcpSocket(IKeypadTcpListsnerCallbacks keypadTcpListsnerCallbacks) {
+        m_keypadTcpListsnerCallbacks = keypadTcpListsnerCallbacks;
+        m_sXmlBuffer = string.Empty;
+    }
+    
     // Initialization
     protected virtual void Dispose(bool disposing) {
         if (disposing) {
@@ -199,6 +204,40 @@ public partial class KeypadTcpSocket : IDisposable {
             }
             nIndex = m_sXmlBuffer.IndexOf(sEndTag);
         }
+    }
+    
+    /// <summary>
+    /// Handles one <Control_Lorravel> message. Its child element names the message type and carries the
+    /// keypad's Sequence number (echoed in status updates) and its Vmc flag (status then names the monitor).
+    /// </summary>
+    unsafe private void ParseXml(string sXml) {
+        XmlDocument document = new XmlDocument();
+        document.LoadXml(sXml);
+        XmlElement messageNode = document.DocumentElement.FirstChild as XmlElement;
+        if (messageNode == null || messageNode.Name != "PtzCommand") {
+            Module1.ODS_BASIC(1u, String.Concat("KeypadTcpSocket::ParseXml: Unknown message - ", sXml, "\n"), 0, 0, 0, null);
+            return;
+        }
+        if (messageNode.HasAttribute("Sequence")) {
+            m_nLastSequence = Convert.ToInt32(messageNode.GetAttribute("Sequence"));
+        }
+        if (messageNode.HasAttribute("Vmc")) {
+            m_bVmc = XmlConvert.ToBoolean(messageNode.GetAttribute("Vmc"));
+        }
+        ParsePtzCommand(messageNode.OuterXml);
+    }
+    
+    /// <summary>
+    /// Keeps the host's current monitor, rectangle and camera (the target of PTZ requests) and sends them
+    /// and the display mode to the keypad.
+    /// </summary>
+    public void UpdateCurrentState(uint nMonitor, uint nRectangle, uint nCamera, bool bIsLocalMonitorMode) {
+        m_nMonitor = nMonitor;
+        m_nRectangle = nRectangle;
+        m_nCamera = nCamera;
+        m_bIsLocalDisplayMode = bIsLocalMonitorMode;
+        SendStatusUpdate();
+        SendDisplayModeStatusUpdate();
     }
     
     unsafe void ParsePtzCommand(string sXml) {
