@@ -207,7 +207,7 @@ public partial class KeypadTcpSocket : IDisposable {
     }
     
     /// <summary>
-    /// Handles one <Control_Lorravel> message. Its child element names the message type and carries the
+    /// Handles one Control_Lorravel message. Its child element names the message type and carries the
     /// keypad's Sequence number (echoed in status updates) and its Vmc flag (status then names the monitor).
     /// </summary>
     unsafe private void ParseXml(string sXml) {
