@@ -1,0 +1,9 @@
+namespace TestApplication
+{
+    class ListOfSitesRequest : BaseRequest
+    {
+        public ListOfSitesRequest(): base(
+            "list-sites",
+            "Request list of sites.\nParameters: none.") { }
+    }
+}
