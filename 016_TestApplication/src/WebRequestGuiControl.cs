@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace TestApplication
 {
-    // A button that sends the request, a box for its parameters (separated by ';') and a label with the result.
+    // A button that sends the request, a box for its parameters (separated by '|') and a label with the result.
     // The reply itself goes to the console.
     class WebRequestGuiControl<T> : AbstractWebRequestGuiControl where T : BaseRequest, new()
     {
@@ -44,13 +44,13 @@ namespace TestApplication
             m_textParams = new TextBox();
             m_textParams.Location = new Point(205, 2);
             m_textParams.Size = new Size(400, 25);
-            m_textParams.Text = Params == null ? "" : String.Join(";", Params);
+            m_textParams.Text = Params == null ? "" : String.Join("|", Params);
             m_labelResult = new Label();
             m_labelResult.Location = new Point(610, 5);
             m_labelResult.Size = new Size(300, 20);
             m_tooltipHelp = new ToolTip();
             m_tooltipHelp.SetToolTip(button, m_Request.Help);
-            m_tooltipHelp.SetToolTip(m_textParams, "Parameters, separated by ';'");
+            m_tooltipHelp.SetToolTip(m_textParams, "Parameters, separated by '|'");
             Controls.AddRange(new Control[] { button, m_textParams, m_labelResult });
             Size = new Size(910, 27);
         }
@@ -66,7 +66,7 @@ namespace TestApplication
 
         protected void but_Click(object sender, EventArgs e)
         {
-            string[] url_params = m_textParams.Text.Length == 0 ? null : m_textParams.Text.Split(';');
+            string[] url_params = m_textParams.Text.Length == 0 ? null : m_textParams.Text.Split('|');
             BasePollRequest poll = m_Request as BasePollRequest;
             if (poll != null && poll.IsPolling)
                 StopActivity(false);

@@ -41,7 +41,7 @@ namespace WebApiStub
         public WebApiServer(int port, string dataFile = null)
         {
             Port = port;
-            m_Data = XElement.Load(dataFile ?? Path.Combine(Path.GetDirectoryName(typeof(WebApiServer).Assembly.Location), "WebApiData.xml"));
+            m_Data = XElement.Load(dataFile ?? Path.Combine(Path.GetDirectoryName(new Uri(typeof(WebApiServer).Assembly.CodeBase).LocalPath), "WebApiData.xml"));
             m_Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
