@@ -62,10 +62,12 @@ namespace TestApplication
                 return null;
             if (m_bEscapeParams && url_params != null)
                 m_UrlRequest = String.Format(m_Url, Array.ConvertAll(url_params, p => Uri.EscapeDataString(p ?? "")));
-            SessionContext context = GlobalSessionContext ?? new SessionContext();
-            if (session_id == null)
+            SessionContext context = GlobalSessionContext;
+            if (session_id == null && context != null)
                 session_id = context.SessionID;
-            Uri uri = new Uri(String.Format("{0}://{1}/{2}", context.SecureConnection ? "https" : "http", context.NucleusIP ?? "localhost", m_UrlRequest));
+            bool bSecure = context != null && context.SecureConnection;
+            string host = context != null && context.NucleusIP != null ? context.NucleusIP : "localhost";
+            Uri uri = new Uri(String.Format("{0}://{1}/{2}", bSecure ? "https" : "http", host, m_UrlRequest));
             TestConsole.Write(String.Format("{0} {1}", m_Type == RequestType.Post ? "POST" : "GET", uri), TestConsole.StringType.eDefault);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = m_Type == RequestType.Post ? "POST" : "GET";
