@@ -4,7 +4,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Valnebex.Web.Silverlight.Core.Interactivity;
 using Valnebex.Web.Silverlight.Core.DomainModel;
-using Valnebex.Web.Silverlight.Core.DomainModel.PlaybackTree;
 using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 using Valnebex.Web.Silverlight.Core.Services.PlaybackTree;
 using Valnebex.Web.Silverlight.Core.System;

@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using System.IO;
+using Microsoft.Win32;
 using Valnebex.Web.Silverlight.Core.Interactivity;
 using Valnebex.Web.Silverlight.Core.Services.Logs;
 

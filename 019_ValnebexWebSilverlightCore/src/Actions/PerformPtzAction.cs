@@ -18,7 +18,7 @@ namespace Valnebex.Web.Silverlight.Core.Actions
             get { return GetValue(PtzCameraProperty); }
         }
 
-        private static System.Type s_thisType = typeof(PerformPtzAction);
+        private static global::System.Type s_thisType = typeof(PerformPtzAction);
         /// <summary>
         /// Registered as a dependency property so that PtzCamera can be supplied by a binding.
         /// </summary>

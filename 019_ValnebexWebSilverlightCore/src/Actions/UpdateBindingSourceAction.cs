@@ -16,7 +16,7 @@ namespace Valnebex.Web.Silverlight.Core.Actions
         /// </summary>
         protected override void Invoke(object parameter)
         {
-            DependencyObject dependencyObject = System.Windows.Media.VisualTreeHelper.GetParent(AssociatedObject);
+            DependencyObject dependencyObject = global::System.Windows.Media.VisualTreeHelper.GetParent(AssociatedObject);
             while(dependencyObject != null)
             {
                 FrameworkElement element = dependencyObject as FrameworkElement;
@@ -41,7 +41,7 @@ namespace Valnebex.Web.Silverlight.Core.Actions
                         }
                     }
                 }
-                dependencyObject = System.Windows.Media.VisualTreeHelper.GetParent(dependencyObject);
+                dependencyObject = global::System.Windows.Media.VisualTreeHelper.GetParent(dependencyObject);
             }
         }
 

@@ -1,11 +1,7 @@
-using Valnebex.Web.Silverlight.Core.DomainModel.LiveWorld;
-using Valnebex.Web.Silverlight.Core.DomainModel.PlaybackTree;
+using System.ComponentModel;
 using Valnebex.Web.Silverlight.Core.DomainModel.Video;
 using Valnebex.Web.Silverlight.Core.Services.LiveTree;
 using Valnebex.Web.Silverlight.Core.Services.PlaybackTree;
-using Valnebex.Web.Silverlight.Core.Services.Video;
-using Valnebex.Web.Silverlight.Core.ViewModel.LiveWorld;
-using Valnebex.Web.Silverlight.Core.ViewModel.PlaybackWorld;
 using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 using Valnebex.Web.Silverlight.Core.DomainModel.Alarms;
 

@@ -106,7 +106,7 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
             if (InitParams.ContainsKey(PASSWORD_KEY))
             {
                 byte[] bytes = Convert.FromBase64String(InitParams[PASSWORD_KEY]);
-                sPassword = System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
+                sPassword = global::System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
             }
 
             if (String.IsNullOrEmpty(sUserName))

@@ -8,7 +8,7 @@ namespace Valnebex.Web.Silverlight.Core.Behaviors
   {
     #region IValueConverter Members
 
-    public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+    public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
     {
       bool result = false;
 
@@ -26,7 +26,7 @@ namespace Valnebex.Web.Silverlight.Core.Behaviors
       return result;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+    public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
     {
       throw new NotImplementedException();
     }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Browser;
 using Valnebex.Web.Silverlight.Core.AppModel;
@@ -10,13 +11,8 @@ using Valnebex.Web.Silverlight.Core.Services.LiveTree;
 using Valnebex.Web.Silverlight.Core.Services.ServiceModel;
 using Valnebex.Web.Silverlight.Core.DomainModel;
 using Valnebex.Web.Silverlight.Core.DomainModel.LiveTree;
-using Valnebex.Web.Silverlight.Core.Services.UserTree;
 using Valnebex.Web.Silverlight.Core.Services;
-using Valnebex.Web.Silverlight.Core.DomainModel.UserTree;
-using Valnebex.Web.Silverlight.Core.DomainModel.SettingsTree;
-using Valnebex.Web.Silverlight.Core.Services.SettingsTree;
 using Valnebex.Web.Silverlight.Core.Controls;
-using Valnebex.Web.Silverlight.Core.Services.DevicesTree;
 
 
 namespace Valnebex.Web.Silverlight.Core.Data

@@ -36,7 +36,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
         private bool _bRestarting;
         private readonly AutoResetEvent _eventsThreadEvent = new AutoResetEvent(true);
 
-        private Stream _responseStream;
+        private global::System.IO.Stream _responseStream;
 
         private static EventsManager s_instance;
 
@@ -170,7 +170,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
 
             _responseStream = ((HttpWebResponse)obj).GetResponseStream();
 
-            using (Stream stream = _responseStream)
+            using (global::System.IO.Stream stream = _responseStream)
             {
                 _eventsThreadEvent.WaitOne();
                 while (_bRunning)
@@ -188,7 +188,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                     {
                         bArray = ReadLineFromStream();
                     }                    
-                    catch (System.Exception e)
+                    catch (global::System.Exception e)
                     {
                         LogService.LogError("EventsManager::EventsProc: ReadLineFromStream threw - " + e.Message);
                         _nReadErrors++;
@@ -210,7 +210,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                     {
                         bArray = ReadLineFromStream();
                     }
-                    catch (System.Exception e)
+                    catch (global::System.Exception e)
                     {
                         LogService.LogError("EventsManager::EventsProc: ReadLineFromStream threw - " + e.Message);
                         _nReadErrors++;
@@ -295,7 +295,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch(System.Exception e)
+            catch(global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -325,7 +325,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -353,7 +353,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -382,7 +382,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -411,7 +411,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -440,7 +440,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -469,7 +469,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 ReadLineFromStream(); // Reading new line
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -480,7 +480,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 dataBuffer = ReadBlockFromStream(nLength);
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadBlockFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -561,7 +561,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -592,7 +592,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -623,7 +623,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -654,7 +654,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -686,7 +686,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -718,7 +718,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -741,7 +741,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -764,7 +764,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -787,7 +787,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -810,7 +810,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 ReadLineFromStream(); // Reading new line
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -826,7 +826,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             }
         }
         
-        private byte[] ReadLineFromStream(Stream stream)
+        private byte[] ReadLineFromStream(global::System.IO.Stream stream)
         {
             int nBytesRead;
             int nLineLength;
@@ -881,7 +881,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
 
                 if(_nReadErrors > MAX_ERRORS_TO_BREAK)
                 {
-                    throw new System.Exception("Reached MAX_ERRORS_TO_BREAK");
+                    throw new global::System.Exception("Reached MAX_ERRORS_TO_BREAK");
                 }
 
                 nLineLength = 0;
@@ -920,7 +920,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             return lineArray;
         }
 
-        private byte[] ReadBlockFromStream(Stream stream, int nBytesToRead)
+        private byte[] ReadBlockFromStream(global::System.IO.Stream stream, int nBytesToRead)
         {
             int nBytesLeftToRead;
             int nBytesRead;
@@ -959,7 +959,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
 
                 if(_nReadErrors > MAX_ERRORS_TO_BREAK)
                 {
-                    throw new System.Exception("Reached MAX_ERRORS_TO_BREAK");
+                    throw new global::System.Exception("Reached MAX_ERRORS_TO_BREAK");
                 }
             }
 
@@ -996,7 +996,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             if(nBytes != nBytesNeeded)
             {
                 tmpBuffer = new byte[nBytes];
-                System.Array.Copy(buffer, 0, tmpBuffer, 0, nBytes);
+                global::System.Array.Copy(buffer, 0, tmpBuffer, 0, nBytes);
             }
             else
             {
@@ -1047,7 +1047,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             }
         }
 
-        private void OnReplyGetStreamOfData(System.IAsyncResult result)
+        private void OnReplyGetStreamOfData(global::System.IAsyncResult result)
         {
             HttpWebRequest httpWebRequest;
 
@@ -1062,7 +1062,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                 {
                     _httpWebResponse = (HttpWebResponse)httpWebRequest.EndGetResponse(result);
                 }
-                catch(System.Exception e)
+                catch(global::System.Exception e)
                 {
                     LogService.LogError("Eventsmanager::OnReplyGetStreamOfData: EndGetResponse threw - " + e.Message);
                     _state = State.Deactivated;

@@ -1,7 +1,7 @@
 namespace Valnebex.Web.Silverlight.Core.Interactivity
 {
-    using System.Diagnostics.CodeAnalysis;
-    using System.Windows;
+    using global::System.Diagnostics.CodeAnalysis;
+    using global::System.Windows;
 
     /// <summary>
     /// This gives a typed view of Source and source-change notification for triggers on a

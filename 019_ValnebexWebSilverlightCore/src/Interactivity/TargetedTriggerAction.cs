@@ -1,6 +1,6 @@
 namespace Valnebex.Web.Silverlight.Core.Interactivity
 {
-    using System.Windows;
+    using global::System.Windows;
 
     public abstract class TargetedTriggerAction<T> : TargetedTriggerAction
         where T : DependencyObject

@@ -18,7 +18,7 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
         /// Sealed so derived actions can't replace the typeof(T) constraint that the constructor
         /// passes to the base.
         /// </summary>
-        protected sealed override System.Type AssociatedObjectTypeConstraint
+        protected sealed override global::System.Type AssociatedObjectTypeConstraint
         {
             get { return base.AssociatedObjectTypeConstraint; }
         }

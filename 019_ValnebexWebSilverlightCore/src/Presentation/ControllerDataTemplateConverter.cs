@@ -10,7 +10,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
     {
         #region IValueConverter Members
 
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             if (value == null)
                 return null;
@@ -27,7 +27,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             return dataTemplate;
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

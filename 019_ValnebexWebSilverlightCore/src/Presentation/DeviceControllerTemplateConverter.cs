@@ -6,14 +6,14 @@ using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 
 namespace Valnebex.Web.Silverlight.Core.Presentation
 {
-	public class DeviceControllerTemplateConverter : System.Windows.Data.IValueConverter
+	public class DeviceControllerTemplateConverter : global::System.Windows.Data.IValueConverter
 	{
 		#region IValueConverter Members
 
 		/// <summary>
 		/// Selects a controller template by device type; null means no controller is shown.
 		/// </summary>
-		public object Convert(object value, System.Type targetType, object parameter, CultureInfo culture)
+		public object Convert(object value, global::System.Type targetType, object parameter, CultureInfo culture)
 		{
 			if (value == null)
 			{
@@ -32,7 +32,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
 			return null;
 		}
 
-		public object ConvertBack(object value, System.Type targetType, object parameter, CultureInfo culture)
+		public object ConvertBack(object value, global::System.Type targetType, object parameter, CultureInfo culture)
 		{
 			throw new NotSupportedException();
 		}

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using Valnebex.Web.Silverlight.Core.DomainModel;
 using Valnebex.Web.Silverlight.Core.DomainModel.LiveTree;
-using Valnebex.Web.Silverlight.Core.DomainModel.Navigation;
 using Valnebex.Web.Silverlight.Core.DomainModel.Groups;
 using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 
@@ -37,7 +36,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
                 var site = value as PlaybackSite;
                 // Recorder sites get the same icon as live sites, and every other site type gets
                 // the workstation icon.
-                if (site.Type == SiteType.Recorder)
+                if (site.Type == SiteType.Kollector)
                     return "/Valnebex.Web.Silverlight.Core;Component/Resources/Images/Recorder.png";
                 else
                     return "/Valnebex.Web.Silverlight.Core;Component/Resources/Images/Workstation.png";

@@ -6,7 +6,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
 {
     public class FriendlyNameConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
 
             // Enums are replaced by GetFriendlyName(). Any other value, including null, passes
@@ -19,7 +19,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             return value;
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

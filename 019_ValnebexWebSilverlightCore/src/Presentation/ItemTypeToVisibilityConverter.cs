@@ -8,7 +8,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
 {
     public class ItemTypeToVisibilityConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             // The parameter names the type to test. The direct cast throws for a parameter that
             // isn't a string. A null or unknown name gives Collapsed.
@@ -40,7 +40,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             return Visibility.Collapsed;
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -13,7 +13,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
     public class LiveTreePtzCameraIconConverter : IValueConverter
     {
         #region IValueConverter Members
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             // The unboxing cast throws if the bound value is not a ConnectionState.
             ConnectionState state = (ConnectionState)value;
@@ -29,7 +29,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             }
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -9,9 +9,9 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
         /// Maps grid size to its side: 1→1, 4→2, 9→3, 16→4. Size 6 is 3 columns by 2 rows, so only
         /// the parameter "Columns" gets 3. Other sizes return the value unchanged.
         /// </summary>
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
-            int size = System.Convert.ToInt32(value);
+            int size = global::System.Convert.ToInt32(value);
 
             switch (size)
             {
@@ -30,7 +30,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             return value;
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

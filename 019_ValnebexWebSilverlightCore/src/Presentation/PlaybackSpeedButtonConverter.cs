@@ -1,11 +1,11 @@
 namespace Valnebex.Web.Silverlight.Core.Presentation
 {
-    using System;
-    using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
-    using System.Windows.Data;
+    using global::System;
+    using global::System.Windows;
+    using global::System.Windows.Controls;
+    using global::System.Windows.Ink;
+    using global::System.Windows.Media.Animation;
+    using global::System.Windows.Data;
     using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 
     /// <summary>
@@ -17,7 +17,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
         #region IValueConverter Members
 
         public object Convert(
-            object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             float parsedSiblingValue = 0.0f;
             bool isButtonSelected = false;
@@ -37,7 +37,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
         }
 
         public object ConvertBack(
-            object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             return null;
         }

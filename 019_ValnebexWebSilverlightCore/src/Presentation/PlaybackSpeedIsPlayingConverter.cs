@@ -1,11 +1,11 @@
 namespace Valnebex.Web.Silverlight.Core.Presentation
 {
-    using System;
-    using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
-    using System.Windows.Data;
+    using global::System;
+    using global::System.Windows;
+    using global::System.Windows.Controls;
+    using global::System.Windows.Ink;
+    using global::System.Windows.Media.Animation;
+    using global::System.Windows.Data;
 
     /// <summary>
     /// Simple converter to invert the is-playing value
@@ -15,7 +15,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
         #region IValueConverter Members
 
         public object Convert(
-            object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             // value must be a bool. Null or another type throws.
             bool isPlaying = (bool)value;
@@ -23,7 +23,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
         }
 
         public object ConvertBack(
-            object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             // Only Convert is meaningful, so a two-way binding gets null back.
             return null;

@@ -11,7 +11,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
     /// </summary>
     public class VideoFormatToVideoPresenterConverter : IValueConverter
     {
-        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object Convert(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             VideoFormat videoFormat = (VideoFormat)value;
 
@@ -61,7 +61,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             }
         }
 
-        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, Type targetType, object parameter, global::System.Globalization.CultureInfo culture)
         {
             throw new NotImplementedException();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using Valnebex.Web.Silverlight.Core.Properties;
 
 namespace Valnebex.Web.Silverlight.Core.DomainModel.Alarms
 {

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace Valnebex.Web.Silverlight.Core.DomainModel.Groups

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 namespace Valnebex.Web.Silverlight.Core.DomainModel.LiveTree
 {
     public class LiveRoot : NotifyPropertyChangedBase

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System;
 using System.Xml.Serialization;
 using System.Windows.Threading;

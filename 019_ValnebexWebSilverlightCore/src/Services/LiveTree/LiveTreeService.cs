@@ -1,7 +1,7 @@
 namespace Valnebex.Web.Silverlight.Core.Services.LiveTree
 {
-    using System;
-    using System.Net;
+    using global::System;
+    using global::System.Net;
 
     using ServiceModel;
 
@@ -222,6 +222,6 @@ namespace Valnebex.Web.Silverlight.Core.Services.LiveTree
         /// Event handlers are run through this context instead of on the thread that completes the
         /// web request.
         /// </summary>
-        static System.Windows.Threading.DispatcherSynchronizationContext _synchronizationContext = new System.Windows.Threading.DispatcherSynchronizationContext();
+        static global::System.Windows.Threading.DispatcherSynchronizationContext _synchronizationContext = new global::System.Windows.Threading.DispatcherSynchronizationContext();
     }
 }

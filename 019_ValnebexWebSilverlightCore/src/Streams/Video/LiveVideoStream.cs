@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows;
-using System.Windows.Browser;
+using System.Web;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Valnebex.Web.Silverlight.Core.AppModel;

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using Valnebex.Web.Silverlight.Core.DomainModel;
 using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 using System.Net;
-using System.Windows.Browser;
+using System.Web;
 using Valnebex.Web.Silverlight.Core.Services;
 using Valnebex.Web.Silverlight.Core.Services.PlaybackVideo;
 using Valnebex.Web.Silverlight.Core.Services.Logs;
@@ -201,7 +201,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
         /// The overrides below forward display state to the group's camera, which acts as the
         /// visible device for the whole group.
         /// </summary>
-        public override void SetImageSource(System.Windows.Media.ImageSource source)
+        public override void SetImageSource(global::System.Windows.Media.ImageSource source)
         {
             PlaybackGroup playbackGroup = this.Device as PlaybackGroup;
             playbackGroup.Camera.ImageSource = source;

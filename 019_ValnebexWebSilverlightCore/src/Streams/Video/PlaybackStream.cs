@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Windows;
-using System.Windows.Browser;
+using System.Web;
 using System.Windows.Media;
 using Valnebex.Web.Silverlight.Core.AppModel;
 using Valnebex.Web.Silverlight.Core.Data;

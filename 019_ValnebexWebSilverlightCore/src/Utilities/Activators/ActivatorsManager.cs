@@ -13,8 +13,8 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Activators
 
         static ActivatorsManager s_Instance;
 
-        static System.Windows.Threading.DispatcherSynchronizationContext _dispatcherContext
-            = new System.Windows.Threading.DispatcherSynchronizationContext();
+        static global::System.Windows.Threading.DispatcherSynchronizationContext _dispatcherContext
+            = new global::System.Windows.Threading.DispatcherSynchronizationContext();
 
         ActivatorsManager()
         {

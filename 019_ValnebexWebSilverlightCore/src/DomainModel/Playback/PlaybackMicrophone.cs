@@ -1,0 +1,7 @@
+
+namespace Valnebex.Web.Silverlight.Core.DomainModel.Playback
+{
+    public class PlaybackMicrophone : PlaybackDevice
+    {
+    }
+}
