@@ -16,7 +16,7 @@ namespace Valnebex.Web.Silverlight.Client
         {
             Startup += Application_Startup;
             Exit += Application_Exit;
-            UnhandledException += Application_UnhandledException;
+            DispatcherUnhandledException += ( s, e ) => { var args = new ApplicationUnhandledExceptionEventArgs( e.Exception, e.Handled ); Application_UnhandledException( s, args ); e.Handled = args.Handled; };
 
             InitializeComponent();
 

@@ -22,7 +22,7 @@ namespace Valnebex.Web.Silverlight.Client
             _updateTimer.Tick += OnUpdateTimerTick;
             _updateTimer.Start();
 
-            Application.Current.UnhandledException += OnUnhadledException;
+            Application.Current.DispatcherUnhandledException += ( s, e ) => OnUnhadledException( s, new ApplicationUnhandledExceptionEventArgs( e.Exception, e.Handled ) );
         }
 
         private void OnUpdateTimerTick( object sender, EventArgs e )

@@ -14,7 +14,7 @@ namespace ElleTor.Controls.Tester
         {
             this.Startup += this.Application_Startup;
             this.Exit += this.Application_Exit;
-            this.UnhandledException += this.Application_UnhandledException;
+            this.DispatcherUnhandledException += (s, e) => { var args = new ApplicationUnhandledExceptionEventArgs(e.Exception, e.Handled); this.Application_UnhandledException(s, args); e.Handled = args.Handled; };
 
             InitializeComponent();
         }

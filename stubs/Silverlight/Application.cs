@@ -1,6 +1,6 @@
 // Stand-in for the Silverlight Application members that WPF's Application lacks: RootVisual (the page
 // the plug-in shows, here shown in a WPF window) and Host (the plug-in host and the .xap address), plus
-// Deployment.Current and ApplicationUnhandledExceptionEventArgs.
+// Deployment.Current with Dispatcher.BeginInvoke(Action), and ApplicationUnhandledExceptionEventArgs.
 using System.Windows.Threading;
 
 namespace System.Windows
@@ -48,6 +48,18 @@ namespace System.Windows
                 string source = Environment.GetEnvironmentVariable("SilverlightHostSource");
                 return new Uri(string.IsNullOrEmpty(source) ? "http://localhost/ClientBin/ElleTor.Client.xap" : source);
             }
+        }
+    }
+
+    public static class SilverlightDispatcherExtensions
+    {
+        /// <summary>
+        /// Silverlight's Dispatcher.BeginInvoke(Action), which takes an anonymous method without a
+        /// parameter list.
+        /// </summary>
+        public static DispatcherOperation BeginInvoke(this Dispatcher dispatcher, Action action)
+        {
+            return dispatcher.BeginInvoke(action);
         }
     }
 
