@@ -42,7 +42,7 @@ namespace Valnebex.Web.Silverlight.Core.Services.Ack
         /// Requests are posted to the UI dispatcher, because this is where WebRequest is created
         /// and where view-model properties are set.
         /// </summary>
-        private static DispatcherSynchronizationContext _dispatcherContext = new DispatcherSynchronizationContext();
+        private static Core.DispatcherSynchronizationContext _dispatcherContext = new Core.DispatcherSynchronizationContext();
 
         private int _nWaitSpan;
         private bool _bRunning;

@@ -222,6 +222,6 @@ namespace Valnebex.Web.Silverlight.Core.Services.LiveTree
         /// Event handlers are run through this context instead of on the thread that completes the
         /// web request.
         /// </summary>
-        static global::System.Windows.Threading.DispatcherSynchronizationContext _synchronizationContext = new global::System.Windows.Threading.DispatcherSynchronizationContext();
+        static DispatcherSynchronizationContext _synchronizationContext = new DispatcherSynchronizationContext();
     }
 }

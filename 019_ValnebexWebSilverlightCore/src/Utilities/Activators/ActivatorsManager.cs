@@ -13,8 +13,8 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Activators
 
         static ActivatorsManager s_Instance;
 
-        static global::System.Windows.Threading.DispatcherSynchronizationContext _dispatcherContext
-            = new global::System.Windows.Threading.DispatcherSynchronizationContext();
+        static DispatcherSynchronizationContext _dispatcherContext
+            = new DispatcherSynchronizationContext();
 
         ActivatorsManager()
         {
