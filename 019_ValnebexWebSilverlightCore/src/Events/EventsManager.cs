@@ -18,6 +18,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
         private const int MAX_ERRORS_TO_BREAK = 20;
 
         private readonly int _positionToRestartSession;
+        private long _nStreamPosition; // bytes read from the stream of data; a network stream has no Position
 
         private State _state;
         private readonly List<IFrameHandler> _frameHandlers;
@@ -169,13 +170,14 @@ namespace Valnebex.Web.Silverlight.Core.Events
             LogService.LogErrorInfo("EventsManager::EventsProc: Thread started");
 
             _responseStream = ((HttpWebResponse)obj).GetResponseStream();
+            _nStreamPosition = 0;
 
             using (global::System.IO.Stream stream = _responseStream)
             {
                 _eventsThreadEvent.WaitOne();
                 while (_bRunning)
                 {
-                    if (_responseStream.Position >= _positionToRestartSession || _nReadErrors > MAX_ERRORS_TO_BREAK)
+                    if (_nStreamPosition >= _positionToRestartSession || _nReadErrors > MAX_ERRORS_TO_BREAK)
                     {
                         if(!_bRestarting)
                         {
@@ -983,6 +985,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             byte[] buffer = new byte[nBytesNeeded];
 
             nBytes = _responseStream.Read(buffer, 0, nBytesNeeded);
+            _nStreamPosition += nBytes;
 
             if (nBytes == 0)
             {

@@ -13,6 +13,7 @@ namespace Valnebex.Web.Silverlight.Core.Services.ServiceModel
     public class GetListOfPlaybackSitesResponseData
     {
         // ! This object is expected as part of a response from the host, so no need to create and default it
+		[XmlArrayItem("Site")]
 		public PlaybackSiteCollection Sites { get; set; }
     }
 
