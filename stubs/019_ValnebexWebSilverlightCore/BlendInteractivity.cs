@@ -1,12 +1,13 @@
 // Stand-in for the Blend SDK interactivity base classes (TriggerAction, TriggerBase, EventTriggerBase,
 // EventTrigger, TargetedTriggerAction, Behavior, AttachableCollection<T>, TriggerActionCollection,
-// DefaultTriggerAttribute, ExtendedVisualStateManager). 019 overrides their internal members, so they
+// TriggerCollection, Interaction.Triggers for XAML, DefaultTriggerAttribute, ExtendedVisualStateManager). 019 overrides their internal members, so they
 // are compiled into 019's assembly, in the namespaces its files name. Written from 019's callers only.
 using System;
-using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Reflection;
 using System.Windows;
+using System.Windows.Markup;
+using System.Windows.Media.Animation;
 
 namespace Valnebex.Web.Silverlight.Core.Interactivity
 {
@@ -28,7 +29,7 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
     /// <summary>
     /// Something that attaches to one element at a time and is told when it attaches and detaches.
     /// </summary>
-    public abstract class AttachedObjectBase : DependencyObject, IAttachedObject
+    public abstract class AttachedObjectBase : Animatable, IAttachedObject
     {
         private readonly Type _associatedObjectTypeConstraint;
         private DependencyObject _associatedObject;
@@ -84,6 +85,14 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
         protected virtual void OnDetaching()
         {
         }
+
+        /// <summary>
+        /// A freezable, so that bindings in XAML reach the data context of the element it is on.
+        /// </summary>
+        protected override Freezable CreateInstanceCore()
+        {
+            return (Freezable)Activator.CreateInstance(GetType());
+        }
     }
 
     public abstract class TriggerAction : AttachedObjectBase
@@ -112,13 +121,14 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
     /// <summary>
     /// A collection whose items attach to the collection's element while it is attached.
     /// </summary>
-    public abstract class AttachableCollection<T> : ObservableCollection<T>, IAttachedObject
+    public abstract class AttachableCollection<T> : FreezableCollection<T>, IAttachedObject
         where T : DependencyObject, IAttachedObject
     {
         private DependencyObject _associatedObject;
 
         internal AttachableCollection()
         {
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
         protected DependencyObject AssociatedObject
@@ -155,17 +165,27 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
 
         internal abstract void ItemRemoved(T item);
 
-        protected override void InsertItem(int index, T item)
+        protected override Freezable CreateInstanceCore()
         {
-            base.InsertItem(index, item);
-            ItemAdded(item);
+            return (Freezable)Activator.CreateInstance(GetType(), true);
         }
 
-        protected override void RemoveItem(int index)
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            T item = this[index];
-            base.RemoveItem(index);
-            ItemRemoved(item);
+            if (e.OldItems != null)
+            {
+                foreach (T item in e.OldItems)
+                {
+                    ItemRemoved(item);
+                }
+            }
+            if (e.NewItems != null)
+            {
+                foreach (T item in e.NewItems)
+                {
+                    ItemAdded(item);
+                }
+            }
         }
     }
 
@@ -211,6 +231,7 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
     /// <summary>
     /// Holds actions and invokes them when the trigger fires.
     /// </summary>
+    [ContentProperty("Actions")]
     public abstract class TriggerBase : AttachedObjectBase
     {
         private readonly TriggerActionCollection _actions = new TriggerActionCollection();
@@ -243,6 +264,66 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
         {
             _actions.Detach();
             base.OnDetaching();
+        }
+    }
+
+    public sealed class TriggerCollection : AttachableCollection<TriggerBase>
+    {
+        internal TriggerCollection()
+        {
+        }
+
+        internal override void ItemAdded(TriggerBase item)
+        {
+            if (AssociatedObject != null)
+            {
+                item.Attach(AssociatedObject);
+            }
+        }
+
+        internal override void ItemRemoved(TriggerBase item)
+        {
+            if (((IAttachedObject)item).AssociatedObject != null)
+            {
+                item.Detach();
+            }
+        }
+
+        protected override void OnAttached()
+        {
+            foreach (TriggerBase trigger in this)
+            {
+                trigger.Attach(AssociatedObject);
+            }
+        }
+
+        protected override void OnDetaching()
+        {
+            foreach (TriggerBase trigger in this)
+            {
+                trigger.Detach();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The triggers of an element, as XAML gives them (Interaction.Triggers); they attach to the element.
+    /// </summary>
+    public static class Interaction
+    {
+        public static readonly DependencyProperty TriggersProperty =
+            DependencyProperty.RegisterAttached("ShadowTriggers", typeof(TriggerCollection), typeof(Interaction), new PropertyMetadata(null));
+
+        public static TriggerCollection GetTriggers(DependencyObject obj)
+        {
+            TriggerCollection triggers = (TriggerCollection)obj.GetValue(TriggersProperty);
+            if (triggers == null)
+            {
+                triggers = new TriggerCollection();
+                obj.SetValue(TriggersProperty, triggers);
+                triggers.Attach(obj);
+            }
+            return triggers;
         }
     }
 

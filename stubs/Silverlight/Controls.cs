@@ -18,7 +18,37 @@ namespace System.Windows.Controls
     {
         private static readonly DependencyProperty s_passwordProperty =
             DependencyProperty.RegisterAttached("Password", typeof(string), typeof(PasswordBoxExtensions),
-                new PropertyMetadata(string.Empty));
+                new PropertyMetadata(null, OnPasswordChanged));
+
+        public static string GetPassword(DependencyObject obj)
+        {
+            return (string)obj.GetValue(s_passwordProperty);
+        }
+
+        public static void SetPassword(DependencyObject obj, string value)
+        {
+            obj.SetValue(s_passwordProperty, value);
+        }
+
+        /// <summary>
+        /// Keeps the property and the box's Password the same both ways, once a value has been set.
+        /// </summary>
+        private static void OnPasswordChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            PasswordBox box = d as PasswordBox;
+            if (box == null)
+            {
+                return;
+            }
+            if (e.OldValue == null)
+            {
+                box.PasswordChanged += (sender, args) => box.SetValue(s_passwordProperty, box.Password);
+            }
+            if (box.Password != (string)e.NewValue)
+            {
+                box.Password = (string)e.NewValue ?? string.Empty;
+            }
+        }
 
         extension(PasswordBox)
         {

@@ -25,6 +25,7 @@ using Valnebex.Web.Silverlight.Core.Services.Ack;
 using Valnebex.Web.Silverlight.Core.Services.ServiceModel;
 
 using Valnebex.Web.Silverlight.Core.Streams;
+using Valnebex.Web.Silverlight.Core.Utilities.Activators;
 
 namespace Valnebex.Web.Silverlight.Core.AppModel
 {
@@ -71,6 +72,9 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
 			ExpandCollapseLiveRootAction ecla = new ExpandCollapseLiveRootAction();
 			// Relies on the live root added above sitting at index 0.
 			ecla.LoadListOfSitesForRootItem(_liveRoot[0]);
+
+			// Fetch list of playback sites into the PlaybackRoot object
+			new PlaybackSitesActivator() { PlaybackRoot = _playbackRoot[0] }.Activate();
         }
 
 		~MainViewModel()
