@@ -18,6 +18,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
         private const int MAX_ERRORS_TO_BREAK = 20;
 
         private readonly int _positionToRestartSession;
+        private long _nStreamPosition; // bytes read from the stream of data; a network stream has no Position
 
         private State _state;
         private readonly List<IFrameHandler> _frameHandlers;
@@ -36,7 +37,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
         private bool _bRestarting;
         private readonly AutoResetEvent _eventsThreadEvent = new AutoResetEvent(true);
 
-        private Stream _responseStream;
+        private global::System.IO.Stream _responseStream;
 
         private static EventsManager s_instance;
 
@@ -169,13 +170,14 @@ namespace Valnebex.Web.Silverlight.Core.Events
             LogService.LogErrorInfo("EventsManager::EventsProc: Thread started");
 
             _responseStream = ((HttpWebResponse)obj).GetResponseStream();
+            _nStreamPosition = 0;
 
-            using (Stream stream = _responseStream)
+            using (global::System.IO.Stream stream = _responseStream)
             {
                 _eventsThreadEvent.WaitOne();
                 while (_bRunning)
                 {
-                    if (_responseStream.Position >= _positionToRestartSession || _nReadErrors > MAX_ERRORS_TO_BREAK)
+                    if (_nStreamPosition >= _positionToRestartSession || _nReadErrors > MAX_ERRORS_TO_BREAK)
                     {
                         if(!_bRestarting)
                         {
@@ -188,7 +190,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                     {
                         bArray = ReadLineFromStream();
                     }                    
-                    catch (System.Exception e)
+                    catch (global::System.Exception e)
                     {
                         LogService.LogError("EventsManager::EventsProc: ReadLineFromStream threw - " + e.Message);
                         _nReadErrors++;
@@ -210,7 +212,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                     {
                         bArray = ReadLineFromStream();
                     }
-                    catch (System.Exception e)
+                    catch (global::System.Exception e)
                     {
                         LogService.LogError("EventsManager::EventsProc: ReadLineFromStream threw - " + e.Message);
                         _nReadErrors++;
@@ -295,7 +297,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch(System.Exception e)
+            catch(global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -325,7 +327,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -353,7 +355,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -382,7 +384,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -411,7 +413,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -440,7 +442,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -469,7 +471,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 ReadLineFromStream(); // Reading new line
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -480,7 +482,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 dataBuffer = ReadBlockFromStream(nLength);
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadBlockFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -561,7 +563,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -592,7 +594,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -623,7 +625,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -654,7 +656,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -686,7 +688,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -718,7 +720,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -741,7 +743,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -764,7 +766,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -787,7 +789,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 bArray = ReadLineFromStream();
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadAlarm: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -810,7 +812,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             {
                 ReadLineFromStream(); // Reading new line
             }
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 LogService.LogError("EventsManager::ReadFrame: ReadLineFromStream threw - " + e.Message);
                 _nReadErrors++;
@@ -826,7 +828,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             }
         }
         
-        private byte[] ReadLineFromStream(Stream stream)
+        private byte[] ReadLineFromStream(global::System.IO.Stream stream)
         {
             int nBytesRead;
             int nLineLength;
@@ -881,7 +883,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
 
                 if(_nReadErrors > MAX_ERRORS_TO_BREAK)
                 {
-                    throw new System.Exception("Reached MAX_ERRORS_TO_BREAK");
+                    throw new global::System.Exception("Reached MAX_ERRORS_TO_BREAK");
                 }
 
                 nLineLength = 0;
@@ -920,7 +922,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             return lineArray;
         }
 
-        private byte[] ReadBlockFromStream(Stream stream, int nBytesToRead)
+        private byte[] ReadBlockFromStream(global::System.IO.Stream stream, int nBytesToRead)
         {
             int nBytesLeftToRead;
             int nBytesRead;
@@ -959,7 +961,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
 
                 if(_nReadErrors > MAX_ERRORS_TO_BREAK)
                 {
-                    throw new System.Exception("Reached MAX_ERRORS_TO_BREAK");
+                    throw new global::System.Exception("Reached MAX_ERRORS_TO_BREAK");
                 }
             }
 
@@ -983,6 +985,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             byte[] buffer = new byte[nBytesNeeded];
 
             nBytes = _responseStream.Read(buffer, 0, nBytesNeeded);
+            _nStreamPosition += nBytes;
 
             if (nBytes == 0)
             {
@@ -996,7 +999,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             if(nBytes != nBytesNeeded)
             {
                 tmpBuffer = new byte[nBytes];
-                System.Array.Copy(buffer, 0, tmpBuffer, 0, nBytes);
+                global::System.Array.Copy(buffer, 0, tmpBuffer, 0, nBytes);
             }
             else
             {
@@ -1047,7 +1050,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             }
         }
 
-        private void OnReplyGetStreamOfData(System.IAsyncResult result)
+        private void OnReplyGetStreamOfData(global::System.IAsyncResult result)
         {
             HttpWebRequest httpWebRequest;
 
@@ -1062,7 +1065,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                 {
                     _httpWebResponse = (HttpWebResponse)httpWebRequest.EndGetResponse(result);
                 }
-                catch(System.Exception e)
+                catch(global::System.Exception e)
                 {
                     LogService.LogError("Eventsmanager::OnReplyGetStreamOfData: EndGetResponse threw - " + e.Message);
                     _state = State.Deactivated;
