@@ -340,7 +340,7 @@ internal partial class Module1 {
 	
 	internal static unsafe e_QS_FrameFormat GetQualityMapperFormat(kn* s, uint idx)
 	{
-		e_QS_FrameFormat format = (e_QS_FrameFormat)*(int*)brg((std.lv*)s, idx);
+		e_QS_FrameFormat format = (e_QS_FrameFormat)(*(int*)brg((std.lv*)s, idx));
 		return format;
 	}
 	
