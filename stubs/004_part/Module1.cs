@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+
+// Stand-ins for what the Cmx helpers call and the tree does not hold: the C runtime, Win32 (GDI,
+// monitors, resources, INI files), ATL's CString, MFC and the parts of the Cmx library that are
+// not here. Resource modules and the MFC runtime do not exist on this machine: no module is loaded,
+// no string table or dialog exists, and a message box shows nothing.
+internal unsafe partial class Module1
+{
+    internal static double s_dScale = 1.0, s_dScaleHalf = 0.5;
+
+    // C runtime.
+    internal static void* memcpy(void* dst, void* src, uint n) { Buffer.MemoryCopy(src, dst, n, n); return dst; }
+    internal static uint strlen(sbyte* s) { uint n = 0; while (s[n] != 0) n++; return n; }
+    internal static byte* _mbsnbcpy(byte* dst, byte* src, uint count)
+    {
+        uint i = 0;
+        for (; i < count && src[i] != 0; i++) dst[i] = src[i];
+        for (; i < count; i++) dst[i] = 0;
+        return dst;
+    }
+    internal static void* @new(uint size, void* where) => where;
+    internal static void* QSSYS_RawAllocBasic(uint size, sbyte* desc) => (void*)Marshal.AllocHGlobal((int)size);
+
+    // Resource modules.
+    internal static HINSTANCE__* AfxGetResourceHandle() => null;
+    internal static int FreeLibrary(HINSTANCE__* h) => h != null ? 1 : 0;
+    internal static HRSRC__* FindResourceA(HINSTANCE__* h, sbyte* name, sbyte* type) => null;
+    internal static void* LoadResource(HINSTANCE__* h, HRSRC__* r) => null;
+    internal static int LoadStringA(HINSTANCE__* h, uint id, sbyte* buf, int max) => 0;
+
+    // GDI: brushes are numbered handles.
+    static int s_nextBrush;
+    internal static HBRUSH__* CreateSolidBrush(uint color) => (HBRUSH__*)++s_nextBrush;
+    internal static int DeleteObject(void* h) => h != null ? 1 : 0;
+    internal static int GetDeviceCaps(HDC__* hdc, int index) => index == 12 ? Screen.PrimaryScreen.BitsPerPixel : 1;
+    internal static int DeleteDC(HDC__* hdc) => 1;
+    internal static void AddIntensityToRect(CDC* pDC, tagRECT* pRect, uint colorHl, uint colorSh) { }
+    internal static int SetRect(tagRECT* r, int left, int top, int right, int bottom)
+    {
+        r->left = left; r->top = top; r->right = right; r->bottom = bottom;
+        return 1;
+    }
+    internal static int GetSystemMetrics(int index)
+    {
+        switch (index)
+        {
+            case 76: return SystemInformation.VirtualScreen.X;
+            case 77: return SystemInformation.VirtualScreen.Y;
+            case 78: return SystemInformation.VirtualScreen.Width;
+            case 79: return SystemInformation.VirtualScreen.Height;
+            case 80: return SystemInformation.MonitorCount;
+            case 81: return SystemInformation.MonitorsSameDisplayFormat ? 1 : 0;
+        }
+        return 0;
+    }
+
+    // Monitors: a monitor handle is the screen's number plus one.
+    static HMONITOR__* MonitorAt(Func<System.Drawing.Rectangle, bool> hit)
+    {
+        Screen[] screens = Screen.AllScreens;
+        for (int i = 0; i < screens.Length; i++)
+            if (hit(screens[i].Bounds)) return (HMONITOR__*)(i + 1);
+        return null;
+    }
+    internal static HMONITOR__* MonitorFromRect(tagRECT* r, uint flags)
+    {
+        var rect = System.Drawing.Rectangle.FromLTRB(r->left, r->top, r->right, r->bottom);
+        return MonitorAt(b => b.IntersectsWith(rect));
+    }
+    internal static HMONITOR__* MonitorFromPoint(tagPOINT pt, uint flags) => MonitorAt(b => b.Contains(pt.x, pt.y));
+    internal static HMONITOR__* MonitorFromWindow(HWND__* hwnd, uint flags) => hwnd != null ? (HMONITOR__*)1 : null;
+    internal static int CmxMonitor_IsValid(HMONITOR__* h) => (int)h >= 1 && (int)h <= Screen.AllScreens.Length ? 1 : 0;
+    internal static HDC__* CmxMonitor_CreatehDC(CmxMonitor* b) => CmxMonitor_IsValid(CmxMonitor_hMonitor(b)) != 0 ? (HDC__*)CmxMonitor_hMonitor(b) : null;
+    // Appends a monitor while the caller's array (+0, capacity +4, count +8) has room.
+    internal static void CmxMonitorsArrayBuilder_Add(CmxMonitorsArrayBuilder* b, HMONITOR__* h)
+    {
+        int count = *(int*)((byte*)b + 8);
+        if (count < *(int*)((byte*)b + 4))
+        {
+            *(int*)((byte*)(*(int*)b) + count * sizeof(CmxMonitor) + 4) = (int)h;
+            *(int*)((byte*)b + 8) = count + 1;
+        }
+    }
+
+    // INI files.
+    static List<KeyValuePair<string, Dictionary<string, string>>> ReadIni(sbyte* file)
+    {
+        var sections = new List<KeyValuePair<string, Dictionary<string, string>>>();
+        string path = new string(file);
+        if (!File.Exists(path)) return sections;
+        foreach (string raw in File.ReadAllLines(path, Encoding.Default))
+        {
+            string line = raw.Trim();
+            if (line.StartsWith("[") && line.EndsWith("]"))
+                sections.Add(new KeyValuePair<string, Dictionary<string, string>>(line.Substring(1, line.Length - 2), new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)));
+            else if (sections.Count > 0 && line.IndexOf('=') > 0)
+                sections[sections.Count - 1].Value[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
+        }
+        return sections;
+    }
+    internal static uint GetPrivateProfileIntA(sbyte* app, sbyte* key, int nDefault, sbyte* file)
+    {
+        foreach (var section in ReadIni(file))
+            if (string.Equals(section.Key, new string(app), StringComparison.OrdinalIgnoreCase) && section.Value.TryGetValue(new string(key), out string value))
+            {
+                int n = 0;
+                while (n < value.Length && (char.IsDigit(value[n]) || (n == 0 && value[n] == '-'))) n++;
+                return int.TryParse(value.Substring(0, n), out int v) ? (uint)v : 0;
+            }
+        return (uint)nDefault;
+    }
+    // Names separated by single nulls and ended by a double null; the count excludes the last null.
+    internal static uint GetPrivateProfileSectionNamesA(sbyte* buffer, uint size, sbyte* file)
+    {
+        uint pos = 0;
+        foreach (var section in ReadIni(file))
+        {
+            byte[] name = Encoding.Default.GetBytes(section.Key);
+            if (pos + name.Length + 2 > size) break;
+            foreach (byte c in name) buffer[pos++] = (sbyte)c;
+            buffer[pos++] = 0;
+        }
+        if (size > pos) buffer[pos] = 0;
+        if (pos == 0 && size > 1) buffer[1] = 0;
+        return pos;
+    }
+
+    // ATL CString: the slot holds a handle to an ANSI buffer that this table owns.
+    static readonly List<IntPtr> s_strings = new List<IntPtr> { IntPtr.Zero };
+    static sbyte* CStringBuffer(int* slot, int length)
+    {
+        IntPtr p = Marshal.AllocHGlobal(length + 1);
+        ((sbyte*)p)[0] = 0;
+        if (*slot > 0 && *slot < s_strings.Count && s_strings[*slot] != IntPtr.Zero)
+        {
+            sbyte* old = (sbyte*)s_strings[*slot];
+            uint n = Math.Min(strlen(old), (uint)length);
+            memcpy((void*)p, old, n); ((sbyte*)p)[n] = 0;
+            Marshal.FreeHGlobal(s_strings[*slot]);
+            s_strings[*slot] = p;
+        }
+        else
+        {
+            s_strings.Add(p);
+            *slot = s_strings.Count - 1;
+        }
+        return (sbyte*)p;
+    }
+    static void CStringSet(int* slot, string text)
+    {
+        byte[] bytes = Encoding.Default.GetBytes(text ?? "");
+        sbyte* p = CStringBuffer(slot, bytes.Length);
+        Marshal.Copy(bytes, 0, (IntPtr)p, bytes.Length);
+        p[bytes.Length] = 0;
+    }
+    internal static string CStringText(ATL.CStringT* s) => s->m_pszData > 0 && s->m_pszData < s_strings.Count ? new string((sbyte*)s_strings[s->m_pszData]) : "";
+    internal static void CmxString_Init(ATL.CStringT* s) { s->m_pszData = 0; CStringSet(&s->m_pszData, ""); }
+    internal static void CmxString_Init(ATL.CStringT* s, ATL.CStringT* src) { s->m_pszData = 0; CStringSet(&s->m_pszData, CStringText(src)); }
+    internal static void CmxString_Init(ATL.CStringT* s, sbyte ch, int nRepeat) { s->m_pszData = 0; CStringSet(&s->m_pszData, new string((char)(byte)ch, Math.Max(nRepeat, 0))); }
+    internal static void CmxString_Init(ATL.CStringT* s, sbyte* lpch, int nLength) { s->m_pszData = 0; CStringSet(&s->m_pszData, new string(lpch, 0, nLength)); }
+    internal static void CmxString_Init(ATL.CStringT* s, byte* psz) => CmxString_Init(s, (sbyte*)psz);
+    internal static void CmxString_Init(ATL.CStringT* s, char* lpsz) { s->m_pszData = 0; CStringSet(&s->m_pszData, lpsz == null ? "" : new string(lpsz)); }
+    internal static void CmxString_Init(ATL.CStringT* s, sbyte* lpsz) { s->m_pszData = 0; CStringSet(&s->m_pszData, lpsz == null ? "" : new string(lpsz)); }
+    internal static void CString_Assign(ATL.CStringT* s, sbyte* psz) => CStringSet(&s->m_pszData, psz == null ? "" : new string(psz));
+    internal static sbyte* CSimpleStringT_GetBuffer(ATL.CSimpleStringT* s, int minLength) => CStringBuffer(&s->m_pszData, minLength);
+    internal static void CSimpleStringT_ReleaseBuffer(ATL.CSimpleStringT* s, int newLength)
+    {
+        sbyte* p = (sbyte*)s_strings[s->m_pszData];
+        if (newLength >= 0) p[newLength] = 0;
+    }
+
+    // MFC.
+    internal static HWND__* CWnd_GetSafeHwnd(CWnd* w) => w == null ? null : w->m_hWnd;
+    internal static void CWnd_Invalidate(CWnd* w, int bErase) { }
+    internal static int CRect_Width(CRect* r) => r->right - r->left;
+    internal static int CRect_Height(CRect* r) => r->bottom - r->top;
+    internal static void CRect__CRect_void_(CRect* r) { }
+    internal static int ReleaseCapture() => 1;
+    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
+    static AFX_MSGMAP s_msgBoxMap, s_shadeButtonMap;
+    internal static AFX_MSGMAP* CmxMsgBox__messageMap() { fixed (AFX_MSGMAP* p = &s_msgBoxMap) return p; }
+    internal static AFX_MSGMAP* CmxShadeButton__messageMap() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }
+
+    // The Cmx library's dialog base and message-box engine.
+    internal static void CmxDialogBox_DoDataExchange(CmxDialogBox* b, CDataExchange* pDX) { }
+    internal static void CmxDialogBox_OnLButtonUp(CmxDialogBox* b, uint nFlags, CPoint point) { }
+    internal static void CmxMsgBox__OnBtnPress(CmxMsgBox* b, int iItem) { }
+    internal static int CMsgBoxFactory__Display(CWnd* pParent, sbyte* lpszCaption, sbyte* lpszText, sbyte* lpszSecondaryText, uint nContextId, MsgBoxGroup eMsgBoxGroup, int bRemove, uint nStyle, int iIcon, uint iTime) => 0;
+    internal static void CMsgBoxFactory__DestroyAllMsg(uint nContextId) { }
+    internal static int CMsgBoxFactory__CountPopupMessage(uint nContextId) => 0;
+}
