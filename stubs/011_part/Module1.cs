@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+
+// Stand-ins for what the LTU helpers call and the tree does not hold: the C runtime, Win32 (GDI,
+// resources, INI files, messages), ATL's CString under its obfuscated names, the MFC base-class
+// members under their obfuscated names, and the parts of the Cmx library that are not here.
+// Resource modules, windows and the MFC runtime do not exist on this machine: no module is loaded,
+// there is no main window or child control, and drawing and window calls do nothing.
+internal unsafe partial class Module1
+{
+    // The Cmx scale and its half.
+    internal static double dub = 1.0, dtz = 0.5;
+
+    // C runtime.
+    internal static void* memcpy(void* dst, void* src, uint n) { Buffer.MemoryCopy(src, dst, n, n); return dst; }
+    internal static uint strlen(sbyte* s) { uint n = 0; while (s[n] != 0) n++; return n; }
+
+    // Resource modules.
+    internal static HINSTANCE__* AfxGetResourceHandle() => null;
+    internal static int FreeLibrary(HINSTANCE__* h) => h != null ? 1 : 0;
+    internal static HRSRC__* FindResourceA(HINSTANCE__* h, sbyte* name, sbyte* type) => null;
+    internal static void* LoadResource(HINSTANCE__* h, HRSRC__* r) => null;
+    internal static int LoadStringA(HINSTANCE__* h, uint id, sbyte* buf, int max) => 0;
+
+    // Windows and GDI: brushes are numbered handles.
+    static int s_nextBrush;
+    internal static HBRUSH__* CreateSolidBrush(uint color) => (HBRUSH__*)++s_nextBrush;
+    internal static int DeleteObject(void* h) => h != null ? 1 : 0;
+    internal static CWnd* AfxGetMainWnd() => null;
+    internal static int SendMessageA(HWND__* hWnd, uint msg, uint wParam, int lParam) => 0;
+    internal static int SetStretchBltMode(HDC__* hdc, int mode) => 1;
+    internal static int SetDIBitsToDevice(HDC__* hdc, int x, int y, uint w, uint h, int xSrc, int ySrc, uint startScan, uint lines, void* bits, tagBITMAPINFO* bmi, uint colorUse) => (int)lines;
+    internal static int StretchDIBits(HDC__* hdc, int x, int y, int w, int h, int xSrc, int ySrc, int wSrc, int hSrc, void* bits, tagBITMAPINFO* bmi, uint colorUse, uint rop) => hSrc;
+    // A DIB's pixel bits follow its header (+52: size first) and its palette.
+    internal static void* fza(CmxDib* b)
+    {
+        int header = *(int*)((byte*)b + 52);
+        return (void*)(header + *(int*)header + Dib_GetPaletteSize(b));
+    }
+    internal static void gos(CDC* pDC, tagRECT* pRect, uint colorHl, uint colorSh) { }
+    internal static void DrawCircleTopLeft(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawCircleTopRight(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawCircleBottomLeft(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawCircleBottomRight(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawTopLeftEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawTopRightEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawBottomLeftEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+    internal static void DrawBottomRightEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
+
+    // INI files.
+    static List<KeyValuePair<string, Dictionary<string, string>>> ReadIni(sbyte* file)
+    {
+        var sections = new List<KeyValuePair<string, Dictionary<string, string>>>();
+        string path = new string(file);
+        if (!File.Exists(path)) return sections;
+        foreach (string raw in File.ReadAllLines(path, Encoding.Default))
+        {
+            string line = raw.Trim();
+            if (line.StartsWith("[") && line.EndsWith("]"))
+                sections.Add(new KeyValuePair<string, Dictionary<string, string>>(line.Substring(1, line.Length - 2), new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)));
+            else if (sections.Count > 0 && line.IndexOf('=') > 0)
+                sections[sections.Count - 1].Value[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
+        }
+        return sections;
+    }
+    internal static uint GetPrivateProfileIntA(sbyte* app, sbyte* key, int nDefault, sbyte* file)
+    {
+        foreach (var section in ReadIni(file))
+            if (string.Equals(section.Key, new string(app), StringComparison.OrdinalIgnoreCase) && section.Value.TryGetValue(new string(key), out string value))
+            {
+                int n = 0;
+                while (n < value.Length && (char.IsDigit(value[n]) || (n == 0 && value[n] == '-'))) n++;
+                return int.TryParse(value.Substring(0, n), out int v) ? (uint)v : 0;
+            }
+        return (uint)nDefault;
+    }
+    // Names separated by single nulls and ended by a double null; the count excludes the last null.
+    internal static uint GetPrivateProfileSectionNamesA(sbyte* buffer, uint size, sbyte* file)
+    {
+        uint pos = 0;
+        foreach (var section in ReadIni(file))
+        {
+            byte[] name = Encoding.Default.GetBytes(section.Key);
+            if (pos + name.Length + 2 > size) break;
+            foreach (byte c in name) buffer[pos++] = (sbyte)c;
+            buffer[pos++] = 0;
+        }
+        if (size > pos) buffer[pos] = 0;
+        if (pos == 0 && size > 1) buffer[1] = 0;
+        return pos;
+    }
+
+    // ATL CString (fi, and gv for its base): the slot holds a handle to an ANSI buffer that this
+    // table owns.
+    static readonly List<IntPtr> s_strings = new List<IntPtr> { IntPtr.Zero };
+    static sbyte* CStringBuffer(int* slot, int length)
+    {
+        IntPtr p = Marshal.AllocHGlobal(length + 1);
+        ((sbyte*)p)[0] = 0;
+        if (*slot > 0 && *slot < s_strings.Count && s_strings[*slot] != IntPtr.Zero)
+        {
+            sbyte* old = (sbyte*)s_strings[*slot];
+            uint n = Math.Min(strlen(old), (uint)length);
+            memcpy((void*)p, old, n); ((sbyte*)p)[n] = 0;
+            Marshal.FreeHGlobal(s_strings[*slot]);
+            s_strings[*slot] = p;
+        }
+        else
+        {
+            s_strings.Add(p);
+            *slot = s_strings.Count - 1;
+        }
+        return (sbyte*)p;
+    }
+    static void CStringSet(int* slot, string text)
+    {
+        byte[] bytes = Encoding.Default.GetBytes(text ?? "");
+        sbyte* p = CStringBuffer(slot, bytes.Length);
+        Marshal.Copy(bytes, 0, (IntPtr)p, bytes.Length);
+        p[bytes.Length] = 0;
+    }
+    static string CStringText(int slot) => slot > 0 && slot < s_strings.Count && s_strings[slot] != IntPtr.Zero ? new string((sbyte*)s_strings[slot]) : "";
+    internal static void gcj(ATL.fi* s) { s->m_pszData = 0; CStringSet(&s->m_pszData, ""); }
+    internal static void gcj(ATL.fi* s, ATL.fi* src) { s->m_pszData = 0; CStringSet(&s->m_pszData, CStringText(src->m_pszData)); }
+    internal static void gcj(ATL.fi* s, sbyte ch, int nRepeat) { s->m_pszData = 0; CStringSet(&s->m_pszData, new string((char)(byte)ch, Math.Max(nRepeat, 0))); }
+    internal static void gcj(ATL.fi* s, sbyte* lpch, int nLength) { s->m_pszData = 0; CStringSet(&s->m_pszData, new string(lpch, 0, nLength)); }
+    internal static void gcj(ATL.fi* s, byte* psz) => gcj(s, (sbyte*)psz);
+    internal static void gcj(ATL.fi* s, char* lpsz) { s->m_pszData = 0; CStringSet(&s->m_pszData, lpsz == null ? "" : new string(lpsz)); }
+    internal static void gcj(ATL.fi* s, sbyte* lpsz) { s->m_pszData = 0; CStringSet(&s->m_pszData, lpsz == null ? "" : new string(lpsz)); }
+    internal static void gck(ATL.fi* s)
+    {
+        if (s->m_pszData > 0 && s->m_pszData < s_strings.Count) { Marshal.FreeHGlobal(s_strings[s->m_pszData]); s_strings[s->m_pszData] = IntPtr.Zero; }
+        s->m_pszData = 0;
+    }
+    internal static void gcv(ATL.fi* s, sbyte* psz) => CStringSet(&s->m_pszData, psz == null ? "" : new string(psz));
+    internal static sbyte* gci(ATL.gv* s)
+    {
+        if (s->m_pszData <= 0 || s->m_pszData >= s_strings.Count || s_strings[s->m_pszData] == IntPtr.Zero) CStringSet(&s->m_pszData, "");
+        return (sbyte*)s_strings[s->m_pszData];
+    }
+    internal static int gdd(ATL.fi* s, sbyte* psz) => string.CompareOrdinal(CStringText(s->m_pszData), new string(psz));
+    internal static sbyte* ggm(ATL.gv* s, int minLength) => CStringBuffer(&s->m_pszData, minLength);
+    internal static void gfx(ATL.gv* s, int newLength) { if (newLength >= 0) gci(s)[newLength] = 0; }
+
+    // A font copy: the handle that the CFont holds.
+    internal static void fsi(CmxFont* dst, CFont* src) { if (src != null) *(CFont*)dst = *src; }
+    // Sorting the list view by a column needs the list control, which MFC would own.
+    internal static void fna(CResourceList* b, int column) { }
+
+    // MFC base-class members.
+    static AFX_MSGMAP s_viewMap, s_shadeButtonMap;
+    static CRuntimeClass s_formViewClass;
+    internal static AFX_MSGMAP* fpp() { fixed (AFX_MSGMAP* p = &s_viewMap) return p; }
+    internal static AFX_MSGMAP* fsk() { fixed (AFX_MSGMAP* p = &s_viewMap) return p; }
+    internal static AFX_MSGMAP* fvk() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }
+    internal static CRuntimeClass* gna() { fixed (CRuntimeClass* p = &s_formViewClass) return p; }
+    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
+    internal static void gcn(CWnd* w, CDataExchange* pDX) { }
+    internal static CWnd* gcl(CWnd* w, int nID) => null;
+    internal static int gde(CWnd* w) => 0;
+    internal static int gdi(CWnd* w, int nCmdShow) => 0;
+    internal static int gdj(CWnd* w, int bEnable) => 0;
+    internal static HBRUSH__* gdk(CWnd* w, CDC* pDC, CWnd* pWnd, uint nCtlColor) => null;
+    internal static void geu(CWnd* w, int bErase) { }
+    internal static void gey(CWnd* w, uint nType, int cx, int cy) { }
+    internal static void gfz(CWnd* w) { }
+    internal static void gjj(CWnd* w, CFont* pFont, int bRedraw) { }
+    internal static CWnd* gjm(CWnd* w, uint nCmd) => null;
+    internal static CFont* gkk(CWnd* w) => null;
+    internal static void gkn(CWnd* w, uint nFlags, CPoint point) { }
+    internal static int gkp(CWnd* w, tagMSG* pMsg) => 0;
+    internal static uint gnn(CWnd* w) => 0;
+    internal static void gnq(CWnd* w, uint nChar, uint nRepCnt, uint nFlags) { }
+    // Accessibility: no accessible object exists (E_NOTIMPL), with no children.
+    internal static int gms(CWnd* w, tagVARIANT varChild, IDispatch** ppdispChild) => unchecked((int)0x80004001);
+    internal static int gmr(CWnd* w) => 0;
+    internal static int gmt(CWnd* w, tagVARIANT varChild, char** pszName) => unchecked((int)0x80004001);
+    internal static int gmu(CWnd* w, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight) => unchecked((int)0x80004001);
+    internal static int gmv(CWnd* w, int xLeft, int yTop, tagVARIANT* pvarChild) => unchecked((int)0x80004001);
+    internal static void gmd(CToolTipCtrl* t, int bActivate) { }
+    internal static void gmf(CToolTipCtrl* t, tagMSG* pMsg) { }
+    internal static void gmh(CToolTipCtrl* t) { }
+    internal static void gmg(CToolTipCtrl* t, sbyte* text, CWnd* w, uint nIDTool) { }
+    internal static void gmk(CCtrlView* v, CDumpContext* dc) { }
+    internal static void gml(CCtrlView* v) { }
+    internal static void gnd(CFormView* v) { }
+    internal static void gne(CFormView* v, CDumpContext* dc) { }
+    internal static void gnf(CFormView* v) { }
+    internal static void gng(CFormView* v) { }
+    internal static void gnj(CEdit* e, int nChars) { }
+    internal static int gkf(CView* v, tagCREATESTRUCTA* cs) => 1;
+    internal static int gjx(CDC* dc, int nBkMode) => 0;
+    internal static void gns(CButton* b, int nCheck) { }
+    internal static void foz(CCommonDialog* d) { }
+}
