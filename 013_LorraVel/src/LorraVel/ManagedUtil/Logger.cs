@@ -30,6 +30,27 @@ namespace LorraVel.ManagedUtil
             m_pSyncEvent = new AutoResetEvent(true);
         }
 
+        /// <summary>
+        /// Counts one more user of the library; the event serializes the count.
+        /// </summary>
+        public void Load()
+        {
+            m_pSyncEvent.WaitOne();
+            m_nInit++;
+            m_pSyncEvent.Set();
+        }
+
+        /// <summary>
+        /// Gives one use back; the last one cleans up.
+        /// </summary>
+        public void Unload()
+        {
+            m_pSyncEvent.WaitOne();
+            if (m_nInit > 0 && --m_nInit == 0)
+                CleanUp();
+            m_pSyncEvent.Set();
+        }
+
         unsafe private void CleanUp()
         {
             
