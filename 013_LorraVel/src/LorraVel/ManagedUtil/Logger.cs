@@ -128,13 +128,18 @@ namespace LorraVel.ManagedUtil
         {
 
             m_pObject = (void*)0;
-            m_pDebugEntity = (s_DebugEntity*)0;
+            // The entity that the Logger reads its ID, Generation, Version and Keyname from:
+            // zeroed native memory, owned by this object until CleanUp.
+            m_pDebugEntity = (s_DebugEntity*)Marshal.AllocHGlobal(sizeof(s_DebugEntity));
+            *m_pDebugEntity = new s_DebugEntity();
             // Paired with the Unload in CleanUp, as in MQS_DebugStream.
             m_Loader = Loader.Instance();
             m_Loader.Load();
         }
-        private void CleanUp()
+        private unsafe void CleanUp()
         {
+            Marshal.FreeHGlobal((IntPtr)m_pDebugEntity);
+            m_pDebugEntity = (s_DebugEntity*)0;
             m_Loader.Unload();
             m_Loader = null;
         }

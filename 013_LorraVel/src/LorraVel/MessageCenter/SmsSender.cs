@@ -193,7 +193,8 @@ namespace LorraVel.MessageCenter{
 			
 			strNumberReversed = EncodeSemiOctets(sNumber);
 			
-			string strNumberLen = strNumberReversed.Length.ToString("X2");
+			// The address length counts the digits, not the F that fills an odd count.
+			string strNumberLen = sNumber.Length.ToString("X2");
 
 			if (sMessage.Length <= nMaximumMessageLeng)
 			{
@@ -210,9 +211,9 @@ namespace LorraVel.MessageCenter{
 				// Two hex characters per octet. The byte cast holds because a single part is at
 				// most 140 octets.
 				nMessageBlockLength = (byte)(sMessageBlockPdu.Length / 2);
-				// For 7-bit text the length field counts septets, not octets. Example: 160
-				// characters pack into 140 octets, and 140 * 8 / 7 = 160.
-				nMessageLengthCalc = (byte)(nMessageBlockLength * 8 / 7);
+				// For 7-bit text the length field counts septets, not octets: one a character,
+				// two for a character of the extension table.
+				nMessageLengthCalc = (byte)CountSeptets(sMessage);
 
 				sbPdu = new StringBuilder();
 				sbPdu.Append("00"); //no SMSC address
@@ -278,10 +279,8 @@ namespace LorraVel.MessageCenter{
 					
 					//Determine the size of the user data including the header
 					nMessageBlockLength = (byte)(sMessageBlockPdu.Length / 2 + PDU_UDH_LENGTH);
-					// Example: 153 GSM characters plus one fill bit take 1072 bits, so 134 octets,
-					// plus 6 header octets is 140, and 140 * 8 / 7 = 160 septets, which is 7
-					// header septets plus 153 characters.
-					nMessageLengthCalc = (byte)(nMessageBlockLength * 8 / 7);
+					// The 6 header octets and the fill bit take 7 septets; the characters follow.
+					nMessageLengthCalc = (byte)(7 + CountSeptets(sArrayMessageBlocks[i]));
 
 					sbPdu = new StringBuilder();
 					sbPdu.Append("00"); //no SMSC address
@@ -321,6 +320,18 @@ namespace LorraVel.MessageCenter{
 			}
 
 			return pList.ToArray();
+		}
+
+		//*****************************
+		//Function: CountSeptets
+		//Description: number of septets that GetGsm7BitString gives the string
+		//*****************************
+		private int CountSeptets(string s)
+		{
+			int nBits = 0;
+			for (int i = 0; i < s.Length; i++)
+				nBits += Module1.fa(s[i]).Length;
+			return nBits / 7;
 		}
 
 		//*****************************
@@ -541,6 +552,124 @@ namespace LorraVel.MessageCenter{
 			return EncodedString;
 		}
 		#region send functions
+
+		//*****************************
+		//Function: RequestSendAllMessagesInQueue
+		//Description: starts a thread that sends all the messages in the queue to the modem
+		//*****************************
+		public void RequestSendAllMessagesInQueue()
+		{
+			if (m_pSendingThread != null && m_pSendingThread.IsAlive)
+			{
+				// Last process has not finished yet
+				return;
+			}
+
+			m_pSendingThread = new Thread(new ThreadStart(Send));
+			m_pSendingThread.IsBackground = true;
+			m_pSendingThread.Start();
+		}
+
+		//*****************************
+		//Function: GetPortName
+		//Description: the serial port of modem number m_nCom: "COM<n>", or the format that the
+		//app setting "LorraVelComPortFormat" or the environment variable LORRAVEL_COM_PORT_FORMAT gives
+		//*****************************
+		private string GetPortName()
+		{
+			string sFormat = System.Configuration.ConfigurationManager.AppSettings["LorraVelComPortFormat"];
+			if (string.IsNullOrEmpty(sFormat))
+				sFormat = Environment.GetEnvironmentVariable("LORRAVEL_COM_PORT_FORMAT");
+			return string.Format(string.IsNullOrEmpty(sFormat) ? "COM{0}" : sFormat, m_nCom);
+		}
+
+		//*****************************
+		//Function: SendCommand
+		//Description: writes a command to the modem and reads its answer until the expected
+		//text (true) or an error (false); a silent modem ends in a TimeoutException
+		//*****************************
+		private bool SendCommand(string strCommand, string strExpected)
+		{
+			m_pCommPort.DiscardInBuffer();
+			m_pCommPort.Write(EncodeStringToGSMCharset(strCommand));
+
+			StringBuilder sbAnswer = new StringBuilder();
+			while (true)
+			{
+				sbAnswer.Append((char)m_pCommPort.ReadByte());
+				string sAnswer = sbAnswer.ToString();
+				if (sAnswer.Contains("ERROR"))
+				{
+					Module1.ODS_BASIC(1, string.Format("SmsSender::SendCommand[{0}] - {1}\n", strCommand.TrimEnd('\r', '\x1A'), sAnswer.Trim()), 0, 0, 0, 0);
+					return false;
+				}
+				if (sAnswer.Contains(strExpected))
+					return true;
+			}
+		}
+
+		//*****************************
+		//Function: Send
+		//Description: thread body: sends every queued message in PDU mode (AT+CMGF=0, then
+		//AT+CMGS=<length>, the prompt "> ", the PDU and Ctrl-Z per part), then raises
+		//OnOperationEnded with success only if every part went
+		//*****************************
+		private void Send()
+		{
+			e_QS_RESULT eResult = e_QS_RESULT.QS_SUCCESS;
+			object[] pMessages;
+			lock (m_pMessagesList.SyncRoot)
+			{
+				pMessages = m_pMessagesList.ToArray();
+				m_pMessagesList.Clear();
+			}
+
+			try
+			{
+				if (m_pCommPort == null)
+				{
+					m_pCommPort = new SerialPort(GetPortName(), 9600, Parity.None, 8, StopBits.One);
+					m_pCommPort.ReadTimeout = 10000;
+					m_pCommPort.WriteTimeout = 10000;
+				}
+				if (!m_pCommPort.IsOpen)
+					m_pCommPort.Open();
+
+				if (!SendCommand("AT\r", "OK\r") || !SendCommand("AT+CMGF=0\r", "OK\r"))
+				{
+					eResult = e_QS_RESULT.QS_RESULT_FAILURE;
+				}
+				else
+				{
+					foreach (SmsMessage pMessage in pMessages)
+					{
+						foreach (PduMessage pPdu in GetPdu(pMessage.strPhoneNumber, pMessage.strMessageText))
+						{
+							if (!SendCommand("AT+CMGS=" + pPdu.nPduLen + "\r", "> ") ||
+								!SendCommand(pPdu.sPdu + "\x1A", "OK\r"))
+							{
+								eResult = e_QS_RESULT.QS_RESULT_FAILURE;
+								break;
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex) when (ex is System.IO.IOException || ex is TimeoutException || ex is UnauthorizedAccessException || ex is InvalidOperationException || ex is ArgumentException)
+			{
+				Module1.ODS_BASIC(1, string.Format("SmsSender::Send[{0}] - {1}\n", GetPortName(), ex.Message), 0, 0, 0, 0);
+				eResult = e_QS_RESULT.QS_RESULT_FAILURE;
+			}
+			finally
+			{
+				if (m_pCommPort != null && m_pCommPort.IsOpen)
+					m_pCommPort.Close();
+			}
+
+			OperationEnded pHandler = OnOperationEnded;
+			if (pHandler != null)
+				pHandler(this, eResult);
+		}
 
 		private  void Unload()
 		{
