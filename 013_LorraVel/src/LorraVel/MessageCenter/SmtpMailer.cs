@@ -43,11 +43,18 @@ namespace LorraVel.MessageCenter
             // is read only here, so later changes to OperationTimeout do not reach the client.
             m_pClient.Timeout = m_nTimeout * 1000;
 
-            if (m_pClient.ServicePoint != null)
+            try
             {
-                // An idle connection to the server is dropped after 1000 ms instead of being kept
-                // for reuse.
-                m_pClient.ServicePoint.MaxIdleTime = 1000; // 1s
+                if (m_pClient.ServicePoint != null)
+                {
+                    // An idle connection to the server is dropped after 1000 ms instead of being kept
+                    // for reuse.
+                    m_pClient.ServicePoint.MaxIdleTime = 1000; // 1s
+                }
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's SmtpClient has no ServicePoint; it keeps no idle connection anyway.
             }
 
             // An empty or malformed sender address makes MailAddress throw here, before the queue
