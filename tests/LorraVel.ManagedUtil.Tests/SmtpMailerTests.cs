@@ -67,18 +67,28 @@ namespace LorraVel.ManagedUtil.Tests
             try
             {
                 using (StartServer(string.Format("--cert \"{0}\" --key \"{1}\" --user vmc --password right", cert, key)))
-                using (var mailer = new SmtpMailer("127.0.0.1", m_port, true, "vmc", "wrong", "vmc@site.example"))
                 {
-                    mailer.AddMailMessageToList("guard@site.example", "Guard", "Alarm", "Motion");
-                    Assert.Equal(e_QS_RESULT.QS_RESULT_FAILURE, SendAll(mailer));
+                    using (var mailer = new SmtpMailer("127.0.0.1", m_port, true, "vmc", "wrong", "vmc@site.example"))
+                    {
+                        mailer.AddMailMessageToList("guard@site.example", "Guard", "Alarm", "Motion");
+                        Assert.Equal(e_QS_RESULT.QS_RESULT_FAILURE, SendAll(mailer));
+                    }
+                    Assert.Empty(Directory.GetFiles(m_outDir));
+                    Assert.Contains("SmtpMailer::Send[127.0.0.1:" + m_port, LogText());
+
+                    // The same server takes the right login over TLS.
+                    using (var mailer = new SmtpMailer("127.0.0.1", m_port, true, "vmc", "right", "vmc@site.example"))
+                    {
+                        mailer.AddMailMessageToList("guard@site.example", "Guard", "Alarm", "Motion");
+                        Assert.Equal(e_QS_RESULT.QS_SUCCESS, SendAll(mailer));
+                    }
+                    Assert.Single(Directory.GetFiles(m_outDir));
                 }
             }
             finally
             {
                 ServicePointManager.ServerCertificateValidationCallback -= trustTestServer;
             }
-            Assert.Empty(Directory.GetFiles(m_outDir));
-            Assert.Contains("SmtpMailer::Send[127.0.0.1:" + m_port, LogText());
         }
 
     }

@@ -26,13 +26,14 @@ class Handler:
 def authenticator(server, session, envelope, mechanism, auth_data):
     ok = isinstance(auth_data, LoginPassword) and \
         auth_data.login == a.user.encode() and auth_data.password == a.password.encode()
-    return AuthResult(success=ok)
+    return AuthResult(success=ok, handled=False)  # not handled: aiosmtpd answers 535 itself
 
 
 kw = {}
 if a.cert:
     ctx = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
     ctx.load_cert_chain(a.cert, a.key)
+    ctx.set_ciphers("DEFAULT:@SECLEVEL=0")  # Mono offers only signature algorithms below the default level
     kw = dict(tls_context=ctx, require_starttls=True, authenticator=authenticator, auth_require_tls=True)
 c = Controller(Handler(), hostname="127.0.0.1", port=a.port, **kw)
 c.start()

@@ -25,7 +25,7 @@ namespace LorraVel.MessageCenter
                 }
                 catch (Exception ex) when (ex is SmtpException || ex is InvalidOperationException)
                 {
-                    Module1.ODS_BASIC(1, string.Format("SmtpMailer::Send[{0}:{1}; {2}] - {3}\n", m_strHost, m_nPort, pMail.To, ex.Message), 0, 0, 0, 0);
+                    Module1.ODS_BASIC(1, string.Format("SmtpMailer::Send[{0}:{1}; {2}] - {3}\n", m_strHost, m_nPort, pMail.To, ex.InnerException == null ? ex.Message : ex.Message + " " + ex.InnerException), 0, 0, 0, 0);
                     eResult = e_QS_RESULT.QS_RESULT_FAILURE;
                 }
                 finally
