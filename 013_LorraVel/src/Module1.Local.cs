@@ -121,9 +121,16 @@ internal static partial class Module1
         Trace.WriteLine(sLine);
         lock (mt_logLock)
         {
-            string sDir = PathOfType(0);
-            Directory.CreateDirectory(sDir);
-            File.AppendAllText(Path.Combine(sDir, GetApplicationName().Replace(' ', '_') + ".log"), sLine + Environment.NewLine);
+            try
+            {
+                string sDir = PathOfType(0);
+                Directory.CreateDirectory(sDir);
+                File.AppendAllText(Path.Combine(sDir, GetApplicationName().Replace(' ', '_') + ".log"), sLine + Environment.NewLine);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                // Like the debug output it stands for, logging never fails its caller.
+            }
         }
     }
 

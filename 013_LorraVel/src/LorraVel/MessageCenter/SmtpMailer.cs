@@ -45,12 +45,12 @@ namespace LorraVel.MessageCenter
 
             try
             {
-                if (m_pClient.ServicePoint != null)
-                {
-                    // An idle connection to the server is dropped after 1000 ms instead of being kept
-                    // for reuse.
-                    m_pClient.ServicePoint.MaxIdleTime = 1000; // 1s
-                }
+            if (m_pClient.ServicePoint != null)
+            {
+                // An idle connection to the server is dropped after 1000 ms instead of being kept
+                // for reuse.
+                m_pClient.ServicePoint.MaxIdleTime = 1000; // 1s
+            }
             }
             catch (NotImplementedException)
             {
