@@ -331,6 +331,23 @@ internal static partial class Module1
         return sDir == null || pFilename == null ? null : Path.Combine(sDir, Str(pFilename));
     }
 
+    // Writes the folder of the path type (and the file name, when given) as an ANSI string of at
+    // most nSize bytes with its terminating zero.
+    internal static unsafe int QSR_GetLorravelFullPath(sbyte* pFullPath, e_QS_PathType ePathType, sbyte* pFileName, uint nSize)
+    {
+        string sPath = PathOfType((int)ePathType);
+        if (sPath == null || pFullPath == null)
+            return QSResult(false);
+        if (pFileName != null)
+            sPath = Path.Combine(sPath, Str(pFileName));
+        byte[] bytes = Encoding.Default.GetBytes(sPath);
+        if (bytes.Length >= nSize)
+            return QSResult(false);
+        Marshal.Copy(bytes, 0, (IntPtr)pFullPath, bytes.Length);
+        pFullPath[bytes.Length] = 0;
+        return QSResult(true);
+    }
+
     internal static unsafe int QSR_DoesIniFileExist(e_QS_PathType ePathType, sbyte* pFilename)
     {
         string sFile = IniPath(ePathType, pFilename);

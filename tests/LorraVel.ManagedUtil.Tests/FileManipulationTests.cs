@@ -22,7 +22,11 @@ namespace LorraVel.ManagedUtil.Tests
                 Assert.Equal(12, files.GetIntFromIniFile(PathType.MQS_PATHTYPE_SETTINGS, "VNSettings.ini", "video", "FPS", 0));
                 Assert.Equal(-3, files.GetIntFromIniFile(PathType.MQS_PATHTYPE_SETTINGS, "VNSettings.ini", "Audio", "Volume", 0));
                 Assert.Equal(4, files.GetIntFromIniFile(PathType.MQS_PATHTYPE_SETTINGS, "VNSettings.ini", "Audio", "Mute", 4));
-                Assert.True(File.Exists(Path.Combine(Root, "Settings", "VNSettings.ini")));
+                string path = null;
+                Assert.True(files.GetLorravelFullPath(PathType.MQS_PATHTYPE_SETTINGS, "VNSettings.ini", ref path));
+                Assert.Equal(Path.Combine(Root, "Settings", "VNSettings.ini"), path);
+                Assert.True(File.Exists(path));
+                Assert.False(files.GetLorravelFullPath((PathType)99, null, ref path));
                 Assert.True(files.DoesIniFileExist(PathType.MQS_PATHTYPE_MACROS, null) == false);
             }
             Assert.Equal(5, Debug.GetIntFromDebugIni("Debug", "Flags", 5));

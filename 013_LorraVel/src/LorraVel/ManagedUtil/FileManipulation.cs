@@ -340,6 +340,40 @@ namespace LorraVel.ManagedUtil
         }
 
         /// <summary>
+        /// Use this method to Get Lorravel Full Path: the folder of the path type, with the file
+        /// name appended when one is given.
+        /// </summary>
+        /// <param name="ePathType">Type of the e path.</param>
+        /// <param name="sFileName">The s file name, or null for the folder itself.</param>
+        /// <param name="sFullPath">Receives the full path; left as it was on failure.</param>
+        /// <returns>True or False</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetLorravelFullPath(MQS_PathType ePathType, String sFileName, ref String sFullPath)
+        {
+            sbyte* lpFileName = null;
+
+            if (sFileName != null)
+            {
+                IntPtr pFileName = Marshal.StringToHGlobalAnsi(sFileName);
+                lpFileName = (sbyte*)pFileName.ToPointer();
+            }
+
+            IntPtr pFullPath = Marshal.AllocHGlobal(1024);
+            int nRes = Module1.QSR_GetLorravelFullPath((sbyte*)pFullPath.ToPointer(), (e_QS_PathType)ePathType, lpFileName, 1024);
+            if (Module1.IsQSSuccess(nRes))
+                sFullPath = new String((sbyte*)pFullPath.ToPointer());
+            Marshal.FreeHGlobal(pFullPath);
+
+            if (lpFileName != null)
+            {
+                IntPtr pFileName = new IntPtr(lpFileName);
+                Marshal.FreeHGlobal(pFileName);
+            }
+
+            return Module1.IsQSSuccess(nRes);
+        }
+
+        /// <summary>
         /// Use this method to Get Int From Ini File.
         /// </summary>
         /// <param name="ePathType">Type of the e path.</param>
