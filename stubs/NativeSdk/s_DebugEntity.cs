@@ -1,10 +1,16 @@
-// Stand-in for the native client SDK's debug entity (s_DebugEntity): only the fields that 022's OdsLogger
-// reads, under its placeholder names field0..field3 (the time stamp's high and low words, the host machine
-// and the host application name that the other parts' loggers hand to ODS_BASIC).
+using System.Runtime.InteropServices;
+
+// Stand-in for the native client SDK's debug entity s_DebugEntity: the object a log line belongs
+// to (ID, generation, version, key name), its time stamp and the host machine and application
+// that wrote it. Fields as LorraVel.ManagedUtil's Logger and OdsLogger read them.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_DebugEntity
 {
-    public int field0;
-    public uint field1;
-    public int field2;
-    public fixed sbyte field3[64];
+    public uint ID;
+    public uint Generation;
+    public uint Version;
+    public uint Keyname;
+    public s_QS_Time time;
+    public uint hostMachine;
+    public fixed sbyte hostApp[64];
 }
