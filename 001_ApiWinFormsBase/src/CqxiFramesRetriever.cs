@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 1240)]
-unsafe struct CqxiFramesRetriever
+public unsafe struct CqxiFramesRetriever
 {
 	unsafe public interface IFramesRetrieverListener
 	{

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 1428)]
-unsafe struct CqxiSettings
+public unsafe struct CqxiSettings
 {
 	/// <summary>
 	/// Every Get reply comes with an info pointer carrying the settings, while most Set replies

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 20)]
-unsafe struct CxiTreeController
+public unsafe struct CxiTreeController
 {
 	/// <summary>
 	/// Same one-byte bool marshalling as the site tree's PostTreeItemEventToMainThread.

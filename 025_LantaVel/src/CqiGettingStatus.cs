@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// passed by pointer; changing it corrupts neighbouring memory.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct CqiGettingStatus
+public struct CqiGettingStatus
 {
     public interface IGettingStatusListener
     {

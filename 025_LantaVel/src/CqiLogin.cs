@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// pointers.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 20)]
-internal struct CqiLogin
+public struct CqiLogin
 {
 	public interface ILoginListener
 	{

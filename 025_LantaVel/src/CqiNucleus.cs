@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// behaviour.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 20)]
-internal struct CqiNucleus
+public struct CqiNucleus
 {
 	public interface INucleusListener
 	{

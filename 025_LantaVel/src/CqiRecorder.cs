@@ -8,7 +8,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 51636)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqiRecorder
+public struct CqiRecorder
 {
 	public interface IRecorderListener
 	{

@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 1064)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqiSite
+public struct CqiSite
 {
 	public interface ISiteListener
 	{

@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 2472)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqxBookmarkDatabase
+public struct CqxBookmarkDatabase
 {
 	public interface IBookmarkDatabase
 	{

@@ -6,7 +6,7 @@ using VirtualMatrixWinFormsLibrary;
 /// The Size must equal the native video output object's size.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 28)]
-internal struct CqxVideoOutput
+public struct CqxVideoOutput
 {
 	public interface IVideoOutput
 	{

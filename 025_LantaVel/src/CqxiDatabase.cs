@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 1104)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqxiDatabase
+public struct CqxiDatabase
 {
 	public interface IDatabaseListener
 	{

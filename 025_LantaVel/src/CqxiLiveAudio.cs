@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 1160)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqxiLiveAudio
+public struct CqxiLiveAudio
 {
 	public interface ILiveAudioListener
 	{

@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 1124)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqxiPtz
+public struct CqxiPtz
 {
     public interface IPtzListener
     {

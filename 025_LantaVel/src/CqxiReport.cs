@@ -7,7 +7,7 @@ using VirtualMatrixWinFormsLibrary;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 1424)]
 [System.Runtime.CompilerServices.UnsafeValueType]
-internal struct CqxiReport
+public struct CqxiReport
 {
 	public interface IReportListener
 	{

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native SDK's CxTreeItem: opaque, with only the members that the code names.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public unsafe struct CxTreeItem
+{
+    public enum Request
+    {
+    }
+}
