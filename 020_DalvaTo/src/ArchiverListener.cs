@@ -96,7 +96,7 @@ namespace DalvaTo
 			UInt64 estimatedSize = 0;
 			// pMoreInfo is dereferenced only on success. On any other result the reported size
 			// stays 0.
-			if(managed == MqsResult.Success)
+			if(managed == MqsResult.OK)
 			{
 				// Joins two 32-bit halves. For example, hi 1 and lo 16 give 4294967312.
 				estimatedSize = ((UInt64)(pMoreInfo->bytes_hi_) << 32) | pMoreInfo->bytes_lo_;

@@ -55,7 +55,7 @@ namespace DalvaTo
         /// This is the implementation of the mqsSiteBookmarksRecordSetActivateProcessed function of the
         ///	CqxiBookmarksRecordSet.IListener interface.
         /// </summary>
-        public virtual void OnActivateBookmarksRecordSetReply(DalvaTo.e_CQ_RESULT cqResult)
+        public virtual void OnActivateBookmarksRecordSetReply(e_CQ_RESULT cqResult)
         {
             object[] parms = null;
             MqsResult result = ResultBuilder.ToManaged(cqResult);
@@ -71,7 +71,7 @@ namespace DalvaTo
         /// This is the implementation of the mqsSiteBookmarksRecordSetDeactivateProcessed function of the
         ///	CqxiBookmarksRecordSet.IListener interface.
         /// </summary>
-        public virtual void OnDeactivateBookmarksRecordSetReply(DalvaTo.e_CQ_RESULT cqResult)
+        public virtual void OnDeactivateBookmarksRecordSetReply(e_CQ_RESULT cqResult)
         {
             object[] parms = null;
             MqsResult result = ResultBuilder.ToManaged(cqResult);

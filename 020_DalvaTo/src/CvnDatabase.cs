@@ -9,7 +9,7 @@ namespace DalvaTo
   /// Wraps a native database pointer and a listener. The listener also serves as the reply manager
   /// for requests made on this database.
   /// </summary>
-  public class CvnDatabase : IDisposable
+  public partial class CvnDatabase : IDisposable
   {
     public delegate void GetListOfDbDevicesReplyCallback0(MqsResult result, uint requestContextID, DeviceIdentity[] dbDevices);
     public delegate void GetListOfDbTxsReplyCallback0(MqsResult result, SiteIdentity[] dbTxs);

@@ -69,7 +69,7 @@ namespace DalvaTo
 
             // The callback is the only argument RequestDeactivate takes.
             ins = new object[1];
-            ins[0] = callback;
+            ins[0] = new ReplyCbk<MqsResult>(callback);
 
             results = m_syncPerformer.PerformSyncCall(theDelegate, ins, 20000);
 

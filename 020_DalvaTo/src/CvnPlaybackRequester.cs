@@ -8,7 +8,7 @@ namespace DalvaTo
 	/// 	Provides all the services related to video playback.
 	/// 	That is Activate, Move and Deactivate the playback.
 	/// </summary>
-	public class CvnPlaybackRequester : IDisposable
+	public partial class CvnPlaybackRequester : IDisposable
 	{
 		/// <summary>
 		/// Native performer handle passed to every thunk call; Perform_PlaybackPerformer_Destroy
@@ -402,7 +402,7 @@ namespace DalvaTo
 		{
 			TimeLimitsPair isto;
 			TimeLimitsPair reply = null;
-			if (!t.IsFaulted && t.Result.Result == MqsResult.Res_Success) {
+			if (!t.IsFaulted && t.Result.Result == MqsResult.OK) {
 				reply = new TimeLimitsPair(t.Result.Data.time1, t.Result.Data.time2);
 				isto = reply;
 			}

@@ -8,7 +8,7 @@ namespace DalvaTo
   /// Blocking wrapper. Each reply handler stores its result in a field and then releases the
   /// waiter, so a waiting caller reads the value stored by that reply.
   /// </summary>
-  public class CvnSyncNet : IDisposable
+  public partial class CvnSyncNet : IDisposable
   {
     private SyncWaiter m_waiter;
     private CvnNetRequester m_requester;

@@ -80,7 +80,7 @@ namespace DalvaTo
         new ReplyCbk<MqsResult>(OnActivateReply));
       // On any doer failure the doer's code is returned and the stored reply is ignored, so a
       // reply left over from an earlier call is never returned.
-      return result == MqsResult.Success ? m_activateResult : result;
+      return result == MqsResult.OK ? m_activateResult : result;
     }
 
     public MqsResult Deactivate()
@@ -88,7 +88,7 @@ namespace DalvaTo
       MqsResult result = m_doer.DoRequest1<ReplyCbk<MqsResult>>(
         new Func1<ReplyCbk<MqsResult>, bool>(m_requester.RequestDeactivate),
         new ReplyCbk<MqsResult>(OnDeactivateReply));
-      return result == MqsResult.Success ? m_deactivateResult : result;
+      return result == MqsResult.OK ? m_deactivateResult : result;
     }
 
     public ContextDataReply<TimePair, uint> GetTimeLimits()
@@ -101,7 +101,7 @@ namespace DalvaTo
         new ReplyCbk<ContextDataReply<TimePair, uint>>(OnGetTimeLimitsReply));
       // Unlike the other calls, a failure here returns null rather than a reply object, so callers
       // must check for null.
-      return result == MqsResult.Success ? m_getTimeLimitsResult : null;
+      return result == MqsResult.OK ? m_getTimeLimitsResult : null;
     }
 
     public DataReply<byte[]> GetPointMap(uint numIntervalPoints, DateTime intervalStart, DateTime intervalEnd)
@@ -120,7 +120,7 @@ namespace DalvaTo
         new ReplyCbk<DataReply<EpisodeEndData>>(OnMoveReply));
       // A failure is wrapped in a reply object carrying the doer's code, so callers always get a
       // non-null reply.
-      return result == MqsResult.Success ? m_moveResult : new DataReply<EpisodeEndData>(result);
+      return result == MqsResult.OK ? m_moveResult : new DataReply<EpisodeEndData>(result);
     }
 
     public MqsResult MoveToTime(DateTime timeValue)
@@ -129,7 +129,7 @@ namespace DalvaTo
         new Func2<DateTime, ReplyCbk<MqsResult>, bool>(m_requester.RequestMoveToTime),
         timeValue,
         new ReplyCbk<MqsResult>(OnMoveToTimeReply));
-      return result == MqsResult.Success ? m_moveToTimeResult : result;
+      return result == MqsResult.OK ? m_moveToTimeResult : result;
     }
 
     public MqsResult MoveToPosition(MqsDBPosition pos)
@@ -138,7 +138,7 @@ namespace DalvaTo
         new Func2<MqsDBPosition, ReplyCbk<MqsResult>, bool>(m_requester.RequestMoveToPosition),
         pos,
         new ReplyCbk<MqsResult>(OnMoveToPositionReply));
-      return result == MqsResult.Success ? m_moveToPositionResult : result;
+      return result == MqsResult.OK ? m_moveToPositionResult : result;
     }
 
     public MqsResult StartPlay(int nPlayStep, uint nSpeedPercent)
@@ -151,7 +151,7 @@ namespace DalvaTo
         new Func5<int, uint, bool, bool, ReplyCbk<MqsResult>, bool>(m_requester.RequestStartPlay),
         nPlayStep, nSpeedPercent, getFrameData, episodesOnly,
         new ReplyCbk<MqsResult>(OnStartPlayReply));
-      return result == MqsResult.Success ? m_startPlayResult : result;
+      return result == MqsResult.OK ? m_startPlayResult : result;
     }
 
     public MqsResult StopPlay()
@@ -159,7 +159,7 @@ namespace DalvaTo
       MqsResult result = m_doer.DoRequest1<ReplyCbk<MqsResult>>(
         new Func1<ReplyCbk<MqsResult>, bool>(m_requester.RequestStopPlay),
         new ReplyCbk<MqsResult>(OnStopPlayReply));
-      return result == MqsResult.Success ? m_stopPlayResult : result;
+      return result == MqsResult.OK ? m_stopPlayResult : result;
     }
 
     public MqsResult GetJpegSnapshot(string jpegSnapshotFile)
@@ -168,7 +168,7 @@ namespace DalvaTo
         new Func2<string, ReplyCbk<MqsResult>, bool>(m_requester.RequestGetJpegSnapshot),
         jpegSnapshotFile,
         new ReplyCbk<MqsResult>(OnGetJpegSnapshotReply));
-      return result == MqsResult.Success ? m_getJpegSnapshotResult : result;
+      return result == MqsResult.OK ? m_getJpegSnapshotResult : result;
     }
 
     public bool AskRefreshVideoOutput()

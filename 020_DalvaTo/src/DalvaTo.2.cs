@@ -411,7 +411,7 @@ namespace DalvaTo
 	/// <summary>
 	/// Map파일 혹은 비트맵파일에 대한 IO 작업(비트맵생성, 비트맵제거)을 위한  Asker.
 	/// </summary>
-	internal class CvnMapItemAsker : CvnAsker
+	internal partial class CvnMapItemAsker : CvnAsker
 	{
 		#region ::Delegates
 
@@ -475,7 +475,7 @@ namespace DalvaTo
 		{
 			Module1.oss(m_pInitialMapItem, 0);
 			
-			m_hReleaseBitmapCallback(result, this.m_pInitialMapItem);
+			m_hReleaseBitmapCallback(result, ((CxTreeItem*)this.m_pInitialMapItem)->m_uniqueID);
 			m_hReleaseBitmapCallback = null;
 
 			this.OnReplyCompleted();

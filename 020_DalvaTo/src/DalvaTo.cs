@@ -4,7 +4,7 @@ namespace DalvaTo
     /// Wraps a CvnRecorder with a SyncCallPerformer built on the recorder's reply manager. Getters
     /// forward to the recorder, and notifications are re-raised through the public events below.
     /// </summary>
-    public class CvnSyncRecorder0 : global::DalvaTo.ICvnRecorder, System.IDisposable 
+    public partial class CvnSyncRecorder0 : global::DalvaTo.ICvnRecorder, System.IDisposable 
     {
         private global::DalvaTo.CvnRecorder m_recorder;
         private global::DalvaTo.SyncCallPerformer m_syncPerformer;
@@ -256,7 +256,7 @@ namespace DalvaTo
         {
             global::DalvaTo.MqsResult initResult = default(global::DalvaTo.MqsResult);
             initResult = m_base.Initialize(sLorraVelRootDir, ipMe, ipNucleus);
-            if ((initResult == global::DalvaTo.MqsResult.Success))
+            if ((initResult == global::DalvaTo.MqsResult.OK))
             {
                 // m_net is set only when Initialize returns Success, so Login, Logout and
                 // GetListOfSites need a successful Initialize first. A failed result is returned
@@ -334,7 +334,7 @@ namespace DalvaTo
     /// Owns a native settings pointer and a listener that also serves as the reply manager.
     /// Callbacks run directly or are posted to a captured synchronization context.
     /// </summary>
-    public class CvnSettings : System.IDisposable 
+    public partial class CvnSettings : System.IDisposable 
     {
         private global::DalvaTo.SettingsListener m_hListener;
         private unsafe CqxiSettings * m_pSettings;
@@ -640,7 +640,7 @@ namespace DalvaTo
             // On Success the value returned is the one OnConnectReply stored, which can itself be
             // a failure code. Any other request result is returned as is, and m_connectResult is
             // not read.
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 replyResult = m_connectResult;
             }
@@ -669,7 +669,7 @@ namespace DalvaTo
             requestResult = m_doer.DoRequest1<global::DalvaTo.ReplyCbk<global::DalvaTo.MqsResult>>(new Func1<global::DalvaTo.ReplyCbk<global::DalvaTo.MqsResult>, bool>(m_requester.RequestDisconnect), new global::DalvaTo.ReplyCbk<global::DalvaTo.MqsResult>(OnDisconnectReply));
             // Same rule as Connect: a failed request returns its own code, and only Success reads
             // m_disconnectResult.
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 replyResult = m_disconnectResult;
             }
@@ -687,7 +687,7 @@ namespace DalvaTo
             global::DalvaTo.MqsResult requestResult = default(global::DalvaTo.MqsResult);
             global::DalvaTo.DataReply<global::DalvaTo.MqsDBInformation[]> reply = default(global::DalvaTo.DataReply<global::DalvaTo.MqsDBInformation[]>);
             requestResult = m_doer.DoRequest1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDBInformation[]>>>(new Func1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDBInformation[]>>, bool>(m_requester.RequestGetListOfDbs), new global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDBInformation[]>>(OnGetListOfDbsReply));
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 reply = m_listOfDbsResult;
             }
@@ -709,7 +709,7 @@ namespace DalvaTo
             // The request context is always 0 here.
             uint context = 0U;
             requestResult = m_doer.DoRequest3<System.Boolean, uint, global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>>(new Func3<System.Boolean, uint, global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>, bool>(m_requester.RequestGetListOfDrives), bGetDbFolders, context, new global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>(OnGetListOfDrivesReply));
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 reply = m_listOfDrivesResult;
             }
@@ -732,7 +732,7 @@ namespace DalvaTo
             // This shares OnGetListOfDrivesReply and m_listOfDrivesResult with GetListOfDrives, so
             // the single drive arrives as an array just like the full list.
             requestResult = m_doer.DoRequest4<string, System.Boolean, uint, global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>>(new Func4<string, System.Boolean, uint, global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>, bool>(m_requester.RequestGetSingleDriveInfo), drivePath, bGetDbFolders, context, new global::DalvaTo.ReplyCbk<global::DalvaTo.ContextDataReply<global::DalvaTo.MqsDriveInformation[],uint>>(OnGetListOfDrivesReply));
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 reply = m_listOfDrivesResult;
             }
@@ -760,7 +760,7 @@ namespace DalvaTo
             global::DalvaTo.MqsResult requestResult = default(global::DalvaTo.MqsResult);
             global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap> reply = default(global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>);
             requestResult = m_doer.DoRequest1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>>(new Func1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>, bool>(m_requester.RequestGetSiteDeviceMap), new global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>(OnGetSiteDeviceMapReply));
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 reply = m_siteDeviceMapResult;
             }
@@ -780,7 +780,7 @@ namespace DalvaTo
             global::DalvaTo.MqsResult requestResult = default(global::DalvaTo.MqsResult);
             global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap> reply = default(global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>);
             requestResult = m_doer.DoRequest1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>>(new Func1<global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>, bool>(m_requester.RequestGetTxDeviceMap), new global::DalvaTo.ReplyCbk<global::DalvaTo.DataReply<global::DalvaTo.MqsDeviceMap>>(OnGetTxDeviceMapReply));
-            if ((requestResult == global::DalvaTo.MqsResult.Success))
+            if ((requestResult == global::DalvaTo.MqsResult.OK))
             {
                 reply = m_txDeviceMapResult;
             }
@@ -860,7 +860,7 @@ namespace DalvaTo
     /// Holds the native root item, the tree controller as an IntPtr, a listener that serves as the
     /// reply manager, and an asker pool.
     /// </summary>
-    public class CvnTreeController : global::DalvaTo.ICvnTreeController, System.IDisposable 
+    public partial class CvnTreeController : global::DalvaTo.ICvnTreeController, System.IDisposable 
     {
         private global::DalvaTo.TreeControllerListener m_hListener;
         private unsafe CxTreeItem * m_pRootItem;

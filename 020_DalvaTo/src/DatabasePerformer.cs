@@ -7,7 +7,7 @@ namespace DalvaTo
     /// it to the replier for that request kind. Bookmark and change or down notifications are
     /// accepted but have no effect here.
     /// </summary>
-    internal unsafe class DatabasePerformer : CqxiDatabase.IDatabaseListener, IDisposable
+    internal unsafe partial class DatabasePerformer : CqxiDatabase.IDatabaseListener, IDisposable
     {
         private unsafe CqxiDatabase* m_pDatabase;
         private readonly CbkReplier<MqsResult> m_activateReplier;

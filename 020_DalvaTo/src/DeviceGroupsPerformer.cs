@@ -6,7 +6,7 @@ namespace DalvaTo
     /// Listener for the native device-groups object. It converts each reply result to MqsResult and
     /// completes the replier for that request.
     /// </summary>
-    internal unsafe class DeviceGroupsPerformer : CqxiDeviceGroups.IDeviceGroupsListener, IDisposable
+    internal unsafe partial class DeviceGroupsPerformer : CqxiDeviceGroups.IDeviceGroupsListener, IDisposable
     {
         private unsafe CqxiDeviceGroups* m_pBase;
         private readonly CbkReplier<MqsResult> m_activateReplier;

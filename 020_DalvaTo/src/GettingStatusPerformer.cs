@@ -54,7 +54,7 @@ namespace DalvaTo
         // The block is read as two 32-bit ints. Offset 0 holds the what-happened code and offset 4
         // the value given to MqsSite. Both offsets must match the native layout.
         var what = WhatHappenedBuilder.ToManaged((e_QS_WhatHappened)(*(int*)pMoreInfo));
-        site = new MqsSite(*(int*)((byte*)pMoreInfo + 4));
+        site = new MqsSite((s_QS_Site*)(*(int*)((byte*)pMoreInfo + 4)));
         m_owner.FireEvent_SiteStatus(what, site);
       }
     }

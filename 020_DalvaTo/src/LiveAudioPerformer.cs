@@ -9,7 +9,7 @@ namespace DalvaTo
     /// Implements the native live-audio listener. Each activate or deactivate reply is converted
     /// with ResultBuilder and handed to its own replier. New frames are passed to m_owner.
     /// </summary>
-    internal class LiveAudioPerformer
+    internal partial class LiveAudioPerformer
       : CqxiLiveAudio.ILiveAudioListener
       , IDisposable
     {

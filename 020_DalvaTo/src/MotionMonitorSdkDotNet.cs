@@ -870,7 +870,7 @@ namespace DalvaTo
 		}
 	}
 
-	public class MqsRvsLogData : IMqsLogData
+	public partial class MqsRvsLogData : IMqsLogData
 	{
 		public DateTime eventTime;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using ManagedUtil;
 using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 

@@ -5,7 +5,7 @@ using DalvaTo;
 /// This wraps a raw native playback pointer. It does not own or free that pointer, so the caller
 /// must keep it alive while this object is in use.
 /// </summary>
-unsafe class MyPlaybackData : IPlaybackData {
+unsafe partial class MyPlaybackData : IPlaybackData {
 	private CqxAVPlayback		*	m_pPlayback;
 	
 	public MyPlaybackData(CqxAVPlayback* pPlayback)

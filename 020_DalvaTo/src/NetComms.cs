@@ -84,7 +84,7 @@ namespace DalvaTo
     }
 
     // Callback replier for _MQS_ calls
-    internal class CbkReplier<T>
+    internal partial class CbkReplier<T>
     {
         public CbkReplier()
         {
@@ -110,7 +110,7 @@ namespace DalvaTo
     // extra set of data (context structure). So, we use only one
     // structure (associative container, i.e. a sorted list of couples (key, data)
     // where data is either the context storage or the callback).
-    internal class CbkKeyReplier<TKey, TData>
+    internal partial class CbkKeyReplier<TKey, TData>
     {
         public CbkKeyReplier()
         {
@@ -130,7 +130,7 @@ namespace DalvaTo
 
     // For a given (TCP) connexion with MQs, used
     // for making synchronous calls.
-    internal class SyncWaiter
+    internal partial class SyncWaiter
     {
         public SyncWaiter()
         {
@@ -151,7 +151,7 @@ namespace DalvaTo
     }
 
     // Task maker thinging. One instance is used for every (async) request.
-    internal class TaskDoer<T>
+    internal partial class TaskDoer<T>
     {
         private TaskCompletionSource<T> m_taskCompletionSource = null;
 

@@ -9,7 +9,7 @@ namespace DalvaTo
     /// Receives both login and nucleus replies. Each reply is converted to managed data and passed
     /// to its replier together with the result.
     /// </summary>
-    internal class NetPerformer
+    internal partial class NetPerformer
       : CqiLogin.ILoginListener
       , CqiNucleus.INucleusListener
       , IDisposable
@@ -74,7 +74,7 @@ namespace DalvaTo
             userDetails = null;
             // On failure or missing info the reply carries null data alongside the result.
             // userName is read as a null-terminated sbyte string through new String(sbyte*).
-            if (simpleResult == MqsResult.Success && pCurUserDetails != null)
+            if (simpleResult == MqsResult.OK && pCurUserDetails != null)
             {
                 userDetails = new CurrentUserDetails(
                     new String(pCurUserDetails->userName),
@@ -120,7 +120,7 @@ namespace DalvaTo
 
             addr = null;
             // Without Success and non-null info, the address stays null.
-            if (simpleResult == MqsResult.Success && pSite != null)
+            if (simpleResult == MqsResult.OK && pSite != null)
             {
                 addr = new MqsSiteAddress(&pSite->site);
             }
@@ -138,7 +138,7 @@ namespace DalvaTo
 
             data = null;
             // Without Success and non-null info, data stays null.
-            if (simpleResult == MqsResult.Success && pMoreInfo != null)
+            if (simpleResult == MqsResult.OK && pMoreInfo != null)
             {
                 data = new MqsDeviceAdditionalData(pMoreInfo);
             }

@@ -1,9 +1,8 @@
 using System.Linq.Expressions;
-using ManagedUtil;
 
 namespace DalvaTo
 {
-    public class PointMapQuery
+    public partial class PointMapQuery
     {
         private uint requestId_;
         /// <summary>

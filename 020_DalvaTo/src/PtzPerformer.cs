@@ -9,7 +9,7 @@ namespace DalvaTo
     /// Implements the native PTZ listener. Each reply is converted and handed to its replier, and
     /// the command reply goes to m_performPtzCommandReplier.
     /// </summary>
-    internal class PtzPerformer
+    internal partial class PtzPerformer
       : CqxiPtz.IPtzListener
       , IDisposable
     {

@@ -145,7 +145,7 @@ namespace DalvaTo
 		#endregion
 	}
 
-	public class ReplyManager
+	public partial class ReplyManager
 	{
 		#region ::Members
 

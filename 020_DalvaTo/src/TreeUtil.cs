@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using DalvaTo;
 using LorraVel.ManagedUtil;
-using LorraVel.ManagedUtil.Diagnostics;
-using LorraVel.ManagedUtil.GridMonitoring.V2;
-using LorraVel.ManagedUtil.Profile.Tree;
 
 namespace DalvaTo
 {

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace DalvaTo
 {
-    internal class ValnebexFrame : IValnebexFrame
+    internal partial class ValnebexFrame : IValnebexFrame
     {
         #region Constructors
 

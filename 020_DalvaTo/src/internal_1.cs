@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using CvnDalvaTo;
 using System.Threading.Tasks;
 using System.Linq;
 
@@ -13,7 +12,7 @@ namespace DalvaTo
     /// Owns a SyncWaiter and a timeout setting. Both dispose paths release the waiter, so one left
     /// to the finalizer still frees it.
     /// </summary>
-    class SyncDoer : IDisposable
+    partial class SyncDoer : IDisposable
     {
         /// <summary>
         /// 20000 ms is 20 seconds. It applies whenever no positive timeout has been set.

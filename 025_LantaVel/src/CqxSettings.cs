@@ -12,6 +12,8 @@ using VirtualMatrixWinFormsLibrary;
 [CLSCompliant(false)]
 public struct CqxSettings
 {
+    public enum eCurrentState { not_ready, ready, ready_and_active, stopping }
+
     /// <summary>
     /// Replies pair up with get and set requests; set replies carry only a result unless an info
     /// block is declared.

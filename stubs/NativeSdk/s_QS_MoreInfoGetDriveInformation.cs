@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetDriveInformation: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's drive information reply.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetDriveInformation
 {
+    public uint numDrives;
+    public s_QS_DriveInformation* pDrives;
 }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetSiteDeviceMap: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoGetSiteDeviceMap
+// Stand-in for the native SDK's device-map reply: the device map.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoGetSiteDeviceMap
 {
+    public s_QS_DeviceMap deviceMap;
 }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGettingStatus: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoGettingStatus
+// Stand-in for the native SDK's getting-status reply: the status event flags now in force.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoGettingStatus
 {
+    public uint currentStatus;
 }

@@ -1,0 +1,87 @@
+using System;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace DalvaTo
+{
+    /// <summary>
+    /// The bookmarks of one device's recording around a playback position (old style): activate,
+    /// follow the position and direction of the playback, and receive each bookmark record as XML
+    /// through NewRecordEvent.
+    /// </summary>
+    public class CvnBookmarkRecordSet : IDisposable
+    {
+        public enum Direction
+        {
+            BookmarkDirectionUnknown = 0,
+            BookmarkDirectionForward = 1,
+            BookmarkDirectionBackward = 2,
+        }
+
+        public delegate void NewRecordEventHandler(CvnBookmarkRecordSet sender, string bookmarkXml);
+        public delegate void ActionReplyCallbackEx(object sender, MqsResult result);
+
+        private readonly BookmarksRecordSetListener m_hListener;
+        private unsafe CqxiBookmarksRecordSet* m_pRecordSet;
+        private readonly MqsDeviceAddress m_device;
+
+        public unsafe CvnBookmarkRecordSet(ICvnRecorder hRecorder, [MarshalAs(UnmanagedType.U1)] bool postCallbacks, ValueType initTime,
+            MqsDeviceAddress devAddr, MqsSiteType dbSiteType, MqsSiteID dbSiteID, string query, IPAddress dbSiteIP, MqsDBInformation dbInfo)
+        {
+            m_hListener = new BookmarksRecordSetListener(this);
+            m_hListener.InvokingTarget = postCallbacks ? SynchronizationContext.Current : null;
+            m_hListener.PrepareEvent(BookmarksRecordSetListener.EventKind.NewRecord, new NewRecordEventHandler(FireNewRecord));
+            m_pRecordSet = (CqxiBookmarksRecordSet*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), 64);
+            m_device = devAddr;
+            Position = initTime is DateTime ? (DateTime)initTime : default(DateTime);
+        }
+
+        public event NewRecordEventHandler NewRecordEvent;
+
+        private void FireNewRecord(CvnBookmarkRecordSet sender, string bookmarkXml)
+        {
+            this.NewRecordEvent?.Invoke(sender, bookmarkXml);
+        }
+
+        public Direction CurrentDirection { get; set; }
+
+        public DateTime Position { get; private set; }
+
+        public void SetPositionByTime(DateTime time)
+        {
+            Position = time;
+        }
+
+        public unsafe bool RequestActivate(ActionReplyCallbackEx callback)
+        {
+            if (!m_hListener.PrepareReply(BookmarksRecordSetListener.ReplyKind.Activate, callback))
+                return false;
+            s_QS_DeviceAddress dev;
+            m_device.GetNative(&dev);
+            return QsApi.Device_Activate(m_pRecordSet, &dev, 0, m_hListener.OnActivateBookmarksRecordSetReply);
+        }
+
+        public unsafe bool RequestDeactivate(ActionReplyCallbackEx callback)
+        {
+            if (!m_hListener.PrepareReply(BookmarksRecordSetListener.ReplyKind.Deactivate, callback))
+                return false;
+            return QsApi.Object_Deactivate(m_pRecordSet, m_hListener.OnDeactivateBookmarksRecordSetReply);
+        }
+
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (m_pRecordSet != null)
+            {
+                QsApi.Release(m_pRecordSet);
+                m_pRecordSet = null;
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DalvaTo
+{
+	internal partial class CvnMapItemAsker
+	{
+		public CvnMapItemAsker(CvnAskerPool pool)
+			: base(pool)
+		{
+		}
+	}
+}

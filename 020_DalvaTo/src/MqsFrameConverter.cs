@@ -1,0 +1,19 @@
+namespace DalvaTo
+{
+    // NOTE:
+    // How a playback or live stream hands its frames over: as they are, or converted (MJPEG,
+    // bitmap, ...), at the given size.
+    public class MqsFrameConverter
+    {
+        public MqsConverterStyle style;
+        public uint width;
+        public uint height;
+
+        public MqsFrameConverter(MqsConverterStyle converterStyle, uint frameWidth, uint frameHeight)
+        {
+            style = converterStyle;
+            width = frameWidth;
+            height = frameHeight;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Net;
+using DalvaTo;
+
+/// <summary>
+/// The rest of the playback data: the database site's address, the device, the current position
+/// and the current frame, read from the native playback.
+/// </summary>
+unsafe partial class MyPlaybackData
+{
+	public virtual IPAddress DBSiteIP
+	{
+		get
+		{
+			return new IPAddress(((CqxPlayback*)this.m_pPlayback)->dbSiteIPv4);
+		}
+	}
+
+	public virtual MqsDeviceAddress DeviceAddress
+	{
+		get
+		{
+			return new MqsDeviceAddress(&((CqxPlayback*)this.m_pPlayback)->devAddr);
+		}
+	}
+
+	public virtual MqsDBPosition CurrentDBPosition
+	{
+		get
+		{
+			return new MqsDBPosition(&((CqxPlayback*)this.m_pPlayback)->position);
+		}
+	}
+
+	public virtual MqsFrameDetails CurrentFrameDetails
+	{
+		get
+		{
+			s_QS_FrameDetails* pDetails = &((CqxPlayback*)this.m_pPlayback)->frameDetails;
+			return pDetails == null ? null : new MqsFrameDetails(pDetails);
+		}
+	}
+}

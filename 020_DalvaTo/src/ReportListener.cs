@@ -1,0 +1,6 @@
+namespace DalvaTo
+{
+    public partial class ReportListener : ReplyManager
+    {
+    }
+}
