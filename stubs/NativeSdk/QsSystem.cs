@@ -51,7 +51,7 @@ public static class QsSystem
     {
         string path = Environment.GetEnvironmentVariable("NATIVESDK_SYSTEM");
         if (string.IsNullOrEmpty(path))
-            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(QsSystem).Assembly.Location), "SdkSystem.xml");
+            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(QsSystem).Assembly.CodeBase).LocalPath), "SdkSystem.xml");
         Load(XDocument.Load(path).Root);
     }
 
