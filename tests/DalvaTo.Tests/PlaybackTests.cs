@@ -1,0 +1,126 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Threading;
+using DalvaTo;
+using Xunit;
+
+namespace DalvaTo.Tests
+{
+    public class PlaybackTests
+    {
+        internal static readonly MqsSiteType SiteType = new MqsSiteType(1014u);
+        internal static readonly MqsSiteID North = new MqsSiteID(100, 1);
+        internal static readonly MqsDBInformation NorthDb = new MqsDBInformation("D:\\", "NorthDB", "D:\\VNData\\NorthDB", false);
+        internal static readonly DateTime Start = new DateTime(2026, 1, 10, 8, 0, 0), End = new DateTime(2026, 1, 10, 12, 0, 0);
+
+        internal static MqsDeviceAddress Camera(int id) { return new MqsDeviceAddress(SiteType, North, MqsDeviceType.Camera, id); }
+
+        private static CvnPlayback NewPlayback(Session session, DateTime initTime)
+        {
+            var playback = new CvnPlayback(session.Recorder, MqsDeviceType.Camera, false);
+            playback.AssistantSiteType = SiteType;
+            playback.AssistantSiteID = North;
+            playback.AssistantSiteIP = IPAddress.Loopback;
+            playback.DbInformation = NorthDb;
+            playback.DeviceAddress = Camera(1);
+            playback.InitTime = initTime;
+            return playback;
+        }
+
+        [Fact]
+        public void PlayOneDeviceToTheEnd()
+        {
+            using (var session = Session.LoggedIn())
+            using (CvnPlayback playback = NewPlayback(session, Start.AddHours(1)))
+            {
+                var eof = new ManualResetEventSlim();
+                playback.PlaybackPlayEofEvent += () => eof.Set();
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestActivate(IntPtr.Zero, new MqsWinRect(0, 0, 320, 240), r => cb(r))));
+                Assert.Equal(Status.On, playback.GetActivationStatus());
+                Assert.Equal(Start.AddHours(1), playback.GetPlaybackData().CurrentDBPosition.time);
+
+                TimePair limits = null;
+                uint requestId = Session.Wait<uint>(cb => playback.RequestGetTimeLimits(47u, (r, id, l) => { limits = l; cb(id); }));
+                Assert.Equal(47u, requestId);
+                Assert.Equal(Start, limits.time1);
+                Assert.Equal(End, limits.time2);
+
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestMoveToTime(End.AddSeconds(-1), r => cb(r))));
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestStartPlay(1, 1000, false, false, r => cb(r))));
+                Assert.True(eof.Wait(Session.WaitMs), "no end-of-file event");
+                Assert.Equal(MqsPlaybackState.PausedLast, playback.GetPlaybackPlayParams().state);
+                Assert.Equal(1000u, playback.GetPlaybackPlayParams().speedPercent);
+                Assert.Equal(End, playback.GetPlaybackData().CurrentDBPosition.time);
+
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestStopPlay(r => cb(r))));
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestDeactivate(r => cb(r))));
+                Assert.Equal(Status.Off, playback.GetActivationStatus());
+            }
+        }
+
+        [Fact]
+        public void TimesOutsideTheRecordingAreRefused()
+        {
+            using (var session = Session.LoggedIn())
+            {
+                using (CvnPlayback playback = NewPlayback(session, End.AddHours(1)))
+                    Assert.Equal(MqsResult.NotValid, Session.Wait<MqsResult>(cb => playback.RequestActivate(IntPtr.Zero, null, r => cb(r))));
+                using (CvnPlayback playback = NewPlayback(session, Start))
+                {
+                    Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => playback.RequestActivate(IntPtr.Zero, null, r => cb(r))));
+                    Assert.Equal(MqsResult.NotValid, Session.Wait<MqsResult>(cb => playback.RequestMoveToTime(Start.AddSeconds(-1), r => cb(r))));
+                    Assert.Equal(MqsResult.ParamError, Session.Wait<MqsResult>(cb => playback.RequestStartPlay(1, 0, false, false, r => cb(r))));
+                }
+                using (CvnPlayback playback = NewPlayback(session, Start))
+                {
+                    // The south camera has no recording in the north database.
+                    playback.DeviceAddress = new MqsDeviceAddress(SiteType, new MqsSiteID(200, 1), MqsDeviceType.Camera, 1);
+                    Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => playback.RequestActivate(IntPtr.Zero, null, r => cb(r))));
+                }
+            }
+        }
+
+        [Fact]
+        public void JpegSnapshotShowsTheFrame()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "dalvato-snapshot-" + Guid.NewGuid() + ".jpg");
+            try
+            {
+                using (var session = Session.LoggedIn())
+                using (var playback = new CvnSyncPlayback0(session.Recorder, MqsDeviceType.Camera))
+                {
+                    Assert.Equal(MqsResult.OK, playback.Activate(SiteType, North, null, NorthDb, Camera(2), new DateTime(2026, 1, 10, 9, 30, 0), IntPtr.Zero, null));
+                    Assert.Equal(MqsResult.OK, playback.GetJpegSnapshot(file));
+                    using (var image = Image.FromFile(file))
+                    {
+                        Assert.Equal(320, image.Width);
+                        Assert.Equal(240, image.Height);
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void RequesterPlaybackMovesAndReportsPosition()
+        {
+            using (var session = Session.LoggedIn())
+            using (var playback = new CvnSyncPlayback(session.Recorder, MqsDeviceType.Camera))
+            {
+                var device = new DBDeviceDescriptor(new DatabaseDescriptor(new MqsSiteAddress(SiteType, North), NorthDb), Camera(1));
+                Assert.Equal(MqsResult.OK, playback.Activate(device, Start, IntPtr.Zero, null, null));
+                Assert.Equal(End, playback.GetTimeLimits().Data.time2);
+                Assert.Equal(MqsResult.OK, playback.MoveToTime(Start.AddMinutes(30)));
+                Assert.Equal(Start.AddMinutes(30), playback.GetPlaybackData().CurrentDBPosition.time);
+                DataReply<EpisodeEndData> moved = playback.Move(MqsMoveType.ToLast);
+                Assert.Equal(End, moved.Data.episodeEndTime);
+                Assert.Equal(MqsResult.OK, playback.Deactivate());
+            }
+        }
+    }
+}
