@@ -11,11 +11,11 @@ namespace LorraVel
 {
     namespace VirtualMatrix
     {
-        public class CqsEventHandler : IDisposable
+        public partial class CqsEventHandler : IDisposable
         {
            
             private bool m_Terminating = false;
-            private unsafe CqxManaged.s_DebugEntity* m_pDebugEntity = null;
+            private unsafe s_DebugEntity* m_pDebugEntity = null;
             private AutoResetEvent m_pLockWaitEvent = null;
             private static uint m_ClientCounter = 0;
             private class Client
@@ -35,7 +35,7 @@ namespace LorraVel
             private List<VmcEvent> m_pMustForwandEvents = null;
             
 
-            public unsafe CqsEventHandler(CqxManaged.s_DebugEntity* pDebugEntity)
+            public unsafe CqsEventHandler(s_DebugEntity* pDebugEntity)
 		    {
                 m_Terminating = false;
                 m_pDebugEntity = pDebugEntity;

@@ -8,14 +8,14 @@ namespace LorraVel
     {
         public class CqsMacrosContainer : IDisposable
         {
-            private unsafe CqxManaged.std.mc* m_pDisplayMacrosMap;
-            private unsafe CqxManaged.std.md* m_pTextMacrosMap;
-            private unsafe CqxManaged.s_DebugEntity* m_pDebugEntity;
+            private unsafe std.mc* m_pDisplayMacrosMap;
+            private unsafe std.md* m_pTextMacrosMap;
+            private unsafe s_DebugEntity* m_pDebugEntity;
             private AutoResetEvent m_pLockWaitEvent = null;
             private unsafe CqsSitesList* m_pListOfSites;
             private bool m_Restarting = false;
 
-            public unsafe CqsMacrosContainer(CqxManaged.s_DebugEntity* pDebugEntity)
+            public unsafe CqsMacrosContainer(s_DebugEntity* pDebugEntity)
 		    {
                 m_pDebugEntity = pDebugEntity;
                 

@@ -35,31 +35,31 @@ namespace LorraVel
             private TerminatePhase m_TerminatePhase = TerminatePhase.None;
 
             private Thread m_pDebugThread = null;
-            private unsafe CqxManaged.std.pb* m_pListOfDeactivatedStreams = null;
-            private unsafe CqxManaged.std.pb* m_pListOfDeactivatingStreams = null;
-            private unsafe CqxManaged.std.pb* m_pListOfActivatingStreams = null;
-            private unsafe CqxManaged.std.pb* m_pListOfVideoStreams = null;
-            private unsafe CqxManaged.std.pb* m_pListOfAudioStreams = null;
-            private unsafe CqxManaged.std.pb* m_pListOfTermoraryStreams = null;
-            private unsafe CqxManaged.std.pc* m_pListOfDeactivatedGroups = null;
-            private unsafe CqxManaged.std.pc* m_pListOfDeactivatingGroups = null;
-            private unsafe CqxManaged.std.pc* m_pListOfActivatingGroups = null;
-            private unsafe CqxManaged.std.pc* m_pListOfTermoraryGroups = null;
-            private unsafe CqxManaged.std.pc* m_pListOfGroups = null;
+            private unsafe std.pb* m_pListOfDeactivatedStreams = null;
+            private unsafe std.pb* m_pListOfDeactivatingStreams = null;
+            private unsafe std.pb* m_pListOfActivatingStreams = null;
+            private unsafe std.pb* m_pListOfVideoStreams = null;
+            private unsafe std.pb* m_pListOfAudioStreams = null;
+            private unsafe std.pb* m_pListOfTermoraryStreams = null;
+            private unsafe std.pc* m_pListOfDeactivatedGroups = null;
+            private unsafe std.pc* m_pListOfDeactivatingGroups = null;
+            private unsafe std.pc* m_pListOfActivatingGroups = null;
+            private unsafe std.pc* m_pListOfTermoraryGroups = null;
+            private unsafe std.pc* m_pListOfGroups = null;
             private AutoResetEvent m_pDebugEvent = null;
             bool m_ContinueDebug = false;
             
 
             private int m_NumOfStreams = 0;
             private int m_NumOfStreamsLimit;
-            private unsafe CqxManaged.s_DebugEntity* m_pDebugEntity;
-            private unsafe CqxManaged.s_DebugEntity* m_pStreamsDebugEntity = null;
+            private unsafe s_DebugEntity* m_pDebugEntity;
+            private unsafe s_DebugEntity* m_pStreamsDebugEntity = null;
             private unsafe CqsDatabase* m_pDatabase;
             private unsafe CqsSitesList* m_pListOfSites;
             private AutoResetEvent m_pLockWaitEvent = null;
             private bool m_Terminating = false;
 
-            public unsafe lq* FindStream(CqxManaged.s_QS_DeviceAddress* deviceAddress, CqxStream.e_QS_StreamType type)
+            public unsafe lq* FindStream(s_QS_DeviceAddress* deviceAddress, CqxStream.e_QS_StreamType type)
             {
                 lq* pSreamInterf = FindStream(deviceAddress, type, 0);
                 return pSreamInterf;

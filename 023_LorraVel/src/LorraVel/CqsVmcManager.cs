@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LorraVel.ManagedUtil;
 using System.Threading;
-using CqxManaged;
 using System.Runtime.ExceptionServices;
 
 
@@ -87,7 +86,7 @@ namespace LorraVel
             private CqsPlaybackListener m_pPlaybackListener = null;
             private unsafe CqsRecorder* m_pRecorder = null;
             private unsafe CqsLogin* m_pLogin = null;
-            private unsafe CqxManaged.s_DebugEntity* m_pDebugEntity = null;
+            private unsafe s_DebugEntity* m_pDebugEntity = null;
             private unsafe CqsSitesList* m_pListOfSites = null;
             private AutoResetEvent m_pMacroLockObject = null;
             private AutoResetEvent m_pVmcLockObject = null;
@@ -154,7 +153,7 @@ namespace LorraVel
                 m_pProcessRequestThreadEvent = new ManualResetEvent(true);
 
 
-                m_pDebugEntity = (CqxManaged.s_DebugEntity*)CqxManaged.Module1.@new(((uint)(System.Runtime.InteropServices.Marshal.SizeOf(typeof(CqxManaged.s_DebugEntity)))));
+                m_pDebugEntity = (s_DebugEntity*)Module1.@new(((uint)(System.Runtime.InteropServices.Marshal.SizeOf(typeof(s_DebugEntity)))));
                 
 
                 m_pEventsHandler = new CqsEventHandler(m_pDebugEntity);
@@ -178,7 +177,7 @@ namespace LorraVel
                 {
                     serverProvider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
                     serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
-                    m_TcpChannel = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("VMC_RemoteSettings", 13001, serverProvider);
+                    m_TcpChannel = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("VMC_RemoteSettings", RemoteSettingsPort(13001), serverProvider);
                     System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(m_TcpChannel, false);
 
                     wSTypeEntry = new System.Runtime.Remoting.WellKnownServiceTypeEntry(typeof(CqsRemoteDBSettingsManager), "CqsRemoteDBSettingsManager", System.Runtime.Remoting.WellKnownObjectMode.Singleton);
@@ -591,32 +590,32 @@ namespace LorraVel
                 m_pEventsHandler.OnMsgRecordingSiteChanged();
                
             }
-            public unsafe void OnMsgDeviceStatus(CqxManaged.s_QS_DeviceAddress* pDevAddr)
+            public unsafe void OnMsgDeviceStatus(s_QS_DeviceAddress* pDevAddr)
             {
                 
                 m_pStreamsManager.OnMsgDeviceStatus(pDevAddr);
             }
 
-            public unsafe void OnMsgUserNotity(CqxManaged.s_QS_MoreInfoUserNotify* pUserNotify)
+            public unsafe void OnMsgUserNotity(s_QS_MoreInfoUserNotify* pUserNotify)
             {
                 m_pEventsHandler.OnMsgUserNotify(pUserNotify);
             }
 
-            public unsafe void OnMsgFps(CqxManaged.s_QS_MsgFPS* pFPS)
+            public unsafe void OnMsgFps(s_QS_MsgFPS* pFPS)
             {
                 m_pEventsHandler.OnMsgFPS(pFPS);
             }
 
-            public unsafe void OnMsgUserNotifyDuringInitializing(CqxManaged.s_QS_MoreInfoDuringInitialization* pInfo)
+            public unsafe void OnMsgUserNotifyDuringInitializing(s_QS_MoreInfoDuringInitialization* pInfo)
             {
                 m_pEventsHandler.OnMsgUserNotifyDuringInitializing(pInfo);
             }
-            public unsafe void OnMsgRestartApplication(CqxManaged.s_QS_MoreInfoRestartApplication* pInfo)
+            public unsafe void OnMsgRestartApplication(s_QS_MoreInfoRestartApplication* pInfo)
             {
                 m_pEventsHandler.OnMsgRestartApplication(pInfo);
             }
 
-            public unsafe void OnMsgRestartComputer(CqxManaged.s_QS_MoreInfoRestartComputer* pInfo)
+            public unsafe void OnMsgRestartComputer(s_QS_MoreInfoRestartComputer* pInfo)
             {
                 m_pEventsHandler.OnMsgRestartComputer(pInfo);
             }

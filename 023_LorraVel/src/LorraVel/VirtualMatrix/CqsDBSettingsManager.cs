@@ -1,12 +1,11 @@
 using LorraVel.Lib;
-using LorraVel.DS3;
 using System;
 using System.Runtime.InteropServices;
 
 namespace LorraVel.VirtualMatrix
 {
 	// This class handles database settings communications - to configuration and status tables
-	public class CqsDBSettingsManager : IDisposable
+	public partial class CqsDBSettingsManager : IDisposable
 	{
 		// DbViewer for monitors settings
 		private CsdbDataViewer m_hMonitorsSettingsViewer;	

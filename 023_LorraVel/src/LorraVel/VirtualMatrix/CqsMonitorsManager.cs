@@ -3,12 +3,6 @@ namespace LorraVel.VirtualMatrix
     using System;
     using System.Runtime.InteropServices;
     using System.Threading;
-    using VNSettings.Classes;
-    using VNSettings.Classes.Site;
-    using VNSettings.Classes.Device.Interfaces;
-    using VNSettings.Classes.Device.Monitor;
-    using VNSettings.Classes.Device.Producer;
-    using VNSettings.Classes.Device.Other;
 
     public sealed partial class CqsMonitorsManager : IDisposable
     {

@@ -1,8 +1,4 @@
-using LorraVel.AS;
-using LorraVel.DS3;
 using LorraVel.Lib;
-using LorraVel.SC3;
-using LorraVel.SC6;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native client SDK's struct s_QS_MoreInfoUserNotify: an opaque block of the size that
+// LorraVel.ManagedUtil's MQS_*Buffer copies (1348 bytes); no field is read by name.
+[StructLayout(LayoutKind.Sequential, Size = 1348)]
+public struct s_QS_MoreInfoUserNotify
+{
+}
