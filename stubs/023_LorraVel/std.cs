@@ -1,9 +1,9 @@
 // Stand-in for the C++ standard library containers that this part names under obfuscated names (std.pb,
 // std.pc: the stream and group lists; std.mc, std.md: the display and text macro maps; std.qh: the monitors
 // list). Opaque native objects; Delete is their scalar deleting destructor.
-public static unsafe class std
+namespace std
 {
-    public struct pb
+    internal unsafe struct pb
     {
         public void Delete(uint flags)
         {
@@ -11,7 +11,7 @@ public static unsafe class std
         }
     }
 
-    public struct pc
+    internal unsafe struct pc
     {
         public void Delete(uint flags)
         {
@@ -19,7 +19,7 @@ public static unsafe class std
         }
     }
 
-    public struct mc
+    internal unsafe struct mc
     {
         public void Delete(uint flags)
         {
@@ -27,7 +27,7 @@ public static unsafe class std
         }
     }
 
-    public struct md
+    internal unsafe struct md
     {
         public void Delete(uint flags)
         {
@@ -35,7 +35,7 @@ public static unsafe class std
         }
     }
 
-    public struct qh
+    internal unsafe struct qh
     {
     }
 }
