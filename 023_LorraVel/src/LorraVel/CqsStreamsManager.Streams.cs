@@ -14,7 +14,6 @@ namespace LorraVel
             {
                 m_pDebugEntity = pDebugEntity;
                 m_pLockWaitEvent = new AutoResetEvent(true);
-                m_pDebugEvent = new AutoResetEvent(false);
             }
 
             public unsafe lq* FindStream(s_QS_DeviceAddress* deviceAddress, CqxStream.e_QS_StreamType type, int nStartIndex)
