@@ -13,4 +13,6 @@ public struct CqxStream
     }
 
     public e_Status eStatus;
+
+    public enum e_QS_StreamType { }
 }
