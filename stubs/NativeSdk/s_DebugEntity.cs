@@ -7,4 +7,16 @@ public unsafe struct s_DebugEntity
     public uint field1;
     public int field2;
     public fixed sbyte field3[64];
+    // 015's names (three SDK versions name the same words differently).
+    public int ThreadId;
+    public uint Tick;
+    public int Line;
+    public sbyte* pFile;
+    public int eDbgModule;
+    public uint dwDbgLevel;
+    public int nDbgSite;
+    public sbyte* strDbgDevice;
+    public int nDebugLevelBitField;
+    public int nThreadId;
+    public int nCameraId;
 }

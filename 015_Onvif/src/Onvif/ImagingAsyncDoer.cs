@@ -9,7 +9,7 @@ using System.Runtime.Remoting.Messaging; // for AsyncResult
 using OnvifWcfLib.Imaging;
 using OnvifWcfLib;
 using OnvifWcfLib.Media;
-using OnvifWcfLib.Devicemgmt;
+using OnvifWcfLib.DeviceMgmt;
 
 namespace Onvif
 {
@@ -90,7 +90,7 @@ namespace Onvif
                     // Only encoder server errors are passed to the client process; other failures
                     // end here.
                     var lretEx = Module1.HandleWcfResponseException(ex, uri, "DoMoveFocus");
-                    if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                    if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                     {
                         IfpClientProcess* vlp = Module1.bls(pSpClient_);
                         Module1.cud(vlp);
@@ -143,7 +143,7 @@ namespace Onvif
                 catch (SystemException ex)
                 {
                     var lretEx = Module1.HandleWcfResponseException(ex, uri, "DoStopFocus");
-                    if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                    if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                     {
                         IfpClientProcess* vlp = Module1.bls(pSpClient_);
                         Module1.cud(vlp);
@@ -197,7 +197,7 @@ namespace Onvif
                 catch (SystemException ex)
                 {
                     var lretEx = Module1.HandleWcfResponseException(ex, uri, "DoSetImagingSettings");
-                    if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                    if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                     {
                         IfpClientProcess* vlp = Module1.bls(pSpClient_);
                         Module1.cud(vlp);

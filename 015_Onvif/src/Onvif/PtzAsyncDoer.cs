@@ -96,7 +96,7 @@ namespace Onvif
                 // after the finally runs. Of the classified results, only an encoder server error
                 // is passed on to the client process.
                 var lretEx = Module1.HandleWcfResponseException(ex, uri, "PtzAsyncDoer::DoContinuousMove");
-                if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                 {
                     IfpClientProcess* vlp = Module1.bls(pSpClient_);
                     Module1.cud(vlp);
@@ -142,7 +142,7 @@ namespace Onvif
             catch (SystemException ex)
             {
                 var lretEx = Module1.HandleWcfResponseException(ex, uri, "PtzAsyncDoer::DoStop");
-                if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                 {
                     IfpClientProcess* vlp = Module1.bls(pSpClient_);
                     Module1.cud(vlp);
@@ -216,7 +216,7 @@ namespace Onvif
             catch (SystemException ex)
             {
                 var lretEx = Module1.HandleWcfResponseException(ex, uri, "PtzAsyncDoer::DoSetPreset");
-                if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                 {
                     IfpClientProcess* vlp = Module1.bls(pSpClient_);
                     Module1.cud(vlp);
@@ -297,7 +297,7 @@ namespace Onvif
             catch (SystemException ex)
             {
                 var lretEx = Module1.HandleWcfResponseException(ex, uri, "PtzAsyncDoer::DoGotoPreset");
-                if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                 {
                     IfpClientProcess* vlp = Module1.bls(pSpClient_);
                     Module1.cud(vlp);
@@ -360,7 +360,7 @@ namespace Onvif
             catch (SystemException ex)
             {
                 var lretEx = Module1.HandleWcfResponseException(ex, uri, "PtzAsyncDoer::DoRemovePreset");
-                if (lretEx == e_ZENMEREX_RESULT.ZENMEREX_WPC_ENCODER_SERVER_ERROR)
+                if (lretEx == e_QSR_RESULT.QSR_WPC_ENCODER_SERVER_ERROR)
                 {
                     IfpClientProcess* vlp = Module1.bls(pSpClient_);
                     Module1.cud(vlp);
