@@ -12,7 +12,7 @@ using Microsoft.VisualC;
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
 [NativeCppClass]
-internal struct CPreview
+internal partial struct CPreview
 {
     public class delegate_proxy_type
     {

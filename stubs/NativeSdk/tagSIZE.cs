@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the Win32 type size tagSIZE: opaque, only pointers to it are passed or it is read by offset.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public struct tagSIZE
+{
+}
