@@ -1,13 +1,11 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's device address: site address, device type, device ID.
+// Stand-in for the native client SDK's struct s_QS_DeviceAddress: an opaque block of the size that
+// LorraVel.ManagedUtil's MQS_*Buffer copies (20 bytes); no field is read by name.
 [StructLayout(LayoutKind.Sequential, Size = 20)]
 public struct s_QS_DeviceAddress
 {
-    public s_QS_SiteAddress site;
-    public int eDeviceType;
-    public int nDeviceID;
-    // 015's SDK version names the same 20 bytes DeviceId, IPv4, Port, Random1, Random2.
+    // 015's names for the 20 bytes.
     public int DeviceId;
     public int IPv4;
     public int Port;
