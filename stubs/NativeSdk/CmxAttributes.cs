@@ -7,4 +7,6 @@ public struct CmxAttributes
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     public struct CButtonProp { }
+    // 005 reads this by name.
+    public int _disabledTextStyle;
 }

@@ -4,4 +4,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public struct CmxDib
 {
+    // 005 reads these by name.
+    public int _Width;
+    public int _Height;
+    public int _SizeImage;
 }

@@ -41,4 +41,6 @@ public enum e_QS_PtzCommand
     PTZ_COMMAND_PAN_TILT_ZOOM_RIGHT_UP_OUT = 1080,
     PTZ_COMMAND_PAN_TILT_ZOOM_RIGHT_DOWN_IN = 1081,
     PTZ_COMMAND_PAN_TILT_ZOOM_RIGHT_DOWN_OUT = 1082,
+    // 005's name for the stop command.
+    e_QS_PtzStop = PTZ_COMMAND_STOP,
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using ManagedUtil;
 
-namespace SeltaRix {
     partial class Module1 {
         internal unsafe static void oqv(CqLogin *b, e_CQ_RESULT Result, s_QS_MoreInfoGetCurrentUserDetails *pUserDetails) {
         }
@@ -989,4 +987,3 @@ namespace SeltaRix {
             return _Arg;
         }
     }
-}

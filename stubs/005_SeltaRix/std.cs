@@ -1,0 +1,75 @@
+// Stand-ins for the C++ runtime and STL types that 005 names under its own obfuscated std.xx names (strings,
+// vectors, lists, error categories) and its obfuscated ATL holder types. Opaque blocks reached through pointers.
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Container_base12 { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Container_proxy { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Generic_error_category { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Iostream_error_category { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Iterator_base12 { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Scalar_ptr_iterator_tag { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _System_error_category { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct error_category { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct error_code { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct error_condition { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct exception { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct exception_ptr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct hg { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct hh { }
+    internal struct ios_base { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct failure { } }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct je { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jf { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ji { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jj { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jq { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct js { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jt { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ju { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jv { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct jw { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ol { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct op { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oq { }
+    internal unsafe struct os { public pa* _Ptr; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ou { }
+    internal struct ov { public uint _Minsize; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ow { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ox { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oy { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oz { }
+    internal unsafe struct pa { public pa* _Left; public pa* _Parent; public pa* _Right; public byte _Isnil; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pf { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ph { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pi { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pj { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct po { }
+    internal struct qm { public uint _Myfirst; public uint _Mylast; public uint _Myend; }
+    internal struct qn { public uint _Myfirst; public uint _Mylast; public uint _Myend; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qo { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qq { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qu { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qw { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct qx { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ra { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct rb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct runtime_error { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct system_error { }
+}
+
+namespace ATL
+{
+    internal unsafe struct ro { public IUnknown* _Obj; }
+    internal unsafe struct rp { public IUnknown* _Obj; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct rq { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct sz { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ta { }
+}
+

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for ATL's managed class-factory release helper CAtlReleaseManagedClassFactories: opaque, only pointers to it are passed or it is read by offset.
+namespace ATL
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    public struct CAtlReleaseManagedClassFactories
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for ATL's BSTR wrapper CComBSTR: opaque, only pointers to it are passed or it is read by offset.
+namespace ATL
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    public unsafe struct CComBSTR
+    {
+        public char* m_str;
+    }
+}

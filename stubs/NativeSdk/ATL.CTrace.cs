@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for ATL's trace CTrace: opaque, only pointers to it are passed or it is read by offset.
+namespace ATL
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    public struct CTrace
+    {
+        public uint m_dwModule;
+    }
+}

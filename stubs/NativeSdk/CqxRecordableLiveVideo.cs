@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native client SDK's CqxRecordableLiveVideo: opaque, only pointers to it are passed or it is read by offset.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public struct CqxRecordableLiveVideo
+{
+}
