@@ -38,7 +38,6 @@ internal partial class Module1
     internal static unsafe void bfe(std.cz* a0) { throw Missing(); } // Module1.6.cs:700
     internal static unsafe void dmh(VideoStreamCfg* a0) { throw Missing(); } // Module1.6.cs:713
     internal static unsafe sbyte* bff(std.cz* a0) { throw Missing(); } // Module1.6.cs:731
-    internal static unsafe void GetValidString(int a0, std.cz* a1) { throw Missing(); } // Module1.6.cs:775
     internal static unsafe e_QSR_RESULT BuildOnvifSysDateTime(OnvifWcfLib.DeviceMgmt.SystemDateTime a0, OnvifSysDateTime* a1) { throw Missing(); } // Module1.6.cs:840
     internal static unsafe e_QSR_RESULT BuildOnvifServiceParams(OnvifWcfLib.DeviceMgmt.GetCapabilitiesResponse a0, std.pk* a1) { throw Missing(); } // Module1.6.cs:850
     internal static unsafe ProfileConfigsGroup* BuildGroupFromProfileInfos(System.Collections.Generic.List<OnvifWcfLib.MediaProfileInfo> a0, e_QSR_RESULT* a1) { throw Missing(); } // Module1.6.cs:887

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's s_QS_Frame: opaque, only pointers to it are passed or it is read by offset.
+// Stand-in for the native SDK's s_QS_Frame: opaque, with only the members that the code names.
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct s_QS_Frame
+public unsafe struct s_QS_Frame
 {
 }
