@@ -169,7 +169,6 @@ internal partial class Module1
     internal static unsafe void blr(std.jo* a0) { throw Missing(); } // Module1.5.cs:26
     internal static unsafe WcfOnvifClient* bmp(std.jt* a0) { throw Missing(); } // Module1.5.cs:36
     internal static unsafe void buw(OnvifSiteConfig* a0) { throw Missing(); } // Module1.5.cs:105
-    internal static unsafe int btd(PtzSpace* a0) { throw Missing(); } // Module1.5.cs:168
     internal static unsafe void dlr(std.exception* a0) { throw Missing(); } // Module1.5.cs:522
     internal static unsafe void cua(WcfOnvifClient* a0, bool a1, int a2) { throw Missing(); } // Module1.5.cs:591
     internal static unsafe void GetValidString(string a0, std.cz* a1) { throw Missing(); } // Module1.5.cs:672
