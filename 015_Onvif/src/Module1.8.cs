@@ -68,7 +68,7 @@ internal partial class Module1 {
                 // are still read.
                 if(workingNav.LocalName != "MessageDescription")
                 {
-                    ODS_BASIC(1, "GetEventPropertiesData::ReadAndParseResponse - No MessageDescription\n", pDbg->nDebugLevelBitField, (uint)pDbg->nThreadId, pDbg->nCameraId, (sbyte*)((byte*)pDbg + 12));
+                    ODS_BASIC(1, "GetEventPropertiesData::ReadAndParseResponse - No MessageDescription\n", pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, (sbyte*)((byte*)pDbg + 12));
                     continue;
                 }
                 //this is what actually contains the MessageSignatures we want
@@ -132,7 +132,7 @@ internal partial class Module1 {
         }
         catch (SystemException e)
         {
-            ODS_BASIC(1, "GetEventPropertiesData::ReadAndParseResponse - Exception:" + e.Message + "\n", pDbg->nDebugLevelBitField, (uint)pDbg->nThreadId, pDbg->nCameraId, (sbyte*)((byte*)pDbg + 12));
+            ODS_BASIC(1, "GetEventPropertiesData::ReadAndParseResponse - Exception:" + e.Message + "\n", pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, (sbyte*)((byte*)pDbg + 12));
         }
 
 

@@ -259,7 +259,7 @@ class EventMessage
             data += " --- Data: " + Module1.GetMultipleItemPresentation(this.data_) + "\n";
 
         Module1.ODS_BASIC(32u,
-            data, pDbg->ThreadId, pDbg->Tick, pDbg->Line, pDbg->pFile);
+            data, pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
     }
 
     public MessageProducer Producer

@@ -14,7 +14,7 @@ internal class OdsLogger {
             Module1.ODS_BASIC(qsLevel, message, 0, 0, 0, null);
         else {
             s_DebugEntity* entity = (s_DebugEntity*)(dbgEntityPtr.ToPointer());
-            Module1.ODS_BASIC(qsLevel, message, entity->field0, entity->field1, entity->field2, entity->field3);
+            Module1.ODS_BASIC(qsLevel, message, entity->time.u_hi, entity->time.u_lo, entity->hostMachine, entity->hostApp);
         }
     }
 }

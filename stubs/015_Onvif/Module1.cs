@@ -13,6 +13,11 @@ internal partial class Module1
         Trace.Write(string.Format("[{0}] {1}", nLevel, sMessage));
     }
 
+    internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, uint nTimeHi, uint nTimeLo, uint nHostMachine, sbyte* pszHostApp)
+    {
+        ODS_BASIC(nLevel, sMessage, (int)nTimeHi, nTimeLo, (int)nHostMachine, pszHostApp);
+    }
+
     internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, int nTimeHi, uint nTimeLo, int nHostMachine, int pszHostApp)
     {
         ODS_BASIC(nLevel, sMessage, nTimeHi, nTimeLo, nHostMachine, (sbyte*)pszHostApp);

@@ -4,12 +4,12 @@ using System.Diagnostics;
 
 internal partial class Module1
 {
-    internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, int nTimeHi, uint nTimeLo, int nHostMachine, sbyte* pszHostApp)
+    internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, uint nTimeHi, uint nTimeLo, uint nHostMachine, sbyte* pszHostApp)
     {
         Trace.Write(string.Format("[{0}] {1}", nLevel, sMessage));
     }
 
-    internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, int nTimeHi, uint nTimeLo, int nHostMachine, int pszHostApp)
+    internal unsafe static void ODS_BASIC(uint nLevel, string sMessage, uint nTimeHi, uint nTimeLo, uint nHostMachine, int pszHostApp)
     {
         ODS_BASIC(nLevel, sMessage, nTimeHi, nTimeLo, nHostMachine, (sbyte*)pszHostApp);
     }

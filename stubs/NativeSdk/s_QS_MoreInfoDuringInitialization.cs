@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoDuringInitialization: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoDuringInitialization
+// Stand-in for the native client SDK's struct s_QS_MoreInfoDuringInitialization: an opaque block of the size that
+// LorraVel.ManagedUtil's MQS_*Buffer copies (1048 bytes); no field is read by name.
+[StructLayout(LayoutKind.Sequential, Size = 1048)]
+public struct s_QS_MoreInfoDuringInitialization
 {
 }

@@ -104,7 +104,7 @@ namespace Onvif
     Module1.ODS_BASIC(1U,
      string.Format("OnProvideProfilesWithPtzTaskCompleted - Task(status={0}) Failed: {1}\n", (object) task.Status,
       (object) deviceServiceUri_),
-     pDbg->eDbgModule, pDbg->dwDbgLevel, pDbg->nDbgSite, pDbg->strDbgDevice);
+     pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
     HandleTaskFailure(task);
     return;
    }
