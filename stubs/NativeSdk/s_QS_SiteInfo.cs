@@ -1,8 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's struct s_QS_SiteInfo: an opaque block of the size that
-// LorraVel.ManagedUtil's MQS_*Buffer copies (292 bytes); no field is read by name.
+// Stand-in for the native SDK's site info: type, ID, then the site name (256 chars) at 12, 292 bytes.
 [StructLayout(LayoutKind.Sequential, Size = 292)]
 public struct s_QS_SiteInfo
 {
+    public e_QS_SiteType eType;
+    public s_QS_SiteID istaTxID;
 }
