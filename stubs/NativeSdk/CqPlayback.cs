@@ -1,9 +1,10 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's CqPlayback: opaque, only pointers to it are passed or it is read by offset.
+// Stand-in for the native SDK's playback object CqPlayback: opaque, handed around by pointer.
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct CqPlayback
 {
+    // 005 reads these by name.
     public enum Status { }
 
     public s_QS_DBQuery* _playbackInfo;
