@@ -1,19 +1,18 @@
 // Stand-ins for the C runtime and Win32 calls of 005's Module1 that compute locally: operator new and
-// delete (from the process heap), memset, strlen, isspace, the program's file name and file deletion.
+// delete (from the native arena), memset, strlen, isspace, the program's file name and file deletion.
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
     internal static unsafe void* @new(uint size)
     {
-        return (void*)Marshal.AllocHGlobal((int)size);
+        return NativeArena.Alloc((int)size);
     }
 
     internal static unsafe void delete(void* p)
     {
-        Marshal.FreeHGlobal((IntPtr)p);
+        NativeArena.Free(p);
     }
 
     internal static unsafe void memset(void* dest, int c, uint count)

@@ -1,9 +1,8 @@
 // Stand-ins for the C runtime, Win32 and SDK functions that 015's Module1 calls and that are not in this
 // tree: ODS_BASIC (the SDK's debug output, written to Trace), tick counts, Sleep, the CRT memory and string
-// helpers, and the driver's default HTTP timeout.
+// helpers, operator new and delete (from the native arena), and the driver's default HTTP timeout.
 using System;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using System.Threading;
 
 internal partial class Module1
@@ -78,12 +77,12 @@ internal partial class Module1
 
     internal unsafe static void* @new(uint size)
     {
-        return (void*)Marshal.AllocHGlobal((int)size);
+        return NativeArena.Alloc((int)size);
     }
 
     internal unsafe static void delete(void* p)
     {
-        Marshal.FreeHGlobal((IntPtr)p);
+        NativeArena.Free(p);
     }
 
     // The client process behind an IfpClientProcess pointer is the WcfOnvifClient that implements it.
