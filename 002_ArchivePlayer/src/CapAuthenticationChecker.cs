@@ -29,7 +29,7 @@ namespace ArchivePlayer
             m_PlaybackGroup = null;
             m_eState = State.Deaactivated;
 
-            m_eResult = MqsResult.MQS_RESULT_OK;
+            m_eResult = MqsResult.OK;
             m_bRunning = true;
             // The event starts signalled, so the worker's first WaitOne returns immediately.
             m_ThreadEvent = new AutoResetEvent(true);
@@ -63,7 +63,7 @@ namespace ArchivePlayer
 
             switch (m_DeviceInfo.DeviceAddress.deviceAddress.deviceType)
             {
-                case MqsDeviceType.MQS_DT_VIDEO: 
+                case MqsDeviceType.Camera: 
                     // Video playback needs a window handle. This hidden control supplies one, so
                     // nothing is drawn on screen.
                     m_VideoControl = new System.Windows.Forms.Control();
@@ -76,7 +76,7 @@ namespace ArchivePlayer
                     bSuccess = m_PlaybackGroup.AddVideoPlayback(0, m_AssistantSiteIp, m_AssistantSiteType, m_AssistantSiteId, m_dbInfo, m_DeviceInfo.DeviceAddress.deviceAddress,
                                                                 DateTime.MinValue, m_VideoControl.Handle, rect);
                     break;
-                case MqsDeviceType.MQS_DT_AUDIO:
+                case MqsDeviceType.Microphone:
                     bSuccess = m_PlaybackGroup.AddAudioPlayback(0, m_AssistantSiteIp, m_AssistantSiteType, m_AssistantSiteId, m_dbInfo, m_DeviceInfo.DeviceAddress.deviceAddress,
                                                                 DateTime.MinValue);
                     break;
@@ -99,11 +99,11 @@ namespace ArchivePlayer
 
         private void OnReplyActivatePlaybacks(MqsResult eResult)
         {
-            if (eResult != MqsResult.MQS_RESULT_OK)
+            if (eResult != MqsResult.OK)
             {
                 m_eState = State.Deaactivated;
                 if (OnAuthenticationCheckCompleted != null)
-                    OnAuthenticationCheckCompleted(MqsResult.MQS_RESULT_GENERAL_FAILURE);
+                    OnAuthenticationCheckCompleted(MqsResult.Error);
                 return;
             }
             // If the limits request cannot be sent, the playbacks are deactivated. Because the
@@ -114,7 +114,7 @@ namespace ArchivePlayer
                 bSuccess = m_PlaybackGroup.RequestDeactivatePlaybacks(OnReplyDeactivatePlaybacks);
                 if (!bSuccess)
                 {
-                    OnReplyDeactivatePlaybacks(MqsResult.MQS_RESULT_GENERAL_FAILURE);
+                    OnReplyDeactivatePlaybacks(MqsResult.Error);
                 }
             }
         }
@@ -123,14 +123,14 @@ namespace ArchivePlayer
         {
             // If the limits reply fails, the playbacks are deactivated. If that request cannot be
             // sent, general failure is reported directly.
-            if (eResult != MqsResult.MQS_RESULT_OK)
+            if (eResult != MqsResult.OK)
             {
                 bool bSuccess = m_PlaybackGroup.RequestDeactivatePlaybacks(OnReplyDeactivatePlaybacks);
                 if (!bSuccess)
                 {
                     m_eState = State.Deaactivated;
                     if (OnAuthenticationCheckCompleted != null)
-                        OnAuthenticationCheckCompleted(MqsResult.MQS_RESULT_GENERAL_FAILURE);
+                        OnAuthenticationCheckCompleted(MqsResult.Error);
                 }
                 return;
             }
@@ -152,8 +152,8 @@ namespace ArchivePlayer
             // a position at a border, EOF or undefined.
             while (m_bRunning)
             {
-                MqsResult result = m_PlaybackGroup.MoveSync(MqsMoveType.ACTIVATE_MOVE_TYPE);
-                if (result != MqsResult.MQS_RESULT_OK)
+                MqsResult result = m_PlaybackGroup.MoveSync(MqsMoveType.ToNext);
+                if (result != MqsResult.OK)
                 {
                     m_eResult = result;
                     break;
@@ -167,15 +167,15 @@ namespace ArchivePlayer
 
                 // A frame must carry the authenticated flag and none of the authentication mask
                 // bits. Otherwise the result is calculation failed.
-                if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.FRAME_FLAG_AUTHENTICATED) == 0 
-                    || ((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.FRAME_FLAG_AUTHENTICATION_MASK) != 0)
+                if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.GoodAuthentication) == 0 
+                    || ((int)playbackData.CurrentFrameDetails.FrameFlags & (int)(MqsFrameFlags.BadAuthentication | MqsFrameFlags.MissingAuthentication)) != 0)
                 {
                     m_eResult = MqsResult.MQS_RESULT_CALCULATION_FAILED;
                     break;
                 }
 
                 // An authenticated frame must also be marked as digitally signed.
-                if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.FRAME_FLAG_IS_STREAMED_DIGITALLY_SIGNED) == 0)
+                if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.HasAuthentication) == 0)
                 {
                     m_eResult = MqsResult.MQS_RESULT_STREAM_NOT_AUTHENTICATED;
                     break;
@@ -187,9 +187,9 @@ namespace ArchivePlayer
 
                 MqsDBPositionStatus positionStatus = playbackData.CurrentDBPosition.status;
                 // The frame at the border is checked and counted before the loop stops.
-                if (positionStatus == MqsDBPositionStatus.MQS_DB_POS_AT_NEXT_BORDER
-                    || positionStatus == MqsDBPositionStatus.MQS_DB_POS_AT_EOF
-                    || positionStatus == MqsDBPositionStatus.MQS_DB_POS_UNDEFINED)
+                if (positionStatus == MqsDBPositionStatus.Last
+                    || positionStatus == MqsDBPositionStatus.AfterLast
+                    || positionStatus == MqsDBPositionStatus.Invalid)
                 {
                     break;
                 }
@@ -215,7 +215,7 @@ namespace ArchivePlayer
             }
             else
             {
-                eResult = MqsResult.MQS_RESULT_GENERAL_FAILURE;
+                eResult = MqsResult.Error;
             }
             OnAuthenticationCheckCompleted(eResult);
         }

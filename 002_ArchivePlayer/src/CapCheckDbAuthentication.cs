@@ -30,7 +30,7 @@ namespace ArchivePlayer
 
             foreach (CapDeviceInfo devInfo in aDevices)
             {
-                if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.MQS_DT_VIDEO)
+                if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.Camera)
                 {
                     m_aDevicesToCheck.Add(devInfo);
                 }
@@ -230,7 +230,7 @@ namespace ArchivePlayer
             }
 
             // A successful result moves on to the next device. Any failure ends the whole check.
-            if (eResult == MqsResult.MQS_RESULT_OK)
+            if (eResult == MqsResult.OK)
             {
                ActivateNextDevice();
                return;

@@ -45,19 +45,19 @@ namespace ArchivePlayer
 			StopWaitAnimation();
 			switch(eResult)
 			{
-				case MqsResult.Success:
+				case MqsResult.OK:
 				{
 					this.DialogResult = true;
 					this.Close();
 					break;
 				}
-				case MqsResult.IllegalUser:
+				case MqsResult.InvalidUser:
 				{
 					CapMessageBox.Show("User name is invalid", "Archive Player", MessageBoxButton.OK, MessageBoxImage.Exclamation, this);
 					m_txtUserName.Text = "";
 					break;
 				}
-				case MqsResult.IllegalPassword:
+				case MqsResult.InvalidPassword:
 				{
 					CapMessageBox.Show("Password is invalid", "Archive Player", MessageBoxButton.OK, MessageBoxImage.Exclamation, this);
 					m_txtPassword.Password = "";

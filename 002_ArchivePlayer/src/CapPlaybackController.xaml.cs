@@ -69,7 +69,7 @@ namespace ArchivePlayer
 
 			// The stored rate changes only when the request succeeds, so a later Play or Play
 			// toggle resumes the last rate that worked.
-			if(m_PlaybackInterface != null && (res = m_PlaybackInterface.RequestPlay(step, speed)) == MqsResult.Success)
+			if(m_PlaybackInterface != null && (res = m_PlaybackInterface.RequestPlay(step, speed)) == MqsResult.OK)
 			{
 				m_chkPlayPause.IsChecked = true;
 				m_nPlayStep = step;
@@ -150,7 +150,7 @@ namespace ArchivePlayer
 		{
 			if(m_PlaybackInterface != null)
 			{
-				if(m_PlaybackInterface.RequestPlay(m_nPlayStep, m_nPlaySpeed) == MqsResult.Success)
+				if(m_PlaybackInterface.RequestPlay(m_nPlayStep, m_nPlaySpeed) == MqsResult.OK)
 				{
 					m_chkPlayPause.IsChecked = true;
 				}

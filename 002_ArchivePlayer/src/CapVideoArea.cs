@@ -167,7 +167,7 @@ namespace ArchivePlayer
 
             foreach (CapDeviceInfo devInfo in devices)
             {
-                if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.MqsDeviceTypeVideo)
+                if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.Camera)
                 {
                     cameras++;
                 }
@@ -213,7 +213,7 @@ namespace ArchivePlayer
                 StartWaitAnimation();
             }
 
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
 
@@ -230,7 +230,7 @@ namespace ArchivePlayer
             // Avoid adding playback devices if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
             
             if (m_PlaybackGroup == null)
@@ -248,7 +248,7 @@ namespace ArchivePlayer
             playbackItem.dbSiteId       = AssistantSiteId;
             playbackItem.dbInfo         = dbInfo;
 
-            if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.MqsDeviceTypeVideo)
+            if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.Camera)
             {
                 // Takes the lowest-numbered empty pane among those displayed; -1 means every
                 // displayed pane is taken.
@@ -257,7 +257,7 @@ namespace ArchivePlayer
                 {
                     string strMessage = string.Format("Number of cameras doesn't match display mode.{0}Please change the display mode in order to display{0}more cameras.", Environment.NewLine);
                     CapMessageBox.Show(strMessage, "Archive Player", System.Windows.MessageBoxButton.OK);
-                    return MqsResult.MqsResultCantComplete;
+                    return MqsResult.CanNotMeetCondition;
                 }
 
                 // The window has to exist and be sized before registration, because the group is
@@ -273,7 +273,7 @@ namespace ArchivePlayer
                     // Registration failed, so the window is removed again and the pane stays free
                     // for the next device.
                     Controls.Remove(videoWindow);
-                    return MqsResult.MqsResultCantComplete;                     
+                    return MqsResult.CanNotMeetCondition;                     
                 }
 
                 videoWindow.SetCaption(devInfo.SiteAddress.name + " - " + devInfo.DeviceAddress.name);
@@ -282,12 +282,12 @@ namespace ArchivePlayer
 
                 playbackItem.videoWindow = videoWindow;
             }
-            else if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.MqsDeviceTypeAudio)
+            else if (devInfo.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.Microphone)
             {
                 if (!m_PlaybackGroup.AddAudioPlayback(playbackItem.nID, AssistantSiteIp, AssistantSiteType, AssistantSiteId, dbInfo, devInfo.DeviceAddress.deviceAddress,
                                                       m_LastPlaybackFrameTime))
                 {
-                    return MqsResult.MqsResultCantComplete;
+                    return MqsResult.CanNotMeetCondition;
                 }
             }
 
@@ -296,7 +296,7 @@ namespace ArchivePlayer
             // Batch mode: the caller queues a single activation after all devices are added.
             if (!bActivate)
             {
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
             
             // Activate the playback group, invoke callback functions and set the waiting animation
@@ -335,12 +335,12 @@ namespace ArchivePlayer
                     Controls.Remove(videoWindow);
                 }
 
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             StartWaitAnimation();
 
-            return MqsResult.MqsResultOk;
+            return MqsResult.OK;
         }
 
         /// <summary>
@@ -350,18 +350,18 @@ namespace ArchivePlayer
         /// </summary>
         public MqsResult RemovePlaybackDevice(CapDeviceInfo devInfo)
         {
-            MqsResult eResult = MqsResult.MqsResultCantComplete;
+            MqsResult eResult = MqsResult.CanNotMeetCondition;
 
             // Avoid removing playback devices if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
             PlaybackItem playbackItem = FindPlaybackItem(devInfo);
             if (playbackItem == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // The window must leave Controls before AddDeactivateBookmarkRecordSetRequests runs,
@@ -404,7 +404,7 @@ namespace ArchivePlayer
             if (ProccessRequests())
             {
                 StartWaitAnimation();
-                eResult = MqsResult.MqsResultOk;
+                eResult = MqsResult.OK;
             }
 
             // Removed after the requests are queued. The reply then finds no item for this ID, so
@@ -420,25 +420,25 @@ namespace ArchivePlayer
 
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // Avoid requesting actions if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
-            CapVideoAreaRequestMovePlaybacks requestMovePlaybacks = new CapVideoAreaRequestMovePlaybacks(MqsMoveType.MqsMoveStep);
+            CapVideoAreaRequestMovePlaybacks requestMovePlaybacks = new CapVideoAreaRequestMovePlaybacks(MqsMoveType.ToNext);
             m_RequestsQueue.Enqueue(requestMovePlaybacks);
 
             if (ProccessRequests())
             {
                 StartWaitAnimation();
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
 
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
 
@@ -448,25 +448,25 @@ namespace ArchivePlayer
 
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // Avoid requesting actions if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
-            CapVideoAreaRequestMovePlaybacks requestMovePlaybacks = new CapVideoAreaRequestMovePlaybacks(MqsMoveType.MqsMoveStepBack);
+            CapVideoAreaRequestMovePlaybacks requestMovePlaybacks = new CapVideoAreaRequestMovePlaybacks(MqsMoveType.ToPrevious);
             m_RequestsQueue.Enqueue(requestMovePlaybacks);
 
             if (ProccessRequests())
             {
                 StartWaitAnimation();
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
 
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
 
@@ -481,13 +481,13 @@ namespace ArchivePlayer
 
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // Avoid requesting actions if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
             // Create all needed requests objects
@@ -521,10 +521,10 @@ namespace ArchivePlayer
 
                 StartWaitAnimation();
 
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
             
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
 
@@ -533,13 +533,13 @@ namespace ArchivePlayer
             // Sanity checks
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // Avoid requesting actions if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
             // Create all needed requests objects
@@ -553,10 +553,10 @@ namespace ArchivePlayer
             {
                 StartWaitAnimation();
 
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
 
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
         /// <summary>
@@ -568,13 +568,13 @@ namespace ArchivePlayer
             // Sanity checks
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCantComplete;
+                return MqsResult.CanNotMeetCondition;
             }
 
             // Avoid requesting actions if in terminating mode
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationAborted;
+                return MqsResult.Abort;
             }
 
             if (m_PlaybackGroup.IsPlayingNow())
@@ -603,10 +603,10 @@ namespace ArchivePlayer
             {
                 StartWaitAnimation();
 
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
             
-            return MqsResult.MqsResultCantComplete;
+            return MqsResult.CanNotMeetCondition;
         }
 
         /// <summary>
@@ -621,12 +621,12 @@ namespace ArchivePlayer
 
             if (m_bTerminating)
             {
-                return MqsResult.MqsResultOperationIsAlreadyActive;
+                return MqsResult.AlreadyPending;
             }
 
             if (m_PlaybackGroup == null)
             {
-                return MqsResult.MqsResultCompletedImmediately;
+                return MqsResult.CompletedImmediately;
             }
 
             // Set termination flag
@@ -671,10 +671,10 @@ namespace ArchivePlayer
             // MqsResultCompletedImmediately.
             if (bRequestsGenerated && ProccessRequests())
             {
-                return MqsResult.MqsResultOk;
+                return MqsResult.OK;
             }
 
-            return MqsResult.MqsResultCompletedImmediately;
+            return MqsResult.CompletedImmediately;
         }
 
 
@@ -1479,9 +1479,9 @@ namespace ArchivePlayer
             }
 
             // Don't display anything in these cases
-            if (playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusUninitalized ||
-                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusOverValidTime ||
-                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusUnderValidTime)
+            if (playbackData.CurrentDBPosition.status == MqsDBPositionStatus.Invalid ||
+                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.AfterLast ||
+                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.BeforeFirst)
             {
                 return;
             }
@@ -1495,15 +1495,15 @@ namespace ArchivePlayer
 
                 // "Succeeded" takes precedence over "failed" if both flags are set. Available with
                 // neither flag shows as unavailable.
-                bool bAuthenticationAvailable = ((fFlags & (MqsFrameFlags.MQS_FRAME_FLAG_AUTHENTICATION_AVAILABLE)) == 0) ? false : true;
+                bool bAuthenticationAvailable = ((fFlags & (MqsFrameFlags.HasAuthentication)) == 0) ? false : true;
 
                 if (bAuthenticationAvailable)
                 {
-                    if ((fFlags & (MqsFrameFlags.MQS_FRAME_FLAG_AUTHENTICATION_SUCCEEDED)) != 0)
+                    if ((fFlags & (MqsFrameFlags.GoodAuthentication)) != 0)
                     {
                         videoWindow.DrawAuthentication(true);
                     }
-                    else if ((fFlags & (MqsFrameFlags.MQS_FRAME_FLAG_AUTHENTICATION_FAILED)) != 0)
+                    else if ((fFlags & (MqsFrameFlags.BadAuthentication)) != 0)
                     {
                         videoWindow.DrawAuthentication(false);
                     }
@@ -1548,9 +1548,9 @@ namespace ArchivePlayer
             }
 
             // Don't display anything in these cases
-            if (playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusUninitalized ||
-                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusOverValidTime ||
-                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.MqsDBPositionStatusUnderValidTime)
+            if (playbackData.CurrentDBPosition.status == MqsDBPositionStatus.Invalid ||
+                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.AfterLast ||
+                playbackData.CurrentDBPosition.status == MqsDBPositionStatus.BeforeFirst)
             {
                 return;
             }
@@ -1767,9 +1767,9 @@ namespace ArchivePlayer
 
             // The shared position and time event advance only for frames inside the valid time
             // range.
-            if (playbackData.CurrentDBPosition.status != MqsDBPositionStatus.MqsDBPositionStatusOverValidTime &&
-                playbackData.CurrentDBPosition.status != MqsDBPositionStatus.MqsDBPositionStatusUnderValidTime &&
-                playbackData.CurrentDBPosition.status != MqsDBPositionStatus.MqsDBPositionStatusUninitalized)
+            if (playbackData.CurrentDBPosition.status != MqsDBPositionStatus.AfterLast &&
+                playbackData.CurrentDBPosition.status != MqsDBPositionStatus.BeforeFirst &&
+                playbackData.CurrentDBPosition.status != MqsDBPositionStatus.Invalid)
             {
                 m_LastPlaybackFrameTime = playbackData.CurrentFrameDetails.FrameTime;
 
@@ -1815,21 +1815,21 @@ namespace ArchivePlayer
                 
                 // The time is reported here only for other states. The move below will produce new
                 // frames for these two states.
-                if ((m_PlaybackGroup.GetCurrentGroupState() != MqsPlaybackState.MqsPlaybackStateErrorEofReverse) &&
-                    (m_PlaybackGroup.GetCurrentGroupState() != MqsPlaybackState.MqsPlaybackStateStop) &&
+                if ((m_PlaybackGroup.GetCurrentGroupState() != MqsPlaybackState.PausedBeforeFirst) &&
+                    (m_PlaybackGroup.GetCurrentGroupState() != MqsPlaybackState.PausedAfterLast) &&
                     (PlaybackTimeChanged != null))
                 {
                     PlaybackTimeChanged(GetCurrentPlaybacksTime());
                 }
             }
 
-            if (m_PlaybackGroup.GetCurrentGroupState() == MqsPlaybackState.MqsPlaybackStateErrorEofReverse)
+            if (m_PlaybackGroup.GetCurrentGroupState() == MqsPlaybackState.PausedBeforeFirst)
             {
-                m_PlaybackGroup.RequestMove(MqsMoveType.MqsMoveToEOF, OnReplyMove);
+                m_PlaybackGroup.RequestMove(MqsMoveType.ToLast, OnReplyMove);
             }
-            else if (m_PlaybackGroup.GetCurrentGroupState() == MqsPlaybackState.MqsPlaybackStateStop)
+            else if (m_PlaybackGroup.GetCurrentGroupState() == MqsPlaybackState.PausedAfterLast)
             {
-                m_PlaybackGroup.RequestMove(MqsMoveType.MqsMoveFromStart, OnReplyMove);
+                m_PlaybackGroup.RequestMove(MqsMoveType.ToFirst, OnReplyMove);
             }
         }
 
@@ -2049,7 +2049,7 @@ namespace ArchivePlayer
         {
             m_Logger.ErrorInfo("CapVideoArea.OnReplyActivatePlaybacks()\n", m_DebugEntity);
 
-            if (eResult == MqsResult.MqsResultOk)
+            if (eResult == MqsResult.OK)
             {
                 HandlePlaybackLayoutChanged();
 
@@ -2100,7 +2100,7 @@ namespace ArchivePlayer
 
             // A failed or empty reply leaves the range unchanged but is still reported, and the
             // queue still continues.
-            if (eResult == MqsResult.MqsResultOk && playbackLimits != null)
+            if (eResult == MqsResult.OK && playbackLimits != null)
             {
                 // take the union of all the playback limits
 
@@ -2147,14 +2147,14 @@ namespace ArchivePlayer
             
             switch (eResult)
             {
-                case MqsResult.MqsResultOk:
+                case MqsResult.OK:
                 {
                     m_Logger.ErrorInfo("CapVideoArea.HandleRequestRemoveActivePlaybacks: Waiting for RequestRemovePlaybacks() to complete\n", m_DebugEntity);
                     bWaitingForReply = true;
                 }
                 break;
 
-                case MqsResult.MqsResultCompletedImmediately:
+                case MqsResult.CompletedImmediately:
                 {
                     m_Logger.ErrorInfo("CapVideoArea.HandleRequestRemoveActivePlaybacks: eResult for RequestRemovePlaybacks() is CompletedImmediately\n", m_DebugEntity);
                 }
@@ -2467,7 +2467,7 @@ namespace ArchivePlayer
 
             // If there was an error, dispose of the bookmark manager object
             // and remove it from the rect container
-            if (eResult != MqsResult.MqsResultOk)
+            if (eResult != MqsResult.OK)
             {
                 if (iRect >= 0)
                 {
@@ -2735,7 +2735,7 @@ namespace ArchivePlayer
                 // never invoked.
                 if (m_bTerminating && m_TerminateCallback != null)
                 {
-                    m_TerminateCallback(MqsResult.MqsResultOk);
+                    m_TerminateCallback(MqsResult.OK);
                 }
             }
             else if (!ProccessRequests())

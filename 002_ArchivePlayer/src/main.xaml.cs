@@ -199,7 +199,7 @@ namespace ArchivePlayer
 			m_bStartPlayAutomaticlly = false;
 
 			FileManipulation fileManipulation = new FileManipulation();
-			fileManipulation.GetLorravelFullPath(FileManipulation.MQS_PathType.MQS_PTYPE_GLOBAL_CONFIG, "ArchivePlayer.cfg", ref sXmlFullPath);
+			fileManipulation.GetLorravelFullPath(FileManipulation.MQS_PathType.MQS_PATHTYPE_CONFIG, "ArchivePlayer.cfg", ref sXmlFullPath);
 			if (fileManipulation.DoesFileExist(sXmlFullPath))
 			{
 				XmlDocument XmlFile = new XmlDocument();
@@ -331,7 +331,7 @@ namespace ArchivePlayer
 
             foreach (CapDeviceInfo device in devices)
             {
-                if (device.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.MQS_DEVICE_TYPE_ARCHIVED_VIDEO)
+                if (device.DeviceAddress.deviceAddress.deviceType == MqsDeviceType.Camera)
                 {
                     // As soon as it finds just one ARCHIVED_VIDEO in the data, there is a reason to
                     // continue the investigation to check authentication.
@@ -398,7 +398,7 @@ namespace ArchivePlayer
 
 		void OnReplyInitializeRecorder(MqsResult eResult)
 		{
-			if (eResult != MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (eResult != MqsResult.OK)
 			{
 				GoOnTerminate();
 				return;
@@ -457,7 +457,7 @@ namespace ArchivePlayer
 		/// </summary>
 		void OnReplyLogin(MqsResult eResult, MqsAuthorizationInfo info)
 		{
-			if (eResult != MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (eResult != MqsResult.OK)
 			{
 				StopWaitAnimation();
 				CapMessageBox.Show("Auto login failed.", "LorraVel Archive Player", MessageBoxButton.OK, MessageBoxImage.Error, this);
@@ -507,7 +507,7 @@ namespace ArchivePlayer
 			// straight to Done, so GetBookmarkSettings is skipped and m_Settings stays null.
 			if ((m_DevicesList.AssistantSiteId != null) && (m_DevicesList.AssistantSiteIp != null))
 			{
-				m_Settings = new CvnSettings(m_Recorder, MqsStatusEventFlags.MQS_EVENT_STORAGE, true);
+				m_Settings = new CvnSettings(m_Recorder, MqsStatusEventFlags.Recording, true);
 				m_Settings.SetSiteKeyData(m_DevicesList.AssistantSiteType, m_DevicesList.AssistantSiteId, m_DevicesList.AssistantSiteIp);
 
 				bool bResult = m_Settings.RequestActivate(OnReplyActivateSettings);
@@ -529,7 +529,7 @@ namespace ArchivePlayer
 
 		void OnReplyActivateSettings(MqsResult eResult)
 		{
-			if (eResult != MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (eResult != MqsResult.OK)
 			{
 				m_Settings.Dispose();
 				m_Settings = null;
@@ -555,7 +555,7 @@ namespace ArchivePlayer
 
 		void OnReplyGetBookmarkSettings(MqsResult eResult, string sBookmarkSettingsXml)
 		{
-			if (eResult != MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (eResult != MqsResult.OK)
 			{
 				GoOnTerminate();
 				return;
@@ -632,7 +632,7 @@ namespace ArchivePlayer
 
 		void OnReplyInitializeDevicesList(MqsResult eResult)
 		{
-			if (eResult != MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (eResult != MqsResult.OK)
 			{
 				GoOnTerminate();
 				return;
@@ -740,7 +740,7 @@ namespace ArchivePlayer
 			// state. Any other result advances here directly.
 			MqsResult result = m_VideoArea.RequestTerminate(OnReplyTerminateVideoArea);
 
-			if (result == MqsResult.MQS_RESULT_SUCCESSFUL)
+			if (result == MqsResult.OK)
 				return;
 
 			// In case of failure set the next state and keep going
