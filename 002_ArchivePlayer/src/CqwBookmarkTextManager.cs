@@ -62,7 +62,7 @@ namespace ArchivePlayer
                 XmlAttribute xField = xFields[i].Attributes["FieldName"];
                 if (xAlign == null || xField == null)
                     continue;
-                XmlNode xValue = xBookmarkNode.SelectSingleNode(xField.Value);
+                XmlNode xValue = xBookmarkNode[xField.Value];
                 if (xValue == null || xValue.InnerText.Length == 0)
                     continue;
                 aImages[i] = CreateTextImage(xValue.InnerText, (ContentAlignment)int.Parse(xAlign.Value), drawBounds);

@@ -545,7 +545,7 @@ namespace ArchivePlayer
 		{
 			bool bResult;
 
-			bResult = m_Settings.RequestGetBookmarkSettings(true, OnReplyGetBookmarkSettings);
+			bResult = m_Settings.RequestGetBookmarkSettings(OnReplyGetBookmarkSettings);
 
 			if (bResult == false)
 			{
