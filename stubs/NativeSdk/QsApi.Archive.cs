@@ -66,7 +66,7 @@ public static unsafe partial class QsApi
             ulong total = (ulong)seconds * BytesPerSecond;
             for (DateTime t = from; t < to && result == e_CQ_RESULT.isS_OK; t = t.AddSeconds(1))
             {
-                if (!playback.IsRecorded(t)) continue;
+                if (!playback.Recordings.Any(r => r.Start <= t && t < r.End)) continue;
                 playback.Position = t;
                 result = playback.SaveJpeg(Path.Combine(folder, string.Format("{0}_{1}_{2:yyyyMMdd_HHmmss}.jpg", d.Type, d.Id, t)));
                 done++;

@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DalvaTo;
+using Xunit;
+
+namespace DalvaTo.Tests
+{
+    public class DeviceJobsTests
+    {
+        private static readonly MqsDeviceAddress NorthGate = PlaybackTests.Camera(1);
+        private static readonly MqsDeviceAddress NorthParking = PlaybackTests.Camera(2);
+        private static readonly MqsDeviceAddress NorthMicrophone = new MqsDeviceAddress(PlaybackTests.SiteType, PlaybackTests.North, MqsDeviceType.Microphone, 1);
+
+        [Fact]
+        public void DatabaseListsTransmittersAndDevices()
+        {
+            using (var session = Session.LoggedIn())
+            using (var db = new CvnDatabaseRequester(session.Recorder))
+            {
+                var north = new MqsSiteAddress(PlaybackTests.SiteType, PlaybackTests.North);
+                Assert.Equal(MqsResult.OK, Session.Wait(db.Activate(new DatabaseDescriptor(north, PlaybackTests.NorthDb))));
+                Assert.Equal(Status.On, db.GetActivationStatus());
+                SiteIdentity tx = Assert.Single(Session.Wait(db.GetListOfDbTxs()).Data);
+                Assert.Equal("Site North", tx.name);
+                ContextDataReply<DeviceIdentity[], uint> devices = Session.Wait(db.GetListOfDbDevices(new MqsSiteAddress(tx.siteType, tx.siteID), 9));
+                Assert.Equal(9u, devices.Context);
+                Assert.Equal(new[] { "North gate", "North parking", "North lobby microphone" }, devices.Data.Select(d => d.name).ToArray());
+                Assert.Equal(NorthMicrophone, devices.Data[2].deviceAddress);
+                // The database recorded nothing of the south site.
+                Assert.Equal(MqsResult.NotFound, Session.Wait(db.GetListOfDbDevices(new MqsSiteAddress(PlaybackTests.SiteType, new MqsSiteID(200, 1)), 10)).Result);
+                Assert.Equal(MqsResult.OK, Session.Wait(db.Deactivate()));
+            }
+        }
+
+        [Fact]
+        public void UnknownDatabaseIsNotFound()
+        {
+            using (var session = Session.LoggedIn())
+            using (var db = new CvnDatabaseRequester(session.Recorder))
+            {
+                var info = new MqsDBInformation("D:\\", "NoSuchDB", "D:\\VNData\\NoSuchDB", false);
+                Assert.Equal(MqsResult.NotFound, Session.Wait(db.Activate(new DatabaseDescriptor(new MqsSiteAddress(PlaybackTests.SiteType, PlaybackTests.North), info))));
+                Assert.Equal(MqsResult.NotReady, Session.Wait(db.GetListOfDbTxs()).Result);
+            }
+        }
+
+        [Fact]
+        public void LiveVideoAndAudioActivateAndDeactivate()
+        {
+            using (var session = Session.LoggedIn())
+            using (var video = new CvnLiveVideoRequester(session.Recorder))
+            using (var audio = new CvnLiveAudioRequester(session.Recorder, true))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Activate(NorthGate, IntPtr.Zero, null, null, null, null)));
+                Assert.Equal(Status.On, video.GetActivationStatus());
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Deactivate()));
+                Assert.Equal(Status.Off, video.GetActivationStatus());
+
+                Assert.Equal(MqsResult.OK, Session.Wait(audio.Activate(NorthMicrophone)));
+                Assert.Equal(Status.On, audio.GetActivationStatus());
+                Assert.Equal(MqsResult.OK, Session.Wait(audio.Deactivate()));
+                // A camera gives no live audio.
+                Assert.Equal(MqsResult.NotFound, Session.Wait(audio.Activate(NorthGate)));
+            }
+        }
+
+        [Fact]
+        public void OldStyleLiveVideoActivatesSynchronously()
+        {
+            using (var session = Session.LoggedIn())
+            using (var video = new CvnLiveVideoEx(session.Recorder))
+            {
+                video.DeviceAddress = NorthParking;
+                Assert.Equal(MqsResult.OK, video.ActivateSync(IntPtr.Zero, null));
+                Assert.Equal(MqsResult.OK, video.DeactivateSync());
+                Assert.Equal(MqsResult.NotValid, video.DeactivateSync());
+            }
+        }
+
+        [Fact]
+        public void PtzCommandsGoToPtzCamerasOnly()
+        {
+            using (var session = Session.LoggedIn())
+            using (var ptz = new CvnPtzRequester(session.Recorder, NorthGate))
+            using (var fixedCamera = new CvnPtzRequester(session.Recorder, NorthParking))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait(ptz.Activate()));
+                Assert.Equal(MqsResult.OK, Session.Wait(ptz.PerformPtzCommand(MqsPtzCommand.PanLeft, 10, 0)));
+                DataReply<PtzInfo> info = Session.Wait(ptz.GetPtzInformation());
+                Assert.Equal(8u, info.Data.NumOfPresets);
+                Assert.Equal(MqsResult.OK, Session.Wait(fixedCamera.Activate()));
+                Assert.Equal(MqsResult.Unsupported, Session.Wait(fixedCamera.PerformPtzCommand(MqsPtzCommand.PanLeft, 10, 0)));
+            }
+        }
+
+        [Fact]
+        public void GettingStatusReportsSites()
+        {
+            using (var session = Session.LoggedIn())
+            using (var status = new CvnGettingStatusRequester(session.Recorder))
+            {
+                var sites = new List<string>();
+                var all = new System.Threading.CountdownEvent(2);
+                status.SiteStatusEvent += (what, site) => { lock (sites) sites.Add(what + " " + site.info.siteName); all.Signal(); };
+                Assert.Equal(MqsResult.OK, Session.Wait(status.SetGettingStatus(MqsStatusEventFlags.Site | MqsStatusEventFlags.Device)));
+                Assert.True(all.Wait(Session.WaitMs));
+                Assert.Equal(new[] { "Online Site North", "Online Site South" }, sites);
+            }
+        }
+
+        [Fact]
+        public void DeviceGroupIsFoundByName()
+        {
+            using (var session = Session.LoggedIn())
+            using (var groups = new CvnDeviceGroupsRequester(session.Recorder))
+            {
+                Assert.Equal(MqsResult.OK, groups.ActivateSync());
+                Assert.Equal(MqsResult.NotFound, groups.GetDeviceGroupByNameSync("Nowhere"));
+                Assert.Equal(MqsResult.OK, groups.GetDeviceGroupByNameSync("Entrances"));
+                Assert.Equal(2u, groups.GetDeviceNumberInGroup());
+                Assert.Equal("South entrance", groups.GetDeviceInGroupByIndex(1).name);
+                Assert.Null(groups.GetDeviceInGroupByIndex(2));
+            }
+        }
+
+        [Fact]
+        public void ArchivingExportsTheRecordedPartOfARange()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dalvato-archive-" + Guid.NewGuid());
+            try
+            {
+                using (var session = Session.LoggedIn())
+                using (var archiver = new CvnArchiver(session.Recorder, false))
+                {
+                    var north = new MqsSiteAddress(PlaybackTests.SiteType, PlaybackTests.North);
+                    Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => archiver.RequestActivate(new DatabaseDescriptor(north, PlaybackTests.NorthDb), r => cb(r))));
+                    // Three seconds of the range lie inside the parking camera's recording (9:00 to 10:30).
+                    DateTime from = new DateTime(2026, 1, 10, 10, 29, 57), to = from.AddSeconds(6);
+                    ulong size = Session.Wait<ulong>(cb => archiver.RequestGetEstimatedSize(NorthParking, from, to, (r, s) => cb(s)));
+                    Assert.Equal(3u * 16 * 1024, size);
+                    var progress = new List<uint>();
+                    archiver.ArchivingProgressEvent += (p, r) => progress.Add(p.percentForArchive);
+                    var end = new System.Threading.ManualResetEventSlim();
+                    MqsResult endResult = MqsResult.Error;
+                    Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => archiver.RequestStartArchiving(NorthParking, from, to, folder, r => cb(r), r => { endResult = r; end.Set(); })));
+                    Assert.True(end.Wait(Session.WaitMs));
+                    Assert.Equal(MqsResult.OK, endResult);
+                    Assert.Equal(new uint[] { 33, 66, 100 }, progress);
+                    Assert.Equal(3, Directory.GetFiles(folder, "*.jpg").Length);
+                    Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => archiver.RequestStartArchiving(NorthParking, to.AddHours(1), to.AddHours(2), folder, r => cb(r), r => { })));
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+    }
+}
