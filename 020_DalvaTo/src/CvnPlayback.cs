@@ -27,7 +27,7 @@ namespace DalvaTo
             m_deviceType = deviceType;
             m_replyManager.InvokingTarget = postCallbacks ? SynchronizationContext.Current : null;
             m_replyManager.PrepareEvent(PlaybackReplyManager.EventKind.PlayEofStopped, new NoParamEventHandler(RaisePlaybackPlayEof));
-            m_performer = new PlaybackPerformer(OnPlayEof, hRecorder, deviceType);
+            m_performer = new PlaybackPerformer(OnPlayEof, null, hRecorder, deviceType);
         }
 
         ~CvnPlayback()

@@ -66,7 +66,8 @@ namespace DalvaTo
                     id = playbackID, dbSite = new MqsSiteAddress(dbSiteType, dbSiteID), dbSiteIP = dbSiteIP, dbInfo = dbInfo,
                     device = devAddr, initTime = initTime is DateTime ? (DateTime)initTime : default(DateTime), isVideo = isVideo,
                 };
-                member.performer = new PlaybackPerformer(() => m_replyManager.DoPerformEvent(EofEvent, playbackID), m_hRecorder,
+                member.performer = new PlaybackPerformer(() => m_replyManager.DoPerformEvent(EofEvent, playbackID),
+                    frame => m_replyManager.DoPerformEvent(FrameEvent, playbackID), m_hRecorder,
                     isVideo ? MqsDeviceType.Camera : MqsDeviceType.Microphone);
                 m_members.Add(playbackID, member);
             }

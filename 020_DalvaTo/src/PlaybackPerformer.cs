@@ -13,6 +13,7 @@ namespace DalvaTo
     internal unsafe class PlaybackPerformer : IDisposable
     {
         private readonly Action m_onPlayEof;
+        private readonly Action<IValnebexFrame> m_onPlayFrame;
         private readonly MqsDeviceType m_deviceType;
         private CqxAVPlayback* m_pPlayback;
         private readonly CbkReplier<MqsResult> m_activateReplier = new CbkReplier<MqsResult>();
@@ -24,11 +25,18 @@ namespace DalvaTo
         private readonly CbkReplier<DataReply<EpisodeEndData>> m_moveReplier = new CbkReplier<DataReply<EpisodeEndData>>();
         private readonly CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> m_timeLimitsReplier = new CbkKeyReplier<uint, ContextDataReply<TimePair, uint>>();
 
-        public PlaybackPerformer(Action onPlayEof, ICvnRecorder hRecorder, MqsDeviceType deviceType)
+        public PlaybackPerformer(Action onPlayEof, Action<IValnebexFrame> onPlayFrame, ICvnRecorder hRecorder, MqsDeviceType deviceType)
         {
             m_onPlayEof = onPlayEof;
+            m_onPlayFrame = onPlayFrame;
             m_deviceType = deviceType;
-            m_pPlayback = QsApi.Playback_Create(hRecorder.GetRecorderPtr().ToPointer(), OnPlayEofEvent, null);
+            m_pPlayback = QsApi.Playback_Create(hRecorder.GetRecorderPtr().ToPointer(), OnPlayEofEvent, OnPlayFrameEvent);
+        }
+
+        // A frame of play started with bGetFrameData; it is valid during the event only.
+        private void OnPlayFrameEvent(IntPtr hFrame)
+        {
+            m_onPlayFrame?.Invoke(ValnebexFrame.BuildFromQSFrameHandle((s_QS_Frame*)hFrame, &m_pPlayback->playback.position));
         }
 
         private static bool Sent<T>(CbkReplier<T> replier, bool sent)

@@ -10,7 +10,7 @@ internal static class CvnHelperThunk
 
     public static IntPtr Perform_PlaybackPerformer_Create(CvnPlaybackRequester owner, ICvnRecorder hRecorder, MqsDeviceType deviceType)
     {
-        return GCHandle.ToIntPtr(GCHandle.Alloc(new PlaybackPerformer(owner.FireEvent_PlayEof, hRecorder, deviceType)));
+        return GCHandle.ToIntPtr(GCHandle.Alloc(new PlaybackPerformer(owner.FireEvent_PlayEof, owner.FireEvent_PlayFrame, hRecorder, deviceType)));
     }
 
     public static void Perform_PlaybackPerformer_Destroy(IntPtr h)

@@ -18,6 +18,7 @@ public sealed unsafe class QsPlayback
     // Position status, numbered as MqsDBPositionStatus.
     private const int PosFirst = 2, PosMiddle = 3, PosLast = 4;
     private const int TickMs = 40;
+    private const int EncodingMJpeg = 3;
 
     public readonly CqxAVPlayback* Native;
     public QsSystem.Device Device;
@@ -133,7 +134,29 @@ public sealed unsafe class QsPlayback
         }
         Position = next;
         if (m_frames && OnFrame != null)
-            OnFrame((IntPtr)(&P->frameDetails));
+            SendFrame();
+    }
+
+    /// <summary>Hands the current frame, drawn and JPEG-encoded, to the frame event.</summary>
+    private void SendFrame()
+    {
+        byte[] jpeg;
+        using (var bmp = DrawFrame())
+        using (var stream = new System.IO.MemoryStream())
+        {
+            bmp.Save(stream, ImageFormat.Jpeg);
+            jpeg = stream.ToArray();
+        }
+        s_QS_Frame* frame = (s_QS_Frame*)NativeArena.Alloc(sizeof(s_QS_Frame));
+        frame->pBuffer = (byte*)NativeArena.Alloc(jpeg.Length);
+        System.Runtime.InteropServices.Marshal.Copy(jpeg, 0, (IntPtr)frame->pBuffer, jpeg.Length);
+        frame->nBufferSize = (uint)jpeg.Length;
+        frame->eEncoding = EncodingMJpeg;
+        frame->time = P->position.time;
+        frame->isFullFrame = 1;
+        OnFrame((IntPtr)frame);
+        NativeArena.Free(frame->pBuffer);
+        NativeArena.Free(frame);
     }
 
     /// <summary>Moves as the move types of the SDK: first, last, next, previous, next episode.</summary>

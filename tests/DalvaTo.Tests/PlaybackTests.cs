@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Collections.Generic;
 using DalvaTo;
 using Xunit;
 
@@ -120,6 +121,36 @@ namespace DalvaTo.Tests
                 DataReply<EpisodeEndData> moved = playback.Move(MqsMoveType.ToLast);
                 Assert.Equal(End, moved.Data.episodeEndTime);
                 Assert.Equal(MqsResult.OK, playback.Deactivate());
+            }
+        }
+    
+        [Fact]
+        public void PlayWithFrameDataSendsDrawnFrames()
+        {
+            using (var session = Session.LoggedIn())
+            using (var playback = new CvnPlaybackRequester(session.Recorder, MqsDeviceType.Camera))
+            {
+                var frames = new List<Tuple<DateTime, byte[]>>();
+                var two = new CountdownEvent(2);
+                playback.PlayFrameEvent += frame =>
+                {
+                    byte[] data = null;
+                    ValnebexFrameTools.FillFrameBuffer(frame, ref data);
+                    lock (frames) frames.Add(Tuple.Create(frame.Timestamp, data));
+                    if (two.CurrentCount > 0) two.Signal();
+                };
+                var device = new DBDeviceDescriptor(new DatabaseDescriptor(new MqsSiteAddress(SiteType, North), NorthDb), Camera(1));
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.Activate(device, Start, IntPtr.Zero, null, null)));
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.StartPlay(1, 100, true, false)));
+                Assert.True(two.Wait(Session.WaitMs), "no frames");
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.StopPlay()));
+                lock (frames)
+                {
+                    Assert.True(frames[1].Item1 > frames[0].Item1);
+                    Assert.True(frames[0].Item1 > Start && frames[0].Item1 < Start.AddSeconds(5));
+                    // JPEG data: start-of-image marker.
+                    Assert.Equal(new byte[] { 0xFF, 0xD8 }, new[] { frames[0].Item2[0], frames[0].Item2[1] });
+                }
             }
         }
     }
