@@ -7,7 +7,7 @@ using DalvaTo;
 
 namespace DalvaTo
 {
-	public class CvnReport : IDisposable
+	public partial class CvnReport : IDisposable
 	{
 		/// <summary>
 		/// Members follow on from 1000, so ConnectAndGetDBList is 1001 and ConnectAndOpenDB is

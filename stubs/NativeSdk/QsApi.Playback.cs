@@ -12,6 +12,7 @@ public static unsafe partial class QsApi
     {
         private readonly IntPtr m_pRecorder;
         public RecorderCheck(void* pRecorder) { m_pRecorder = (IntPtr)pRecorder; }
+        public IntPtr Pointer { get { return m_pRecorder; } }
         public bool LoggedIn
         {
             get

@@ -27,12 +27,14 @@ public static class QsSystem
         public List<Recording> Recordings = new List<Recording>();
     }
     public sealed class Drive { public string Path; public int Type; public ulong TotalMB, FreeMB; }
+    public sealed class Alarm { public Device Device; public int Type; public uint Value; public DateTime Time; }
     public sealed class QsSite
     {
         public string Name, Ip, AccessUser; public int Type, Part1, Part2, SubType; public uint AccessPort;
         public List<Device> Devices = new List<Device>();
         public List<Database> Databases = new List<Database>();
         public List<Drive> Drives = new List<Drive>();
+        public List<Alarm> Alarms = new List<Alarm>();
     }
 
     public sealed class Group { public string Name; public List<Device> Devices = new List<Device>(); }
@@ -81,6 +83,13 @@ public static class QsSystem
                 });
             site.Databases.Add(db);
         }
+        foreach (XElement a in e.Elements("Alarm"))
+            site.Alarms.Add(new Alarm
+            {
+                Device = site.Devices.First(x => x.Type == I(a, "type") && x.Id == I(a, "id")),
+                Type = I(a, "alarmType"), Value = (uint)I(a, "value"),
+                Time = DateTime.Parse(A(a, "time"), CultureInfo.InvariantCulture),
+            });
         return site;
     }
 

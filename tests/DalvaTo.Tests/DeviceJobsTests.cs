@@ -157,5 +157,34 @@ namespace DalvaTo.Tests
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
+    
+        [Fact]
+        public void ReportGivesAlarmsRecordingAndTxStatus()
+        {
+            using (var session = Session.LoggedIn())
+            using (var report = new CvnReport(session.Recorder, false))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestActivate(CvnReport.ActivateOption.ConnectToSite, PlaybackTests.SiteType, PlaybackTests.North, r => cb(r))));
+                List<MqsAlarm> alarms = null;
+                DateTime day = new DateTime(2026, 1, 10);
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetAlarmList(day, day.AddDays(1), (r, a, b, e) => { alarms = a.ToList(); cb(r); })));
+                Assert.Equal(new[] { "North gate", "North parking" }, alarms.Select(a => a.deviceName).ToArray());
+                Assert.Equal(MqsAlarmType.ActivityDetection, alarms[0].alarmType);
+                Assert.Equal(day.AddHours(8.25), alarms[0].localTime);
+                Assert.Equal(MqsResult.ParamError, Session.Wait<MqsResult>(cb => report.RequestGetAlarmList(day.AddDays(1), day, (r, a, b, e) => cb(r))));
+
+                uint capacity = 0;
+                List<MqsRecordingDevice> recorded = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetRecordingStatus((r, c, d) => { capacity = c; recorded = d.ToList(); cb(r); })));
+                Assert.Equal(3, recorded.Count);
+                Assert.Equal("admin", recorded[0].userName);
+                // 1,020,000 MB free on the site's drives at 16 KB a second, shared by three devices.
+                Assert.Equal((uint)(1020000UL * 1024 * 1024 / (16 * 1024) / 3), capacity);
+
+                MqsDeviceMap map = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetTxStatus((r, m) => { map = m; cb(r); })));
+                Assert.Equal(3, map.devices.Length);
+            }
+        }
     }
 }
