@@ -16,3 +16,39 @@ namespace DalvaTo
         }
     }
 }
+
+namespace DalvaTo
+{
+    public partial class CvnSettings
+    {
+        private bool Send(SettingsListener.ReplyKind kind, System.Delegate callback, System.Func<bool> request)
+        {
+            if (!m_hListener.PrepareReply(kind, callback))
+                return false;
+            bool ok = request();
+            if (!ok)
+                m_hListener.CancelReply(kind);
+            return ok;
+        }
+
+        public unsafe bool RequestGetBookmarkSettings(GetBookmarkSettingsReplyCallback callback)
+        {
+            return Send(SettingsListener.ReplyKind.GetBookmarkSettings, callback, () => QsApi.Settings_GetBookmarkSettings(m_pSettings, m_hListener.OnGetBookmarkSettingsReply));
+        }
+
+        public unsafe bool RequestSetBookmarkSettings(string xmlBookmarkSettings, ActionReplyCallback callback)
+        {
+            return Send(SettingsListener.ReplyKind.SetBookmarkSettings, callback, () => QsApi.Settings_SetBookmarkSettings(m_pSettings, xmlBookmarkSettings, m_hListener.OnSetBookmarkSettingsReply));
+        }
+
+        public unsafe bool RequestGetCameraMaskingSettings(MqsDeviceAddress camera, GetCameraMaskingSettingsReplyCallback callback)
+        {
+            return Send(SettingsListener.ReplyKind.GetCameraMaskingSettings, callback, () =>
+            {
+                s_QS_DeviceAddress dev;
+                camera.GetNative(&dev);
+                return QsApi.Settings_GetCameraMasking(m_pSettings, &dev, m_hListener.OnGetCameraMaskingSettingsReply);
+            });
+        }
+    }
+}

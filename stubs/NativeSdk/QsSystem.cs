@@ -18,7 +18,7 @@ public static class QsSystem
     public sealed class User { public string Name, Password; public uint Id, Priority; public int[] Actions; }
     public sealed class Device
     {
-        public QsSite Site; public int Type, Id; public string Name, AdditionalData; public bool Ptz;
+        public QsSite Site; public int Type, Id; public string Name, AdditionalData, MaskingXml; public bool Ptz;
     }
     public sealed class Recording { public Device Device; public DateTime Start, End; }
     public sealed class Database
@@ -43,6 +43,7 @@ public static class QsSystem
     public static readonly List<Group> Groups = new List<Group>();
     public static readonly List<QsSite> Sites = new List<QsSite>();
     public static QsSite Nucleus;
+    public static string BookmarkSettingsXml;
     public static string LoggedInUser;
 
     private static readonly object s_lock = new object();
@@ -68,7 +69,8 @@ public static class QsSystem
             SubType = I(e, "subType"), AccessUser = A(e, "accessUser"), AccessPort = (uint)I(e, "accessPort"),
         };
         foreach (XElement d in e.Elements("Device"))
-            site.Devices.Add(new Device { Site = site, Type = I(d, "type"), Id = I(d, "id"), Name = A(d, "name"), AdditionalData = A(d, "additionalData"), Ptz = (bool?)d.Attribute("ptz") ?? false });
+            site.Devices.Add(new Device { Site = site, Type = I(d, "type"), Id = I(d, "id"), Name = A(d, "name"), AdditionalData = A(d, "additionalData"),
+                MaskingXml = d.Element("Masking") == null ? "" : d.Element("Masking").ToString(SaveOptions.DisableFormatting), Ptz = (bool?)d.Attribute("ptz") ?? false });
         foreach (XElement d in e.Elements("Drive"))
             site.Drives.Add(new Drive { Path = A(d, "path"), Type = I(d, "type"), TotalMB = (ulong)I(d, "totalMB"), FreeMB = (ulong)I(d, "freeMB") });
         foreach (XElement d in e.Elements("Database"))
@@ -102,6 +104,8 @@ public static class QsSystem
                 Actions = A(u, "actions").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(),
             });
         Nucleus = ReadSite(root.Element("Nucleus"));
+        XElement bookmarks = root.Element("BookmarkSettings");
+        BookmarkSettingsXml = bookmarks == null ? "" : bookmarks.ToString(SaveOptions.DisableFormatting);
         foreach (XElement s in root.Elements("Site"))
             Sites.Add(ReadSite(s));
         foreach (XElement g in root.Elements("Group"))

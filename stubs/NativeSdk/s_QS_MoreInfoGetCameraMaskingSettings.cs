@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetCameraMaskingSettings: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's camera masking reply: the camera and its masking as XML text.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetCameraMaskingSettings
 {
+    public s_QS_DeviceAddress devAddr;
+    public sbyte* pszXml;
 }

@@ -186,5 +186,30 @@ namespace DalvaTo.Tests
                 Assert.Equal(3, map.devices.Length);
             }
         }
+    
+        [Fact]
+        public void SettingsAreReadAndSet()
+        {
+            using (var session = Session.LoggedIn())
+            using (var settings = new CvnSettings(session.Recorder, MqsStatusEventFlags.None, false))
+            {
+                string original = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestGetBookmarkSettings((r, xml) => { original = xml; cb(r); })));
+                Assert.Contains("Operator", original);
+                try
+                {
+                    string changed = "<BookmarkSettings><Field name=\"Camera\" /></BookmarkSettings>";
+                    Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings(changed, r => cb(r))));
+                    Assert.Equal(changed, Session.Wait<string>(cb => settings.RequestGetBookmarkSettings((r, xml) => cb(xml))));
+                    Assert.Equal(MqsResult.ParamError, Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings("not xml", r => cb(r))));
+                }
+                finally
+                {
+                    Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings(original, r => cb(r)));
+                }
+                Assert.Contains("<Rect", Session.Wait<string>(cb => settings.RequestGetCameraMaskingSettings(NorthGate, (r, xml) => cb(xml))));
+                Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => settings.RequestGetCameraMaskingSettings(NorthMicrophone, (r, xml) => cb(r))));
+            }
+        }
     }
 }
