@@ -55,6 +55,11 @@ namespace DalvaTo
 			return Send(ReportListener.ReplyKind.GetRecordingStatus, callback, () => QsApi.Report_GetRecordingStatus((CqSite*)m_pReport, m_hListener.OnGetRecordingStatusReply));
 		}
 
+		public unsafe bool RequestGetLogRecords(DateTime from, DateTime to, GetLogRecordsReplyCallback callback)
+		{
+			return Send(ReportListener.ReplyKind.GetLogRecords, callback, () => QsApi.Report_GetLogRecords((CqSite*)m_pReport, from, to, m_hListener.OnGetLogRecordsReply));
+		}
+
 		public unsafe bool RequestGetTxStatus(GetTxStatusReplyCallback callback)
 		{
 			return Send(ReportListener.ReplyKind.GetTxStatus, callback, () => QsApi.Site_GetTxDeviceMap((CqSite*)m_pReport,

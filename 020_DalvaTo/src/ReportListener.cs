@@ -17,6 +17,7 @@ namespace DalvaTo
             GetAlarmList = 3,
             GetRecordingStatus = 4,
             GetTxStatus = 5,
+            GetLogRecords = 6,
         }
 
         internal bool PrepareReply(ReplyKind kind, Delegate replyCallback)
@@ -82,7 +83,17 @@ namespace DalvaTo
             PerformReply((int)ReplyKind.GetTxStatus, DefaultContextID, new object[] { result, map });
         }
 
-        public virtual void OnGetLogRecordsReply(e_CQ_RESULT eResult, s_QS_MoreInfoGetLogRecords* pMoreInfo) { }
+        public virtual void OnGetLogRecordsReply(e_CQ_RESULT eResult, s_QS_MoreInfoGetLogRecords* pMoreInfo)
+        {
+            var records = new List<MqsLogRecord>();
+            if (pMoreInfo != null)
+            {
+                for (uint i = 0; i < pMoreInfo->numRecords; i++)
+                    records.Add(new MqsLogRecord(pMoreInfo->pRecords + i));
+            }
+            PerformReply((int)ReplyKind.GetLogRecords, DefaultContextID, new object[] { ResultBuilder.ToManaged(eResult), records });
+        }
+
         public virtual void OnOpenBookmarkQueryReply(e_CQ_RESULT eResult) { }
         public virtual void OnCloseBookmarkQueryReply(e_CQ_RESULT eResult) { }
         public virtual void OnGetBookmarksByXmlQueryReply(e_CQ_RESULT eResult, s_QS_MoreInfoDBGetBookmarksByXMLQuery* pMoreInfo) { }

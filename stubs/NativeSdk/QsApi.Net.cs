@@ -67,9 +67,14 @@ public static unsafe partial class QsApi
         {
             QsSystem.User u = QsSystem.Users.FirstOrDefault(x => x.Name == user);
             if (!state.Initialized) { reply(e_CQ_RESULT.eCQ_NOT_READY, null); return; }
-            if (u == null) { reply(e_CQ_RESULT.eCQ_INVALID_USER, null); return; }
-            if (u.Password != (password ?? "")) { reply(e_CQ_RESULT.eCQ_INVALID_PASSWORD, null); return; }
+            if (u == null || u.Password != (password ?? ""))
+            {
+                QsSystem.Audit("Login", "Login refused for user " + user);
+                reply(u == null ? e_CQ_RESULT.eCQ_INVALID_USER : e_CQ_RESULT.eCQ_INVALID_PASSWORD, null);
+                return;
+            }
             state.User = u;
+            QsSystem.Audit("Login", "User " + u.Name + " logged in from " + state.AppName);
             s_QS_MoreInfoLogin info;
             info.userPermissions = (s_QS_Action*)NativeArena.Alloc(28 * Math.Max(1, u.Actions.Length));
             for (int i = 0; i < u.Actions.Length; i++)
@@ -95,6 +100,8 @@ public static unsafe partial class QsApi
         QsSystem.Post(() =>
         {
             e_CQ_RESULT r = state.User == null ? e_CQ_RESULT.eCQ_NOT_VALID : e_CQ_RESULT.isS_OK;
+            if (state.User != null)
+                QsSystem.Audit("Logout", "User " + state.User.Name + " logged out");
             state.User = null;
             reply(r);
         });

@@ -2,7 +2,8 @@ using System;
 using System.Linq;
 
 // Stand-in for the native SDK's reports of a connected site (see QsApi.cs and QsApi.Site.cs): its
-// alarms within a time interval, its recording status and its transmitters' status.
+// alarms within a time interval, its recording status, its transmitters' status, and the
+// Nucleus's audit log.
 public static unsafe partial class QsApi
 {
     public delegate void AlarmListReply(e_CQ_RESULT result, s_QS_MoreInfoDBGetAlarmEvents* pMoreInfo);
@@ -70,6 +71,45 @@ public static unsafe partial class QsApi
             }
             reply(e_CQ_RESULT.isS_OK, &info);
             NativeArena.Free(info.pDevices);
+        });
+        return true;
+    }
+
+    public delegate void LogRecordsReply(e_CQ_RESULT result, s_QS_MoreInfoGetLogRecords* pMoreInfo);
+
+    private const int LogTypeAudit = 1;
+
+    /// <summary>The audit log records within the time interval; the report must be on the Nucleus.</summary>
+    public static bool Report_GetLogRecords(CqSite* p, DateTime from, DateTime to, LogRecordsReply reply)
+    {
+        DeviceState state = Device_GetState(p);
+        if (state == null) return false;
+        QsSystem.Post(() =>
+        {
+            if (p->eStatus != CqSite.Status.On) { reply(e_CQ_RESULT.eCQ_NOT_READY, null); return; }
+            if (state.Site != QsSystem.Nucleus) { reply(e_CQ_RESULT.eCQ_UNSUPPORTED, null); return; }
+            System.Collections.Generic.List<QsSystem.AuditRecord> records;
+            lock (QsSystem.AuditLog) records = QsSystem.AuditLog.Where(r => r.Time >= from && r.Time <= to).ToList();
+            s_QS_MoreInfoGetLogRecords info;
+            info.numRecords = (uint)records.Count;
+            info.pRecords = (s_QS_LogRecord*)NativeArena.Alloc(sizeof(s_QS_LogRecord) * Math.Max(1, records.Count));
+            byte* payloads = (byte*)NativeArena.Alloc(288 * Math.Max(1, records.Count));
+            for (int i = 0; i < records.Count; i++)
+            {
+                byte* rec = (byte*)(info.pRecords + i);
+                byte* audit = payloads + 288 * i;
+                *(int*)(rec + 4) = i;
+                *(int*)(rec + 8) = i;
+                PutTime((s_QS_Time*)(rec + 12), records[i].Time);
+                PutSite((s_QS_SiteAddress*)(rec + 24), QsSystem.Nucleus);
+                *(int*)(rec + 36) = LogTypeAudit;
+                *(int*)(rec + 44) = (int)audit;
+                NativeArena.PutString(audit, records[i].Dialog, 32);
+                NativeArena.PutString(audit + 32, records[i].Message, 256);
+            }
+            reply(e_CQ_RESULT.isS_OK, &info);
+            NativeArena.Free(payloads);
+            NativeArena.Free(info.pRecords);
         });
         return true;
     }

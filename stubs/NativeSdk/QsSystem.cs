@@ -28,6 +28,7 @@ public static class QsSystem
     }
     public sealed class Drive { public string Path; public int Type; public ulong TotalMB, FreeMB; }
     public sealed class Alarm { public Device Device; public int Type; public uint Value; public DateTime Time; }
+    public sealed class AuditRecord { public DateTime Time; public string Dialog, Message; }
     public sealed class QsSite
     {
         public string Name, Ip, AccessUser; public int Type, Part1, Part2, SubType; public uint AccessPort;
@@ -44,6 +45,13 @@ public static class QsSystem
     public static readonly List<QsSite> Sites = new List<QsSite>();
     public static QsSite Nucleus;
     public static string BookmarkSettingsXml;
+    /// <summary>The Nucleus's audit log: logins and logouts, as they happen.</summary>
+    public static readonly List<AuditRecord> AuditLog = new List<AuditRecord>();
+
+    public static void Audit(string dialog, string message)
+    {
+        lock (AuditLog) AuditLog.Add(new AuditRecord { Time = DateTime.Now, Dialog = dialog, Message = message });
+    }
     public static string LoggedInUser;
 
     private static readonly object s_lock = new object();

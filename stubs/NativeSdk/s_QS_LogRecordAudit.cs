@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_LogRecordAudit: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_LogRecordAudit
+// Stand-in for the native SDK's audit log payload: dialog name @0 (32 chars), message @32.
+[StructLayout(LayoutKind.Sequential, Size = 288)]
+public struct s_QS_LogRecordAudit
 {
 }

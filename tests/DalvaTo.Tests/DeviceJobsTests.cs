@@ -211,5 +211,26 @@ namespace DalvaTo.Tests
                 Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => settings.RequestGetCameraMaskingSettings(NorthMicrophone, (r, xml) => cb(r))));
             }
         }
+    
+        [Fact]
+        public void NucleusAuditLogRecordsLogins()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            using (var refused = new CvnRecorder(false))
+            {
+                Session.Wait<MqsResult>(cb => refused.RequestInitialize(r => cb(r)));
+                Session.Wait<MqsResult>(cb => refused.RequestLogin("intruder", "x", (r, i) => cb(r)));
+            }
+            using (var session = Session.LoggedIn("operator", "op1234"))
+            using (var report = new CvnReport(session.Recorder, false))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestActivate(CvnReport.ActivateOption.ConnectToSite, new MqsSiteType(1000u), new MqsSiteID(1, 0), r => cb(r))));
+                List<MqsLogRecord> records = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetLogRecords(from, DateTime.Now.AddSeconds(1), (r, l) => { records = l.ToList(); cb(r); })));
+                string[] messages = records.Where(l => l.logType == MqsLogType.Audit).Select(l => ((MqsAuditLogData)l.logData).message).ToArray();
+                Assert.Contains("Login refused for user intruder", messages);
+                Assert.Contains(messages, m => m.StartsWith("User operator logged in"));
+            }
+        }
     }
 }
