@@ -8,7 +8,7 @@ namespace DalvaTo
     /// <summary>
     /// The bookmarks of one device's recording around a playback position (old style): activate,
     /// follow the position and direction of the playback, and receive each bookmark record as XML
-    /// through NewRecordEvent.
+    /// through NewRecordEvent, as the SDK sends them after the activation.
     /// </summary>
     public class CvnBookmarkRecordSet : IDisposable
     {
@@ -25,6 +25,7 @@ namespace DalvaTo
         private readonly BookmarksRecordSetListener m_hListener;
         private unsafe CqxiBookmarksRecordSet* m_pRecordSet;
         private readonly MqsDeviceAddress m_device;
+        private readonly MqsDBInformation m_dbInfo;
 
         public unsafe CvnBookmarkRecordSet(ICvnRecorder hRecorder, [MarshalAs(UnmanagedType.U1)] bool postCallbacks, ValueType initTime,
             MqsDeviceAddress devAddr, MqsSiteType dbSiteType, MqsSiteID dbSiteID, string query, IPAddress dbSiteIP, MqsDBInformation dbInfo)
@@ -34,6 +35,7 @@ namespace DalvaTo
             m_hListener.PrepareEvent(BookmarksRecordSetListener.EventKind.NewRecord, new NewRecordEventHandler(FireNewRecord));
             m_pRecordSet = (CqxiBookmarksRecordSet*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), 64);
             m_device = devAddr;
+            m_dbInfo = dbInfo;
             Position = initTime is DateTime ? (DateTime)initTime : default(DateTime);
         }
 
@@ -58,8 +60,10 @@ namespace DalvaTo
             if (!m_hListener.PrepareReply(BookmarksRecordSetListener.ReplyKind.Activate, callback))
                 return false;
             s_QS_DeviceAddress dev;
+            s_QS_DBInformation dbInfo;
             m_device.GetNative(&dev);
-            return QsApi.Device_Activate(m_pRecordSet, &dev, 0, m_hListener.OnActivateBookmarksRecordSetReply);
+            m_dbInfo.GetNative(&dbInfo);
+            return QsApi.Bookmarks_Activate(m_pRecordSet, &dev, &dbInfo, m_hListener.OnActivateBookmarksRecordSetReply, m_hListener.OnNewBookmarkRecordEvent);
         }
 
         public unsafe bool RequestDeactivate(ActionReplyCallbackEx callback)

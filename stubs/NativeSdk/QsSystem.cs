@@ -21,10 +21,12 @@ public static class QsSystem
         public QsSite Site; public int Type, Id; public string Name, AdditionalData, MaskingXml; public bool Ptz;
     }
     public sealed class Recording { public Device Device; public DateTime Start, End; }
+    public sealed class Bookmark { public Device Device; public DateTime Time; public string Text; }
     public sealed class Database
     {
         public QsSite Site; public string Name, Drive, Path; public bool IsArchive;
         public List<Recording> Recordings = new List<Recording>();
+        public List<Bookmark> Bookmarks = new List<Bookmark>();
     }
     public sealed class Drive { public string Path; public int Type; public ulong TotalMB, FreeMB; }
     public sealed class Alarm { public Device Device; public int Type; public uint Value; public DateTime Time; }
@@ -90,6 +92,13 @@ public static class QsSystem
                     Device = site.Devices.First(x => x.Type == I(r, "type") && x.Id == I(r, "id")),
                     Start = DateTime.Parse(A(r, "start"), CultureInfo.InvariantCulture),
                     End = DateTime.Parse(A(r, "end"), CultureInfo.InvariantCulture),
+                });
+            foreach (XElement b in d.Elements("Bookmark"))
+                db.Bookmarks.Add(new Bookmark
+                {
+                    Device = site.Devices.First(x => x.Type == I(b, "type") && x.Id == I(b, "id")),
+                    Time = DateTime.Parse(A(b, "time"), CultureInfo.InvariantCulture),
+                    Text = A(b, "text"),
                 });
             site.Databases.Add(db);
         }

@@ -153,5 +153,21 @@ namespace DalvaTo.Tests
                 }
             }
         }
+    
+        [Fact]
+        public void BookmarkRecordSetSendsTheDevicesBookmarks()
+        {
+            using (var session = Session.LoggedIn())
+            using (var bookmarks = new CvnBookmarkRecordSet(session.Recorder, false, Start, Camera(1), SiteType, North, string.Empty, IPAddress.Loopback, NorthDb))
+            {
+                var records = new List<string>();
+                var two = new CountdownEvent(2);
+                bookmarks.NewRecordEvent += (sender, xml) => { Assert.Same(bookmarks, sender); lock (records) records.Add(xml); two.Signal(); };
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => bookmarks.RequestActivate((sender, r) => cb(r))));
+                Assert.True(two.Wait(Session.WaitMs));
+                Assert.Equal(new[] { "<Bookmark time=\"2026-01-10T08:15:05\" text=\"Van at the gate\" />", "<Bookmark time=\"2026-01-10T11:02:00\" text=\"Delivery\" />" }, records);
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => bookmarks.RequestDeactivate((sender, r) => cb(r))));
+            }
+        }
     }
 }
