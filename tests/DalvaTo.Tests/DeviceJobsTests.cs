@@ -55,6 +55,16 @@ namespace DalvaTo.Tests
             {
                 Assert.Equal(MqsResult.OK, Session.Wait(video.Activate(NorthGate, IntPtr.Zero, null, null, null, null)));
                 Assert.Equal(Status.On, video.GetActivationStatus());
+                string file = Path.Combine(Path.GetTempPath(), "dalvato-live-" + Guid.NewGuid() + ".jpg");
+                try
+                {
+                    Assert.Equal(MqsResult.OK, Session.Wait(video.GetJpegSnapshot(file)));
+                    Assert.True(new FileInfo(file).Length > 0);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
                 Assert.Equal(MqsResult.OK, Session.Wait(video.Deactivate()));
                 Assert.Equal(Status.Off, video.GetActivationStatus());
 

@@ -83,5 +83,21 @@ namespace DalvaTo.Tests
                 Assert.Equal(MqsResult.OK, Session.Wait(recorder.Terminate()));
             }
         }
+    
+        [Fact]
+        public void NucleusFindsRecordingSiteAndDeviceData()
+        {
+            using (var session = Session.LoggedIn())
+            using (var net = new CvnNetRequester(session.Recorder))
+            {
+                MqsDeviceAddress parking = PlaybackTests.Camera(2);
+                DataReply<MqsSiteAddress> site = Session.Wait(net.GetRecordingSite(parking, new System.DateTime(2026, 1, 10, 9, 30, 0), 60));
+                Assert.Equal(MqsResult.OK, site.Result);
+                Assert.Equal(PlaybackTests.North, site.Data.siteID);
+                // Nothing of the parking camera was recorded at 11:00.
+                Assert.Equal(MqsResult.NotFound, Session.Wait(net.GetRecordingSite(parking, new System.DateTime(2026, 1, 10, 11, 0, 0), 60)).Result);
+                Assert.Equal("gate=north;lens=wide", Session.Wait(net.GetDeviceAdditionalData(PlaybackTests.Camera(1))).Data.AdditionalData);
+            }
+        }
     }
 }
