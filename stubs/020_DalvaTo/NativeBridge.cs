@@ -13,6 +13,7 @@ internal static unsafe class NativeBridge
     public static s_QS_VideoFormat* CqxLiveVideo_GetActualVideoFormat(CqxLiveVideo* p) { return &p->videoFormat; }
     public static s_QS_PictureSettings* CqLiveVideoStream_GetActualPictureSettings(CqLiveVideoStream* p) { return &p->pictureSettings; }
     public static s_QS_FrameDetails* CqLiveVideoStream_GetLastFrameDetails(CqLiveVideoStream* p) { return &p->lastFrameDetails; }
+    // The stand-in's cameras have no gen-lock and no 60 Hz mode to adjust.
     public static void CqxLiveVideo_IssueGenLockBurstReset(CqxLiveVideo* p, bool bReset) { }
     public static void CqxLiveVideo_Change60HzTo59_94Hz(CqxLiveVideo* p, e_QS_SiteSubType subType) { }
 }

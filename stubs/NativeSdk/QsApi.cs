@@ -16,12 +16,6 @@ public static unsafe partial class QsApi
         NativeObject.Delete(p);
     }
 
-    internal static void Reply(ResultReply reply, e_CQ_RESULT result)
-    {
-        if (reply != null)
-            QsSystem.Post(() => reply(result));
-    }
-
     internal static void PutTime(s_QS_Time* p, DateTime time)
     {
         long v = time.Ticks - 504911232000000000L;
