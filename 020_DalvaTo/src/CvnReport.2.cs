@@ -60,6 +60,11 @@ namespace DalvaTo
 			return Send(ReportListener.ReplyKind.GetLogRecords, callback, () => QsApi.Report_GetLogRecords((CqSite*)m_pReport, from, to, m_hListener.OnGetLogRecordsReply));
 		}
 
+		public unsafe bool RequestGetListOfBookmarks(DateTime from, DateTime to, GetListOfBookmarksReplyCallback callback)
+		{
+			return Send(ReportListener.ReplyKind.GetBookmarkList, callback, () => QsApi.Report_GetListOfBookmarks((CqSite*)m_pReport, from, to, m_hListener.OnGetBookmarkListReply));
+		}
+
 		public unsafe bool RequestGetTxStatus(GetTxStatusReplyCallback callback)
 		{
 			return Send(ReportListener.ReplyKind.GetTxStatus, callback, () => QsApi.Site_GetTxDeviceMap((CqSite*)m_pReport,

@@ -18,6 +18,7 @@ namespace DalvaTo
             GetRecordingStatus = 4,
             GetTxStatus = 5,
             GetLogRecords = 6,
+            GetBookmarkList = 7,
         }
 
         internal bool PrepareReply(ReplyKind kind, Delegate replyCallback)
@@ -98,6 +99,12 @@ namespace DalvaTo
         public virtual void OnCloseBookmarkQueryReply(e_CQ_RESULT eResult) { }
         public virtual void OnGetBookmarksByXmlQueryReply(e_CQ_RESULT eResult, s_QS_MoreInfoDBGetBookmarksByXMLQuery* pMoreInfo) { }
         public virtual void OnGetBookmarksReply(e_CQ_RESULT eResult, s_QS_MoreInfoDBGetBookmarks* pMoreInfo) { }
-        public virtual void OnGetBookmarkListReply(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfBookmarks* pMoreInfo) { }
+        public virtual void OnGetBookmarkListReply(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfBookmarks* pMoreInfo)
+        {
+            uint count = pMoreInfo == null ? 0 : pMoreInfo->numBookmarks;
+            bool eof = pMoreInfo != null && pMoreInfo->isEof != 0;
+            string xml = pMoreInfo == null ? null : new string(pMoreInfo->pszXml);
+            PerformReply((int)ReplyKind.GetBookmarkList, DefaultContextID, new object[] { ResultBuilder.ToManaged(eResult), count, eof, xml });
+        }
     }
 }

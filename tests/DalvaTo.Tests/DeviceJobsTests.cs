@@ -191,6 +191,10 @@ namespace DalvaTo.Tests
                 // 1,020,000 MB free on the site's drives at 16 KB a second, shared by three devices.
                 Assert.Equal((uint)(1020000UL * 1024 * 1024 / (16 * 1024) / 3), capacity);
 
+                string bookmarks = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetListOfBookmarks(day.AddHours(9), day.AddHours(12), (r, n, eof, xml) => { bookmarks = n + " " + eof + " " + xml; cb(r); })));
+                Assert.Equal("1 True <Bookmarks><Bookmark time=\"2026-01-10T11:02:00\" text=\"Delivery\" /></Bookmarks>", bookmarks);
+
                 MqsDeviceMap map = null;
                 Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetTxStatus((r, m) => { map = m; cb(r); })));
                 Assert.Equal(3, map.devices.Length);
