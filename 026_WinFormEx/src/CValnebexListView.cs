@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using ManagedUtil;
+using LorraVel.ManagedUtil;
 using System.Runtime.InteropServices;
 using System.Diagnostics.Contracts;
 using System.Security.Permissions;

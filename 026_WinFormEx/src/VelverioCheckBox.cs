@@ -323,7 +323,7 @@ namespace WinFormEx
         {
             if (m_pAttributes != null)
             {
-                if (m_pAttributes.m_eStyle == VelverioAttributes.VelverioStyle.Regular)
+                if (m_pAttributes.m_eStyle == VelverioAttributes.eAttributesStyle.eGeneralStyle)
                 {
                     m_pNormalBmp    = VelverioImageResources.LoadBitMap("RegularButtonNormal");
                     m_pDisabledBmp  = VelverioImageResources.LoadBitMap("RegularButtonDisabled");

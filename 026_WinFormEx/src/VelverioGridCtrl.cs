@@ -178,6 +178,9 @@ namespace WinFormEx
         {
 
         }
+        protected virtual void DividerDbClick(int nDivider)
+        {
+        }
 
         #endregion
 

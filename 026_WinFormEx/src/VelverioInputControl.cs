@@ -105,6 +105,14 @@ namespace WinFormEx
 			m_ptLastMousePos = new Point( 0, 0 );
 		}
 
+		public VelverioInputControl( VelverioAttributes hAttributes )
+			: base( hAttributes )
+		{
+			InitializeComponent();
+			m_rcTopLeft = new Rectangle( 0, 0, 10, 10 );
+			m_ptLastMousePos = new Point( 0, 0 );
+		}
+
 		public bool IsSelected
 		{
 			set

@@ -351,7 +351,7 @@ namespace WinFormEx
             {
                 // The settings style loads the Settings bitmap set; every other style uses the
                 // Regular set.
-                if (m_pAttributes.m_eStyle == WxAccessGlobals.s_eVelverioAttributesStyle.e_wx_settings)
+                if (m_pAttributes.m_eStyle == VelverioAttributes.eAttributesStyle.eSettingsStyle)
                 {
                     m_pNormalBmp = VelverioImageResources.LoadBitMap("SettingsButtonNormal");
                     m_pDisabledBmp = VelverioImageResources.LoadBitMap("SettingsButtonDisabled");

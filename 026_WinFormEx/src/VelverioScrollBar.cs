@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 namespace WinFormEx
 {
-	public class VelverioScrollBar:Control
+	public partial class VelverioScrollBar:Control
 	{
 		#region Defination
 		public enum ScrollType

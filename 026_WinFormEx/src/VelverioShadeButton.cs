@@ -318,7 +318,7 @@ namespace WinFormEx
         {
             if (m_pAttributes != null)
             {
-                if (m_pAttributes.m_eStyle == WxAccessGlobals.s_eVelverioAttributesStyle.e_wx_settings)
+                if (m_pAttributes.m_eStyle == VelverioAttributes.eAttributesStyle.eSettingsStyle)
                 {
                     m_pNormalBmp = VelverioImageResources.LoadBitMap("SettingsButtonNormal");
                     m_pDisabledBmp = VelverioImageResources.LoadBitMap("SettingsButtonDisabled");

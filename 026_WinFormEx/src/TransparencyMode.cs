@@ -1,0 +1,11 @@
+namespace WinFormEx
+{
+    /// <summary>
+    /// How VelverioImageResources.BitmapToRegion treats the transparency key.
+    /// </summary>
+    public enum TransparencyMode
+    {
+        ColorKeyTransparent,
+        ColorKeyOpaque
+    }
+}
