@@ -85,12 +85,23 @@ namespace WinFormEx.Tests
             return null;
         }
 
-        public static void Click(Control control, Point pt)
+        /// <summary>
+        /// A left click at pt in the control's client area, with the mouse events a click raises.
+        /// </summary>
+        public static void Click(Control control, Point pt, bool bMouseClick = false)
         {
-            control.GetType().GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
-            control.GetType().GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+            MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0);
+            Raise(control, "OnMouseDown", args);
+            Raise(control, "OnMouseUp", args);
+            if (bMouseClick)
+                Raise(control, "OnMouseClick", args);
+            Pump();
+        }
+
+        static void Raise(Control control, string strName, MouseEventArgs args)
+        {
+            typeof(Control).GetMethod(strName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { args });
         }
     }
 }
