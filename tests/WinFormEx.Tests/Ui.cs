@@ -49,13 +49,18 @@ namespace WinFormEx.Tests
         /// </summary>
         public static void WhenOpen<T>(Action<T> act) where T : Form
         {
+            WhenOpen<T>(f => true, act);
+        }
+
+        public static void WhenOpen<T>(Func<T, bool> match, Action<T> act) where T : Form
+        {
             Timer timer = new Timer();
             int nTicks = 0;
             bool bActed = false;
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
                 if (form != null && !bActed)
                 {
                     bActed = true;
