@@ -296,8 +296,8 @@ namespace WinFormEx
 							m_comboOperator.Items.Clear();
 							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_EQUALS" ) );
 							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_NOT_EQUALS" ) );
-							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_BIGGER_THAN" ) );
 							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_SMALLER_THAN" ) );
+							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_BIGGER_THAN" ) );
 							m_comboOperator.Items.Add( VelverioStringTable.LoadString( "IDS_IS_WITHIN_RANGE" ) );
 
 							// An index that no longer fits falls back to Equals. For example,
@@ -949,6 +949,7 @@ namespace WinFormEx
 			this.m_FieldLabel.Name = "m_FieldLabel";
 			this.m_FieldLabel.Size = new System.Drawing.Size( 112, 13 );
 			this.m_FieldLabel.TabIndex = 0;
+			this.m_FieldLabel.MouseClick += new System.Windows.Forms.MouseEventHandler( this.OnLabelMouseClick );
 			// 
 			// m_TextBox
 			// 
@@ -958,6 +959,8 @@ namespace WinFormEx
 			this.m_TextBox.Size = new System.Drawing.Size( 298, 20 );
 			this.m_TextBox.TabIndex = 2;
 			this.m_TextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler( this.OnTextBoxKeyPress );
+			this.m_TextBox.KeyUp += new System.Windows.Forms.KeyEventHandler( this.OnTextBoxKeyUp );
+			this.m_TextBox.TextChanged += new System.EventHandler( this.OnTextBoxTextChanged );
 			// 
 			// m_comboOperator
 			// 
@@ -973,6 +976,7 @@ namespace WinFormEx
 			this.m_comboOperator.Name = "m_comboOperator";
 			this.m_comboOperator.Size = new System.Drawing.Size( 106, 21 );
 			this.m_comboOperator.TabIndex = 1;			
+			this.m_comboOperator.SelectedIndexChanged += new System.EventHandler( this.OnOperatorSelectedIndexChanged );
 			// 
 			// m_SeperatorLabel
 			// 
