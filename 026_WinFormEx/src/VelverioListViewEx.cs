@@ -187,6 +187,8 @@ namespace WinFormEx
 
                     //Actually add that control to our control's list
                     Controls.Add( pControl.AssociatedControl );
+                    // A click on the control selects its row.
+                    pControl.AssociatedControl.MouseClick += new MouseEventHandler( OnControlMouseClick );
                     
                     // Only set here when that mode is on; otherwise the control keeps whatever
                     // Visible value it was given.

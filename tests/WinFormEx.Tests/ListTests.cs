@@ -103,6 +103,10 @@ namespace WinFormEx.Tests
                 Assert.True(checkA.Top < checkB.Top);
                 Assert.InRange(checkA.Top, list.Items[0].Bounds.Top, list.Items[0].Bounds.Bottom);
 
+                // Clicking a row's control selects that row.
+                Ui.Click(checkB, new Point(5, 5), true);
+                Assert.True(list.Items[1].Selected);
+
                 list.RemoveItem(0);
                 Assert.Null(checkA.Parent);
                 Assert.Same(list, checkB.Parent);
