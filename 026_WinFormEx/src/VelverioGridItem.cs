@@ -39,7 +39,8 @@ namespace WinFormEx
         public bool IsExpanded;
 
         /// <summary>
-        /// A row with a parent joins the parent's Nodes and is indented one step further.
+        /// A row with a parent joins the parent's Nodes and is indented one expander glyph (16 px,
+        /// the grid draws IndentCount in pixels) further.
         /// </summary>
         public VelverioGridItem(string strText, VelverioGridItem pParent)
             : base(strText)
@@ -48,7 +49,7 @@ namespace WinFormEx
             if (pParent != null)
             {
                 pParent.m_Nodes.Add(this);
-                IndentCount = pParent.IndentCount + 1;
+                IndentCount = pParent.IndentCount + 16;
             }
         }
 

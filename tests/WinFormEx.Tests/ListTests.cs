@@ -135,7 +135,7 @@ namespace WinFormEx.Tests
 
                 // Nothing chosen: nothing moves.
                 add.PerformClick();
-                Assert.Equal(1, selected.Items.Count);
+                Assert.Single(selected.Items);
 
                 available.Items[1].Selected = true;
                 add.PerformClick();
@@ -178,7 +178,7 @@ namespace WinFormEx.Tests
                 Ui.Click(list, new Point(first.Left + 5, first.Top + 3), true);
                 Assert.Equal(new[] { "Alarms", "Door", "Macros" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.True(alarms.IsExpanded);
-                Assert.Equal(1, door.IndentCount);
+                Assert.Equal(16, door.IndentCount);
 
                 Rectangle cell = door.SubItems[1].Bounds;
                 Ui.Click(list, new Point(cell.Left + 5, cell.Top + 3), true);
