@@ -171,7 +171,8 @@ namespace WinFormEx.Tests
                 grid.AddItem(alarms);
                 grid.AddItem(macros);
                 grid.AddItem(null);
-                ListView list = grid.GetListView();
+                CValnebexListView list = (CValnebexListView)grid.GetListView();
+                list.SetParams(false, grid);
                 Ui.Pump();
 
                 Rectangle first = alarms.SubItems[0].Bounds;
