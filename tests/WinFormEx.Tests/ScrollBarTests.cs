@@ -33,6 +33,23 @@ namespace WinFormEx.Tests
             Ui.Pump();
         }
 
+        static Rectangle ThumbOf(VelverioScrollBar bar)
+        {
+            bar.Refresh();
+            return (Rectangle)typeof(VelverioScrollBar).GetField("m_rectThumb", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bar);
+        }
+
+        static void Drag(VelverioScrollBar bar, Point from, Point to)
+        {
+            foreach (string strName in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+            {
+                Point pt = strName == "OnMouseDown" ? from : to;
+                typeof(VelverioScrollBar).GetMethod(strName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+                Ui.Pump();
+            }
+        }
+
         [Fact]
         public void ReportCtrlGetsACustomBarThatScrollsItsRows()
         {
@@ -54,7 +71,13 @@ namespace WinFormEx.Tests
 
                 Hold(bar, new Point(bar.Width / 2, bar.Height - 3), 400);
 
-                Assert.True(report.TopItem.Index > 0);
+                int nTop = report.TopItem.Index;
+                Assert.True(nTop > 0);
+
+                // Dragging the thumb half way down scrolls the rows with it.
+                Rectangle thumb = ThumbOf(bar);
+                Drag(bar, new Point(bar.Width / 2, thumb.Top + 2), new Point(bar.Width / 2, thumb.Top + 2 + bar.Height / 3));
+                Assert.True(report.TopItem.Index > nTop);
             }
         }
 
