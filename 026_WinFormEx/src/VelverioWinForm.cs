@@ -29,11 +29,16 @@ namespace WinFormEx
 		}
 
 		/// <summary>
-		/// The parent is the form or user control the dialog belongs to; the dialog is centred on it.
+		/// The parent is the form or user control the dialog belongs to; the dialog is centred on it,
+		/// and a parent form owns it, so that it is among the form's OwnedForms.
 		/// </summary>
 		public VelverioWinForm( VelverioAttributes hAttributes, Control parent )
 		{
 			m_parent = parent;
+			if( parent is Form )
+			{
+				this.Owner = ( Form ) parent;
+			}
 			m_bDisableWindowOnWaitBox = true;
 			this.StartPosition = ( parent != null ) ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
 

@@ -72,6 +72,23 @@ namespace WinFormEx.Tests
         }
 
         [Fact]
+        public void DestroyMsgBoxClosesTheBoxesOverAForm()
+        {
+            VelverioWinForm owner = new VelverioWinForm(Ui.Attributes());
+            owner.Show();
+            Ui.Pump();
+            Ui.WhenOpen<VelverioMsgBox>(box => VelverioMsgBox.DestroyMsgBox(owner));
+            Stopwatch watch = Stopwatch.StartNew();
+
+            DialogResult result = VelverioMsgBox.Show("Save changes?", "Settings", MessageBoxButtons.YesNo, MessageBoxIcon.Question, owner);
+
+            Assert.InRange(watch.ElapsedMilliseconds, 0, 3000);
+            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Empty(Application.OpenForms.OfType<VelverioMsgBox>());
+            owner.Close();
+        }
+
+        [Fact]
         public void ForceCloseDialogClosesWithoutAsking()
         {
             VelverioWinForm dialog = new VelverioWinForm(Ui.Attributes());
