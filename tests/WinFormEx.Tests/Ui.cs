@@ -56,21 +56,26 @@ namespace WinFormEx.Tests
         {
             Timer timer = new Timer();
             int nTicks = 0;
-            bool bActed = false;
+            T acted = null;
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
-                if (form != null && !bActed)
+                if (acted == null)
                 {
-                    bActed = true;
-                    act(form);
+                    acted = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && match(f));
+                    if (acted != null)
+                        act(acted);
+                    else if (++nTicks > 100)
+                        timer.Stop();
+                }
+                else if (acted.IsDisposed || !acted.Visible)
+                {
+                    timer.Stop();
                 }
                 else if (++nTicks > 100)
                 {
                     timer.Stop();
-                    if (form != null)
-                        form.Close();
+                    acted.Close();
                 }
             };
             timer.Start();
