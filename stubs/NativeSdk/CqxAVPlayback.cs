@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's CqxAVPlayback: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct CqxAVPlayback
+// Stand-in for the native SDK's audio/video playback; it begins with the playback it extends.
+[StructLayout(LayoutKind.Sequential)]
+public struct CqxAVPlayback
 {
+    public CqxPlayback playback;
 }

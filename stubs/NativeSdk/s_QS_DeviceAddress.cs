@@ -1,8 +1,10 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's struct s_QS_DeviceAddress: an opaque block of the size that
-// LorraVel.ManagedUtil's MQS_*Buffer copies (20 bytes); no field is read by name.
+// Stand-in for the native SDK's device address: site address, device type, device ID.
 [StructLayout(LayoutKind.Sequential, Size = 20)]
 public struct s_QS_DeviceAddress
 {
+    public s_QS_SiteAddress site;
+    public int eDeviceType;
+    public int nDeviceID;
 }

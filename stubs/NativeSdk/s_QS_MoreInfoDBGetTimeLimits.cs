@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoDBGetTimeLimits: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoDBGetTimeLimits
+// Stand-in for the native SDK's time-limits reply: the first and the last recorded time.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoDBGetTimeLimits
 {
+    public s_QS_Time firstTime;
+    public s_QS_Time lastTime;
 }

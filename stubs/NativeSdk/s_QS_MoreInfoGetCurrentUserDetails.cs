@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetCurrentUserDetails: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's current-user reply: name (32 chars) and permissions (priority).
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetCurrentUserDetails
 {
+    public fixed sbyte userName[32];
+    public uint userPermissions;
 }

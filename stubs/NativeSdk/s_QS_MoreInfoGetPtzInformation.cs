@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetPtzInformation: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoGetPtzInformation
+// Stand-in for the native SDK's PTZ information reply: the number of presets, then of auxiliaries.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoGetPtzInformation
 {
+    public uint numOfPresets;
+    public uint numAuxilliaries;
 }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetRecordingSite: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoGetRecordingSite
+// Stand-in for the native SDK's recording-site reply.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoGetRecordingSite
 {
+    public s_QS_SiteAddress site;
 }

@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native SDK's CqxNucleusItem: opaque, with only the members that the code names.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public unsafe struct CqxNucleusItem
+{
+}

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native client SDK's struct s_QS_DBInformation: an opaque block of the size that
+// LorraVel.ManagedUtil's MQS_*Buffer copies (776 bytes); no field is read by name.
+[StructLayout(LayoutKind.Sequential, Size = 776)]
+public struct s_QS_DBInformation
+{
+}

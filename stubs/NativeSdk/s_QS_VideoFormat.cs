@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native SDK's s_QS_VideoFormat: opaque, sized for the fields that the code reads by offset.
+[StructLayout(LayoutKind.Sequential, Size = 40)]
+public unsafe struct s_QS_VideoFormat
+{
+}
