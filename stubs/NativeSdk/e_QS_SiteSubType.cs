@@ -2,4 +2,6 @@
 public enum e_QS_SiteSubType
 {
     QS_SITE_SUBTYPE_UNKNOWN,
+    eQS_SiteSubType_Invalid = -1,
+    CQS_STS_REGULAR = 1,
 }

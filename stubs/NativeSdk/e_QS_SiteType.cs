@@ -21,4 +21,7 @@ public enum e_QS_SiteType
     e_QS_SiteTypeVue_GigE_CZMo_TGb,
     e_QS_SiteTypeVue_GigE_CZMo_OLB,
     e_QS_SiteTypeVue_GigE_CZMo_OSB,
+    eQS_SiteType_Invalid = -1,
+    CQS_ST_INVALID = -1,
+    E_QS_INVALID_SITE_TYPE = -1,
 }

@@ -7,4 +7,12 @@ public unsafe struct s_DebugEntity
     public uint field1;
     public int field2;
     public fixed sbyte field3[64];
+    public uint searchLevel;
+    public uint classId;
+    public uint traceFlags;
+    public sbyte* systemId;
+    public int m_TimeStamp;
+    public uint m_SequenceNumber;
+    public int m_Context;
+    public sbyte* m_Component;
 }

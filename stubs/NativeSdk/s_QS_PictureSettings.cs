@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 // Stand-in for the native SDK's s_QS_PictureSettings: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+[StructLayout(LayoutKind.Sequential, Size = 20)]
 public unsafe struct s_QS_PictureSettings
 {
 }

@@ -5,4 +5,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 public struct s_QS_SiteID
 {
+    public int part1;
+    public int part2;
 }

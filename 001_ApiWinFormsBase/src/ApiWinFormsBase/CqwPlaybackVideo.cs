@@ -2,9 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Dk.LoggerManagedWrapper;
-using CqiNucleus;
-using CqxiAVPlayback;
-using CqxiAVPlaybackGroup;
+using static CqiNucleus;
+using static CqxiAVPlayback;
+using static CqxiAVPlaybackGroup;
 using CqxiDbAccess;
 
 namespace ApiWinFormsBase

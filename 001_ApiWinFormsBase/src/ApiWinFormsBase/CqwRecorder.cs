@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using CqxInfra;
 using CqxWinForms;
-using CqxRecorder;
+using static CqxRecorder;
 
 namespace ApiWinFormsBase
 {

@@ -326,7 +326,7 @@ namespace ApiWinFormsBase
 			// TVM_GETEDITCONTROL returns the handle of the edit box the tree view creates for
 			// label editing, or 0 if there is none. The limit is applied to that edit box as
 			// editing begins.
-			hEdit = WinFormEx.Win32Util.SendMessage(Tree.Handle, TVM_GETEDITCONTROL, wParam, lParam);
+			hEdit = (int)WinFormEx.Win32Util.SendMessage(Tree.Handle, TVM_GETEDITCONTROL, wParam, lParam);
 			if(hEdit != 0)
 			{
 				// EM_SETLIMITTEXT caps the number of characters the user can type. With the

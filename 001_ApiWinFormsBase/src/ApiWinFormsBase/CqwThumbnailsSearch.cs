@@ -1,5 +1,5 @@
 using System;
-using CqxiFramesRetriever;
+using static CqxiFramesRetriever;
 using System.Runtime.ExceptionServices;
 using WinFormEx;
 using System.Windows.Forms;
