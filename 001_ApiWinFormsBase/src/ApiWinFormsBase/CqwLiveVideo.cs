@@ -701,7 +701,7 @@ namespace ApiWinFormsBase
       if (m_pCqxiLiveVideo != null)
       {
         // Passes the address of the stream embedded in the native live video, not a copy.
-        bIsIt = quadro_quadro_IsRecording(&m_pCqxiLiveVideo->m_StmLiveVideo);
+        bIsIt = quadro_quadro_IsRecording(&((CqxLiveVideo*)m_pCqxiLiveVideo)->stream);
       }
       return bIsIt;
     }
@@ -722,7 +722,7 @@ namespace ApiWinFormsBase
       s_QS_Time* pTime;
       if (m_pCqxiLiveVideo != null)
       {
-        pTime = (s_QS_Time*)quadro_quadro_GetTimeOfLastFrame(&m_pCqxiLiveVideo->m_StmLiveVideo);
+        pTime = (s_QS_Time*)quadro_quadro_GetTimeOfLastFrame(&((CqxLiveVideo*)m_pCqxiLiveVideo)->stream);
       }
       else
       {
@@ -740,7 +740,7 @@ namespace ApiWinFormsBase
       s_QS_PictureSettings* pPictureSettings;
       if (m_pCqxiLiveVideo != null)
       {
-        pPictureSettings = (s_QS_PictureSettings*)quadro_quadro_GetPictureSettingsOfLiveVideo(&m_pCqxiLiveVideo->m_StmLiveVideo);
+        pPictureSettings = (s_QS_PictureSettings*)quadro_quadro_GetPictureSettingsOfLiveVideo(&((CqxLiveVideo*)m_pCqxiLiveVideo)->stream);
       }
       else
       {
@@ -811,9 +811,9 @@ namespace ApiWinFormsBase
       e_CQ_RESULT eResult;
       // The close request is sent only when a live video exists and its PTZ dialog is reported
       // open; otherwise nothing is sent.
-      if ((m_pCqxiLiveVideo != null) && quadro_quadro_IsPtzDialogOpen(&m_pCqxiLiveVideo->m_StmLiveVideo.m_oPtzDialog))
+      if ((m_pCqxiLiveVideo != null) && quadro_quadro_IsPtzDialogOpen((CqxLiveVideo*)m_pCqxiLiveVideo))
       {
-        eResult = quadro_quadro_RequestClosePtzDialog(&m_pCqxiLiveVideo->m_StmLiveVideo.m_oPtzDialog);
+        eResult = quadro_quadro_RequestClosePtzDialog((CqxLiveVideo*)m_pCqxiLiveVideo);
       }
       else
       {
