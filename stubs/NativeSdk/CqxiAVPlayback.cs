@@ -5,4 +5,12 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct CqxiAVPlayback
 {
+    /// <summary>Where a playback stands: nothing open, stopped, or moving one way.</summary>
+    public enum PlaybackCurrentState
+    {
+        PLAYBACK_INVALID = 0,
+        PLAYBACK_STOPPED,
+        PLAYBACK_MOVING_FORWARD,
+        PLAYBACK_MOVING_BACKWARDS,
+    }
 }
