@@ -4,4 +4,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoConvertFrameToBitmap
 {
+    public byte* pBitmapData;
+    public int nBitmapSize;
 }

@@ -73,7 +73,7 @@ namespace ApiWinFormsBase
 		/// A grid cell showing one frame, its time label and a coloured border for the from, to or
 		/// playing state.
 		/// </summary>
-		class ThumbmnailPreview : UserControl
+		partial class ThumbmnailPreview : UserControl
 		{
 			public event EventHandler Selected;
 			public event EventHandler DoubleClicked;
@@ -462,7 +462,7 @@ namespace ApiWinFormsBase
 			// The form stays disabled behind the wait box until a reply handler re-enables it.
 			button_Search.Enabled = false;
 			Enabled = false;
-			StartWaitBox(VelverioWaitBox.Kind.KIT_CHANGE);
+			StartWaitBox(VelverioWaitBox.Kind.WB_GETDATA);
 		}
 
 		private void ArrangeDialog()
