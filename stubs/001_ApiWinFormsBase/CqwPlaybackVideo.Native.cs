@@ -56,9 +56,10 @@ namespace ApiWinFormsBase
 		{
 			GroupGlue glue = Group(pGroup);
 			uint id = nPlaybackID;
+			IntPtr group = (IntPtr)pGroup;
 			CqxAVPlayback* pb = QsApi.Playback_Create(pRecorder,
-				() => glue.Listener.OnPlayEofStoppedEvent(id),
-				ptr => { DrawFrame(glue, id); glue.Listener.OnPlaybackPlayFrameEvent(id); });
+				() => { if (Group((CqxiAVPlaybackGroup*)group) != null) glue.Listener.OnPlayEofStoppedEvent(id); },
+				ptr => { if (Group((CqxiAVPlaybackGroup*)group) != null) { DrawFrame(glue, id); glue.Listener.OnPlaybackPlayFrameEvent(id); } });
 			glue.Playbacks[id] = (IntPtr)pb;
 
 			s_QS_SiteAddress site;
