@@ -48,6 +48,48 @@ internal static unsafe partial class Module1
 		NativeObject.Delete(pSettings);
 	}
 
+	private sealed class SettingsState
+	{
+		public CqxSettings.ISettings Listener;
+		public QsApi.RecorderCheck Recorder;
+		public bool Active;
+	}
+
+	internal static CqxSettings* CreateSettings(CqRecorder* pRecorder, CqxSettings.ISettings listener)
+	{
+		return (CqxSettings*)NativeObject.New(sizeof(CqxSettings), new SettingsState { Listener = listener, Recorder = new QsApi.RecorderCheck(pRecorder) });
+	}
+
+	/// <summary>Opens the settings of a site: a logged-in user is needed (else eCQ_NOTAUTHORIZED), and the site must exist (else eCQ_NOT_FOUND).</summary>
+	internal static bool ActivateSettings(CqxSettings* p, int eSiteType, int nPart1, int nPart2)
+	{
+		SettingsState state = NativeObject.State<SettingsState>(p);
+		if (state == null)
+			return false;
+		QsSystem.Post(() =>
+		{
+			e_CQ_RESULT eResult = !state.Recorder.LoggedIn ? e_CQ_RESULT.eCQ_NOTAUTHORIZED
+				: QsSystem.FindSite(eSiteType, nPart1, nPart2) == null ? e_CQ_RESULT.eCQ_NOT_FOUND : e_CQ_RESULT.eCQ_SUCCEED;
+			state.Active = eResult == e_CQ_RESULT.eCQ_SUCCEED;
+			state.Listener.OnActivate(eResult);
+		});
+		return true;
+	}
+
+	internal static bool DeactivateSettings(CqxSettings* p)
+	{
+		SettingsState state = NativeObject.State<SettingsState>(p);
+		if (state == null)
+			return false;
+		QsSystem.Post(() =>
+		{
+			e_CQ_RESULT eResult = state.Active ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+			state.Active = false;
+			state.Listener.OnDeactivate(eResult);
+		});
+		return true;
+	}
+
 	#region site tree
 	private static SiteTreeState State(CqxSiteTree* p)
 	{
