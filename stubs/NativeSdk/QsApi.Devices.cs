@@ -18,6 +18,7 @@ public static unsafe partial class QsApi
         public QsSystem.Device Device;
         public QsSystem.Database Database;
         public QsSystem.Group Group;
+        public QsSystem.QsSite Site;
     }
 
     public static void* Device_Create(void* pRecorder, int size)

@@ -17,8 +17,9 @@ public static unsafe partial class QsApi
         QsSystem.Post(() =>
         {
             if (!state.Recorder.LoggedIn) { reply(e_CQ_RESULT.eCQ_NOTAUTHORIZED, null); return; }
-            *(uint*)((byte*)p + 4) = eventFlags;
-            reply(e_CQ_RESULT.isS_OK, null);
+            s_QS_MoreInfoGettingStatus current;
+            current.currentStatus = eventFlags;
+            reply(e_CQ_RESULT.isS_OK, &current);
             if ((eventFlags & StatusFlagSite) == 0) return;
             foreach (QsSystem.QsSite site in QsSystem.Sites)
             {

@@ -1,9 +1,11 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's archiving progress event.
+// Stand-in for the native SDK's archiving progress event: device and site name, then the counts.
 [StructLayout(LayoutKind.Sequential)]
-public struct s_QS_MoreInfoArchiveProgress
+public unsafe struct s_QS_MoreInfoArchiveProgress
 {
+    public fixed sbyte deviceName[256];
+    public fixed sbyte siteName[256];
     public e_QS_ArchiveStage stage;
     public uint numDevices;
     public uint currentDeviceIndex;
