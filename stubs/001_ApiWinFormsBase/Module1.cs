@@ -124,6 +124,7 @@ internal static unsafe partial class Module1
 				return;
 			}
 			state.Root = CxTreeController.BuildRootItem();
+			AddMaps(state.Root);
 			state.Active = true;
 			state.Listener.OnPreCreation(state.Root, 0, ESelectionMode.eSingleSelection);
 			state.Listener.OnCreate();
@@ -131,6 +132,35 @@ internal static unsafe partial class Module1
 			state.Listener.OnPostCreation();
 			state.Listener.OnInitialized(e_CQ_RESULT.eCQ_SUCCEED);
 		});
+	}
+
+	/// <summary>The sites' maps go under each site, after the items the tree controller gives.</summary>
+	private static void AddMaps(CxTreeItem* pRoot)
+	{
+		for (int i = 0; i < pRoot->m_numChildren; i++)
+		{
+			CxTreeItem* pSite = pRoot->m_pChildren[i];
+			foreach (string name in QsMaps.ForSite(new string(pSite->m_secondaryID)))
+			{
+				CxTreeItem* pMap = (CxTreeItem*)NativeArena.Alloc(sizeof(CxTreeItem));
+				pMap->m_eType = CxTreeItem.ItemType.eMAP;
+				pMap->m_uniqueID = (uint)(1000000 + pSite->m_uniqueID * 100 + pSite->m_numChildren);
+				NativeArena.PutString(pMap->m_name, name, 256);
+				Append(pSite, pMap);
+			}
+		}
+	}
+
+	private static void Append(CxTreeItem* pParent, CxTreeItem* pNewItem)
+	{
+		CxTreeItem** pChildren = (CxTreeItem**)NativeArena.Alloc(8 * (pParent->m_numChildren + 1));
+		for (int i = 0; i < pParent->m_numChildren; i++)
+			pChildren[i] = pParent->m_pChildren[i];
+		pChildren[pParent->m_numChildren] = pNewItem;
+		NativeArena.Free(pParent->m_pChildren);
+		pParent->m_pChildren = pChildren;
+		pParent->m_numChildren++;
+		pNewItem->m_pParent = pParent;
 	}
 
 	private static void AddItems(CqxSiteTree.ISiteTree listener, CxTreeItem* pItem, CxTreeItem* pParent)
@@ -307,14 +337,7 @@ internal static unsafe partial class Module1
 		SiteTreeState state = State(p);
 		if (state == null || pParent == null)
 			return e_CQ_RESULT.eCQ_PARAMERROR;
-		CxTreeItem** pChildren = (CxTreeItem**)NativeArena.Alloc(8 * (pParent->m_numChildren + 1));
-		for (int i = 0; i < pParent->m_numChildren; i++)
-			pChildren[i] = pParent->m_pChildren[i];
-		pChildren[pParent->m_numChildren] = pNewItem;
-		NativeArena.Free(pParent->m_pChildren);
-		pParent->m_pChildren = pChildren;
-		pParent->m_numChildren++;
-		pNewItem->m_pParent = pParent;
+		Append(pParent, pNewItem);
 		state.Listener.AddTreeItem(pNewItem, pParent);
 		return e_CQ_RESULT.eCQ_SUCCEED;
 	}

@@ -50,7 +50,7 @@ namespace ApiWinFormsBase.Tests
                 Assert.Equal(0, (int)eInit.Value);
 
                 List<string> texts = NodeTexts(((TreeView)tree.Controls[0]).Nodes, new List<string>());
-                foreach (string name in new[] { "Site North", "North gate", "North lobby microphone", "NorthDB", "Site South", "South entrance", "SouthDB" })
+                foreach (string name in new[] { "Site North", "North gate", "North lobby microphone", "NorthDB", "North floor plan", "Site South", "South entrance", "SouthDB", "South yard" })
                     Assert.Contains(name, texts);
 
                 CxTreeItem* pGate = Find(tree.GetTreeRootItem(), "North gate");
