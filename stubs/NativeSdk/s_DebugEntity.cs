@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 // Stand-in for the native client SDK's debug entity s_DebugEntity, with the fields of both SDK versions
 // that the parts read by name: the object a log line belongs to (ID, generation, version, key name), its
 // time stamp and the host machine and application that wrote it (LorraVel.ManagedUtil's Logger and
-// OdsLogger), and the log search level, class, trace flags and system ID string (DalvaTo's loggers).
+// OdsLogger), and the log search level, class, trace flags and system ID string (DalvaTo's loggers), and the time stamp, sequence number, context and component of ApiWinFormsBase's.
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_DebugEntity
 {
@@ -18,4 +18,8 @@ public unsafe struct s_DebugEntity
     public uint classId;
     public uint traceFlags;
     public sbyte* systemId;
+    public int m_TimeStamp;
+    public uint m_SequenceNumber;
+    public int m_Context;
+    public sbyte* m_Component;
 }

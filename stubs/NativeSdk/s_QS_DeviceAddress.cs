@@ -1,16 +1,16 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's device address: site address, device type, device ID.
-[StructLayout(LayoutKind.Sequential, Size = 20)]
+// Stand-in for the native SDK's device address, 20 bytes: site address, device type, device ID.
+// 015's SDK version names the same 20 bytes DeviceId, IPv4, Port, Random1, Random2.
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct s_QS_DeviceAddress
 {
-    public s_QS_SiteAddress site;
-    public int eDeviceType;
-    public int nDeviceID;
-    // 015's SDK version names its 20 bytes DeviceId, IPv4, Port, Random1, Random2.
-    public int DeviceId;
-    public int IPv4;
-    public int Port;
-    public int Random1;
-    public int Random2;
+    [FieldOffset(0)] public s_QS_SiteAddress site;
+    [FieldOffset(12)] public int eDeviceType;
+    [FieldOffset(16)] public int nDeviceID;
+    [FieldOffset(0)] public int DeviceId;
+    [FieldOffset(4)] public int IPv4;
+    [FieldOffset(8)] public int Port;
+    [FieldOffset(12)] public int Random1;
+    [FieldOffset(16)] public int Random2;
 }
