@@ -73,6 +73,7 @@ namespace DalvaTo
             if (DeviceAddress == null || DbInformation == null || AssistantSiteType == null || AssistantSiteID == null)
                 return false;
             DateTime initTime = InitTime is DateTime ? (DateTime)InitTime : default(DateTime);
+            m_performer.SetVideoOutput(targetWinHandle, targetRectangle);
             return Send(PlaybackReplyManager.ReplyKind.Activate, callback, reply => m_performer.RequestActivate(
                 new MqsSiteAddress(AssistantSiteType, AssistantSiteID), AssistantSiteIP, DbInformation, DeviceAddress, initTime, reply));
         }

@@ -76,7 +76,10 @@ namespace DalvaTo
 
         public bool AddVideoPlayback(uint playbackID, IPAddress dbSiteIP, MqsSiteType dbSiteType, MqsSiteID dbSiteID, MqsDBInformation dbInfo, MqsDeviceAddress devAddr, ValueType initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle)
         {
-            return Add(playbackID, dbSiteIP, dbSiteType, dbSiteID, dbInfo, devAddr, initTime, true);
+            if (!Add(playbackID, dbSiteIP, dbSiteType, dbSiteID, dbInfo, devAddr, initTime, true))
+                return false;
+            Get(playbackID).performer.SetVideoOutput(targetWinHandle, targetRectangle);
+            return true;
         }
 
         public bool AddAudioPlayback(uint playbackID, IPAddress dbSiteIP, MqsSiteType dbSiteType, MqsSiteID dbSiteID, MqsDBInformation dbInfo, MqsDeviceAddress devAddr, ValueType initTime)

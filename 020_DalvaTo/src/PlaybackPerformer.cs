@@ -174,6 +174,12 @@ namespace DalvaTo
             m_onPlayEof?.Invoke();
         }
 
+        public void SetVideoOutput(IntPtr targetWinHandle, MqsWinRect targetRectangle)
+        {
+            MqsWinRect r = targetRectangle ?? new MqsWinRect(0, 0, 0, 0);
+            QsVideoOutput.Set(m_pPlayback, targetWinHandle, r.left, r.top, r.right, r.bottom);
+        }
+
         public void Dispose()
         {
             if (m_pPlayback != null)

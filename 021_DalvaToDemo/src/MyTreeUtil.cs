@@ -41,7 +41,7 @@ namespace DalvaToDemo {
 
 			// A fixed sample address, used only to show an equality search against each item's
 			// DeviceAddress.
-			MqsDeviceAddress myDevAddr = new MqsDeviceAddress(new MqsSiteType(3u), new MqsSiteID(123, 321), MqsDeviceType.MQS_DEVICE_VC, 7);
+			MqsDeviceAddress myDevAddr = new MqsDeviceAddress(new MqsSiteType(3u), new MqsSiteID(123, 321), MqsDeviceType.Camera, 7);
 			TreeUtil.SearchTreeItem(root, delegate(CvnTreeItem item) {
 				return myDevAddr.Equals(item.DeviceAddress);
 			});

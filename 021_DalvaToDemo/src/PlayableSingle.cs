@@ -12,7 +12,7 @@ namespace DalvaToDemo {
 		/// </summary>
 		class PlayableSingle : IPlayable {
 				public PlayableSingle(CvnRecorder recorder) {
-						m_playback = new CvnPlayback(recorder, MqsDeviceType.MQS_DEVICE_VC, true);
+						m_playback = new CvnPlayback(recorder, MqsDeviceType.Camera, true);
 						m_playback.PlaybackPlayEofEvent += HandlePlaybackPlayEofStopped;
 						m_isAssigned = false;
 				}
@@ -75,7 +75,7 @@ namespace DalvaToDemo {
 						// clear assigned playback
 						m_isAssigned = false;
 
-						return MqsResult.MQS_RESULT_ALREADY_INACTIVE;
+						return MqsResult.CompletedImmediately;
 				}
 
 				public event SimpleEventCallback PlayEofStoppedEvent;

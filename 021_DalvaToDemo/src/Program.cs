@@ -14,10 +14,9 @@ namespace DalvaToDemo
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // Both directories are left null here, so the resolver looks for "\Name.dll", a path
-            // rooted at the current drive.
-            string valnebexMainDir = null;
-            string valnebexAssemblyDir = null;
+            // Both directories come from the program's settings, relative to its own directory.
+            string valnebexMainDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["ValnebexMainDirectory"]);
+            string valnebexAssemblyDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["ValnebexAssemblyDirectory"]);
             // The handler must be hooked before the form is built, since constructing it is what
             // first loads the Valnebex assemblies.
             MyUtil.PrepareResolveAssemblyEventHandler();
