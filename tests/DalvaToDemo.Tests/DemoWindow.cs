@@ -85,6 +85,7 @@ namespace DalvaToDemo.Tests
 
         public void ListTransmitters(string site, bool database, int count)
         {
+            Until(() => Form.cmbSites.Items.Contains(site), "the sites were not listed");
             Form.cmbSites.SelectedItem = site;
             Form.rbDatabase.Checked = database;
             Form.rbLive.Checked = !database;
