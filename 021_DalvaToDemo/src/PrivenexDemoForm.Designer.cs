@@ -254,8 +254,8 @@ namespace DalvaToDemo
             // 
             // lblLimits
             // 
-            this.lblLimits.Location = new System.Drawing.Point(735, 165);
-            this.lblLimits.Size = new System.Drawing.Size(240, 20);
+            this.lblLimits.Location = new System.Drawing.Point(265, 445);
+            this.lblLimits.Size = new System.Drawing.Size(640, 20);
             this.lblLimits.Text = "Time limits:";
             this.lblLimits.Name = "lblLimits";
             // 
