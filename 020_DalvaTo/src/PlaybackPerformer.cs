@@ -136,7 +136,7 @@ namespace DalvaTo
             return state == (int)PlaybackCurrentState.Play || state == (int)PlaybackCurrentState.PlayBackwards;
         }
 
-        // The stand-in SDK renders no video window: output requests are accepted while active.
+        // The stand-in renderer (QsVideoOutput) redraws by itself: output requests are accepted while active.
         public bool AskVideoOutput() { return GetActivationStatus() == Status.On; }
 
         private void OnActivateReply(e_CQ_RESULT result) { m_activateReplier.HandleReply(ResultBuilder.ToManaged(result)); }
