@@ -18,21 +18,26 @@ public static class QsSystem
     public sealed class User { public string Name, Password; public uint Id, Priority; public int[] Actions; }
     public sealed class Device
     {
-        public QsSite Site; public int Type, Id; public string Name, AdditionalData; public bool Ptz;
+        public QsSite Site; public int Type, Id; public string Name, AdditionalData, MaskingXml; public bool Ptz;
     }
     public sealed class Recording { public Device Device; public DateTime Start, End; }
+    public sealed class Bookmark { public Device Device; public DateTime Time; public string Text; }
     public sealed class Database
     {
         public QsSite Site; public string Name, Drive, Path; public bool IsArchive;
         public List<Recording> Recordings = new List<Recording>();
+        public List<Bookmark> Bookmarks = new List<Bookmark>();
     }
     public sealed class Drive { public string Path; public int Type; public ulong TotalMB, FreeMB; }
+    public sealed class Alarm { public Device Device; public int Type; public uint Value; public DateTime Time; }
+    public sealed class AuditRecord { public DateTime Time; public string Dialog, Message; }
     public sealed class QsSite
     {
         public string Name, Ip, AccessUser; public int Type, Part1, Part2, SubType; public uint AccessPort;
         public List<Device> Devices = new List<Device>();
         public List<Database> Databases = new List<Database>();
         public List<Drive> Drives = new List<Drive>();
+        public List<Alarm> Alarms = new List<Alarm>();
     }
 
     public sealed class Group { public string Name; public List<Device> Devices = new List<Device>(); }
@@ -41,6 +46,14 @@ public static class QsSystem
     public static readonly List<Group> Groups = new List<Group>();
     public static readonly List<QsSite> Sites = new List<QsSite>();
     public static QsSite Nucleus;
+    public static string BookmarkSettingsXml;
+    /// <summary>The Nucleus's audit log: logins and logouts, as they happen.</summary>
+    public static readonly List<AuditRecord> AuditLog = new List<AuditRecord>();
+
+    public static void Audit(string dialog, string message)
+    {
+        lock (AuditLog) AuditLog.Add(new AuditRecord { Time = DateTime.Now, Dialog = dialog, Message = message });
+    }
     public static string LoggedInUser;
 
     private static readonly object s_lock = new object();
@@ -66,7 +79,8 @@ public static class QsSystem
             SubType = I(e, "subType"), AccessUser = A(e, "accessUser"), AccessPort = (uint)I(e, "accessPort"),
         };
         foreach (XElement d in e.Elements("Device"))
-            site.Devices.Add(new Device { Site = site, Type = I(d, "type"), Id = I(d, "id"), Name = A(d, "name"), AdditionalData = A(d, "additionalData"), Ptz = (bool?)d.Attribute("ptz") ?? false });
+            site.Devices.Add(new Device { Site = site, Type = I(d, "type"), Id = I(d, "id"), Name = A(d, "name"), AdditionalData = A(d, "additionalData"),
+                MaskingXml = d.Element("Masking") == null ? "" : d.Element("Masking").ToString(SaveOptions.DisableFormatting), Ptz = (bool?)d.Attribute("ptz") ?? false });
         foreach (XElement d in e.Elements("Drive"))
             site.Drives.Add(new Drive { Path = A(d, "path"), Type = I(d, "type"), TotalMB = (ulong)I(d, "totalMB"), FreeMB = (ulong)I(d, "freeMB") });
         foreach (XElement d in e.Elements("Database"))
@@ -79,8 +93,22 @@ public static class QsSystem
                     Start = DateTime.Parse(A(r, "start"), CultureInfo.InvariantCulture),
                     End = DateTime.Parse(A(r, "end"), CultureInfo.InvariantCulture),
                 });
+            foreach (XElement b in d.Elements("Bookmark"))
+                db.Bookmarks.Add(new Bookmark
+                {
+                    Device = site.Devices.First(x => x.Type == I(b, "type") && x.Id == I(b, "id")),
+                    Time = DateTime.Parse(A(b, "time"), CultureInfo.InvariantCulture),
+                    Text = A(b, "text"),
+                });
             site.Databases.Add(db);
         }
+        foreach (XElement a in e.Elements("Alarm"))
+            site.Alarms.Add(new Alarm
+            {
+                Device = site.Devices.First(x => x.Type == I(a, "type") && x.Id == I(a, "id")),
+                Type = I(a, "alarmType"), Value = (uint)I(a, "value"),
+                Time = DateTime.Parse(A(a, "time"), CultureInfo.InvariantCulture),
+            });
         return site;
     }
 
@@ -93,6 +121,8 @@ public static class QsSystem
                 Actions = A(u, "actions").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(),
             });
         Nucleus = ReadSite(root.Element("Nucleus"));
+        XElement bookmarks = root.Element("BookmarkSettings");
+        BookmarkSettingsXml = bookmarks == null ? "" : bookmarks.ToString(SaveOptions.DisableFormatting);
         foreach (XElement s in root.Elements("Site"))
             Sites.Add(ReadSite(s));
         foreach (XElement g in root.Elements("Group"))

@@ -55,6 +55,16 @@ namespace DalvaTo.Tests
             {
                 Assert.Equal(MqsResult.OK, Session.Wait(video.Activate(NorthGate, IntPtr.Zero, null, null, null, null)));
                 Assert.Equal(Status.On, video.GetActivationStatus());
+                string file = Path.Combine(Path.GetTempPath(), "dalvato-live-" + Guid.NewGuid() + ".jpg");
+                try
+                {
+                    Assert.Equal(MqsResult.OK, Session.Wait(video.GetJpegSnapshot(file)));
+                    Assert.True(new FileInfo(file).Length > 0);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
                 Assert.Equal(MqsResult.OK, Session.Wait(video.Deactivate()));
                 Assert.Equal(Status.Off, video.GetActivationStatus());
 
@@ -155,6 +165,85 @@ namespace DalvaTo.Tests
             finally
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+    
+        [Fact]
+        public void ReportGivesAlarmsRecordingAndTxStatus()
+        {
+            using (var session = Session.LoggedIn())
+            using (var report = new CvnReport(session.Recorder, false))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestActivate(CvnReport.ActivateOption.ConnectToSite, PlaybackTests.SiteType, PlaybackTests.North, r => cb(r))));
+                List<MqsAlarm> alarms = null;
+                DateTime day = new DateTime(2026, 1, 10);
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetAlarmList(day, day.AddDays(1), (r, a, b, e) => { alarms = a.ToList(); cb(r); })));
+                Assert.Equal(new[] { "North gate", "North parking" }, alarms.Select(a => a.deviceName).ToArray());
+                Assert.Equal(MqsAlarmType.ActivityDetection, alarms[0].alarmType);
+                Assert.Equal(day.AddHours(8.25), alarms[0].localTime);
+                Assert.Equal(MqsResult.ParamError, Session.Wait<MqsResult>(cb => report.RequestGetAlarmList(day.AddDays(1), day, (r, a, b, e) => cb(r))));
+
+                uint capacity = 0;
+                List<MqsRecordingDevice> recorded = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetRecordingStatus((r, c, d) => { capacity = c; recorded = d.ToList(); cb(r); })));
+                Assert.Equal(3, recorded.Count);
+                Assert.Equal("admin", recorded[0].userName);
+                // 1,020,000 MB free on the site's drives at 16 KB a second, shared by three devices.
+                Assert.Equal((uint)(1020000UL * 1024 * 1024 / (16 * 1024) / 3), capacity);
+
+                string bookmarks = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetListOfBookmarks(day.AddHours(9), day.AddHours(12), (r, n, eof, xml) => { bookmarks = n + " " + eof + " " + xml; cb(r); })));
+                Assert.Equal("1 True <Bookmarks><Bookmark time=\"2026-01-10T11:02:00\" text=\"Delivery\" /></Bookmarks>", bookmarks);
+
+                MqsDeviceMap map = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetTxStatus((r, m) => { map = m; cb(r); })));
+                Assert.Equal(3, map.devices.Length);
+            }
+        }
+    
+        [Fact]
+        public void SettingsAreReadAndSet()
+        {
+            using (var session = Session.LoggedIn())
+            using (var settings = new CvnSettings(session.Recorder, MqsStatusEventFlags.None, false))
+            {
+                string original = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestGetBookmarkSettings((r, xml) => { original = xml; cb(r); })));
+                Assert.Contains("Operator", original);
+                try
+                {
+                    string changed = "<BookmarkSettings><Field name=\"Camera\" /></BookmarkSettings>";
+                    Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings(changed, r => cb(r))));
+                    Assert.Equal(changed, Session.Wait<string>(cb => settings.RequestGetBookmarkSettings((r, xml) => cb(xml))));
+                    Assert.Equal(MqsResult.ParamError, Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings("not xml", r => cb(r))));
+                }
+                finally
+                {
+                    Session.Wait<MqsResult>(cb => settings.RequestSetBookmarkSettings(original, r => cb(r)));
+                }
+                Assert.Contains("<Rect", Session.Wait<string>(cb => settings.RequestGetCameraMaskingSettings(NorthGate, (r, xml) => cb(xml))));
+                Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => settings.RequestGetCameraMaskingSettings(NorthMicrophone, (r, xml) => cb(r))));
+            }
+        }
+    
+        [Fact]
+        public void NucleusAuditLogRecordsLogins()
+        {
+            DateTime from = DateTime.Now.AddSeconds(-1);
+            using (var refused = new CvnRecorder(false))
+            {
+                Session.Wait<MqsResult>(cb => refused.RequestInitialize(r => cb(r)));
+                Session.Wait<MqsResult>(cb => refused.RequestLogin("intruder", "x", (r, i) => cb(r)));
+            }
+            using (var session = Session.LoggedIn("operator", "op1234"))
+            using (var report = new CvnReport(session.Recorder, false))
+            {
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestActivate(CvnReport.ActivateOption.ConnectToSite, new MqsSiteType(1000u), new MqsSiteID(1, 0), r => cb(r))));
+                List<MqsLogRecord> records = null;
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => report.RequestGetLogRecords(from, DateTime.Now.AddSeconds(1), (r, l) => { records = l.ToList(); cb(r); })));
+                string[] messages = records.Where(l => l.logType == MqsLogType.Audit).Select(l => ((MqsAuditLogData)l.logData).message).ToArray();
+                Assert.Contains("Login refused for user intruder", messages);
+                Assert.Contains(messages, m => m.StartsWith("User operator logged in"));
             }
         }
     }
