@@ -31,8 +31,7 @@ namespace DalvaToDemo
             InitializeComponent();
             m_selected = new SelectContainer(lstSelected);
             m_recorder = new CvnRecorder(true);
-            if (!m_recorder.RequestInitialize(MyUtil.GetValnebexMainDirectory(), null, null, OnInitializeReply))
-                ShowStatus("Initialize could not be requested");
+            Util.MyAssert(m_recorder.RequestInitialize(MyUtil.GetValnebexMainDirectory(), null, null, OnInitializeReply), "Failed to request initializing the recorder");
         }
 
         internal void ShowStatus(string text)
@@ -42,8 +41,9 @@ namespace DalvaToDemo
 
         private void OnInitializeReply(MqsResult result)
         {
+            Util.MyAssert(result == MqsResult.OK, "Failed to initialize the recorder: " + result);
             ShowStatus("Initialize: " + result);
-            btnLogin.Enabled = result == MqsResult.OK;
+            btnLogin.Enabled = true;
         }
 
         private void btnLogin_Click(object sender, EventArgs e)
