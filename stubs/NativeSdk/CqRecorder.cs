@@ -41,4 +41,65 @@ public struct CqRecorder
         }
         return 8;
     }
+
+    // The PC-RX side of the recorder (a workstation that displays on its own monitors).
+
+    /// <summary>
+    /// The session the recorder opened with the Nucleus: the stand-in's recorder has one session,
+    /// number 1, while it is initialized, and none (0) otherwise.
+    /// </summary>
+    public unsafe uint GetDefaultSessionID()
+    {
+        fixed (CqRecorder* p = &this)
+        {
+            RecorderState state = QsApi.CqRecorder_GetState(p);
+            return state != null && state.Initialized ? 1u : 0u;
+        }
+    }
+
+    /// <summary>Answers a ping of the Nucleus on a session; false when that is not this recorder's session.</summary>
+    public unsafe bool OnPingReport(uint nSessionID, uint nIdentifier)
+    {
+        if (nSessionID == 0 || nSessionID != GetDefaultSessionID()) return false;
+        QsSystem.Audit("Ping", "Ping " + nIdentifier + " answered on session " + nSessionID);
+        return true;
+    }
+
+    /// <summary>
+    /// Loads the devices' configurations. The stand-in keeps no configuration file, so there is
+    /// nothing to load: true while the recorder is initialized.
+    /// </summary>
+    public unsafe bool GetDevicesConfigurationsFromFile(bool bNotify)
+    {
+        fixed (CqRecorder* p = &this)
+        {
+            RecorderState state = QsApi.CqRecorder_GetState(p);
+            return state != null && state.Initialized;
+        }
+    }
+
+    /// <summary>The recorder's own site ID (this workstation's, as CqRecorder_GetMySite gives it).</summary>
+    public unsafe void GetRecorderID(s_QS_SiteID* pSiteID)
+    {
+        fixed (CqRecorder* p = &this)
+        {
+            s_QS_SiteAddress site;
+            string name, ip;
+            QsApi.CqRecorder_GetMySite(p, out name, out ip, &site);
+            *pSiteID = site.SiteID;
+        }
+    }
+
+    /// <summary>A copy of a display-text settings block in native memory, given back through FreeMem.</summary>
+    public unsafe void* GetMem(QS_MEM_GROUP eGroup, s_QS_MoreInfoDisplayTextSettings* pSource)
+    {
+        s_QS_MoreInfoDisplayTextSettings* pCopy = (s_QS_MoreInfoDisplayTextSettings*)NativeArena.Alloc(sizeof(s_QS_MoreInfoDisplayTextSettings));
+        *pCopy = *pSource;
+        return pCopy;
+    }
+
+    public unsafe void FreeMem(QS_MEM_GROUP eGroup, void* pMem)
+    {
+        NativeArena.Free(pMem);
+    }
 }

@@ -13,4 +13,9 @@ public struct s_QS_DeviceAddress
     [FieldOffset(8)] public int Port;
     [FieldOffset(12)] public int Random1;
     [FieldOffset(16)] public int Random2;
+    // The names the PC-RX monitor layer uses: the site ID inside the site address, the device
+    // type, and the network-address type, which shares the site-type slot.
+    [FieldOffset(4)] public s_QS_SiteID SiteID;
+    [FieldOffset(12)] public e_QS_DeviceType eDeviceTypeID;
+    [FieldOffset(0)] public e_QS_NetworkAddressType eNetworkAddressType;
 }

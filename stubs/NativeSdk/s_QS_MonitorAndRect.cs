@@ -5,4 +5,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 public struct s_QS_MonitorAndRect
 {
+    public uint nRectIndex;
 }

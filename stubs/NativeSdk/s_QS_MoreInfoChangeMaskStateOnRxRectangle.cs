@@ -4,4 +4,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoChangeMaskStateOnRxRectangle
 {
+    public uint nMonitorDeviceID;
+    public uint nRectIndex;
+    public int nState;
 }

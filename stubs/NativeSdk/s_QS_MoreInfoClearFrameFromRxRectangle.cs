@@ -4,4 +4,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoClearFrameFromRxRectangle
 {
+    public uint nMonitorDeviceID;
+    public e_QS_MonitorRect eMonitorRect;
+    public uint nFlags;
 }

@@ -4,4 +4,9 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoDisplayTextOnRxRectangle
 {
+    public uint nMonitorDeviceID;
+    public uint nRectIndex;
+    public e_QS_DisplayedText eDisplayedText;
+    public uint nDuration;
+    public sbyte* szText;
 }

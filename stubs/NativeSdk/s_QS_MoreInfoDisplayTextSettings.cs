@@ -4,4 +4,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoDisplayTextSettings
 {
+    public uint nMonitorDeviceID;
+    public e_QS_SendTextIn eOnWhichText;
+    public int nOnOrOff;
+    public int nDuration;
 }

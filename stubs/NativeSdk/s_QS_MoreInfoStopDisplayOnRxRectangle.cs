@@ -4,4 +4,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoStopDisplayOnRxRectangle
 {
+    public uint nMonitorDeviceID;
+    public e_QS_MonitorRect eMonitorRect;
 }

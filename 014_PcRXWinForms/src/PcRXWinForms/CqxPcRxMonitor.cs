@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using ManagedUtil;
+using LorraVel.ManagedUtil;
 
 namespace PcRXWinForms
 {
@@ -235,7 +235,7 @@ namespace PcRXWinForms
                 return false;
             }
 
-            pDevAddr->nDeviceID = m_nDeviceID;
+            pDevAddr->nDeviceID = (int)m_nDeviceID;
             pDevAddr->eDeviceTypeID = e_QS_DeviceType.QS_DEVICE_MONITOR;
             m_pRecorder->GetRecorderID(&pDevAddr->SiteID);
             pDevAddr->eNetworkAddressType = e_QS_NetworkAddressType.QS_NET_ADDR_NONE;

@@ -7,7 +7,7 @@ namespace PcRXWinForms
     /// Owns one CqxPcRxMonitor per window handle. Disposing the manager disposes every monitor and
     /// empties the list.
     /// </summary>
-    public class CqxPcRxMonitorManager : IDisposable
+    public partial class CqxPcRxMonitorManager : IDisposable
     {
         private unsafe CqRecorder* m_pRecorder;
         private readonly List<CqxPcRxMonitor> m_pListOfMonitors;

@@ -4,7 +4,7 @@ using WinFormEx;
 
 namespace PcRXWinForms
 {
-    public class CqxPcRxRecorder : IDisposable
+    public partial class CqxPcRxRecorder : IDisposable
     {
         private CqxPcRxMonitorManager m_pMonitorManager;
         private unsafe ICqdMonitorManager* m_pMonitors;

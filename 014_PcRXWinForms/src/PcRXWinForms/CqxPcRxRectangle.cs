@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using ManagedUtil;
+using LorraVel.ManagedUtil;
 
 namespace PcRXWinForms
 {
