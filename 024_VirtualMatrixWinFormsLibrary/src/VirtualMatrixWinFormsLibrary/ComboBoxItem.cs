@@ -1,8 +1,6 @@
 using System;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using PcRxClassLib;
-using LorraVelAPIWinFormsBase;
 using LorraVel.ManagedUtil;
 
 namespace VirtualMatrixWinFormsLibrary

@@ -8,7 +8,6 @@ using ApiWinFormsBase;
 using WinFormEx;
 using LorraVel;
 using LorraVel.ManagedUtil;
-using PcRxLib;
 
 namespace VirtualMatrixWinFormsLibrary
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
-using LorraVelAPIWinFormsBase;
 using WinFormEx;
 
 namespace VirtualMatrixWinFormsLibrary

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using VirtualMatrixControl;
 using LorraVel.ManagedUtil;
 using ApiWinFormsBase;
-using PcRxLib;    
 
 namespace VirtualMatrixWinFormsLibrary
 {
