@@ -4,9 +4,4 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct CqxClusterDeviceItem
 {
-    // A cluster device's status, handed on by pointer only.
-    [StructLayout(LayoutKind.Sequential, Size = 4)]
-    public struct SClusterDeviceStatus
-    {
-    }
 }
