@@ -65,15 +65,16 @@ namespace ApiWinFormsBase
 			s_QS_SiteAddress site;
 			site.eSiteType = eDbSiteType;
 			site.SiteID = *pDbSiteID;
-			s_QS_DBInformation dbInfo;
+			s_QS_DBInformation dbInfo = new s_QS_DBInformation();
 			if (pDbInfo != null)
 				dbInfo = *pDbInfo;
 			else
 			{
 				QsSystem.Database db = null;
 				QsSystem.QsSite qsSite = QsSystem.FindSite((int)eDbSiteType, pDbSiteID->part1, pDbSiteID->part2);
+				QsSystem.Device device = QsSystem.FindDevice((int)pDevAddr->site.eSiteType, pDevAddr->site.SiteID.part1, pDevAddr->site.SiteID.part2, pDevAddr->eDeviceType, pDevAddr->nDeviceID);
 				if (qsSite != null)
-					db = qsSite.Databases.FirstOrDefault(d => d.Recordings.Any(r => r.Device.Type == pDevAddr->eDeviceType && r.Device.Id == pDevAddr->nDeviceID));
+					db = qsSite.Databases.FirstOrDefault(d => d.Recordings.Any(r => r.Device == device));
 				NativeArena.PutString((byte*)&dbInfo + 260, db == null ? "" : db.Name, 256);
 			}
 			DateTime initTime = (pInitTime == null) ? default(DateTime) : ToDateTime(pInitTime);

@@ -94,9 +94,18 @@ namespace ApiWinFormsBase.Tests
                 play.RectIndex = 0;
                 play.SpeedPercent = 100;
                 area.AddRequest(play);
-                Assert.True(Host.Pump(() => completed.Count == 5));
+                area.AddRequest(new CqwActivateDatabaseRequest());
+                // With North's database active, a playback that names no site plays from it: South's camera is not there.
+                CqwActivateDatabaseRequest north = new CqwActivateDatabaseRequest();
+                s_QS_SiteAddress northSite = Host.Camera(100, 1).site;
+                north.SetDatabaseSiteAddress(&northSite);
+                area.AddRequest(north);
+                area.AddRequest(Playback(1, Host.Camera(200, 1), new DateTime(2026, 1, 11, 20, 5, 0)));
+                area.AddRequest(Playback(2, Host.Camera(100, 2), new DateTime(2026, 1, 10, 9, 30, 0)));
+                Assert.True(Host.Pump(() => completed.Count == 9));
                 Assert.Equal(new[] { "ChangeRectanglesMode 0 " + e_CQ_RESULT.E_CQ_INVALID_PARAM, "ActivateLiveVideo 0 eCQ_NOT_FOUND", "ActivateLiveVideo 0 eCQ_SUCCEED",
-                    "ActivateLiveVideo 0 eCQ_ALREADY_PENDING", "StartPlay 0 CQ_ERR_INVALID_DATA" }, completed);
+                    "ActivateLiveVideo 0 eCQ_ALREADY_PENDING", "StartPlay 0 CQ_ERR_INVALID_DATA", "ActivateDatabase 0 " + e_CQ_RESULT.E_CQ_INVALID_PARAM,
+                    "ActivateDatabase 0 eCQ_SUCCEED", "ActivatePlayback 1 eCQ_NOT_FOUND", "ActivatePlayback 2 eCQ_SUCCEED" }, completed);
                 Assert.Equal(1, area.NumberOfRectangles);
                 Assert.Equal("North gate", area.GetVideoWindow(0).GetDeviceName());
             }

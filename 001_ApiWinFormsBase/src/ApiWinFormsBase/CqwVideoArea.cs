@@ -33,7 +33,7 @@ namespace ApiWinFormsBase
         private int m_nRectangles = 1;
         private int m_nSelectedRectangle;
         private bool m_bExpandedMode;
-        private s_QS_SiteAddress m_databaseSite;
+        private s_QS_SiteAddress* m_pDatabaseSite;
 
         public CqwVideoArea(CqRecorder* pRecorder)
         {
@@ -160,7 +160,11 @@ namespace ApiWinFormsBase
                         return e_CQ_RESULT.eCQ_ALREADY_PENDING;
                     CqwPlaybackVideo playback = new CqwPlaybackVideo(m_pRecorder);
                     PlaceWindow(iRect, playback);
-                    eResult = playback.RequestActivatePlaybackVideo(r.SiteIp, r.SiteType, r.SiteId, r.DbInformation, r.DeviceAddress, r.InitTime, r.DeviceName, r.SiteName);
+                    // A request that names no site plays from the area's active database, if any.
+                    if (r.SiteId == null && m_pDatabaseSite != null)
+                        eResult = playback.RequestActivatePlaybackVideo(r.SiteIp, m_pDatabaseSite->eSiteType, &m_pDatabaseSite->SiteID, r.DbInformation, r.DeviceAddress, r.InitTime, r.DeviceName, r.SiteName);
+                    else
+                        eResult = playback.RequestActivatePlaybackVideo(r.SiteIp, r.SiteType, r.SiteId, r.DbInformation, r.DeviceAddress, r.InitTime, r.DeviceName, r.SiteName);
                     if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
                         RemoveWindow(iRect);
                     else
@@ -172,7 +176,9 @@ namespace ApiWinFormsBase
                     CqwActivateDatabaseRequest r = (CqwActivateDatabaseRequest)pRequest;
                     if (r.DatabaseSiteAddress == null)
                         return e_CQ_RESULT.E_CQ_INVALID_PARAM;
-                    m_databaseSite = *r.DatabaseSiteAddress;
+                    if (m_pDatabaseSite == null)
+                        m_pDatabaseSite = (s_QS_SiteAddress*)Module1.@new((uint)sizeof(s_QS_SiteAddress));
+                    *m_pDatabaseSite = *r.DatabaseSiteAddress;
                     return e_CQ_RESULT.eCQ_SUCCEED;
                 }
                 case CqwVideoAreaRequest.RequestType.DeactivateVideo:
@@ -524,6 +530,8 @@ namespace ApiWinFormsBase
             if (disposing)
                 for (int i = 0; i < MaxRectangles; i++)
                     RemoveWindow(i);
+            Module1.delete(m_pDatabaseSite);
+            m_pDatabaseSite = null;
             base.Dispose(disposing);
         }
     }
