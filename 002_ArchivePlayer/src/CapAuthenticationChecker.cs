@@ -170,14 +170,14 @@ namespace ArchivePlayer
                 if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.GoodAuthentication) == 0 
                     || ((int)playbackData.CurrentFrameDetails.FrameFlags & (int)(MqsFrameFlags.BadAuthentication | MqsFrameFlags.MissingAuthentication)) != 0)
                 {
-                    m_eResult = MqsResult.MQS_RESULT_CALCULATION_FAILED;
+                    m_eResult = MqsResult.CalculationFailed;
                     break;
                 }
 
                 // An authenticated frame must also be marked as digitally signed.
                 if (((int)playbackData.CurrentFrameDetails.FrameFlags & (int)MqsFrameFlags.HasAuthentication) == 0)
                 {
-                    m_eResult = MqsResult.MQS_RESULT_STREAM_NOT_AUTHENTICATED;
+                    m_eResult = MqsResult.StreamNotAuthenticated;
                     break;
                 }
 

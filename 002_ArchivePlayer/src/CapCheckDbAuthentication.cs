@@ -238,8 +238,8 @@ namespace ArchivePlayer
             
             switch(eResult)
             {
-                case MqsResult.MQS_RESULT_CALCULATION_FAILED: sMsg = "Authentication flags could not be found."; break;
-                case MqsResult.MQS_RESULT_STREAM_NOT_AUTHENTICATED: sMsg = "Playback frames are not authenticated"; break;
+                case MqsResult.CalculationFailed: sMsg = "Authentication flags could not be found."; break;
+                case MqsResult.StreamNotAuthenticated: sMsg = "Playback frames are not authenticated"; break;
                 default: sMsg = "Failed to check authentication flags"; break;
             }
 

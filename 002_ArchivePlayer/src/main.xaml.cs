@@ -373,7 +373,7 @@ namespace ArchivePlayer
 				// The radar directory is cleared only when running from CD; files copied from a CD
 				// can be read-only, so they are made writable before ClearDirectory and
 				// RemoveDirectory.
-				fileManipulation.GetLorravelFullPath(FileManipulation.MQS_PathType.MQS_PTYPE_SHARED_MODEL_DATA_RADARS, null, ref sRadarPath);
+				fileManipulation.GetLorravelFullPath(FileManipulation.MQS_PathType.MQS_PATHTYPE_SHARED_MODEL_DATA_RADARS, null, ref sRadarPath);
 				if (fileManipulation.DoesDirectoryExist(sRadarPath))
 				{
 					fileManipulation.SetAllDirContentsWritable(sRadarPath);

@@ -36,7 +36,7 @@ internal static partial class Module1
         "Nucleus/CFG", "Nucleus/Maps", "Nucleus/Groups", "Nucleus/CFG", "Nucleus/SELMEVIA",
         "Nucleus/BACKUP_RESTORE", "Nucleus/BACKUP_RESTORE/Site", "BACKUP_RESTORE", "", "",
         "StateLogs", "DB/Temp/Dir/Nucleus", "Nucleus/CFG", "lib/modules", "DB/Temp/SELMEVIA",
-        "Nucleus/CFG", "Nucleus/CFG", "ThirdParty", "AgentVI/Logs", "BookmarkDrivers",
+        "Nucleus/CFG", "Nucleus/CFG", "ThirdParty", "AgentVI/Logs", "BookmarkDrivers", "SharedModelData/Radars",
     };
 
     // GSM 03.38 default alphabet; index = septet value (0x1B is the escape to the extension table).

@@ -590,7 +590,7 @@ namespace DalvaTo {
 
     /// <summary>
     /// The codes have gaps (2, 10 to 15, and others are unused), so do not assume they are
-    /// contiguous or compare them by order. The last three are 0x10000001, 0x10000002 and
+    /// contiguous or compare them by order. The three after Error are 0x10000001, 0x10000002 and
     /// 0x10000004. They still fit in int.
     /// </summary>
     public enum MqsResult {
@@ -676,6 +676,10 @@ namespace DalvaTo {
         ErrorConnectingToCamera = 268435458,
         
         ErrorMonitorLimitExceeded = 268435460,
+
+        CalculationFailed,
+
+        StreamNotAuthenticated,
     }
 
     /// <summary>

@@ -14,6 +14,8 @@ namespace DalvaTo
             GetBookmarkSettings = 1,
             SetBookmarkSettings = 2,
             GetCameraMaskingSettings = 3,
+            Activate = 4,
+            Deactivate = 5,
         }
 
         internal bool PrepareReply(ReplyKind kind, Delegate replyCallback)
@@ -43,8 +45,16 @@ namespace DalvaTo
             PerformReply((int)ReplyKind.GetCameraMaskingSettings, DefaultContextID, new object[] { ResultBuilder.ToManaged(result), xml });
         }
 
-        public virtual void OnActivateReply(e_CQ_RESULT result) { }
-        public virtual void OnDeactivateReply(e_CQ_RESULT result) { }
+        public virtual void OnActivateReply(e_CQ_RESULT result)
+        {
+            PerformReply((int)ReplyKind.Activate, DefaultContextID, new object[] { ResultBuilder.ToManaged(result) });
+        }
+
+        public virtual void OnDeactivateReply(e_CQ_RESULT result)
+        {
+            PerformReply((int)ReplyKind.Deactivate, DefaultContextID, new object[] { ResultBuilder.ToManaged(result) });
+        }
+
         public virtual void OnGetListOfURLsReply(e_CQ_RESULT result, s_QS_MoreInfoGetListOfURLs* pMoreInfo) { }
         public virtual void OnSetListOfURLsReply(e_CQ_RESULT result) { }
         public virtual void OnGetMotionRecordingSettingsReply(e_CQ_RESULT result, s_QS_MoreInfoGetMotionRecordingSettings* pMoreInfo) { }

@@ -1,12 +1,35 @@
 using System;
 using System.Xml.Linq;
 
-// Stand-in for the native SDK's settings requests (see QsApi.cs): the bookmark settings of the
-// system (get and set, kept in memory) and the masking of a camera, as XML text.
+// Stand-in for the native SDK's settings requests (see QsApi.cs): activation on a site, the
+// bookmark settings of the system (get and set, kept in memory) and the masking of a camera, as
+// XML text.
 public static unsafe partial class QsApi
 {
     public delegate void BookmarkSettingsReply(e_CQ_RESULT result, s_QS_MoreInfoGetBookmarkSettings* pMoreInfo);
     public delegate void CameraMaskingReply(e_CQ_RESULT result, s_QS_MoreInfoGetCameraMaskingSettings* pMoreInfo);
+
+    /// <summary>
+    /// Activates the settings on a site (none: the system's settings); an unknown site, or an IP
+    /// that is not the site's, answers eCQ_NOT_FOUND.
+    /// </summary>
+    public static bool Settings_Activate(void* p, s_QS_SiteAddress* pSite, string ip, ResultReply reply)
+    {
+        DeviceState state = Device_GetState(p);
+        if (state == null) return false;
+        bool bHasSite = pSite != null;
+        s_QS_SiteAddress site = bHasSite ? *pSite : default(s_QS_SiteAddress);
+        QsSystem.Post(() =>
+        {
+            if (!state.Recorder.LoggedIn) { reply(e_CQ_RESULT.eCQ_NOTAUTHORIZED); return; }
+            QsSystem.QsSite s = bHasSite ? QsSystem.FindSite((int)site.eSiteType, site.SiteID.part1, site.SiteID.part2) : null;
+            if (bHasSite && (s == null || (!string.IsNullOrEmpty(ip) && ip != s.Ip))) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
+            state.Site = s;
+            *(int*)p = StatusOn;
+            reply(e_CQ_RESULT.isS_OK);
+        });
+        return true;
+    }
 
     public static bool Settings_GetBookmarkSettings(void* p, BookmarkSettingsReply reply)
     {

@@ -296,6 +296,11 @@ namespace LorraVel.ManagedUtil
             /// where we can find bookmark drivers as these now use all\mqs rather than lorravel
             /// </summary>
             MQS_PATHTYPE_BOOKMARK_DRIVERS,
+
+            /// <summary>
+            /// where the radars' model data shared by the applications is kept
+            /// </summary>
+            MQS_PATHTYPE_SHARED_MODEL_DATA_RADARS,
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace LorraVel.ManagedUtil
     }
 
 
-    public class MQS_DebugStream : IDisposable
+    public partial class MQS_DebugStream : IDisposable
     {
         Loader m_Loader;
         /*
@@ -118,7 +118,7 @@ namespace LorraVel.ManagedUtil
         #endregion
     }
 
-    public class MQS_DebugEntity : IDisposable
+    public partial class MQS_DebugEntity : IDisposable
     {
         Loader m_Loader;
         unsafe void *m_pObject;
