@@ -227,6 +227,22 @@ namespace DalvaTo.Tests
         }
     
         [Fact]
+        public void SettingsAreActivatedOnTheirSite()
+        {
+            using (var session = Session.LoggedIn())
+            using (var settings = new CvnSettings(session.Recorder, MqsStatusEventFlags.Recording, false))
+            {
+                settings.SetSiteKeyData(PlaybackTests.SiteType, new MqsSiteID(999, 1), System.Net.IPAddress.Loopback);
+                Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => settings.RequestActivate(r => cb(r))));
+                settings.SetSiteKeyData(PlaybackTests.SiteType, PlaybackTests.North, System.Net.IPAddress.Loopback);
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestActivate(r => cb(r))));
+                Assert.Equal(Status.On, settings.GetActivationStatus());
+                Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => settings.RequestDeactivate(r => cb(r))));
+                Assert.NotEqual(Status.On, settings.GetActivationStatus());
+            }
+        }
+
+        [Fact]
         public void NucleusAuditLogRecordsLogins()
         {
             DateTime from = DateTime.Now.AddSeconds(-1);

@@ -25,6 +25,27 @@ namespace LorraVel.ManagedUtil.Tests
         }
 
         [Fact]
+        public void EntitiesOnAnOpenStreamAreNumberedPerClass()
+        {
+            using (var logger = new Logger())
+            using (var stream = new MQS_DebugStream())
+            using (var first = new MQS_DebugEntity())
+            using (var second = new MQS_DebugEntity())
+            {
+                Assert.True(stream.Initialize(null, "ArchivePlayer"));
+                Assert.False(stream.Initialize(null, "ArchivePlayer"));
+                first.Initialize(stream, 4711, this, null);
+                second.Initialize(stream, 4711, this, null);
+                logger.Error("first object", first);
+                logger.Error("second object", second);
+                stream.Terminate();
+            }
+            string log = LogText();
+            Assert.Contains("ERROR [4711:1:0:0] first object", log);
+            Assert.Contains("ERROR [4711:2:0:0] second object", log);
+        }
+
+        [Fact]
         public void InfoLinesFollowTheFlagsOfTheDebugIni()
         {
             using (var logger = new Logger())
