@@ -43,6 +43,7 @@ internal static partial class Module1
     }
 
     // On a stream that is not open the entity keeps only its ID (generation 0, no application).
+    // The owner object and the entity's name are not kept: the generation tells the objects apart.
     internal static unsafe void InitializeDebugEntity(s_DebugStream* pStream, s_DebugEntity* pEntity, uint nID, void* pObject, sbyte* pName)
     {
         if (pEntity == null)
