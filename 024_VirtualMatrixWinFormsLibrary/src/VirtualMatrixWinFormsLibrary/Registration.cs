@@ -1,9 +1,8 @@
 namespace VirtualMatrixWinFormsLibrary
 {
     using ApiWinFormsBase;
-    using CqwPrinter;
-    using ManagedUtil;
-    using Microsoft.Reporting.WinForms;
+    using static CqwPrinter;
+    using LorraVel.ManagedUtil;
     using System;
     using System.ComponentModel;
     using System.Runtime.ExceptionServices;
