@@ -4,4 +4,9 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_NetworkAdapter
 {
+    // dwSize, bDhcp, the name, the adapter type and the MAC address come first (020 reads them by offset).
+    public fixed byte abHead[284];
+    public s_QS_IpAddress iPAddr;
+    public s_QS_IpAddress iSubNetMask;
+    public s_QS_IpAddress iDefaultGateway;
 }

@@ -5,8 +5,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ApiWinFormsBase;
-using ManagedUtil;
-using VirtualMatrixControl;
+using LorraVel.ManagedUtil;
 using WinFormEx;
 
 namespace VirtualMatrixWinFormsLibrary
@@ -367,14 +366,14 @@ namespace VirtualMatrixWinFormsLibrary
             // Each address field keeps its four octets at offsets 12 to 15, which is why the
             // pointer is advanced by 12 before reading.
             IPInfo = ConvertCharIPToManagedString(pAdapter->iPAddr.aIp + 12);
-            this.m_IPControlLocalIP.SetIpAddress(IPInfo);
+            this.m_IPControlLocalIP.SetIpAddress(string.Join(".", IPInfo));
 
             IPInfo = ConvertCharIPToManagedString(pAdapter->iSubNetMask.aIp + 12);
-            this.m_IPControlSubnetMask.SetIpAddress(IPInfo);
+            this.m_IPControlSubnetMask.SetIpAddress(string.Join(".", IPInfo));
 
 
             IPInfo = ConvertCharIPToManagedString(pAdapter->iDefaultGateway.aIp + 12);
-            this.m_IPControlDefaultGateway.SetIpAddress(IPInfo);
+            this.m_IPControlDefaultGateway.SetIpAddress(string.Join(".", IPInfo));
         }
 
         // Fonctions évènementielles
