@@ -24,5 +24,18 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 Assert.Equal(new DateTime(2026, 3, 5, 14, 7, 9), dialog.GetDateTime());
             }
         }
+
+        [Fact]
+        public void NetworkSettingsOpensTheAddressFieldsOnlyForAnAddressGivenByHand()
+        {
+            using (NetWorkSettings dialog = new NetWorkSettings(QsApi.CqRecorder_Create(), false, new VelverioAttributes(), "Network"))
+            {
+                Control local = Find(dialog, "m_IPControlLocalIP"), mask = Find(dialog, "m_IPControlSubnetMask"), gateway = Find(dialog, "m_IPControlDefaultGateway");
+                ((RadioButton)Find(dialog, "m_rbtnObtainIPAdressAuto")).PerformClick();
+                Assert.False(local.Enabled || mask.Enabled || gateway.Enabled);
+                ((RadioButton)Find(dialog, "m_rbtnSpecifyIPAddress")).PerformClick();
+                Assert.True(local.Enabled && mask.Enabled && gateway.Enabled);
+            }
+        }
     }
 }
