@@ -1,4 +1,7 @@
 using System;
+using System.Threading;
+using LorraVel.ManagedUtil;
+using LorraVel.VirtualMatrix;
 using System.Windows.Forms;
 using WinFormEx;
 using Xunit;
@@ -36,6 +39,46 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 ((RadioButton)Find(dialog, "m_rbtnSpecifyIPAddress")).PerformClick();
                 Assert.True(local.Enabled && mask.Enabled && gateway.Enabled);
             }
+        }
+
+        static CqRecorder* LoggedIn()
+        {
+            CqRecorder* p = QsApi.CqRecorder_Create();
+            var done = new ManualResetEvent(false);
+            QsApi.CqRecorder_Initialize(p, "VirtualMatrixWinFormsLibrary.Tests", null, null, r =>
+                QsApi.CqLogin_Login(p, "admin", "admin", (l, info) => done.Set()));
+            Assert.True(done.WaitOne(5000));
+            return p;
+        }
+
+        [Fact]
+        public void TextSettingsSavesTheVmcTextSettingsUnderItsLockAndGivesTheLockBack()
+        {
+            using (TextSettings dialog = new TextSettings(LoggedIn(), false, new VelverioAttributes()))
+            {
+                MQS_SiteIDBuffer id = new MQS_SiteIDBuffer();
+                id.pManagedBuffer = new byte[8];
+                id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
+                dialog.SetSiteRegularParameters((MQS_SiteType)1014, (MQS_SiteSubType)1, id, new MQS_IpAddressBuffer(), "Site North");
+                dialog.Show();
+                CheckBox unlimited = (CheckBox)Find(dialog, "m_chkFreeTextUnlimited");
+                Button ok = (Button)Find(dialog, "m_btnOk");
+                DateTime end = DateTime.Now.AddSeconds(10);
+                // Until the record is got (and locked) a change is dropped and OK does nothing; then OK saves and closes.
+                while (dialog.Visible && DateTime.Now < end)
+                {
+                    unlimited.Checked = !unlimited.Checked;
+                    ok.PerformClick();
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.False(dialog.Visible);
+            }
+            CwsTextSettings[] aSettings = null;
+            int nKey = 0;
+            CqsDBSettingsManager pSettings = CqsVmcManager.Instance().DBSettingsManager;
+            Assert.Equal(MQS_RESULT.MQS_OK, pSettings.GetTextSettingsForUpdate(ref aSettings, ref nKey));
+            Assert.Equal(MQS_RESULT.MQS_OK, pSettings.CancelTextSettingsUpdate(nKey));
         }
     }
 }
