@@ -10,7 +10,6 @@ namespace VirtualMatrixWinFormsLibrary
     using System.Runtime.Remoting.Channels.Tcp;
     using System.Threading;
     using WinFormEx;
-    using CIPL;
     using System.Drawing;
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
@@ -139,7 +138,7 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 GetFromRecorder(((CqRecorder*)(this.m_pRecorder)), e_CqRecorderMsgType.CQ_REC_FREE_GET_LIST_OF_SITES, ((void*)(pMoreInfo)));
             }
-            this.m_pRecorder = 0;
+            this.m_pRecorder = null;
             
         }
         

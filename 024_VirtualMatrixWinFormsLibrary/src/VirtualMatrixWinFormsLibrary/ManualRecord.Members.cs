@@ -1,0 +1,137 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Windows.Forms;
+using LorraVel;
+using LorraVel.ManagedUtil;
+using LorraVel.VirtualMatrix;
+using WinFormEx;
+
+namespace VirtualMatrixWinFormsLibrary
+{
+	/// <summary>
+	/// The fields, constructor, handlers and requests of the manual-recording dialog. The record is the VMC's
+	/// recording-site settings, got for update (locked under a key) and set or cancelled with that key through
+	/// the VMC's database settings; the calls run asynchronously and their callbacks hand the replies to the UI
+	/// thread. The SDK stand-in serves no list of sites to the settings object, so the site list answers unsupported.
+	/// </summary>
+	public partial class ManualRecord
+	{
+		private partial class ManualRecordSite
+		{
+			private string m_strSiteName;
+			private e_QS_SiteType m_SiteType;
+			private unsafe s_QS_SiteID* m_pSiteID;
+		}
+
+		private delegate MQS_RESULT GetRecordingSiteDelegate(ref CwsRecordingSiteSettings pSettings, ref int nKey);
+		private delegate MQS_RESULT SetRecordingSiteDelegate(CwsRecordingSiteSettings pSettings, int nKey);
+		private delegate MQS_RESULT CancelRecordingSiteDelegate(int nKey);
+
+		private TcpClientChannel m_pTcpChannel;
+		private unsafe s_QS_MoreInfoGetListOfSites* m_pMoreInfo;
+		private GetRecordingSiteDelegate m_delegateGet;
+		private SetRecordingSiteDelegate m_delegateSet;
+		private CancelRecordingSiteDelegate m_delegateCancel;
+		private int m_nLockKey;
+		private CwsRecordingSiteSettings m_pSettings;
+		private bool m_bErrorNucleusIsSelectedAndThereAreOtherSitesToChoose;
+		private int m_nIndexOfNucleusInTheCombo = -1;
+		private ComboBox m_comboSiteName;
+		private VelverioShadeButton m_btnOK;
+		private VelverioShadeButton m_btnCancel;
+		private Label label1;
+
+		public unsafe ManualRecord(CqRecorder* pRecorder, bool bReadOnly, VelverioAttributes hAttributes, string strTitle)
+			: base(pRecorder, false, bReadOnly, hAttributes, strTitle)
+		{
+			InitializeComponent();
+			CqsDBSettingsManager pSettings = CqsVmcManager.Instance().DBSettingsManager;
+			m_delegateGet = pSettings.GetRecordingSiteSettingsForUpdate;
+			m_delegateSet = pSettings.SetRecordingSiteSettings;
+			m_delegateCancel = pSettings.CancelRecordingSiteSettingsUpdate;
+		}
+
+		private static unsafe void* QSSYS_AllocBasic(uint nSize)
+		{
+			return NativeArena.Alloc((int)nSize);
+		}
+
+		private static unsafe void QSSYS_FreeBasic(void* p)
+		{
+			NativeArena.Free(p);
+		}
+
+		private static unsafe void QSR_CopySiteID(s_QS_SiteID* pTarget, s_QS_SiteID* pSource)
+		{
+			*pTarget = *pSource;
+		}
+
+		/// <summary>Gives a reply's block back to the recorder that handed it out.</summary>
+		private static unsafe void GetFromRecorder(CqRecorder* pRecorder, e_CqRecorderMsgType eMsg, void* pMoreInfo)
+		{
+			Module1.DmcgFree(pRecorder, (uint)eMsg, pMoreInfo);
+		}
+
+		private static e_CQ_RESULT ToResult(MQS_RESULT eResult)
+		{
+			return eResult == MQS_RESULT.MQS_OK ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_ERROR;
+		}
+
+		private void EventHandler_OnLoad(object sender, EventArgs e)
+		{
+			ActivateEx();
+		}
+
+		private void OnReplyGetRecordingSiteSettings(object state)
+		{
+			CqsDBRecordingSiteSettings pReply = (CqsDBRecordingSiteSettings)state;
+			if (pReply.eReturnValue == MQS_RESULT.MQS_OK)
+				m_pSettings = pReply.pSettings;
+			ReplyGetRecord(ToResult(pReply.eReturnValue));
+		}
+
+		private void OnReplySetRecordingSiteSettings(object state)
+		{
+			ReplySetRecord(ToResult(((CqsDBRecordingSiteSettings)state).eReturnValue));
+		}
+
+		protected override e_CQ_RESULT RequestGetList()
+		{
+			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+		}
+
+		protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
+		{
+			CwsRecordingSiteSettings pSettings = null;
+			m_delegateGet.BeginInvoke(ref pSettings, ref m_nLockKey, OnRemoteGetSettingsCallback, null);
+			return e_CQ_RESULT.eCQ_SUCCEED;
+		}
+
+		/// <summary>Saves the record under the lock's key, or (for the previous record) gives the lock back.</summary>
+		protected override e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
+		{
+			if (bPreviousRecord)
+				m_delegateCancel.BeginInvoke(m_nLockKey, OnRemoteCancelSettingsCallback, null);
+			else
+				m_delegateSet.BeginInvoke(m_pSettings, m_nLockKey, OnRemoteSetSettingsCallback, null);
+			return e_CQ_RESULT.eCQ_SUCCEED;
+		}
+
+		/// <summary>Starts recording from the chosen site: the record is saved.</summary>
+		private void OnBtnOk(object sender, EventArgs e)
+		{
+			ModifyCurrentRecord(false);
+		}
+
+		protected override void OnButtonCancel(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		protected override void OnModifyCurrentRecord()
+		{
+			Close();
+		}
+	}
+}
