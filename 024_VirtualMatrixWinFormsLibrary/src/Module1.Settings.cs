@@ -9,4 +9,28 @@ internal unsafe partial class Module1
 		if (pRecorder != null && pMoreInfo != null)
 			pRecorder->ReleaseMoreInfo(nMessage, pMoreInfo);
 	}
+
+	/// <summary>The same as DmcgFree, under the name the authorization and cluster dialogs use.</summary>
+	internal static void nij(CqRecorder* pRecorder, uint nMessage, void* pMoreInfo)
+	{
+		DmcgFree(pRecorder, nMessage, pMoreInfo);
+	}
+
+	/// <summary>C's strcmp over two zero-ended byte strings.</summary>
+	internal static int strcmp(void* pA, void* pB)
+	{
+		byte* a = (byte*)pA, b = (byte*)pB;
+		while (*a != 0 && *a == *b)
+		{
+			a++;
+			b++;
+		}
+		return *a - *b;
+	}
+
+	/// <summary>Non-zero when the two site IDs are the same.</summary>
+	internal static int QSR_IsSiteIDEqual(s_QS_SiteID* pA, s_QS_SiteID* pB)
+	{
+		return pA->part1 == pB->part1 && pA->part2 == pB->part2 ? 1 : 0;
+	}
 }

@@ -5,7 +5,7 @@ using System.Security;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WinFormEx;
-using ManagedUtil;
+using LorraVel.ManagedUtil;
 
 
 namespace VirtualMatrixWinFormsLibrary
@@ -154,7 +154,7 @@ namespace VirtualMatrixWinFormsLibrary
 				m_chkSort.Checked = true;
 
 			e_CQ_RESULT cqr = ActivateEx();
-			if (cqr != e_CQ_RESULT.CQ_OK)
+			if (cqr != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				Close();
 			}
