@@ -61,13 +61,13 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
                 dialog.SetSiteRegularParameters((MQS_SiteType)1014, (MQS_SiteSubType)1, id, new MQS_IpAddressBuffer(), "Site North");
                 dialog.Show();
-                CheckBox unlimited = (CheckBox)Find(dialog, "m_chkFreeTextUnlimited");
+                RadioButton playback = (RadioButton)Find(dialog, "m_rbNotDisplayPlayback");
                 Button ok = (Button)Find(dialog, "m_btnOk");
                 DateTime end = DateTime.Now.AddSeconds(10);
                 // Until the record is got (and locked) a change is dropped and OK does nothing; then OK saves and closes.
                 while (dialog.Visible && DateTime.Now < end)
                 {
-                    unlimited.Checked = !unlimited.Checked;
+                    playback.Checked = !playback.Checked;
                     ok.PerformClick();
                     Application.DoEvents();
                     Thread.Sleep(10);
