@@ -93,7 +93,10 @@ namespace VirtualMatrixWinFormsLibrary
 
 		private void OnReplySetRecordingSiteSettings(object state)
 		{
-			ReplySetRecord(ToResult(((CqsDBRecordingSiteSettings)state).eReturnValue));
+			MQS_RESULT eResult = ((CqsDBRecordingSiteSettings)state).eReturnValue;
+			if (eResult == MQS_RESULT.MQS_OK)
+				m_nLockKey = 0;
+			ReplySetRecord(ToResult(eResult));
 		}
 
 		protected override e_CQ_RESULT RequestGetList()
@@ -124,13 +127,27 @@ namespace VirtualMatrixWinFormsLibrary
 			ModifyCurrentRecord(false);
 		}
 
+		/// <summary>A record got for update and not saved gives its lock back.</summary>
+		private void ReleaseLock()
+		{
+			if (m_nLockKey != 0)
+			{
+				m_delegateCancel(m_nLockKey);
+				m_nLockKey = 0;
+			}
+		}
+
+		/// <summary>Closes without saving.</summary>
 		protected override void OnButtonCancel(object sender, EventArgs e)
 		{
+			ReleaseLock();
 			Close();
 		}
 
+		/// <summary>Saved (the set gave the lock back) or nothing to save (the lock is given back here): the dialog closes.</summary>
 		protected override void OnModifyCurrentRecord()
 		{
+			ReleaseLock();
 			Close();
 		}
 	}

@@ -89,7 +89,10 @@ namespace VirtualMatrixWinFormsLibrary
 
 		private void OnReplySetTextSettings(object state)
 		{
-			ReplySetRecord(ToResult(((CqsDBTextSettings)state).eReturnValue));
+			MQS_RESULT eResult = ((CqsDBTextSettings)state).eReturnValue;
+			if (eResult == MQS_RESULT.MQS_OK)
+				m_LockingKey = 0;
+			ReplySetRecord(ToResult(eResult));
 		}
 
 		protected override e_CQ_RESULT RequestGetList()
@@ -119,13 +122,27 @@ namespace VirtualMatrixWinFormsLibrary
 			ModifyCurrentRecord(false);
 		}
 
+		/// <summary>A record got for update and not saved gives its lock back.</summary>
+		private void ReleaseLock()
+		{
+			if (m_LockingKey != 0)
+			{
+				m_delegateCancel(m_LockingKey);
+				m_LockingKey = 0;
+			}
+		}
+
+		/// <summary>Closes without saving.</summary>
 		protected override void OnButtonCancel(object sender, EventArgs e)
 		{
+			ReleaseLock();
 			Close();
 		}
 
+		/// <summary>Saved (the set gave the lock back) or nothing to save (the lock is given back here): the dialog closes.</summary>
 		protected override void OnModifyCurrentRecord()
 		{
+			ReleaseLock();
 			Close();
 		}
 
