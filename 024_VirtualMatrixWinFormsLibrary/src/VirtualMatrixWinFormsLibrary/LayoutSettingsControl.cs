@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
-using WinFormsLibraryUtil;
 using WinFormEx;
 
 namespace VirtualMatrixWinFormsLibrary

@@ -12,7 +12,7 @@ namespace VirtualMatrixWinFormsLibrary
 	/// <summary>
 	/// Hidden singleton form that holds the displays and forwards display queries to the recorder.
 	/// </summary>
-	public class PcrxOperations : System.Windows.Forms.Form, CqxPcRxRecorder.IRecorder
+	public partial class PcrxOperations : System.Windows.Forms.Form, CqxPcRxRecorder.IRecorder
 	{
 		public delegate void ResultEventHandler(e_QS_RESULT eResult, IntPtr ptrNotUsed);
 

@@ -1,5 +1,4 @@
 using System;
-using VirtualMatrixControl;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
 using System.Collections.Generic;

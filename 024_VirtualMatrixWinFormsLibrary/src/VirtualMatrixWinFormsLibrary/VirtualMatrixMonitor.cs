@@ -147,10 +147,10 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 if (IsInSingleMode())
                 {
-                    m_currentSelectedRect = MQS_MonitorRect.MONITOR_RECT_FULL;
+                    m_currentSelectedRect = MQS_MonitorRect.MONITORRECT_ALL;
                     Invalidate();
                 }
-                else if (value != MQS_MonitorRect.MONITOR_RECT_FULL)
+                else if (value != MQS_MonitorRect.MONITORRECT_ALL)
                 {
                     m_currentSelectedRect = value;
                     Invalidate();
@@ -282,7 +282,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         public bool IsInSingleMode()
         {
-            return m_data.Mode == MQS_MonitorMode.MONITOR_MODE_SINGLE;
+            return m_data.Mode == MQS_MonitorMode.SINGLE;
         }
 
         /// <summary>
@@ -292,8 +292,8 @@ namespace VirtualMatrixWinFormsLibrary
         public void SetMode(MQS_MonitorMode eMode)
         {
             m_data.Mode = eMode;
-            if (eMode == MQS_MonitorMode.MONITOR_MODE_SINGLE)
-                m_currentSelectedRect = MQS_MonitorRect.MONITOR_RECT_FULL;
+            if (eMode == MQS_MonitorMode.SINGLE)
+                m_currentSelectedRect = MQS_MonitorRect.MONITORRECT_ALL;
             else
                 m_currentSelectedRect = MQS_MonitorRect.MONITOR_RECT_1;
         }
@@ -314,7 +314,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         public void AssignDeviceToSelectedArea(MonitorStream pStream)
         {
-            AssignDeviceToSelectedArea(pStream, false, MQS_MonitorRect.MONITOR_RECT_FULL);
+            AssignDeviceToSelectedArea(pStream, false, MQS_MonitorRect.MONITORRECT_ALL);
         }
 
         /// <summary>
@@ -352,10 +352,10 @@ namespace VirtualMatrixWinFormsLibrary
         /// </summary>
         public MQS_MonitorRect GetNextRectangle()
         {
-            if (m_data.Mode == MQS_MonitorMode.MONITOR_MODE_SINGLE)
-                return MQS_MonitorRect.MONITOR_RECT_FULL;
+            if (m_data.Mode == MQS_MonitorMode.SINGLE)
+                return MQS_MonitorRect.MONITORRECT_ALL;
 
-            if (m_currentSelectedRect != MQS_MonitorRect.MONITOR_RECT_FULL)
+            if (m_currentSelectedRect != MQS_MonitorRect.MONITORRECT_ALL)
                 return m_currentSelectedRect;
 
             return MQS_MonitorRect.MONITOR_RECT_1;
@@ -590,8 +590,8 @@ namespace VirtualMatrixWinFormsLibrary
             SetLabelString();
             SetMonitorData(m_data);
 
-            m_currentSelectedRect = MQS_MonitorRect.MONITOR_RECT_FULL;
-            m_selectedRectForMenu = MQS_MonitorRect.MONITOR_RECT_FULL;
+            m_currentSelectedRect = MQS_MonitorRect.MONITORRECT_ALL;
+            m_selectedRectForMenu = MQS_MonitorRect.MONITORRECT_ALL;
 
             CalculateContentPictureRect();
             // m_ContentPictureRect is computed here but not read by any of the shown drawing code;
@@ -865,7 +865,7 @@ namespace VirtualMatrixWinFormsLibrary
             // The icon depends on whether this monitor is used locally, not on the stream type.
             // The remote icons are chosen when the monitor is not used locally, even for local
             // stream types.
-            if (pStream.eStreamType == MQS_StreamType.STREAM_TYPE_PLAYBACK ||
+            if (pStream.eStreamType == MQS_StreamType.PLAYBACK ||
                 pStream.eStreamType == MQS_StreamType.STREAM_TYPE_REMOTE_PLAYBACK)
             {
                 if (IsUsedByLocalVMC())
@@ -875,7 +875,7 @@ namespace VirtualMatrixWinFormsLibrary
 
                 g.DrawImage(streamImage, rect);
             }
-            else if (pStream.eStreamType == MQS_StreamType.STREAM_TYPE_MACRO ||
+            else if (pStream.eStreamType == MQS_StreamType.LIVEVIDEO_BY_MACRO ||
                      pStream.eStreamType == MQS_StreamType.STREAM_TYPE_REMOTE_MACRO)
             {
                 if (IsUsedByLocalVMC())
@@ -885,7 +885,7 @@ namespace VirtualMatrixWinFormsLibrary
 
                 g.DrawImage(streamImage, rect);
             }
-            else if (pStream.eStreamType == MQS_StreamType.STREAM_TYPE_LIVE)
+            else if (pStream.eStreamType == MQS_StreamType.LIVEVIDEO)
             {
                 if (IsUsedByLocalVMC())
                     streamImage = m_pLiveImage;
@@ -1340,7 +1340,7 @@ namespace VirtualMatrixWinFormsLibrary
                 if (!pMonitorStream.devAddr.Equals(devAddr))
                     return false;
 
-                if ((eStreamType == MQS_StreamType.STREAM_TYPE_PLAYBACK) ||
+                if ((eStreamType == MQS_StreamType.PLAYBACK) ||
                      (eStreamType == MQS_StreamType.STREAM_TYPE_REMOTE_PLAYBACK))
                 {
                     if (((object)pAssistant != null) &&

@@ -38,12 +38,15 @@ namespace LorraVel.ManagedUtil
 		/// The member name here matches the reserved member of MQS_MonitorRect, but it belongs to
 		/// MQS_MonitorMode.
 		/// </summary>
-		MONITORRECT_RESERVED = unchecked((uint)-1)
+		MONITORRECT_RESERVED = unchecked((uint)-1),
+		MONITOR_MODE_1_PLUS_5 = 1,
+		MONITOR_MODE_2_PLUS_8 = 2
 	}
 	public enum MQS_MonitorRect : uint
 	{
 		MONITORRECT_ALL			= 0,
-		MONITORRECT_RESERVED	= unchecked((uint)-1)
+		MONITORRECT_RESERVED	= unchecked((uint)-1),
+		MONITOR_RECT_1			= 1
 	}
 	public enum MQS_MoveType : uint
 	{
@@ -297,7 +300,9 @@ namespace LorraVel.ManagedUtil
 		LIVEAUDIO		= 3,
 		PLAYBACK		= 4,
 		PLAYBACK_WITH_MIC	= 5,
-		RESERVED		= unchecked((uint)-1)
+		RESERVED		= unchecked((uint)-1),
+		STREAM_TYPE_REMOTE_PLAYBACK = 6,
+		STREAM_TYPE_REMOTE_MACRO = 7
 	}
 
 	public enum MQS_TextType : uint

@@ -1,0 +1,6 @@
+namespace VirtualMatrixWinFormsLibrary
+{
+    public class CwsPlayback
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace VirtualMatrixWinFormsLibrary
+{
+    public enum VmcRequestType
+    {
+        eLiveSwitch
+    }
+}
