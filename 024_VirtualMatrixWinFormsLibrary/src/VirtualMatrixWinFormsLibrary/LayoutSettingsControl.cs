@@ -416,10 +416,10 @@ namespace VirtualMatrixWinFormsLibrary
                 pHubResult = m_delegateCancel.EndInvoke(result);
             }
 
-            if (pHubResult == MQS_RESULT.MQS_SUCCESS)
+            if (pHubResult == MQS_RESULT.MQS_OK)
                 raise_OnReplySetMonitorSettings(e_CQ_RESULT.CQ_SUCCESS);
             else
-                raise_OnReplySetMonitorSettings(e_CQ_RESULT.CQ_ERROR_GENERAL_ERROR);
+                raise_OnReplySetMonitorSettings(e_CQ_RESULT.eCQ_ERROR);
         }
         private void OnRemoteGetMonitorState(IAsyncResult result)
         {
@@ -452,7 +452,7 @@ namespace VirtualMatrixWinFormsLibrary
 
                 // The wait box opens after the request is sent. OnPostGetMonitorState closes it
                 // when the reply arrives.
-                StartWaitBox(VelverioWaitBox.Kind.Progress);
+                StartWaitBox(VelverioWaitBox.Kind.WB_GETDATA);
             }
             else
             {
