@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
@@ -7,20 +8,37 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 {
     public class VmcOperationsTests
     {
+        // Ending the engine is for good in a process, so it runs in its own application domain.
         [Fact]
         public void RequestTerminateEndsTheVmcEngineAndReportsIt()
         {
-            Assert.NotNull(CqsVmcManager.Instance());
+            AppDomain domain = AppDomain.CreateDomain("VmcTerminate", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(TerminateInThisDomain);
+                Assert.Equal(MQS_RESULT.MQS_OK, (MQS_RESULT)domain.GetData("reported"));
+                Assert.True((bool)domain.GetData("destroyed"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void TerminateInThisDomain()
+        {
+            bool bStarted = CqsVmcManager.Instance() != null;
             MQS_RESULT eReported = MQS_RESULT.MQS_ERROR;
             using (ManualResetEvent done = new ManualResetEvent(false))
             using (VmcOperations ops = new VmcOperations())
             {
                 ops.TerminateCompleted += (eResult, ptr) => { eReported = eResult; done.Set(); };
-                Assert.Equal(MQS_RESULT.MQS_OK, ops.RequestTerminate());
-                Assert.True(done.WaitOne(5000));
+                if (ops.RequestTerminate() == MQS_RESULT.MQS_OK && done.WaitOne(5000))
+                    AppDomain.CurrentDomain.SetData("reported", eReported);
+                else
+                    AppDomain.CurrentDomain.SetData("reported", MQS_RESULT.MQS_TIMEOUT);
             }
-            Assert.Equal(MQS_RESULT.MQS_OK, eReported);
-            Assert.Null(CqsVmcManager.Instance());
+            AppDomain.CurrentDomain.SetData("destroyed", bStarted && CqsVmcManager.Instance() == null);
         }
     }
 }
