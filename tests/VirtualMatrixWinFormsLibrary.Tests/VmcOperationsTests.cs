@@ -12,7 +12,11 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         [Fact]
         public void RequestTerminateEndsTheVmcEngineAndReportsIt()
         {
-            AppDomain domain = AppDomain.CreateDomain("VmcTerminate", null, AppDomain.CurrentDomain.SetupInformation);
+            // Its engine serves its settings on a port of its own, beside this domain's engine.
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ConfigurationFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "VmcTerminate.config");
+            System.IO.File.WriteAllText(setup.ConfigurationFile, "<configuration><appSettings><add key=\"VmcRemoteSettingsPort\" value=\"19242\" /></appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("VmcTerminate", null, setup);
             try
             {
                 domain.DoCallBack(TerminateInThisDomain);
