@@ -1,6 +1,0 @@
-namespace VirtualMatrixWinFormsLibrary
-{
-    public class CwsDebug
-    {
-    }
-}

@@ -1,7 +1,0 @@
-namespace VirtualMatrixWinFormsLibrary
-{
-    public enum VmcRequestType
-    {
-        eLiveSwitch
-    }
-}
