@@ -207,7 +207,8 @@ namespace VirtualMatrixWinFormsLibrary
         {
             bool bOk;
 
-            bOk = m_treeSiteGroup.Terminate();
+            m_treeSiteGroup.Terminate();
+            bOk = true;
 
             return bOk;
         }
@@ -462,7 +463,7 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 return;
             }
-            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.DEVICE_DISPLAY_STYLE_NAME);
+            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_NAME);
         }
 
         void m_rdID_CheckedChanged(object sender, System.EventArgs e)
@@ -471,7 +472,7 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 return;
             }
-            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.DEVICE_DISPLAY_STYLE_ID);
+            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_ID);
         }
 
         void m_rdNameID_CheckedChanged(object sender, System.EventArgs e)
@@ -480,7 +481,7 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 return;
             }
-            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.DEVICE_DISPLAY_STYLE_NAME_ID);
+            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_NAME_ID);
         }
 
         void m_rdIDName_CheckedChanged(object sender, System.EventArgs e)
@@ -489,7 +490,7 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 return;
             }
-            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.DEVICE_DISPLAY_STYLE_ID_NAME);
+            OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_ID_NAME);
         }
 
         void m_btnSortDisplay_Click(object sender, System.EventArgs e)
@@ -646,7 +647,7 @@ namespace VirtualMatrixWinFormsLibrary
                     {
                         System.IntPtr lParam = m.LParam;
                         System.IntPtr wParam = m.WParam;
-                        iMsgResult = Win32Util.SendMessage(pParentHandle, (int)0x1398, wParam, lParam);
+                        iMsgResult = (int)Win32Util.SendMessage(pParentHandle, (int)0x1398, wParam, lParam);
                         ptrPResult = (IntPtr)iMsgResult;
                         m.Result = ptrPResult;
                     }
