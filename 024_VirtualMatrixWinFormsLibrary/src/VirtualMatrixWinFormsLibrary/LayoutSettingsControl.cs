@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
-using WinFormsLibraryUtil;
 using WinFormEx;
 
 namespace VirtualMatrixWinFormsLibrary
@@ -194,7 +193,7 @@ namespace VirtualMatrixWinFormsLibrary
         public unsafe void InitializeRemoteSettings(byte* ip)
         {
             m_bIsLocal = false;
-            m_strUrl = "tcp://localhost:13001/CqsRemoteDBSettingsManager";
+            m_strUrl = "tcp://localhost:" + RemoteSettingsPort(13001) + "/CqsRemoteDBSettingsManager";
 
             // The four bytes at offsets 12 to 15 of the buffer are formatted as a dotted address.
             // The buffer must hold at least 16 bytes.
@@ -417,10 +416,10 @@ namespace VirtualMatrixWinFormsLibrary
                 pHubResult = m_delegateCancel.EndInvoke(result);
             }
 
-            if (pHubResult == MQS_RESULT.MQS_SUCCESS)
+            if (pHubResult == MQS_RESULT.MQS_OK)
                 raise_OnReplySetMonitorSettings(e_CQ_RESULT.CQ_SUCCESS);
             else
-                raise_OnReplySetMonitorSettings(e_CQ_RESULT.CQ_ERROR_GENERAL_ERROR);
+                raise_OnReplySetMonitorSettings(e_CQ_RESULT.eCQ_ERROR);
         }
         private void OnRemoteGetMonitorState(IAsyncResult result)
         {
@@ -453,7 +452,7 @@ namespace VirtualMatrixWinFormsLibrary
 
                 // The wait box opens after the request is sent. OnPostGetMonitorState closes it
                 // when the reply arrives.
-                StartWaitBox(VelverioWaitBox.Kind.Progress);
+                StartWaitBox(VelverioWaitBox.Kind.WB_GETDATA);
             }
             else
             {
