@@ -4,4 +4,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoGetBookmarkDatabaseConfiguration
 {
+    // The database configuration as XML text (BookmarksDatabaseField elements).
+    public sbyte* m_sDbConfig;
 }

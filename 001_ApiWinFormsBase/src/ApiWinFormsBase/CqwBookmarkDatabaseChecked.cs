@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using LorraVel.ManagedUtil;
 
-using CqxBookmarkDatabase;
+using static CqxBookmarkDatabase;
 
 
 namespace ApiWinFormsBase

@@ -6,7 +6,7 @@ using System.Xml;
 using QX_DIO;
 using CC;
 using QS;
-using CqxBookmarkDatabase;
+using static CqxBookmarkDatabase;
 using WinFormEx;
 using CC.Server_Presentation_Module_WS;
 using SDKConstants;
@@ -65,7 +65,7 @@ namespace ApiWinFormsBase
 		private ActivationState															m_eActivationState;
 		private DeactivationState														m_eDeactivationState;
 
-		public unsafe CqwBookmarkSettingsDialog(ManagedUtil.CqRecorder* pRecorder,  VelverioAttributes hAttributes, Boolean bUseWaitBox, Boolean bReadOnly, string sDialogTitle) : 
+		public unsafe CqwBookmarkSettingsDialog(CqRecorder* pRecorder,  VelverioAttributes hAttributes, Boolean bUseWaitBox, Boolean bReadOnly, string sDialogTitle) : 
 			base(pRecorder, bUseWaitBox, bReadOnly, hAttributes, sDialogTitle)
 		{			
 			// Set to true only after every step in the try block succeeds. If an exception escapes
@@ -90,7 +90,7 @@ namespace ApiWinFormsBase
 			}	
 		}
 
-		public unsafe CqwBookmarkSettingsDialog(ManagedUtil.CqRecorder* pRecorder, VelverioAttributes hAttributes, string sDialogTitle) : 
+		public unsafe CqwBookmarkSettingsDialog(CqRecorder* pRecorder, VelverioAttributes hAttributes, string sDialogTitle) : 
 			base(pRecorder, true, false, hAttributes, sDialogTitle)
 		{			
 			Boolean																		bDestroy = false;

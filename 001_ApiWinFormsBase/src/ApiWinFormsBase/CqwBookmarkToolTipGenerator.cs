@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ManagedUtil;
 using WinFormEx;
 using CqxUtils;
-using CqxBookmarkDatabase;
+using static CqxBookmarkDatabase;
 using System.Xml;
 using System.ComponentModel;
 

@@ -597,22 +597,22 @@ namespace ApiWinFormsBase {
       switch (pBookmarkCondition.eOperator)
       {
         case e_BookmarkOperator.eq:
-          pInputControl.Operator = VelverioInputControl.OperatorType.Equal;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eEquals;
           break;
         case e_BookmarkOperator.neq:
-          pInputControl.Operator = VelverioInputControl.OperatorType.NotEqual;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eNotEquals;
           break;
         case e_BookmarkOperator.contains:
-          pInputControl.Operator = VelverioInputControl.OperatorType.Like;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eContains;
           break;
         case e_BookmarkOperator.higherThan:
-          pInputControl.Operator = VelverioInputControl.OperatorType.LessThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eSmallerThan;
           break;
         case e_BookmarkOperator.lowerThan:
-          pInputControl.Operator = VelverioInputControl.OperatorType.GreaterThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eBiggerThan;
           break;
         case e_BookmarkOperator.between:
-          pInputControl.Operator = VelverioInputControl.OperatorType.GreaterThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eBiggerThan;
           pInputControl.FieldSecondValue = pBookmarkCondition.sSecondValue;
           break;
       }//switch
@@ -663,7 +663,7 @@ namespace ApiWinFormsBase {
             if (!pBookmarkDbField.bSearchable) {
               continue;
             }
-            if (pBookmarkDbField.eFieldType != e_BookmarkFieldType.Text) {
+            if (pBookmarkDbField.eFieldType != BookmarkDbFieldType.Text) {
               continue;
             }
             if (!bFirstQueried) {

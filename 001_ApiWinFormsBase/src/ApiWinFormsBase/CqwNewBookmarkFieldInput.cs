@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using CC;
 using ManagedUtil;
 using QS;
-using CqxBookmarkDatabase;
+using static CqxBookmarkDatabase;
 using SDKConstants;
 using WinFormEx;
 

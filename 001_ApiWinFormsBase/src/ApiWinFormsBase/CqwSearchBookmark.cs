@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
 
-using CqxBookmarkDatabase;
-using CqxSettings;
+using static CqxBookmarkDatabase;
+using static CqxSettings;
 using ManagedUtil;
 using WinFormEx;
 
@@ -84,8 +84,8 @@ namespace ApiWinFormsBase
 		private System.Windows.Forms.DateTimePicker m_PickerEndDate;
 		private RadioButton m_RadioEndTime;
 
-		private unsafe CqxSettings.CqxSettings* m_pCqxSettings;
-		private unsafe CqxBookmarkDatabase.CqxBookmarkDatabase* m_pCqxBookmarkDatabase;
+		private unsafe CqxSettings* m_pCqxSettings;
+		private unsafe CqxBookmarkDatabase* m_pCqxBookmarkDatabase;
 		private unsafe CqRecorder* m_pRecorder;
 		private unsafe s_QS_MoreInfoGetBookmarkSettings* m_pMoreInfoGetBookmarkSettings;
 		private VelverioUserControlBuilder m_UserControlBuilder;

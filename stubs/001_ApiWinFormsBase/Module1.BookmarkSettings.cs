@@ -1,0 +1,56 @@
+using System;
+
+/// <summary>
+/// Stand-in for 001's Module1 glue to the native bookmark settings record and the bookmark
+/// database object: the settings record is the SDK system's bookmark settings XML; replies come
+/// through the settings object's listener on the SDK's thread.
+/// </summary>
+internal static unsafe partial class Module1
+{
+	/// <summary>Releases a reply buffer that the SDK handed over (8050: bookmark settings, 8060: database configuration).</summary>
+	internal static void ReleaseBookmarkMoreInfo(uint nMoreInfoType, void* pMoreInfo)
+	{
+		if (nMoreInfoType == 8050u)
+			NativeArena.Free(((s_QS_MoreInfoGetBookmarkSettings*)pMoreInfo)->pszXml);
+		else if (nMoreInfoType == 8060u)
+			NativeArena.Free(((s_QS_MoreInfoGetBookmarkDatabaseConfiguration*)pMoreInfo)->m_sDbConfig);
+		NativeArena.Free(pMoreInfo);
+	}
+
+	internal static void CqxBookmarkDatabase_Delete(CqxBookmarkDatabase* p)
+	{
+		NativeObject.Delete(p);
+	}
+
+	/// <summary>Asks for the bookmark settings record: OnReplyGetBookmarkSettings with the settings XML.</summary>
+	internal static e_CQ_RESULT GetBookmarkSettingsRecord(CqxSettings* p, bool bReadOnly)
+	{
+		SettingsState state = NativeObject.State<SettingsState>(p);
+		if (state == null || !state.Active)
+			return e_CQ_RESULT.eCQ_NOT_VALID;
+		QsSystem.Post(() =>
+		{
+			s_QS_MoreInfoGetBookmarkSettings* pInfo = (s_QS_MoreInfoGetBookmarkSettings*)NativeArena.Alloc(sizeof(s_QS_MoreInfoGetBookmarkSettings));
+			pInfo->pszXml = NativeArena.NewString(QsSystem.BookmarkSettingsXml ?? "");
+			state.Listener.OnReplyGetBookmarkSettings(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
+		});
+		return e_CQ_RESULT.eCQ_SUCCEED;
+	}
+
+	/// <summary>Writes the bookmark settings record (it must be well-formed XML, else eCQ_PARAMERROR): OnReplySetBookmarkSettings.</summary>
+	internal static e_CQ_RESULT SetBookmarkSettingsRecord(CqxSettings* p, sbyte* pXml, e_QS_SetRequest eSetRequest)
+	{
+		SettingsState state = NativeObject.State<SettingsState>(p);
+		if (state == null || !state.Active)
+			return e_CQ_RESULT.eCQ_NOT_VALID;
+		string sXml = new string(pXml);
+		QsSystem.Post(() =>
+		{
+			e_CQ_RESULT eResult = e_CQ_RESULT.eCQ_SUCCEED;
+			try { new System.Xml.XmlDocument().LoadXml(sXml); QsSystem.BookmarkSettingsXml = sXml; }
+			catch (System.Xml.XmlException) { eResult = e_CQ_RESULT.eCQ_PARAMERROR; }
+			state.Listener.OnReplySetBookmarkSettings(eResult);
+		});
+		return e_CQ_RESULT.eCQ_SUCCEED;
+	}
+}
