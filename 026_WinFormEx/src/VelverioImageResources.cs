@@ -371,6 +371,24 @@ namespace WinFormEx
             GC.SuppressFinalize(this);
         }
 
+        /// <summary>
+        /// The picture that the bytes hold (a snapshot kept in a bookmark), or null when they hold none.
+        /// </summary>
+        public static Bitmap ConvertBytesArrayToBitmap(byte[] aBytes)
+        {
+            if (aBytes == null || aBytes.Length == 0)
+                return null;
+            try
+            {
+                using (System.IO.MemoryStream stream = new System.IO.MemoryStream(aBytes))
+                    return new Bitmap(stream);
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
+
         #endregion
     
     }

@@ -11,7 +11,7 @@ namespace ManagedUtil
 
 		internal static void lrl(CqxBookmarkDatabase* p)
 		{
-			global::Module1.CqxBookmarkDatabase_Delete(p);
+			global::Module1.lrl(p);
 		}
 
 		internal static int nnp(CqxSettings* p, bool bReadOnly)

@@ -101,8 +101,8 @@ internal static unsafe partial class Module1
 
 	internal static XmlNode ConvertColumnHeaderToXmlNode(XmlDocument xDoc, string sText, int nWidth)
 	{
-		XmlElement x = xDoc.CreateElement("Column");
-		x.SetAttribute("Name", GetBookmarkFieldDatabaseName(sText));
+		XmlElement x = xDoc.CreateElement("BookmarkListColumn");
+		x.SetAttribute("FieldName", GetBookmarkFieldDatabaseName(sText));
 		x.SetAttribute("Width", nWidth.ToString(CultureInfo.InvariantCulture));
 		return x;
 	}

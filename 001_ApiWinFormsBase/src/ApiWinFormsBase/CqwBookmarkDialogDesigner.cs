@@ -808,7 +808,8 @@ namespace ApiWinFormsBase
 				pLowestInput.Y = pLowestInput.Y + this.m_cDefaultGap;
 			}
 			// a field control with that name is created
-			ipc = new VelverioInputControl(m_hAttributes, sFieldName);
+			ipc = new VelverioInputControl(m_hAttributes);
+			ipc.FieldName = sFieldName;
 			ipc.EnableTextBox = this.m_bEnableInputText;
 			ipc.ShowOperator = this.m_bShowInputOperator;
 			// enable the operator and set the allowed input according to the db field type
@@ -827,10 +828,10 @@ namespace ApiWinFormsBase
 						// Numeric fields accept only values; every other field type also accepts
 						// free text.
 						case BookmarkDbFieldType.BookmarkDbFieldTypeNumeric:
-							ipc.AllowedInput = VelverioInputControl.InputType.AllowValue;
+							ipc.AllowedInput = VelverioInputControl.InputType.eNumeric;
 							break;
 						default:
-							ipc.AllowedInput = VelverioInputControl.InputType.AllowTextAndAllValues;
+							ipc.AllowedInput = VelverioInputControl.InputType.eAll;
 							break;
 					}
 					break;

@@ -14,7 +14,7 @@ namespace ApiWinFormsBase
 	/// remaining visible field, and a row of snapshots that slides left when there are more than
 	/// three.
 	/// </summary>
-	public class CqwBookmarkDisplay : WinFormEx.VelverioWinForm
+	public partial class CqwBookmarkDisplay : WinFormEx.VelverioWinForm
 	{
 		#region Member Variables
 

@@ -15,3 +15,39 @@ namespace ApiWinFormsBase {
     }
   }
 }
+
+namespace ApiWinFormsBase {
+
+  public partial class CqwBookmarkUtil {
+    /// <summary>The list column that BookmarkColumnToXmlNode wrote: its field's display name and width.</summary>
+    public static System.Windows.Forms.ColumnHeader XmlNodeToBookmarkColumn(System.Xml.XmlNode xColumnNode)
+    {
+      System.Windows.Forms.ColumnHeader pColumn = new System.Windows.Forms.ColumnHeader();
+      System.Xml.XmlAttribute xName = xColumnNode.Attributes["FieldName"];
+      System.Xml.XmlAttribute xWidth = xColumnNode.Attributes["Width"];
+      pColumn.Text = GetFieldDisplayName(xName == null ? "" : xName.Value);
+      pColumn.Width = xWidth == null ? 100 : Convert.ToInt32(xWidth.Value, CultureInfo.InvariantCulture);
+      return pColumn;
+    }
+
+    /// <summary>The first snapshot of the bookmark, or null when it has none.</summary>
+    public static BookmarkSnapshot GetBookmarkSnapshot(string sBookmarkXml)
+    {
+      System.Collections.Generic.List<BookmarkSnapshot> listSnapshots = GetBookmarkSnapshots(sBookmarkXml);
+      return listSnapshots.Count == 0 ? null : listSnapshots[0];
+    }
+
+    /// <summary>What a field's input control accepts: numbers for a numeric field, anything else for the rest.</summary>
+    public static WinFormEx.VelverioInputControl.InputType GetAllowedInputForDbField(string sFieldName, System.Collections.Generic.List<BookmarkDbField> listDbFields)
+    {
+      if (listDbFields != null) {
+        foreach (BookmarkDbField pDbField in listDbFields) {
+          if (pDbField.sFieldName == sFieldName && pDbField.eFieldType == BookmarkDbFieldType.Numeric) {
+            return WinFormEx.VelverioInputControl.InputType.eNumeric;
+          }
+        }
+      }
+      return WinFormEx.VelverioInputControl.InputType.eAll;
+    }
+  }
+}
