@@ -105,7 +105,7 @@ public sealed class QsBookmarkDatabase
         {
             count = 0;
             XmlNodeList nodes;
-            try { nodes = Records.SelectNodes(string.IsNullOrEmpty(xpath) ? "/Bookmarks/Bookmark" : xpath, null); }
+            try { nodes = Records.DocumentElement.SelectNodes(string.IsNullOrEmpty(xpath) ? "Bookmark" : xpath); }
             catch (System.Xml.XPath.XPathException) { return null; }
             XmlDocument result = new XmlDocument();
             result.LoadXml("<Bookmarks/>");

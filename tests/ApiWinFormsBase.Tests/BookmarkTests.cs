@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ApiWinFormsBase;
+using Xunit;
+
+namespace ApiWinFormsBase.Tests
+{
+    /// <summary>The bookmark ("events") jobs of 001, run against the SDK stand-in's bookmark database.</summary>
+    public unsafe class BookmarkTests
+    {
+        static s_QS_SiteID Site(int part1)
+        {
+            s_QS_SiteID id = new s_QS_SiteID();
+            id.part1 = part1;
+            id.part2 = 1;
+            return id;
+        }
+
+        /// <summary>Runs a query on Site North's bookmark database as the search does, and returns the bookmarks' texts.</summary>
+        static string[] Search(string sXPathQuery, out e_CQ_RESULT eReply)
+        {
+            var listener = new ListListener();
+            CqxBookmarkDatabase* p = Module1.CqxBookmarkDatabase_Create(Host.Recorder, listener);
+            Module1.CqxBookmarkDatabase_Activate(p, (e_QS_SiteType)1014, 100, 1);
+            Assert.True(Host.Pump(() => listener.Activated));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, Module1.CqxBookmarkDatabase_GetBookmarks(p, sXPathQuery));
+            Assert.True(Host.Pump(() => listener.Replied));
+            Module1.lrl(p);
+            eReply = listener.Result;
+            return listener.Texts;
+        }
+
+        class ListListener : CqwBookmarkDatabaseChecked
+        {
+            public bool Activated, Replied;
+            public e_CQ_RESULT Result;
+            public string[] Texts = new string[0];
+            public ListListener() : base(null) { }
+            public override void OnReplyActivateBookmarkDatabase(e_CQ_RESULT eResult) { Activated = true; }
+            public override void OnReplyGetBookmarkList(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfBookmarks* pMoreInfo)
+            {
+                Result = eResult;
+                if (pMoreInfo != null)
+                {
+                    XmlDocument x = new XmlDocument();
+                    x.LoadXml(new string(pMoreInfo->pszXml));
+                    Texts = x.DocumentElement.SelectNodes("Bookmark/Text").Cast<XmlNode>().Select(n => n.InnerText).ToArray();
+                }
+                Replied = true;
+            }
+        }
+
+        [Fact]
+        public void Database_reachability_check_reports_reachable_and_unknown_sites()
+        {
+            var check = new CqwBookmarkDatabaseChecked(Host.Recorder);
+            e_CQ_RESULT? eReply = null;
+            check.OnReplyCheckBookmarkDatabase += r => eReply = r;
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, check.CheckBookmarkDatabase((e_QS_SiteType)1014, Site(100)));
+            Assert.True(Host.Pump(() => eReply != null));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, eReply);
+
+            eReply = null;
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, check.CheckBookmarkDatabase((e_QS_SiteType)1014, Site(999)));
+            Assert.True(Host.Pump(() => eReply != null));
+            Assert.Equal(e_CQ_RESULT.eCQ_NOT_FOUND, eReply);
+        }
+
+        [Fact]
+        public void Search_by_time_and_device_query_finds_the_bookmarks_in_range()
+        {
+            s_QS_Time from, to;
+            Host.PutTime(&from, new DateTime(2026, 1, 10, 8, 0, 0));
+            Host.PutTime(&to, new DateTime(2026, 1, 10, 9, 0, 0));
+            s_QS_DeviceAddress gate = Host.Camera(100, 1);
+            string sQuery = CqwBookmarkUtil.GenerateXPathQuery(&from, &to, &gate);
+            e_CQ_RESULT eReply;
+            Assert.Equal(new[] { "Van at the gate" }, Search(sQuery, out eReply));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, eReply);
+
+            Search("Bookmark[", out eReply);
+            Assert.Equal(e_CQ_RESULT.eCQ_PARAMERROR, eReply);
+        }
+
+        [Fact]
+        public void Trigger_condition_query_selects_by_field_values()
+        {
+            var condition = new BookmarkLogicCondition();
+            var text = new BookmarkCondition { sFieldName = "Text", eOperator = e_BookmarkOperator.contains, sValue = "Deliv" };
+            condition.aLogicOrConditions = new[] { text };
+            var copy = new BookmarkLogicCondition();
+            copy.FromXml(condition.ToXml());
+            e_CQ_RESULT eReply;
+            Assert.Equal(new[] { "Delivery" }, Search(copy.ToXPathQuery(), out eReply));
+        }
+
+        [Fact]
+        public void Quick_playback_menu_raises_the_chosen_item_and_needs_device_and_time()
+        {
+            string sBookmark = "<Bookmark><QS_DeviceAddress>1014.100.1.1.1</QS_DeviceAddress><ShortLocalTime>1768032905</ShortLocalTime></Bookmark>";
+            var menu = new BookmarkMenuStrip(sBookmark, true, true);
+            BookmarkMenuStrip.MenuItemType? eClicked = null;
+            menu.OnBookmarkMenuItemClicked += (m, t) => eClicked = t;
+            ToolStripMenuItem live = menu.Items.OfType<ToolStripMenuItem>().First(i => (string)i.Tag == "START_LIVE_TAG");
+            ToolStripMenuItem quick = menu.Items.OfType<ToolStripMenuItem>().First(i => i.DropDownItems.Count > 0);
+            Assert.True(live.Enabled);
+            Assert.True(quick.Enabled);
+            quick.DropDownItems.OfType<ToolStripMenuItem>().First(i => (string)i.Tag == "PLAYBACK_10_SECS").PerformClick();
+            Assert.Equal(BookmarkMenuStrip.MenuItemType.eStartQuickPlayback_10_Seconds, eClicked);
+
+            var noDevice = new BookmarkMenuStrip("<Bookmark><ShortLocalTime>1768032905</ShortLocalTime></Bookmark>", false, false);
+            Assert.False(noDevice.Items.OfType<ToolStripMenuItem>().First(i => (string)i.Tag == "START_LIVE_TAG").Enabled);
+        }
+    }
+}
