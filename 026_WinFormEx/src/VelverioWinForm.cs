@@ -126,6 +126,12 @@ namespace WinFormEx
 			return m_bForceClosing;
 		}
 
+		/// <summary>A dialog that closes itself in steps (its SDK objects first) says so before it starts.</summary>
+		public void SetForceClosingMode( [MarshalAs( UnmanagedType.U1 )] bool bForceClosing )
+		{
+			m_bForceClosing = bForceClosing;
+		}
+
 		protected override void OnHandleDestroyed( EventArgs e )
 		{
 			base.OnHandleDestroyed( e );

@@ -3,4 +3,9 @@ public enum e_QS_SetRequest
 {
     eQS_SetRequest_Add = 1,
     eQS_SetRequest_Modify = 2,
+    // The bookmark dialogs' requests: delete the current record, take a snapshot of the
+    // configuration without re-indexing, and close the database.
+    CQ_QS_SetRequest_DeletionOfCurrentRecord = 3,
+    e_QS_SetRequest_snap = 4,
+    eCloseDatabase = 5,
 }

@@ -275,7 +275,7 @@ namespace ApiWinFormsBase
 		/// Returns CQ_NOT_ACTIVATED_RESULT unless fully activated, so a repeated or early call does
 		/// nothing. The status changes before GoOnDectivate, so replies see eDeactivating.
 		/// </summary>
-		protected override e_CQ_RESULT DeactivateEx()
+		public override e_CQ_RESULT DeactivateEx()
 		{	
 			e_CQ_RESULT																	eResult;
 
@@ -298,7 +298,7 @@ namespace ApiWinFormsBase
 		/// After a save the dialog deactivates. If deactivation cannot start, it closes directly.
 		/// After deleting the current record the dialog stays open.
 		/// </summary>
-		protected override void OnModifyCurrentRecord(e_CQ_RESULT eResult)
+		protected virtual void OnModifyCurrentRecord(e_CQ_RESULT eResult)
 		{
 			if (m_eLastRequest != e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord)
 			{
