@@ -113,5 +113,58 @@ namespace ApiWinFormsBase.Tests
             var noDevice = new BookmarkMenuStrip("<Bookmark><ShortLocalTime>1768032905</ShortLocalTime></Bookmark>", false, false);
             Assert.False(noDevice.Items.OfType<ToolStripMenuItem>().First(i => (string)i.Tag == "START_LIVE_TAG").Enabled);
         }
+
+        static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Opens a bookmark settings dialog on Site North as its host does and waits until it is active.</summary>
+        static void Open(CqwSettings dialog)
+        {
+            var id = new LorraVel.ManagedUtil.MQS_SiteIDBuffer();
+            id.pManagedBuffer = new byte[8];
+            id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
+            dialog.SetSiteRegularParameters((LorraVel.ManagedUtil.MQS_SiteType)1014, (LorraVel.ManagedUtil.MQS_SiteSubType)1, id, new LorraVel.ManagedUtil.MQS_IpAddressBuffer(), "Site North");
+            dialog.Show();
+            Assert.True(Host.Pump(() => Field<object>(dialog, "m_eStatus").ToString() == "eActivated"));
+        }
+
+        [Fact]
+        public void Database_maintenance_clears_backs_up_and_restores()
+        {
+            string sFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p006-bookmarks-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(sFolder);
+            var dialog = new CqwBookmarksDbMaintenance(Host.Recorder, new WinFormEx.VelverioAttributes());
+            Open(dialog);
+            e_CQ_RESULT eReply;
+            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.BackupDatabase(sFolder));
+            Assert.True(Host.Pump(() => System.IO.File.Exists(System.IO.Path.Combine(sFolder, "Bookmarks.xml"))));
+            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.ClearDatabase());
+            Assert.True(Host.Pump(() => Search("Bookmark", out eReply).Length == 0));
+            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.RestoreDatabase(sFolder));
+            Assert.True(Host.Pump(() => Search("Bookmark", out eReply).Length == 2));
+            Host.Click(Field<Control>(dialog, "m_btnClose"));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+            System.IO.Directory.Delete(sFolder, true);
+        }
+
+        [Fact]
+        public void Snapshot_settings_are_saved_into_the_bookmark_settings_on_ok()
+        {
+            var dialog = new CqwBookmarksSnapshots(Host.Recorder, new WinFormEx.VelverioAttributes());
+            Open(dialog);
+            Field<CheckBox>(dialog, "m_chkAddSnapshot").Checked = true;
+            Host.Click(Field<Control>(dialog, "m_btnOk"));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+            XmlDocument x = new XmlDocument();
+            x.LoadXml(QsSystem.BookmarkSettingsXml);
+            Assert.Equal("True", x.DocumentElement.SelectSingleNode("Snapshots/AddSnapshotToBookmark").InnerText);
+        }
     }
 }

@@ -214,3 +214,38 @@ namespace ApiWinFormsBase
 		}
 	}
 }
+
+namespace ApiWinFormsBase
+{
+	public partial class CqwBookmarkSettingsDialog
+	{
+		/// <summary>OK saves the changed settings (the dialog closes once they are saved) or, with no change, closes at once.</summary>
+		protected void OnButtonOk(object sender, EventArgs e)
+		{
+			if (IsDataModified())
+			{
+				e_CQ_RESULT eResult = SaveRecord();
+				if (eResult == e_CQ_RESULT.CQ_OK || eResult == e_CQ_RESULT.E_CQ_INVALID_PARAM)
+				{
+					return;
+				}
+			}
+			CloseDialog();
+		}
+
+		protected override void OnButtonCancel(object sender, EventArgs e)
+		{
+			DropModification();
+			CloseDialog();
+		}
+
+		/// <summary>Closes the dialog after its settings and database are closed, or at once when they are not open.</summary>
+		protected void CloseDialog()
+		{
+			if (DeactivateEx() != e_CQ_RESULT.CQ_OK)
+			{
+				Close();
+			}
+		}
+	}
+}

@@ -88,7 +88,7 @@ namespace ApiWinFormsBase
                     return;
                 }
                 // The wait box stays up until a reply handler calls StopWaitBox.
-                StartWaitBox (VelverioWaitBox.Kind.WaitBookmarkMaintenanceOperation);
+                StartWaitBox (VelverioWaitBox.Kind.WB_SETDATA);
             }//end starting activation checking
         }
 
