@@ -114,6 +114,15 @@ namespace ApiWinFormsBase.Tests
             Assert.False(noDevice.Items.OfType<ToolStripMenuItem>().First(i => (string)i.Tag == "START_LIVE_TAG").Enabled);
         }
 
+        /// <summary>The skin that the host hands to its dialogs: the buttons' font.</summary>
+        static WinFormEx.VelverioAttributes Attributes()
+        {
+            var hAttributes = new WinFormEx.VelverioAttributes();
+            hAttributes.m_pButtonProp.m_strFontName = "DejaVu Sans";
+            hAttributes.m_pButtonProp.m_nFontSize = 8;
+            return hAttributes;
+        }
+
         static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -140,7 +149,7 @@ namespace ApiWinFormsBase.Tests
         {
             string sFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p006-bookmarks-" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(sFolder);
-            var dialog = new CqwBookmarksDbMaintenance(Host.Recorder, new WinFormEx.VelverioAttributes());
+            var dialog = new CqwBookmarksDbMaintenance(Host.Recorder, Attributes());
             Open(dialog);
             e_CQ_RESULT eReply;
             Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.BackupDatabase(sFolder));
@@ -157,7 +166,7 @@ namespace ApiWinFormsBase.Tests
         [Fact]
         public void Snapshot_settings_are_saved_into_the_bookmark_settings_on_ok()
         {
-            var dialog = new CqwBookmarksSnapshots(Host.Recorder, new WinFormEx.VelverioAttributes());
+            var dialog = new CqwBookmarksSnapshots(Host.Recorder, Attributes());
             Open(dialog);
             Field<CheckBox>(dialog, "m_chkAddSnapshot").Checked = true;
             Host.Click(Field<Control>(dialog, "m_btnOk"));
@@ -165,6 +174,55 @@ namespace ApiWinFormsBase.Tests
             XmlDocument x = new XmlDocument();
             x.LoadXml(QsSystem.BookmarkSettingsXml);
             Assert.Equal("True", x.DocumentElement.SelectSingleNode("Snapshots/AddSnapshotToBookmark").InnerText);
+        }
+
+        /// <summary>Closes the message boxes that the dialog shows while the action runs, and returns how many there were.</summary>
+        static int DismissMessageBoxes(Form parent, Action action)
+        {
+            int nBoxes = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in parent.OwnedForms.Where(f => f is WinFormEx.VelverioMsgBox && f.Visible).ToList())
+                {
+                    nBoxes++;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            action();
+            Host.Pump(() => false, 300);
+            timer.Stop();
+            return nBoxes;
+        }
+
+        static void AddQuery(CqwBookmarkQueriesSetup dialog, string sName)
+        {
+            Host.Click(Field<Control>(dialog, "m_chkAdd"));
+            Field<TextBox>(dialog, "m_txtQueryName").Text = sName;
+            var input = new WinFormEx.VelverioInputControl(Attributes());
+            input.FieldName = "Text";
+            input.FieldValue = "gate";
+            Field<CqwBookmarkDialogDesigner>(dialog, "m_DialogDesigner").AddInputControl(input);
+        }
+
+        [Fact]
+        public void Saved_query_is_added_and_a_duplicate_name_is_refused()
+        {
+            var dialog = new CqwBookmarkQueriesSetup(Host.Recorder, Attributes());
+            Open(dialog);
+            AddQuery(dialog, "Gate events");
+            Assert.Equal(0, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnSave"))));
+            Assert.True(Host.Pump(() => QsSystem.BookmarkSettingsXml.Contains("QueryDialogName=\"Gate events\"")));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+
+            dialog = new CqwBookmarkQueriesSetup(Host.Recorder, Attributes());
+            Open(dialog);
+            Assert.Single(Field<ListView>(dialog, "m_QueriesList").Items.Cast<ListViewItem>());
+            AddQuery(dialog, "Gate events");
+            Assert.Equal(1, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnSave"))));
+            Assert.Single(Field<ListView>(dialog, "m_QueriesList").Items.Cast<ListViewItem>());
+            dialog.ForceCloseDialog();
         }
     }
 }

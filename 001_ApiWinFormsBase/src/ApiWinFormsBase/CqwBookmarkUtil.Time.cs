@@ -51,3 +51,38 @@ namespace ApiWinFormsBase {
     }
   }
 }
+
+namespace ApiWinFormsBase {
+
+  public partial class CqwBookmarkUtil {
+    /// <summary>The condition that an input control holds: the inverse of BookmarkConditionToInputControl.</summary>
+    public static BookmarkCondition InputControlToBookmarkCondition(WinFormEx.VelverioInputControl pInputControl)
+    {
+      BookmarkCondition pBookmarkCondition = new BookmarkCondition();
+      pBookmarkCondition.sFieldName = GetFieldDatabaseName(pInputControl.FieldName);
+      pBookmarkCondition.sValue = pInputControl.FieldValue;
+      switch (pInputControl.Operator) {
+        case WinFormEx.VelverioInputControl.OperatorType.eNotEquals:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.neq;
+          break;
+        case WinFormEx.VelverioInputControl.OperatorType.eContains:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.contains;
+          break;
+        case WinFormEx.VelverioInputControl.OperatorType.eSmallerThan:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.higherThan;
+          break;
+        case WinFormEx.VelverioInputControl.OperatorType.eBiggerThan:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.lowerThan;
+          break;
+        case WinFormEx.VelverioInputControl.OperatorType.eWithinRange:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.between;
+          pBookmarkCondition.sSecondValue = pInputControl.FieldSecondValue;
+          break;
+        default:
+          pBookmarkCondition.eOperator = e_BookmarkOperator.eq;
+          break;
+      }
+      return pBookmarkCondition;
+    }
+  }
+}
