@@ -169,3 +169,31 @@ internal static unsafe class CqxBookmarkDatabaseMembers
 			return (int)Module1.nut(p);
 	}
 }
+
+internal static unsafe partial class Module1
+{
+	/// <summary>The names of the fields that the database's bookmarks carry: OnReplyGetBookmarkCurrentFields with a BookmarkCurrentFields document (its text pointer first).</summary>
+	internal static e_CQ_RESULT CqxBookmarkDatabase_GetCurrentFields(CqxBookmarkDatabase* p)
+	{
+		return OnOpenDb(p, s =>
+		{
+			System.Collections.Generic.SortedSet<string> names = new System.Collections.Generic.SortedSet<string>();
+			foreach (System.Xml.XmlNode b in s.Db.Records.DocumentElement.ChildNodes)
+				foreach (System.Xml.XmlNode f in b.ChildNodes)
+					names.Add(f.Name);
+			System.Xml.XmlDocument x = new System.Xml.XmlDocument();
+			x.LoadXml("<BookmarkCurrentFields/>");
+			foreach (string n in names)
+			{
+				System.Xml.XmlElement e = x.CreateElement("Field");
+				e.InnerText = n;
+				x.DocumentElement.AppendChild(e);
+			}
+			sbyte** pInfo = (sbyte**)NativeArena.Alloc(sizeof(s_QS_MoreInfoGetBookmarkCurrentFields) < 8 ? 8 : sizeof(s_QS_MoreInfoGetBookmarkCurrentFields));
+			*pInfo = NativeArena.NewString(x.OuterXml);
+			s.Listener.OnReplyGetBookmarkCurrentFields(e_CQ_RESULT.eCQ_SUCCEED, (s_QS_MoreInfoGetBookmarkCurrentFields*)pInfo);
+			NativeArena.Free(*pInfo);
+			NativeArena.Free(pInfo);
+		});
+	}
+}

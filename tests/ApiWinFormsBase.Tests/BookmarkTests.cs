@@ -224,5 +224,28 @@ namespace ApiWinFormsBase.Tests
             Assert.Single(Field<ListView>(dialog, "m_QueriesList").Items.Cast<ListViewItem>());
             dialog.ForceCloseDialog();
         }
+
+        [Fact]
+        public void New_database_field_is_kept_and_an_empty_name_is_refused()
+        {
+            var existing = new System.Collections.Generic.List<BookmarkDbField> { new BookmarkDbField { sFieldName = "Text" } };
+            var dialog = new CqwNewBookmarkFieldInput(Host.Recorder, Attributes(), existing, null);
+            dialog.Show();
+            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.Activate((e_QS_SiteType)1014, Site(100)));
+            Assert.True(Host.Pump(() => Field<XmlDocument>(dialog, "m_xCurrentFieldsDocument") != null));
+            ComboBox name = Field<ComboBox>(dialog, "m_comboFieldName");
+            name.Text = "";
+            Assert.Equal(1, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk"))));
+            Assert.False(dialog.IsDisposed);
+            Assert.Null(dialog.DbField);
+
+            name.Text = "Camera Angle";
+            Field<RadioButton>(dialog, "m_radioNumeric").Checked = true;
+            Assert.Equal(0, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk"))));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.Equal("CameraAngle", dialog.DbField.sFieldName);
+            Assert.Equal(BookmarkDbFieldType.Numeric, dialog.DbField.eFieldType);
+        }
     }
 }

@@ -302,7 +302,7 @@ namespace ApiWinFormsBase
 				}
 				else
 				{
-					StartWaitBox(VelverioWaitBox.Kind.CQX_WAIT_BOX_NORMAL);
+					StartWaitBox(VelverioWaitBox.Kind.WB_SIMPLE);
 				}
 			}
 			else
