@@ -166,10 +166,22 @@ public unsafe class BookmarkSnapshot
 		XmlNode xDevice = xSnapshot.SelectSingleNode("QS_DeviceAddress");
 		if (xDevice != null && xDevice.InnerText.Length != 0)
 		{
-			SnapshotDevice = (s_QS_DeviceAddress*)Module1.@new((uint)sizeof(s_QS_DeviceAddress));
-			*SnapshotDevice = default(s_QS_DeviceAddress);
+			// The native snapshot device holds the address, then the device's name at byte 20 and
+			// the site's name at byte 276 (256 bytes each), which the displays read.
+			byte* p = (byte*)Module1.@new(532);
+			for (int i = 0; i < 532; i++)
+				p[i] = 0;
+			SnapshotDevice = (s_QS_DeviceAddress*)p;
 			Module1.StringToDeviceAddress(xDevice.InnerText, SnapshotDevice);
+			CopyName(BookmarkDbField.Text(xSnapshot, "DeviceName", ""), p + 20);
+			CopyName(BookmarkDbField.Text(xSnapshot, "SiteName", ""), p + 276);
 		}
+	}
+
+	private static void CopyName(string s, byte* p)
+	{
+		for (int i = 0; i < s.Length && i < 255; i++)
+			p[i] = (byte)s[i];
 	}
 
 	public void DestroyBookmarkSnapshot()

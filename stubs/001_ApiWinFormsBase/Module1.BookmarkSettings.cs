@@ -54,3 +54,36 @@ internal static unsafe partial class Module1
 		return e_CQ_RESULT.eCQ_SUCCEED;
 	}
 }
+
+internal static unsafe partial class Module1
+{
+	/// <summary>Asks for the alarm distribution settings (the mail server): OnReplyGetAlarmDistribution; the reply is the caller's (released with qna 5910).</summary>
+	internal static e_CQ_RESULT nnh(CqxSettings* p, bool bReadOnly)
+	{
+		SettingsState state = NativeObject.State<SettingsState>(p);
+		if (state == null || !state.Active)
+			return e_CQ_RESULT.eCQ_NOT_VALID;
+		QsSystem.Post(() =>
+		{
+			s_QS_MoreInfoGetAlarmDistribution* pInfo = (s_QS_MoreInfoGetAlarmDistribution*)NativeArena.Alloc(sizeof(s_QS_MoreInfoGetAlarmDistribution));
+			pInfo->pszSmtpServer = NativeArena.NewString(QsAlarmDistribution.SmtpServer);
+			pInfo->nSmtpPort = QsAlarmDistribution.SmtpPort;
+			pInfo->pszSender = NativeArena.NewString(QsAlarmDistribution.Sender);
+			state.Listener.OnReplyGetAlarmDistribution(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
+		});
+		return e_CQ_RESULT.eCQ_SUCCEED;
+	}
+
+	/// <summary>Releases a reply that the SDK handed over (5910: alarm distribution; the bookmark replies otherwise).</summary>
+	internal static void qna(CqRecorder* pRecorder, uint nMoreInfoType, void* pMoreInfo)
+	{
+		if (nMoreInfoType == 5910u)
+		{
+			NativeArena.Free(((s_QS_MoreInfoGetAlarmDistribution*)pMoreInfo)->pszSmtpServer);
+			NativeArena.Free(((s_QS_MoreInfoGetAlarmDistribution*)pMoreInfo)->pszSender);
+			NativeArena.Free(pMoreInfo);
+			return;
+		}
+		ReleaseBookmarkMoreInfo(nMoreInfoType, pMoreInfo);
+	}
+}

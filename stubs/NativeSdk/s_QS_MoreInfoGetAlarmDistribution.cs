@@ -4,4 +4,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoGetAlarmDistribution
 {
+    // The mail server that alarms and event reports are sent through, and the sender's address.
+    public sbyte* pszSmtpServer;
+    public int nSmtpPort;
+    public sbyte* pszSender;
 }
