@@ -247,5 +247,52 @@ namespace ApiWinFormsBase.Tests
             Assert.Equal("CameraAngle", dialog.DbField.sFieldName);
             Assert.Equal(BookmarkDbFieldType.Numeric, dialog.DbField.eFieldType);
         }
+
+        [Fact]
+        public void Events_report_is_mailed_through_the_alarm_distribution_mail_server()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int nPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string sOutDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p006-mail-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(sOutDir);
+            string sScript = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(BookmarkTests).Assembly.CodeBase).LocalPath), "smtp_server.py");
+            var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(System.IO.File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3",
+                string.Format("\"{0}\" --port {1} --outdir \"{2}\"", sScript, nPort, sOutDir)) { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                Assert.Equal("ready", server.StandardOutput.ReadLine());
+                Environment.SetEnvironmentVariable("NATIVESDK_SMTP_PORT", nPort.ToString());
+                string sBookmarks = "<Bookmarks><Bookmark><DeviceName>North gate</DeviceName><SiteName>Site North</SiteName><Text>Van at the gate</Text></Bookmark></Bookmarks>";
+                var report = new CqwSaveEventsReport(Host.Recorder, Attributes(), sBookmarks, new System.Collections.Generic.List<BookmarkDbField>());
+                var id = new LorraVel.ManagedUtil.MQS_SiteIDBuffer();
+                id.pManagedBuffer = new byte[8];
+                id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
+                report.SetSiteRegularParameters((LorraVel.ManagedUtil.MQS_SiteType)1014, (LorraVel.ManagedUtil.MQS_SiteSubType)1, id, new LorraVel.ManagedUtil.MQS_IpAddressBuffer(), "Site North");
+                report.Show();
+                Assert.True(Host.Pump(() => System.Reflection.Pointer.Unbox(Field<object>(report, "m_pMoreInfoGetAlarmDistribution")) != null));
+                Field<WinFormEx.VelverioTextEditor>(report, "m_TextEditor").AddText("Van at the gate, North gate");
+                Field<TextBox>(report, "m_txtTo").Text = "guard@site.example";
+                Field<TextBox>(report, "m_txtSubject").Text = "Events";
+                DismissMessageBoxes(report, () =>
+                {
+                    Host.Click(Field<Control>(report, "m_btnSendMail"));
+                    Assert.True(Host.Pump(() => System.IO.File.Exists(System.IO.Path.Combine(sOutDir, "1.eml")), 10000));
+                });
+                string sMail = System.IO.File.ReadAllText(System.IO.Path.Combine(sOutDir, "1.eml"));
+                Assert.StartsWith("guard@site.example", sMail);
+                Assert.Contains("Subject: Events", sMail);
+                Assert.Contains("Van at the gate, North gate", sMail);
+                report.ForceCloseDialog();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("NATIVESDK_SMTP_PORT", null);
+                if (!server.HasExited) server.Kill();
+                server.Dispose();
+                System.IO.Directory.Delete(sOutDir, true);
+            }
+        }
     }
 }
