@@ -36,22 +36,7 @@ public enum e_CQ_RESULT
     eCQ_PASSWORD_EXPIRED = 29,
     eCQ_MALFORMED_RESPONSE = 30,
     eCQ_HTTP_RESPONSE_USER_AUTH_ERROR = 31,
-    // The bookmark dialogs' spellings: success, a general failure, and the bookmark database's
-    // own failures (not activated, not reachable, no bookmark support, disconnected).
-    CQR_OK = 0,
-    CQ_OK = 0,
-    CQ_SUCCESS_RESULT = 0,
-    eCQ_SUCCESS = 0,
-    e_CQ_OK = 0,
-    e_CQ_SUCCESS = 0,
-    e_CQ_RESULT_Succeeded = 0,
-    CQ_ERROR_RESULT = 255,
-    CQ_FAIL = 255,
-    e_CQ_NOT_OK = 255,
-    CQ_NOT_ACTIVATED_RESULT = 6,
-    CQ_FAILURE_NOT_CONNECTED = 4,
-    e_CQ_RESULT_E_API_DISCONNECTED = 4,
-    e_CQ_RESULT_E_BOOKMARK_NOT_SUPPORTED = 1,
+    // The bookmark database's own failures: not accessible, and no result.
     CQ_FAILURE_DB_NOT_ACCESSIBLE = 32,
     e_CQ_RESULT_Null = 33,
 }

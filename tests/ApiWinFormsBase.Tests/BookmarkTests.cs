@@ -152,11 +152,11 @@ namespace ApiWinFormsBase.Tests
             var dialog = new CqwBookmarksDbMaintenance(Host.Recorder, Attributes());
             Open(dialog);
             e_CQ_RESULT eReply;
-            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.BackupDatabase(sFolder));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.BackupDatabase(sFolder));
             Assert.True(Host.Pump(() => System.IO.File.Exists(System.IO.Path.Combine(sFolder, "Bookmarks.xml"))));
-            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.ClearDatabase());
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.ClearDatabase());
             Assert.True(Host.Pump(() => Search("Bookmark", out eReply).Length == 0));
-            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.RestoreDatabase(sFolder));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.RestoreDatabase(sFolder));
             Assert.True(Host.Pump(() => Search("Bookmark", out eReply).Length == 2));
             Host.Click(Field<Control>(dialog, "m_btnClose"));
             Assert.True(Host.Pump(() => dialog.IsDisposed));
@@ -231,7 +231,7 @@ namespace ApiWinFormsBase.Tests
             var existing = new System.Collections.Generic.List<BookmarkDbField> { new BookmarkDbField { sFieldName = "Text" } };
             var dialog = new CqwNewBookmarkFieldInput(Host.Recorder, Attributes(), existing, null);
             dialog.Show();
-            Assert.Equal(e_CQ_RESULT.CQ_OK, dialog.Activate((e_QS_SiteType)1014, Site(100)));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.Activate((e_QS_SiteType)1014, Site(100)));
             Assert.True(Host.Pump(() => Field<XmlDocument>(dialog, "m_xCurrentFieldsDocument") != null));
             ComboBox name = Field<ComboBox>(dialog, "m_comboFieldName");
             name.Text = "";

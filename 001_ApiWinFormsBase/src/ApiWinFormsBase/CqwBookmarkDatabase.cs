@@ -45,10 +45,10 @@ namespace ApiWinFormsBase
 		{
 			if (!m_bActive || m_pCqxBookmarkDatabase == null || Module1.nug(m_pCqxBookmarkDatabase) != 0)
 			{
-				return e_CQ_RESULT.CQ_NOT_ACTIVATED_RESULT;
+				return e_CQ_RESULT.eCQ_NOT_VALID;
 			}
 			m_bActive = false;
-			return e_CQ_RESULT.CQ_SUCCESS_RESULT;
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
 		public virtual void OnActivateEx(e_CQ_RESULT eResult)
@@ -61,10 +61,10 @@ namespace ApiWinFormsBase
 
 		public virtual unsafe void OnReplyActivateBookmarkDatabase(e_CQ_RESULT eResult)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				eResult = Module1.CqxBookmarkDatabase_GetConfiguration(m_pCqxBookmarkDatabase);
-				m_bActive = eResult == e_CQ_RESULT.CQ_OK;
+				m_bActive = eResult == e_CQ_RESULT.eCQ_SUCCEED;
 				if (m_bActive)
 				{
 					return;
@@ -75,7 +75,7 @@ namespace ApiWinFormsBase
 
 		public virtual unsafe void OnReplyGetBookmarkDatabaseConfiguration(e_CQ_RESULT eResult, s_QS_MoreInfoGetBookmarkDatabaseConfiguration* pMoreInfo)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK && pMoreInfo != null)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
 			{
 				if (m_pMoreInfoGetBookmarkDatabaseConfiguration != null)
 				{

@@ -18,10 +18,10 @@ namespace ApiWinFormsBase
 			{
 				CreateControl();
 			}
-			m_eCheckResult = e_CQ_RESULT.e_CQ_RESULT_E_API_DISCONNECTED;
+			m_eCheckResult = e_CQ_RESULT.eCQ_UNAVAILABLE;
 			m_pCqxBookmarkDatabase = Module1.CqxBookmarkDatabase_Create(m_pRecorder, this);
 			e_CQ_RESULT eResult = Module1.CqxBookmarkDatabase_Activate(m_pCqxBookmarkDatabase, eSiteType, siteID.part1, siteID.part2);
-			if (eResult != e_CQ_RESULT.CQ_OK)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				Module1.lrl(m_pCqxBookmarkDatabase);
 				m_pCqxBookmarkDatabase = null;
@@ -32,9 +32,9 @@ namespace ApiWinFormsBase
 		/// <summary>Once open, the database is asked whether it is accessible; a refused opening ends the check.</summary>
 		private void OnPostActivate(e_CQ_RESULT eResult)
 		{
-			if (eResult != e_CQ_RESULT.CQ_OK || Module1.nut(m_pCqxBookmarkDatabase) != e_CQ_RESULT.CQ_OK)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED || Module1.nut(m_pCqxBookmarkDatabase) != e_CQ_RESULT.eCQ_SUCCEED)
 			{
-				m_eCheckResult = eResult != e_CQ_RESULT.CQ_OK ? eResult : e_CQ_RESULT.e_CQ_RESULT_E_API_DISCONNECTED;
+				m_eCheckResult = eResult != e_CQ_RESULT.eCQ_SUCCEED ? eResult : e_CQ_RESULT.eCQ_UNAVAILABLE;
 				RaiseReplyEvent();
 			}
 		}

@@ -31,7 +31,7 @@ public CqwBookmarkDatabaseChecked( CqRecorder* pRecorder )
 {
 	m_pRecorder = pRecorder;
 	// Until an accessibility reply arrives, the check result reads as disconnected.
-	m_eCheckResult = e_CQ_RESULT.e_CQ_RESULT_E_API_DISCONNECTED;
+	m_eCheckResult = e_CQ_RESULT.eCQ_UNAVAILABLE;
 	m_pCqxBookmarkDatabase = null;
 }
 
@@ -85,11 +85,11 @@ public virtual void OnReplyIsBookmarkDbAccessible( e_CQ_RESULT eResult,
 
 	// A failed call, a missing info block, or a zero first int in that block all count as the
 	// database not supporting bookmarks.
-	if( eResult != e_CQ_RESULT.e_CQ_RESULT_Succeeded ||
+	if( eResult != e_CQ_RESULT.eCQ_SUCCEED ||
 		pMoreInfoIsBookmarkDBAccessible == null ||
 		*( int * )pMoreInfoIsBookmarkDBAccessible == 0 )
 	{
-		eResult = e_CQ_RESULT.e_CQ_RESULT_E_BOOKMARK_NOT_SUPPORTED;
+		eResult = e_CQ_RESULT.eCQ_UNSUPPORTED;
 	}
 	args = new object [1];
 	args[0] = eResult;
@@ -157,7 +157,7 @@ private void OnPostIsDbAccessible( e_CQ_RESULT eResult )
 	// argument.
 	if( Module1.nug( m_pCqxBookmarkDatabase ) != 0 )
 	{
-		OnPostDeactivate( e_CQ_RESULT.e_CQ_RESULT_E_API_DISCONNECTED );
+		OnPostDeactivate( e_CQ_RESULT.eCQ_UNAVAILABLE );
 	}
 }
 

@@ -105,7 +105,7 @@ namespace ApiWinFormsBase
             Marshal.FreeHGlobal(pAnsi);
 			// Any failure from nnq is passed on as e_CQ_RESULT_Null, so OnSetRecord sees a failure
 			// no matter which error code nnq gave.
-			if( eSdkResult != e_CQ_RESULT.CQR_OK )
+			if( eSdkResult != e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				this.OnSetRecord( e_CQ_RESULT.e_CQ_RESULT_Null );
 			}
@@ -117,7 +117,7 @@ namespace ApiWinFormsBase
 	
 			// A reply counts as accessible only when the result is CQR_OK, the info block is
 			// present and n_Accessible is nonzero; every other case becomes e_CQ_RESULT_Null.
-			if(	eResult != e_CQ_RESULT.CQR_OK ||
+			if(	eResult != e_CQ_RESULT.eCQ_SUCCEED ||
 					pMoreInfo == null || pMoreInfo->n_Accessible == 0 )
 			{
 				eResult = e_CQ_RESULT.e_CQ_RESULT_Null;
@@ -354,16 +354,16 @@ namespace ApiWinFormsBase
         #region Protected Methods
 		protected override unsafe void OnActivateBookmarkSettingsDialog( e_CQ_RESULT eResult )
 		{
-			if( eResult != e_CQ_RESULT.CQR_OK )
+			if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				// When activation fails and deactivation fails as well, the form is closed
 				// directly so it does not stay open.
-				if( this.DeactivateEx() != e_CQ_RESULT.CQR_OK )
+				if( this.DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
 				{
 					this.Close();
 				}
 			}
-			else if( Module1.nut( this.m_pCqxBookmarkDatabase ) != e_CQ_RESULT.CQR_OK )
+			else if( Module1.nut( this.m_pCqxBookmarkDatabase ) != e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				WinFormEx.VelverioMsgBox.Show(	CqwStringTable.LoadString( "IDS_DB_NOT_ACCESSIBLE" ), 
 												CqwStringTable.LoadString( "IDS_EVENTS_DB_CONFIG" ),
@@ -372,7 +372,7 @@ namespace ApiWinFormsBase
 														this );
 				// The database was reported inaccessible after the user saw the warning; the
 				// dialog deactivates, or closes if deactivation fails.
-				if( this.DeactivateEx() != e_CQ_RESULT.CQR_OK )
+				if( this.DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
 				{
 					this.Close();
 				}
@@ -393,7 +393,7 @@ namespace ApiWinFormsBase
 		protected override unsafe e_CQ_RESULT RequestSetRecord( Boolean bPreviousRecord, e_QS_SetRequest eSetRequest )
 		{
 			sbyte* pConfigXml;
-			e_CQ_RESULT eResult = e_CQ_RESULT.CQR_OK;
+			e_CQ_RESULT eResult = e_CQ_RESULT.eCQ_SUCCEED;
 			String sConfigXml = null;
 
 			// Stored before any early return so that OnReplySetBookmarkDatabaseConfiguration can
@@ -441,9 +441,9 @@ namespace ApiWinFormsBase
 			}
 			else
 			{
-				this.OnReplySetBookmarkDatabaseConfiguration( e_CQ_RESULT.CQR_OK );
+				this.OnReplySetBookmarkDatabaseConfiguration( e_CQ_RESULT.eCQ_SUCCEED );
 			}
-			return e_CQ_RESULT.CQR_OK;
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
 		protected override void OnButtonCancel(Object sender, System.EventArgs e)

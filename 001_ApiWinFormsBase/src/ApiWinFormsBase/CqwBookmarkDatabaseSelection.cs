@@ -30,7 +30,7 @@ public partial class CqwBookmarkDatabaseSelection : CqwBookmarkSettingsDialog
 		VelverioMsgBox.DestroyMsgBox( this );
 		// A Succeeded result means the deactivation finished at once; any other result means a
 		// reply will arrive later and the tree is terminated then.
-		if( DeactivateEx() == e_CQ_RESULT.e_CQ_RESULT_Succeeded )
+		if( DeactivateEx() == e_CQ_RESULT.eCQ_SUCCEED )
 		{
 			// When Terminate returns true, tree shutdown is asynchronous and the wait box shows
 			// until OnSiteTreeTerminated closes the form; when it returns false, the form closes
@@ -48,9 +48,9 @@ public partial class CqwBookmarkDatabaseSelection : CqwBookmarkSettingsDialog
 	protected override void OnActivateBookmarkSettingsDialog( e_CQ_RESULT eResult )
 	{
 		// On a failed activation the dialog shuts itself down instead of loading data.
-		if( eResult != e_CQ_RESULT.e_CQ_RESULT_Succeeded )
+		if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
 		{
-			if( DeactivateEx() != e_CQ_RESULT.e_CQ_RESULT_Succeeded )
+			if( DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				// event DeactivateEx has been generated -> waiting for a reply
 				return; 
@@ -120,13 +120,13 @@ public partial class CqwBookmarkDatabaseSelection : CqwBookmarkSettingsDialog
 		sTitle = CqwStringTable.LoadString( "IDS_EVENTS_DB_SELECTION" );
 		switch( eResult )
 		{
-		case e_CQ_RESULT.e_CQ_RESULT_E_BOOKMARK_NOT_SUPPORTED:
+		case e_CQ_RESULT.eCQ_UNSUPPORTED:
 			VelverioMsgBox.Show(
 				CqwStringTable.LoadString( "IDS_SELECTED_DB_DOESNT_SUPPORT_BOOKMARKS" ),
 				sTitle,
 				MessageBoxButtons.OK, MessageBoxIcon.Warning, this );
 			break;
-		case e_CQ_RESULT.e_CQ_RESULT_E_API_DISCONNECTED:
+		case e_CQ_RESULT.eCQ_UNAVAILABLE:
 			VelverioMsgBox.Show(
 				CqwStringTable.LoadString( "IDS_SELECTED_DB_OFFLINE" ),
 				sTitle,
@@ -135,15 +135,15 @@ public partial class CqwBookmarkDatabaseSelection : CqwBookmarkSettingsDialog
 		}
 		// The save only runs when the check was started by a save request; the flag is cleared
 		// first so a later check reply cannot save a second time.
-		if( eResult == e_CQ_RESULT.e_CQ_RESULT_Succeeded && m_bOnCheckReplySave )
+		if( eResult == e_CQ_RESULT.eCQ_SUCCEED && m_bOnCheckReplySave )
 		{
 			m_bOnCheckReplySave = false;
 			// event ModifyCurrentRecord generated or not ...
-			if( ModifyCurrentRecord( false ) == e_CQ_RESULT.e_CQ_RESULT_Succeeded )
+			if( ModifyCurrentRecord( false ) == e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				// event DeactivateBookmarkDatabase generated 
 				// or not ... end of the process
-				if( DeactivateEx() != e_CQ_RESULT.e_CQ_RESULT_Succeeded )
+				if( DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
 				{
 					// event DeactivateEx has been generated -> waiting for a reply
 					return; 

@@ -51,9 +51,9 @@ namespace ApiWinFormsBase
         /// </summary>
         protected override unsafe void OnActivateBookmarkSettingsDialog(e_CQ_RESULT eResult)
         {
-            if (eResult != e_CQ_RESULT.eCQ_SUCCESS)
+            if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
             {
-                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCESS)
+                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
                 {
                     this.Close();
                 }
@@ -70,7 +70,7 @@ namespace ApiWinFormsBase
                 VelverioMsgBox.Show(CqwStringTable.LoadString("IDS_NO_DB_FIELDS_FOR_TRIGGERS"),
                     CqwStringTable.LoadString("IDS_ALARM_MACRO_TRIGGERS"),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
-                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCESS)
+                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
                 {
                     this.Close();
                 }

@@ -85,7 +85,7 @@ namespace ApiWinFormsBase
 		private void SaveDeletion()
 		{
 			DataHasBeenModified(false);
-			if (SaveRecord() == e_CQ_RESULT.CQ_OK)
+			if (SaveRecord() == e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				m_eLastRequest = e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord;
 			}

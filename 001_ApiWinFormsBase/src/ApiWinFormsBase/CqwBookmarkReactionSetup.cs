@@ -108,9 +108,9 @@ namespace ApiWinFormsBase {
 	protected override void OnActivateBookmarkSettingsDialog(e_CQ_RESULT eResult) {
 
 		// if main window is closing, discard data and return
-		if (e_CQ_RESULT.CQ_OK != eResult) {
+		if (e_CQ_RESULT.eCQ_SUCCEED != eResult) {
 			// Closes the window only when deactivating does not succeed.
-			if (e_CQ_RESULT.CQ_OK != this.DeactivateEx()) 
+			if (e_CQ_RESULT.eCQ_SUCCEED != this.DeactivateEx()) 
                 Close();
 			return;
 		}

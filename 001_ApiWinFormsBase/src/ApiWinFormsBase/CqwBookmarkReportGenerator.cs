@@ -215,7 +215,7 @@ namespace ApiWinFormsBase
         {
             // Database fields are applied to the designer only on success. The activation event is
             // raised either way, possibly with null info.
-            if ( eResult == e_CQ_RESULT.CQ_OK )
+            if ( eResult == e_CQ_RESULT.eCQ_SUCCEED )
             {
                 m_DialogDesigner.SetDbFields( m_ListDbFields );
             }

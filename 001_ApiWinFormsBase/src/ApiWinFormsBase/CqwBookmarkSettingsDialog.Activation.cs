@@ -21,7 +21,7 @@ namespace ApiWinFormsBase
 			m_eStatus = Status.eActivating;
 			m_eActivationState = ActivationState.eActivateSettings;
 			e_CQ_RESULT eResult = ActivateEx();
-			if (eResult != e_CQ_RESULT.CQ_OK)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				OnActivationStep(eResult);
 			}
@@ -29,7 +29,7 @@ namespace ApiWinFormsBase
 
 		protected override void OnActivateEx(e_CQ_RESULT eResult)
 		{
-			if (eResult != e_CQ_RESULT.CQ_OK)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				OnActivationStep(eResult);
 			}
@@ -37,7 +37,7 @@ namespace ApiWinFormsBase
 
 		public override unsafe void OnReplyGetBookmarkSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetBookmarkSettings* pMoreInfo)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK && pMoreInfo != null)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
 			{
 				if (m_pMoreInfoGetBookmarkSettings != null)
 				{
@@ -50,7 +50,7 @@ namespace ApiWinFormsBase
 
 		private unsafe void OnPostGetBookmarkSettings(e_CQ_RESULT eResult)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				m_xDocument = new XmlDocument();
 				m_xDocument.LoadXml(m_pMoreInfoGetBookmarkSettings == null || m_pMoreInfoGetBookmarkSettings->pszXml == null
@@ -70,7 +70,7 @@ namespace ApiWinFormsBase
 			{
 				return;
 			}
-			if (eResult == e_CQ_RESULT.CQ_OK)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				switch (m_eActivationState)
 				{
@@ -89,7 +89,7 @@ namespace ApiWinFormsBase
 						return;
 				}
 				// A request that started is answered through its reply; the step waits for it.
-				if (eResult == e_CQ_RESULT.CQ_OK)
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
 				{
 					return;
 				}
@@ -135,7 +135,7 @@ namespace ApiWinFormsBase
 
 		public unsafe void OnReplyGetBookmarkDatabaseConfiguration(e_CQ_RESULT A_0, s_QS_MoreInfoGetBookmarkDatabaseConfiguration* A_1)
 		{
-			if (A_0 == e_CQ_RESULT.CQ_OK && A_1 != null)
+			if (A_0 == e_CQ_RESULT.eCQ_SUCCEED && A_1 != null)
 			{
 				if (m_pMoreInfoGetBookmarkDatabaseConfiguration != null)
 				{
@@ -163,7 +163,7 @@ namespace ApiWinFormsBase
 			switch (m_eDeactivationState)
 			{
 				case DeactivationState.eDeactivateSettings:
-					if (base.DeactivateEx() == e_CQ_RESULT.CQ_OK)
+					if (base.DeactivateEx() == e_CQ_RESULT.eCQ_SUCCEED)
 					{
 						return true;
 					}
@@ -210,7 +210,7 @@ namespace ApiWinFormsBase
 
 		protected override void OnModifyCurrentRecord()
 		{
-			OnModifyCurrentRecord(e_CQ_RESULT.CQ_OK);
+			OnModifyCurrentRecord(e_CQ_RESULT.eCQ_SUCCEED);
 		}
 	}
 }
@@ -225,7 +225,7 @@ namespace ApiWinFormsBase
 			if (IsDataModified())
 			{
 				e_CQ_RESULT eResult = SaveRecord();
-				if (eResult == e_CQ_RESULT.CQ_OK || eResult == e_CQ_RESULT.E_CQ_INVALID_PARAM)
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED || eResult == e_CQ_RESULT.E_CQ_INVALID_PARAM)
 				{
 					return;
 				}
@@ -242,7 +242,7 @@ namespace ApiWinFormsBase
 		/// <summary>Closes the dialog after its settings and database are closed, or at once when they are not open.</summary>
 		protected void CloseDialog()
 		{
-			if (DeactivateEx() != e_CQ_RESULT.CQ_OK)
+			if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				Close();
 			}

@@ -211,7 +211,7 @@ namespace ApiWinFormsBase
 
 			VelverioMsgBox.DestroyMsgBox(this);
 			
-			if (DeactivateEx() == e_CQ_RESULT.CQ_SUCCESS_RESULT)
+			if (DeactivateEx() == e_CQ_RESULT.eCQ_SUCCEED)
 			{				
 				return;
 			}
@@ -233,8 +233,8 @@ namespace ApiWinFormsBase
 		/// </summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
-			OnGetList(e_CQ_RESULT.CQ_SUCCESS_RESULT);
-			return e_CQ_RESULT.CQ_SUCCESS_RESULT;
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
 		protected override unsafe e_CQ_RESULT RequestGetRecord(Boolean bReadOnly)
@@ -281,17 +281,17 @@ namespace ApiWinFormsBase
 
 			if (m_eStatus != Status.eActivated)
 			{			    
-				return e_CQ_RESULT.CQ_NOT_ACTIVATED_RESULT;
+				return e_CQ_RESULT.eCQ_NOT_VALID;
 			}
 
 			m_eStatus = Status.eDeactivating;			
 			m_eDeactivationState = DeactivationState.eDeactivateSettings;						
 			if (GoOnDectivate() == false) 
 			{				
-				return e_CQ_RESULT.CQ_ERROR_RESULT;
+				return e_CQ_RESULT.eCQ_ERROR;
 			}
 
-			return e_CQ_RESULT.CQ_SUCCESS_RESULT;
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}			
 
 		/// <summary>
@@ -302,7 +302,7 @@ namespace ApiWinFormsBase
 		{
 			if (m_eLastRequest != e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord)
 			{
-				if (DeactivateEx() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+				if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED) 
 				{ 
 					Close();
 				}

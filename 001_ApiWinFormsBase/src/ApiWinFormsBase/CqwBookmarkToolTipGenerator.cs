@@ -184,7 +184,7 @@ namespace ApiWinFormsBase
 
 			// do not try to display the window if we got an unsuccessful result or the
 			// bookmark DB is empty
-			if( eResult != e_CQ_RESULT.e_CQ_SUCCESS )
+			if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
 			{
 				Deactivate();
 				return;

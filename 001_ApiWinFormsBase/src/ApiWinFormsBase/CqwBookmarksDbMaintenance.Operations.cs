@@ -19,7 +19,7 @@ namespace ApiWinFormsBase
 		private void OnPostIsBookmarkDbAccessible(e_CQ_RESULT eResult, IntPtr ptrAccessible)
 		{
 			StopWaitBox();
-			if (eResult != e_CQ_RESULT.CQ_OK || ptrAccessible == IntPtr.Zero)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED || ptrAccessible == IntPtr.Zero)
 			{
 				VelverioMsgBox.Show(CqwStringTable.LoadString("IDS_DB_NOT_ACCESSIBLE"), CqwStringTable.LoadString("IDS_BOOKMARKS_DB_MAINTENANCE"),
 					MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
@@ -35,7 +35,7 @@ namespace ApiWinFormsBase
 		private void OnPostClearBookmarksDb(e_CQ_RESULT eResult)
 		{
 			StopWaitBox();
-			if (eResult != e_CQ_RESULT.CQ_OK)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				VelverioMsgBox.Show(CqwStringTable.LoadString("IDS_FAILED_CLEAR_BOOKMARKS_DB"), CqwStringTable.LoadString("IDS_BOOKMARKS_DB_MAINTENANCE"),
 					MessageBoxButtons.OK, MessageBoxIcon.Error, this);
@@ -109,7 +109,7 @@ namespace ApiWinFormsBase
 
 		private e_CQ_RESULT StartOperation(e_CQ_RESULT eResult)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
 			{
 				StartWaitBox(VelverioWaitBox.Kind.WB_SETDATA);
 			}

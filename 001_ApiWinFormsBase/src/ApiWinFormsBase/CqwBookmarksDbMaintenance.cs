@@ -63,12 +63,12 @@ namespace ApiWinFormsBase
 
         protected override unsafe void OnActivateBookmarkSettingsDialog(e_CQ_RESULT eResult)
         {
-            if (eResult != e_CQ_RESULT.CQ_OK)
+            if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
             {
                 // An activation failure first tries to deactivate; the form is closed here only
                 // when deactivation also fails, since a successful deactivation closes it through
                 // OnDeactivateBookmarkSettingsDialog.
-                if (DeactivateEx() != e_CQ_RESULT.CQ_OK )
+                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
                 {
                     Close ();
                 }
@@ -218,7 +218,7 @@ namespace ApiWinFormsBase
         {
             // Once the configuration reply arrives the dialog deactivates; the result is ignored,
             // and the form is closed directly only when deactivation fails.
-            if (DeactivateEx() != e_CQ_RESULT.CQ_OK )
+            if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
             {
                 Close ();
             }
@@ -228,7 +228,7 @@ namespace ApiWinFormsBase
         {
             // The wait box is stopped on every reply, so it does not stay up after a failure.
             StopWaitBox();
-            if( eResult != e_CQ_RESULT.CQ_OK )
+            if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
             {
                 VelverioMsgBox.Show ( CqwStringTable.LoadString( "IDS_FAILED_BACKUP_BOOKMARKS_DB" ) ,
                             CqwStringTable.LoadString( "IDS_BOOKMARKS_DB_MAINTENANCE" ) ,
@@ -242,7 +242,7 @@ namespace ApiWinFormsBase
         {
             StopWaitBox();
     
-            if( eResult != e_CQ_RESULT.CQ_OK )
+            if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
             {
             
                 VelverioMsgBox.Show ( CqwStringTable.LoadString( "IDS_FAILED_RESTORE_BOOKMARKS_DB" ) ,

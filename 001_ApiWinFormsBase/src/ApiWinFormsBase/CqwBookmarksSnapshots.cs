@@ -42,9 +42,9 @@ namespace ApiWinFormsBase
         #region Protected Declarations
         protected override void OnActivateBookmarkSettingsDialog(e_CQ_RESULT eResult)
         {
-            if (eResult != e_CQ_RESULT.CQ_OK)
+            if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
             {
-                if (DeactivateEx() != e_CQ_RESULT.CQ_OK )
+                if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED )
                 {
                     Close ();
                 }

@@ -765,8 +765,8 @@ namespace ApiWinFormsBase
                 m_pCqxSettings = null;
             }
             // A failed Deactivate is reported through OnDeactivateEx as e_CQ_NOT_OK.
-            if (Deactivate() != e_CQ_RESULT.e_CQ_OK)
-                OnDeactivateEx(e_CQ_RESULT.e_CQ_NOT_OK);
+            if (Deactivate() != e_CQ_RESULT.eCQ_SUCCEED)
+                OnDeactivateEx(e_CQ_RESULT.eCQ_ERROR);
         }
 
         private void InitializeComponent()

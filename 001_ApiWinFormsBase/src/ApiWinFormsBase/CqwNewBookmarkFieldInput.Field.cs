@@ -27,9 +27,9 @@ namespace ApiWinFormsBase
 		/// <summary>Once the database is open, the names of the fields that its bookmarks carry are asked for.</summary>
 		public override unsafe void OnActivateEx(e_CQ_RESULT eResult)
 		{
-			if (eResult != e_CQ_RESULT.CQ_SUCCESS_RESULT || Module1.CqxBookmarkDatabase_GetCurrentFields(m_pCqxBookmarkDatabase) != e_CQ_RESULT.CQ_SUCCESS_RESULT)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED || Module1.CqxBookmarkDatabase_GetCurrentFields(m_pCqxBookmarkDatabase) != e_CQ_RESULT.eCQ_SUCCEED)
 			{
-				OnPostGetCurrentBookmarkFields(eResult != e_CQ_RESULT.CQ_SUCCESS_RESULT ? eResult : e_CQ_RESULT.CQ_ERROR_RESULT);
+				OnPostGetCurrentBookmarkFields(eResult != e_CQ_RESULT.eCQ_SUCCEED ? eResult : e_CQ_RESULT.eCQ_ERROR);
 			}
 		}
 

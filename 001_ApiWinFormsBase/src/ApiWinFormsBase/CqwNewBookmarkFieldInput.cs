@@ -292,11 +292,11 @@ namespace ApiWinFormsBase
 
 			StopWaitBox();
 			
-			if (eResult != e_CQ_RESULT.CQ_SUCCESS_RESULT)
+			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 			{ 
 				// On failure the dialog deactivates. The wait box stays up until deactivation
 				// completes. If deactivation cannot start, the form closes at once.
-				if (Deactivate() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+				if (Deactivate() != e_CQ_RESULT.eCQ_SUCCEED) 
 				{ 
 					Close();
 				}
@@ -398,9 +398,9 @@ namespace ApiWinFormsBase
 			
 			m_dlgResult = DialogResult.OK;
 
-			if (Deactivate() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+			if (Deactivate() != e_CQ_RESULT.eCQ_SUCCEED) 
 			{
-				OnDeactivateEx(e_CQ_RESULT.CQ_ERROR_RESULT); 
+				OnDeactivateEx(e_CQ_RESULT.eCQ_ERROR); 
 			}	
 		}
 
@@ -422,9 +422,9 @@ namespace ApiWinFormsBase
 				{
 					m_dlgResult = DialogResult.Cancel;
 
-					if (Deactivate() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+					if (Deactivate() != e_CQ_RESULT.eCQ_SUCCEED) 
 					{
-						OnDeactivateEx(e_CQ_RESULT.CQ_ERROR_RESULT); 
+						OnDeactivateEx(e_CQ_RESULT.eCQ_ERROR); 
 					}	
 					return;
 				}
@@ -443,9 +443,9 @@ namespace ApiWinFormsBase
 				m_dlgResult = DialogResult.Cancel;
 			}
 
-			if (Deactivate() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+			if (Deactivate() != e_CQ_RESULT.eCQ_SUCCEED) 
 			{
-				OnDeactivateEx(e_CQ_RESULT.CQ_ERROR_RESULT); 
+				OnDeactivateEx(e_CQ_RESULT.eCQ_ERROR); 
 			}				
 		}
 

@@ -47,7 +47,7 @@ namespace ApiWinFormsBase
 
 		public override void OnReplyGetAlarmDistribution(e_CQ_RESULT eResult, s_QS_MoreInfoGetAlarmDistribution* pMoreInfo)
 		{
-			if (eResult == e_CQ_RESULT.CQ_OK && pMoreInfo != null)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
 			{
 				if (m_pMoreInfoGetAlarmDistribution != null)
 				{
@@ -76,12 +76,12 @@ namespace ApiWinFormsBase
 			}
 			catch (FormatException)
 			{
-				OnSendMail(e_CQ_RESULT.CQ_FAIL);
+				OnSendMail(e_CQ_RESULT.eCQ_ERROR);
 				return;
 			}
 			if (message.To.Count + message.CC.Count + message.Bcc.Count == 0)
 			{
-				OnSendMail(e_CQ_RESULT.CQ_FAIL);
+				OnSendMail(e_CQ_RESULT.eCQ_ERROR);
 				return;
 			}
 			message.Subject = m_txtSubject.Text;

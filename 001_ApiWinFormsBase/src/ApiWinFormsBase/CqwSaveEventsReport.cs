@@ -79,8 +79,8 @@ namespace ApiWinFormsBase
         /// </summary>
         protected override e_CQ_RESULT RequestGetList()
         {
-            OnGetList(e_CQ_RESULT.CQ_OK);
-            return e_CQ_RESULT.CQ_OK;
+            OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
+            return e_CQ_RESULT.eCQ_SUCCEED;
         }
 
         protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
@@ -96,8 +96,8 @@ namespace ApiWinFormsBase
         {
             // do nothing
             // we do not present any browsing capablities in this panel
-            OnSetRecord(e_CQ_RESULT.CQ_OK);
-            return e_CQ_RESULT.CQ_OK;
+            OnSetRecord(e_CQ_RESULT.eCQ_SUCCEED);
+            return e_CQ_RESULT.eCQ_SUCCEED;
         }
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace ApiWinFormsBase
         {
             // A failed activation is reported through the same callback path a completed
             // activation would use.
-            if (ActivateEx() != e_CQ_RESULT.CQ_OK)
+            if (ActivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
             {
-                OnActivateEx(e_CQ_RESULT.CQ_FAIL);
+                OnActivateEx(e_CQ_RESULT.eCQ_ERROR);
             }
         }
 
@@ -301,7 +301,7 @@ namespace ApiWinFormsBase
         {
             // When deactivation cannot start, the dialog is closed directly so the Close button
             // still works.
-            if (DeactivateEx() != e_CQ_RESULT.CQ_OK)
+            if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
             {
                 Close();
             }
@@ -352,10 +352,10 @@ namespace ApiWinFormsBase
         private void OnMailSent(object sender, AsyncCompletedEventArgs e)
         {
             object[] oArgs = null;
-            e_CQ_RESULT eResult = e_CQ_RESULT.CQ_OK;
+            e_CQ_RESULT eResult = e_CQ_RESULT.eCQ_SUCCEED;
             if (e.Error != null)
             {
-                eResult = e_CQ_RESULT.CQ_FAIL;
+                eResult = e_CQ_RESULT.eCQ_ERROR;
             }
             oArgs = new object[]{(int)eResult};
             BeginInvoke(new ResultDelegate(OnSendMail), oArgs);
@@ -368,7 +368,7 @@ namespace ApiWinFormsBase
         private void OnSendMail(e_CQ_RESULT eResult)
         {
             StopWaitBox();
-            if (eResult != e_CQ_RESULT.CQ_OK)
+            if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
             {
                 VelverioMsgBox.Show(CqwStringTable.LoadString("IDS_FAILED_SEND_MAIL"), CqwStringTable.LoadString("IDS_SAVE_EVENTS_REPORT"), MessageBoxButtons.OK, MessageBoxIcon.Error, this);
             }

@@ -664,7 +664,7 @@ namespace ApiWinFormsBase
 				}
 				else
 				{
-					raise_Activated(e_CQ_RESULT.CQ_FAILURE_NOT_CONNECTED, null);
+					raise_Activated(e_CQ_RESULT.eCQ_UNAVAILABLE, null);
 				}
 			}
 		}
