@@ -197,3 +197,12 @@ internal static unsafe partial class Module1
 		});
 	}
 }
+
+internal static unsafe partial class Module1
+{
+	/// <summary>Replaces the fields of the bookmark with the id by those of the bookmark XML: OnReplyModifyBookmarks (eCQ_NOT_FOUND for an unknown id).</summary>
+	internal static e_CQ_RESULT CqxBookmarkDatabase_ModifyBookmark(CqxBookmarkDatabase* p, string sId, string sBookmarkXml)
+	{
+		return OnOpenDb(p, s => s.Listener.OnReplyModifyBookmarks(s.Db.Modify(sId, sBookmarkXml) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_FOUND));
+	}
+}

@@ -120,6 +120,30 @@ public sealed class QsBookmarkDatabase
         }
     }
 
+    /// <summary>Sets the given bookmark's fields on the bookmark with the id (its id stays); false when no bookmark has the id.</summary>
+    public bool Modify(string id, string bookmarkXml)
+    {
+        lock (this)
+        {
+            XmlNode old = null;
+            foreach (XmlNode b in Records.DocumentElement.SelectNodes("Bookmark"))
+                if (b.SelectSingleNode("id") != null && b.SelectSingleNode("id").InnerText == id)
+                    old = b;
+            if (old == null) return false;
+            XmlDocument d = new XmlDocument();
+            try { d.LoadXml(bookmarkXml); }
+            catch (XmlException) { return false; }
+            foreach (XmlNode f in d.DocumentElement.ChildNodes)
+            {
+                if (f.NodeType != XmlNodeType.Element || f.Name == "id") continue;
+                XmlNode mine = old.SelectSingleNode(f.Name);
+                if (mine == null) old.AppendChild(Records.ImportNode(f, true));
+                else mine.InnerXml = f.InnerXml;
+            }
+            return true;
+        }
+    }
+
     public void Clear()
     {
         lock (this) Records.LoadXml("<Bookmarks/>");

@@ -294,5 +294,23 @@ namespace ApiWinFormsBase.Tests
                 System.IO.Directory.Delete(sOutDir, true);
             }
         }
+
+        [Fact]
+        public void Edited_bookmark_field_is_written_back_to_the_database()
+        {
+            string sItem = CqwBookmarkUtil.CreateBookmarkItem("1", "<Bookmark><id>1</id><DeviceName>North gate</DeviceName><Text>Van at the gate</Text></Bookmark>");
+            var dialog = new CqwEditBookmark(Host.Recorder, Attributes(), sItem);
+            dialog.Show();
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.Activate((e_QS_SiteType)1014, Site(100)));
+            WinFormEx.VelverioUserControl panel = Field<WinFormEx.VelverioUserControl>(dialog, "m_ControlsPanel");
+            Assert.True(Host.Pump(() => panel.Controls.OfType<WinFormEx.VelverioInputControl>().Any()));
+            panel.Controls.OfType<WinFormEx.VelverioInputControl>().First(c => c.FieldName == "Operator").FieldValue = "Ann";
+            DismissMessageBoxes(dialog, () =>
+            {
+                Host.Click(Field<Control>(dialog, "m_btnOk"));
+                e_CQ_RESULT eReply;
+                Assert.True(Host.Pump(() => Search("Bookmark[Operator='Ann']", out eReply).SequenceEqual(new[] { "Van at the gate" })));
+            });
+        }
     }
 }

@@ -253,17 +253,18 @@ namespace ApiWinFormsBase
 				}
 
 				// Create control and set add it to the controls panel
-				pControl = new VelverioInputControl( m_hAttributes, CqwBookmarkUtil.GetFieldDisplayName( pCurField.sFieldName ) );
+				pControl = new VelverioInputControl( m_hAttributes );
+				pControl.FieldName = CqwBookmarkUtil.GetFieldDisplayName( pCurField.sFieldName );
 
 				// Set correct input control
 				pControl.ShowOperator = false;
 				if( pCurField.eFieldType == BookmarkDbFieldType.BOOKMARK_TYPE_NUMERIC )
 				{
-					pControl.AllowedInput = VelverioInputControl.InputType.InputTypeNumric;
+					pControl.AllowedInput = VelverioInputControl.InputType.eNumeric;
 				}
 				else
 				{
-					pControl.AllowedInput = VelverioInputControl.InputType.InputTypeText;
+					pControl.AllowedInput = VelverioInputControl.InputType.eAll;
 				}
 
 				// Set bookmark field value
