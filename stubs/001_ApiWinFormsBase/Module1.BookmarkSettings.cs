@@ -87,3 +87,12 @@ internal static unsafe partial class Module1
 		ReleaseBookmarkMoreInfo(nMoreInfoType, pMoreInfo);
 	}
 }
+
+internal static unsafe partial class Module1
+{
+	/// <summary>Deletes a settings object that the search control created.</summary>
+	internal static void lqk(CqxSettings* p)
+	{
+		DeleteSettings(p);
+	}
+}

@@ -312,5 +312,36 @@ namespace ApiWinFormsBase.Tests
                 Assert.True(Host.Pump(() => Search("Bookmark[Operator='Ann']", out eReply).SequenceEqual(new[] { "Van at the gate" })));
             });
         }
+
+        [Fact]
+        public void Search_control_turns_the_time_range_into_a_query_that_finds_the_bookmarks()
+        {
+            Form form = Host.NewForm();
+            var search = new CqwSearchBookmark(Host.Recorder, Attributes());
+            form.Controls.Add(search);
+            e_CQ_RESULT? eActivated = null;
+            search.Activated += (r, p) => eActivated = r;
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, search.Activate((e_QS_SiteType)1014, Site(100)));
+            Assert.True(Host.Pump(() => eActivated != null));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, eActivated);
+            Field<RadioButton>(search, "m_RadioStartTime").Checked = true;
+            Field<DateTimePicker>(search, "m_PickerStartDate").Value = new DateTime(2026, 1, 10);
+            Field<DateTimePicker>(search, "m_PickerStartTime").Value = new DateTime(2026, 1, 10, 8, 0, 0);
+            Field<RadioButton>(search, "m_RadioEndTime").Checked = true;
+            Field<DateTimePicker>(search, "m_PickerEndDate").Value = new DateTime(2026, 1, 10);
+            Field<DateTimePicker>(search, "m_PickerEndTime").Value = new DateTime(2026, 1, 10, 9, 0, 0);
+            bool bNewQuery = false;
+            search.OnNewQuery += (o, p) => bNewQuery = true;
+            Host.Click(Field<Control>(search, "m_btnSearch"));
+            Assert.True(bNewQuery);
+            e_CQ_RESULT eReply;
+            Assert.Equal(new[] { "Van at the gate" }, Search(search.Query, out eReply));
+
+            e_CQ_RESULT? eDeactivated = null;
+            search.Deactivated += (r, p) => eDeactivated = r;
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, search.Deactivate());
+            Assert.True(Host.Pump(() => eDeactivated != null));
+            form.Dispose();
+        }
     }
 }

@@ -86,3 +86,35 @@ namespace ApiWinFormsBase {
     }
   }
 }
+
+namespace ApiWinFormsBase {
+
+  public partial class CqwBookmarkUtil {
+    /// <summary>
+    /// The XPath query of a search: the bookmarks whose time field lies between the start and end
+    /// times (DateTime, or null for no bound) and that meet every input control's condition, at
+    /// most nMaxResults of them.
+    /// </summary>
+    public static string GenerateXQuery(ValueType startTime, ValueType endTime, System.Collections.Generic.List<WinFormEx.VelverioInputControl> listInputControls, int nMaxResults, string sTimeField)
+    {
+      System.Collections.Generic.List<string> listConditions = new System.Collections.Generic.List<string>();
+      DateTime epoch = new DateTime(1970, 1, 1);
+      if (startTime != null) {
+        listConditions.Add(string.Format(CultureInfo.InvariantCulture, "number({0}) >= {1}", sTimeField, (long)((DateTime)startTime - epoch).TotalMilliseconds));
+      }
+      if (endTime != null) {
+        listConditions.Add(string.Format(CultureInfo.InvariantCulture, "number({0}) <= {1}", sTimeField, (long)((DateTime)endTime - epoch).TotalMilliseconds));
+      }
+      if (listInputControls != null) {
+        foreach (WinFormEx.VelverioInputControl pInputControl in listInputControls) {
+          string sCondition = InputControlToBookmarkCondition(pInputControl).ToString();
+          if (!string.IsNullOrEmpty(sCondition)) {
+            listConditions.Add(sCondition);
+          }
+        }
+      }
+      string sQuery = listConditions.Count == 0 ? "Bookmark" : "Bookmark[" + string.Join(" and ", listConditions.ToArray()) + "]";
+      return string.Format(CultureInfo.InvariantCulture, "({0})[position() <= {1}]", sQuery, nMaxResults);
+    }
+  }
+}
