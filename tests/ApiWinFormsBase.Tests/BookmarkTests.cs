@@ -343,5 +343,28 @@ namespace ApiWinFormsBase.Tests
             Assert.True(Host.Pump(() => eDeactivated != null));
             form.Dispose();
         }
+
+        [Fact]
+        public void Report_generator_builds_the_report_query_from_its_time_range()
+        {
+            Form form = Host.NewForm();
+            var report = new CqwBookmarkReportGenerator(Host.Recorder, Attributes());
+            form.Controls.Add(report);
+            e_CQ_RESULT? eActivated = null;
+            report.OnActivate += (r, p) => eActivated = r;
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, report.Activate((e_QS_SiteType)1014, Site(100)));
+            Assert.True(Host.Pump(() => eActivated != null));
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, eActivated);
+            Field<RadioButton>(report, "m_RadioStartTime").Checked = true;
+            Field<DateTimePicker>(report, "m_PickerStartDate").Value = new DateTime(2026, 1, 10);
+            Field<DateTimePicker>(report, "m_PickerStartTime").Value = new DateTime(2026, 1, 10, 10, 0, 0);
+            bool bNewQuery = false;
+            report.OnNewQuery += (o, p) => bNewQuery = true;
+            Host.Click(Field<Control>(report, "m_btnGenerate"));
+            Assert.True(bNewQuery);
+            e_CQ_RESULT eReply;
+            Assert.Equal(new[] { "Delivery" }, Search(report.Query, out eReply));
+            form.Dispose();
+        }
     }
 }

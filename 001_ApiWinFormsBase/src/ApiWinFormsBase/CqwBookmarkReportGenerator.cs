@@ -206,6 +206,7 @@ namespace ApiWinFormsBase
                 endTime =  GetEndTime( );
             }
 
+            m_strQuery = CqwBookmarkUtil.GenerateXQuery( startTime, endTime, ListControls, 300, "LocalTime" );
             IntPtr pZero = new IntPtr( 0 );
             // IntPtr.Zero is sent because the query arguments are not passed with the event.
             raise_OnNewQuery( this, pZero );
