@@ -366,5 +366,25 @@ namespace ApiWinFormsBase.Tests
             Assert.Equal(new[] { "Delivery" }, Search(report.Query, out eReply));
             form.Dispose();
         }
+
+        [Fact]
+        public void Tooltip_shows_the_snapshots_of_the_queried_bookmarks_and_closes_when_there_are_none()
+        {
+            var bmp = new System.Drawing.Bitmap(32, 24);
+            var stream = new System.IO.MemoryStream();
+            bmp.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 100, 1)).Modify("2",
+                "<Bookmark><BookmarkSnapshot><Image>" + Convert.ToBase64String(stream.ToArray()) + "</Image></BookmarkSnapshot></Bookmark>");
+
+            var tooltip = new CqwBookmarkToolTipGenerator(Host.Recorder, Attributes(), (e_QS_SiteType)1014, Site(100), "Bookmark[Text='Delivery']");
+            tooltip.Show();
+            Panel snapshots = Field<Panel>(tooltip, "m_pSnapshotsPanel");
+            Assert.True(Host.Pump(() => snapshots.Controls.Count == 1));
+            tooltip.Close();
+
+            var empty = new CqwBookmarkToolTipGenerator(Host.Recorder, Attributes(), (e_QS_SiteType)1014, Site(100), "Bookmark[Text='nothing']");
+            empty.Show();
+            Assert.True(Host.Pump(() => empty.IsDisposed));
+        }
     }
 }
