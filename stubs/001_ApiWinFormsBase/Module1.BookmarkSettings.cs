@@ -96,3 +96,12 @@ internal static unsafe partial class Module1
 		DeleteSettings(p);
 	}
 }
+
+internal static unsafe partial class Module1
+{
+	/// <summary>Closes the settings of a dialog; false when they were not open.</summary>
+	internal static bool CloseSettings(CqxSettings* p)
+	{
+		return DeactivateSettings(p);
+	}
+}

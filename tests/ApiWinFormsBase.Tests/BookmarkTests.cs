@@ -386,5 +386,34 @@ namespace ApiWinFormsBase.Tests
             empty.Show();
             Assert.True(Host.Pump(() => empty.IsDisposed));
         }
+
+        [Fact]
+        public void Events_popup_shows_a_bookmark_takes_the_entered_field_and_keeps_its_place()
+        {
+            var fields = new System.Collections.Generic.List<BookmarkDbField>
+            {
+                new BookmarkDbField { sFieldName = "Text", bShowInPopup = true },
+                new BookmarkDbField { sFieldName = "Operator", bShowInPopup = true, bManuallyEntered = true },
+            };
+            var popup = new CqwEventsPopupDialog(Host.Recorder, Attributes(), "<BookmarkSettings/>", fields, true);
+            string sModifiedId = null, sModifiedXml = null, sShownText = null;
+            popup.OnBookmarkModified += (id, xml) => { sModifiedId = id; sModifiedXml = xml; };
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (o, e) =>
+            {
+                timer.Stop();
+                var popupControl = Field<Control>(popup, "m_PopupControl");
+                sShownText = popupControl.Controls.OfType<Label>().Select(l => l.Text).FirstOrDefault(t => t == "Van at the gate");
+                popupControl.Controls.OfType<TextBox>().Single().Text = "Ann";
+                Host.Click(Field<Control>(popup, "m_btnOK"));
+            };
+            timer.Start();
+            popup.EditBookmark("1", "<Bookmark><Text>Van at the gate</Text></Bookmark>", null);
+            Assert.Equal("Van at the gate", sShownText);
+            Assert.Equal("1", sModifiedId);
+            Assert.Contains("<Operator>Ann</Operator>", sModifiedXml);
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\ApiWinFormsBase\EventsPopupDialog"))
+                Assert.Equal(popup.Size.Width, (int)key.GetValue("Width"));
+        }
     }
 }
