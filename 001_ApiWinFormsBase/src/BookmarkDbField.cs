@@ -40,8 +40,6 @@ public class BookmarkDbField
 	public bool bMustEnterData;
 	public bool bManuallyEntered;
 	public bool bShowInCaseReport;
-	public System.Drawing.ContentAlignment eAlignment = System.Drawing.ContentAlignment.TopLeft;
-	public ComboBox pRelatedCombo;
 
 	public XmlNode ToXml(XmlDocument xDoc)
 	{
@@ -55,7 +53,6 @@ public class BookmarkDbField
 		Add(xField, "MustEnterData", bMustEnterData.ToString());
 		Add(xField, "ManuallyEntered", bManuallyEntered.ToString());
 		Add(xField, "ShowInCaseReport", bShowInCaseReport.ToString());
-		Add(xField, "Alignment", ((int)eAlignment).ToString());
 		return xField;
 	}
 
@@ -70,7 +67,6 @@ public class BookmarkDbField
 		bMustEnterData = Convert.ToBoolean(Text(xField, "MustEnterData", "False"));
 		bManuallyEntered = Convert.ToBoolean(Text(xField, "ManuallyEntered", "False"));
 		bShowInCaseReport = Convert.ToBoolean(Text(xField, "ShowInCaseReport", "False"));
-		eAlignment = (System.Drawing.ContentAlignment)Convert.ToInt32(Text(xField, "Alignment", "1"));
 	}
 
 	internal static void Add(XmlNode xParent, string sName, string sValue)

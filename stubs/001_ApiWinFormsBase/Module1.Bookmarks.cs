@@ -107,7 +107,7 @@ internal static unsafe partial class Module1
 		return x;
 	}
 
-	/// <summary>The bookmark settings' NotificationType (a BookmarkReaction) and TimeToDisplay (seconds).</summary>
+	/// <summary>The bookmark settings. BookmarkNotificationType (a BookmarkReaction) and TimeToDisplayBookmark (milliseconds).</summary>
 	internal static void GetNotificationTypeFromSettings(string sSettings, BookmarkReaction* peReaction, uint* pnTime)
 	{
 		*peReaction = BookmarkReaction.eDoNothing;
@@ -116,10 +116,10 @@ internal static unsafe partial class Module1
 			return;
 		XmlDocument x = new XmlDocument();
 		x.LoadXml(sSettings);
-		XmlNode n = x.DocumentElement.SelectSingleNode("NotificationType");
+		XmlNode n = x.DocumentElement.SelectSingleNode("BookmarkNotificationType");
 		if (n != null)
 			*peReaction = (BookmarkReaction)Convert.ToInt32(n.InnerText);
-		n = x.DocumentElement.SelectSingleNode("TimeToDisplay");
+		n = x.DocumentElement.SelectSingleNode("TimeToDisplayBookmark");
 		if (n != null)
 			*pnTime = Convert.ToUInt32(n.InnerText);
 	}

@@ -415,5 +415,21 @@ namespace ApiWinFormsBase.Tests
             using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\ApiWinFormsBase\EventsPopupDialog"))
                 Assert.Equal(popup.Size.Width, (int)key.GetValue("Width"));
         }
+
+        [Fact]
+        public void Reaction_setup_saves_the_popup_notification_that_the_client_reads_back()
+        {
+            var dialog = new CqwBookmarkReactionSetup(Host.Recorder, Attributes());
+            Open(dialog);
+            Host.Click(Field<RadioButton>(dialog, "m_radioDisplayPopup"));
+            Field<ComboBox>(dialog, "m_comboDisplayTime").SelectedIndex = 1;
+            Host.Click(Field<Control>(dialog, "m_btnOk"));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+            BookmarkReaction eReaction;
+            uint nTime;
+            CqwBookmarkUtil.ReadNotificationTypeFromSettings(QsSystem.BookmarkSettingsXml, &eReaction, &nTime);
+            Assert.Equal(BookmarkReaction.eDisplayFadingDialog, eReaction);
+            Assert.Equal(10000u, nTime);
+        }
     }
 }
