@@ -36,4 +36,7 @@ public enum e_CQ_RESULT
     eCQ_PASSWORD_EXPIRED = 29,
     eCQ_MALFORMED_RESPONSE = 30,
     eCQ_HTTP_RESPONSE_USER_AUTH_ERROR = 31,
+    // The bookmark database's own failures: not accessible, and no result.
+    CQ_FAILURE_DB_NOT_ACCESSIBLE = 32,
+    e_CQ_RESULT_Null = 33,
 }

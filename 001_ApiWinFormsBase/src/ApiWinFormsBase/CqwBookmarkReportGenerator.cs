@@ -206,6 +206,7 @@ namespace ApiWinFormsBase
                 endTime =  GetEndTime( );
             }
 
+            m_strQuery = CqwBookmarkUtil.GenerateXQuery( startTime, endTime, ListControls, 300, "LocalTime" );
             IntPtr pZero = new IntPtr( 0 );
             // IntPtr.Zero is sent because the query arguments are not passed with the event.
             raise_OnNewQuery( this, pZero );
@@ -215,7 +216,7 @@ namespace ApiWinFormsBase
         {
             // Database fields are applied to the designer only on success. The activation event is
             // raised either way, possibly with null info.
-            if ( eResult == e_CQ_RESULT.CQ_OK )
+            if ( eResult == e_CQ_RESULT.eCQ_SUCCEED )
             {
                 m_DialogDesigner.SetDbFields( m_ListDbFields );
             }

@@ -6,7 +6,7 @@ using System.Xml;
 using QX_DIO;
 using CC;
 using QS;
-using CqxBookmarkDatabase;
+using static CqxBookmarkDatabase;
 using WinFormEx;
 using CC.Server_Presentation_Module_WS;
 using SDKConstants;
@@ -65,7 +65,7 @@ namespace ApiWinFormsBase
 		private ActivationState															m_eActivationState;
 		private DeactivationState														m_eDeactivationState;
 
-		public unsafe CqwBookmarkSettingsDialog(ManagedUtil.CqRecorder* pRecorder,  VelverioAttributes hAttributes, Boolean bUseWaitBox, Boolean bReadOnly, string sDialogTitle) : 
+		public unsafe CqwBookmarkSettingsDialog(CqRecorder* pRecorder,  VelverioAttributes hAttributes, Boolean bUseWaitBox, Boolean bReadOnly, string sDialogTitle) : 
 			base(pRecorder, bUseWaitBox, bReadOnly, hAttributes, sDialogTitle)
 		{			
 			// Set to true only after every step in the try block succeeds. If an exception escapes
@@ -90,7 +90,7 @@ namespace ApiWinFormsBase
 			}	
 		}
 
-		public unsafe CqwBookmarkSettingsDialog(ManagedUtil.CqRecorder* pRecorder, VelverioAttributes hAttributes, string sDialogTitle) : 
+		public unsafe CqwBookmarkSettingsDialog(CqRecorder* pRecorder, VelverioAttributes hAttributes, string sDialogTitle) : 
 			base(pRecorder, true, false, hAttributes, sDialogTitle)
 		{			
 			Boolean																		bDestroy = false;
@@ -211,7 +211,7 @@ namespace ApiWinFormsBase
 
 			VelverioMsgBox.DestroyMsgBox(this);
 			
-			if (DeactivateEx() == e_CQ_RESULT.CQ_SUCCESS_RESULT)
+			if (DeactivateEx() == e_CQ_RESULT.eCQ_SUCCEED)
 			{				
 				return;
 			}
@@ -233,8 +233,8 @@ namespace ApiWinFormsBase
 		/// </summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
-			OnGetList(e_CQ_RESULT.CQ_SUCCESS_RESULT);
-			return e_CQ_RESULT.CQ_SUCCESS_RESULT;
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
 		protected override unsafe e_CQ_RESULT RequestGetRecord(Boolean bReadOnly)
@@ -275,34 +275,34 @@ namespace ApiWinFormsBase
 		/// Returns CQ_NOT_ACTIVATED_RESULT unless fully activated, so a repeated or early call does
 		/// nothing. The status changes before GoOnDectivate, so replies see eDeactivating.
 		/// </summary>
-		protected override e_CQ_RESULT DeactivateEx()
+		public override e_CQ_RESULT DeactivateEx()
 		{	
 			e_CQ_RESULT																	eResult;
 
 			if (m_eStatus != Status.eActivated)
 			{			    
-				return e_CQ_RESULT.CQ_NOT_ACTIVATED_RESULT;
+				return e_CQ_RESULT.eCQ_NOT_VALID;
 			}
 
 			m_eStatus = Status.eDeactivating;			
 			m_eDeactivationState = DeactivationState.eDeactivateSettings;						
 			if (GoOnDectivate() == false) 
 			{				
-				return e_CQ_RESULT.CQ_ERROR_RESULT;
+				return e_CQ_RESULT.eCQ_ERROR;
 			}
 
-			return e_CQ_RESULT.CQ_SUCCESS_RESULT;
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}			
 
 		/// <summary>
 		/// After a save the dialog deactivates. If deactivation cannot start, it closes directly.
 		/// After deleting the current record the dialog stays open.
 		/// </summary>
-		protected override void OnModifyCurrentRecord(e_CQ_RESULT eResult)
+		protected virtual void OnModifyCurrentRecord(e_CQ_RESULT eResult)
 		{
 			if (m_eLastRequest != e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord)
 			{
-				if (DeactivateEx() != e_CQ_RESULT.CQ_SUCCESS_RESULT) 
+				if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED) 
 				{ 
 					Close();
 				}
