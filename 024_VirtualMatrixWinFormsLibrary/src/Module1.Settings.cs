@@ -33,4 +33,10 @@ internal unsafe partial class Module1
 	{
 		return pA->part1 == pB->part1 && pA->part2 == pB->part2 ? 1 : 0;
 	}
+
+	/// <summary>Frees a block of the SDK's basic allocator (the layout dialog's last text address).</summary>
+	internal static void QSSYS_FreeBasic(void* p)
+	{
+		NativeArena.Free(p);
+	}
 }

@@ -3,4 +3,5 @@ public enum e_QS_SetRequest
 {
     eQS_SetRequest_Add = 1,
     eQS_SetRequest_Modify = 2,
+    DELETE_MONITOR = 3,
 }

@@ -24,4 +24,5 @@ public enum e_QS_SiteType
     eQS_SiteType_Invalid = -1,
     CQS_ST_INVALID = -1,
     E_QS_INVALID_SITE_TYPE = -1,
+    QS_MONITOR = 100,
 }

@@ -135,5 +135,28 @@ namespace VirtualMatrixWinFormsLibrary
             settings.Mode = data.Mode;
             return settings;
         }
+
+        // The registry key (under the product's key) of the display flags; the layout dialog writes them.
+        public const string DisplayFlagsKey = "VirtualMatrix\\LayoutDisplay";
+
+        /// <summary>
+        /// Reads the display flags (grid, monitor names, secondary IDs, monitor size) the layout dialog saved
+        /// last; a flag never saved keeps its present value.
+        /// </summary>
+        public void ReadDisplayFlags()
+        {
+            CqwDataRegistry registry = new CqwDataRegistry(DisplayFlagsKey);
+            string strValue = null;
+            bool bValue;
+            int nValue;
+            if (registry.ReadData("ShowGrid", ref strValue) && bool.TryParse(strValue, out bValue))
+                ShowGrid = bValue;
+            if (registry.ReadData("DisplayMonitorName", ref strValue) && bool.TryParse(strValue, out bValue))
+                DisplayMonitorName = bValue;
+            if (registry.ReadData("DisplayMonitor2ndId", ref strValue) && bool.TryParse(strValue, out bValue))
+                DisplayMonitor2ndId = bValue;
+            if (registry.ReadData("MonitorsSize", ref strValue) && int.TryParse(strValue, out nValue))
+                MonitorsSize = (VirtualMatrixMonitor.MonitorSize)nValue;
+        }
     }
 }

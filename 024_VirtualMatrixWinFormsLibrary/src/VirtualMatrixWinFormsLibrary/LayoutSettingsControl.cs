@@ -225,6 +225,7 @@ namespace VirtualMatrixWinFormsLibrary
         //Properties
         public bool ShowGrid
         {
+            get { return m_bShowGrid; }
             [param: MarshalAs(UnmanagedType.U1) ]
             set
             {
@@ -234,6 +235,7 @@ namespace VirtualMatrixWinFormsLibrary
         }
         public VirtualMatrixMonitor.MonitorSize MonitorsSize
         {
+            get { return m_eMonitorsSize; }
             set
             {
                 // Setting the size it already has does nothing, which avoids rebuilding every

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using ApiWinFormsBase;
 using LorraVel.ManagedUtil;
-using VirtualMatrixMonitor;
 using WinFormEx;
 
 namespace VirtualMatrixWinFormsLibrary
@@ -605,7 +604,7 @@ namespace VirtualMatrixWinFormsLibrary
         /// The previous selection is cleared before the new one is set, so at most one monitor is
         /// shown as selected. pMonitor must not be null.
         /// </summary>
-        private void SelectMonitor(VirtualMatrixMonitor.VirtualMatrixMonitor pMonitor)
+        private void SelectMonitor(VirtualMatrixMonitor pMonitor)
         {
             if (null != m_selectedMonitor)
         {
@@ -618,19 +617,19 @@ namespace VirtualMatrixWinFormsLibrary
 
         private void OnReplyGetMonitorSettings(e_CQ_RESULT eResult)
         {
-            OnGetList(eResult);
+            ReplyGetRecord(eResult);
         }
 
         private void OnReplySetMonitorSettings(e_CQ_RESULT eResult)
         {
-            OnSetRecord(eResult);
+            ReplySetRecord(eResult);
         }
 
         /// <summary>
         /// If the deleted monitor was the selected one, the selection is dropped and the details
         /// fields are cleared so later edits do not write to a removed monitor.
         /// </summary>
-        private void OnMonitorDeleted(VirtualMatrixMonitor.VirtualMatrixMonitor pMonitor)
+        private void OnMonitorDeleted(VirtualMatrixMonitor pMonitor)
         {
             DataHasBeenModified(false);
 
@@ -681,7 +680,7 @@ namespace VirtualMatrixWinFormsLibrary
             // result is left to the reply that arrives later.
             if (eResult != default(e_CQ_RESULT))
             {
-                OnGetList(eResult);
+                ReplyGetRecord(eResult);
             }
         }
 
@@ -691,7 +690,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // A delete request saves the layout in delete mode and skips writing the display
             // flags. Every other request writes the flags before the layout is saved.
-            if (m_eSetRequest == CqwSettings.e_QS_SetRequest.DELETE_MONITOR)
+            if (m_eSetRequest == e_QS_SetRequest.DELETE_MONITOR)
             {
                 bDelete = true;
             }

@@ -2,9 +2,7 @@ using System.Windows.Forms;
 
 using WinFormEx;
 using ApiWinFormsBase;
-using VirtualMatrixControl;
 using LorraVel.ManagedUtil;
-using LorraVel.PcrxSiteProvider;
 
 namespace VirtualMatrixWinFormsLibrary
 {

@@ -40,7 +40,15 @@ namespace LorraVel.ManagedUtil
 		/// </summary>
 		MONITORRECT_RESERVED = unchecked((uint)-1),
 		MONITOR_MODE_1_PLUS_5 = 1,
-		MONITOR_MODE_2_PLUS_8 = 2
+		MONITOR_MODE_2_PLUS_8 = 2,
+		QSMM_CONTROL = 16,
+		QSMM_QS_PLAYBACK = 17,
+		QSMM_LIVE = 18,
+		QSMM_YOUTUBE_LIVE = 19,
+		QSMM_QS_STREAM = 20,
+		QSMM_SDP_STREAM = 21,
+		QSMM_CONNECT_MESSAGE = 22,
+		QSMM_CONNECT_ERROR = 23
 	}
 	public enum MQS_MonitorRect : uint
 	{
