@@ -3,11 +3,9 @@ namespace VirtualMatrixWinFormsLibrary
     using System;
     using System.ComponentModel;
     using LorraVel;
-    using VirtualMatrix;
     using WinFormEx;
     using System.Windows.Forms;
     using System.Drawing;
-    using VirtualMatrixControl;
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
@@ -62,14 +60,14 @@ namespace VirtualMatrixWinFormsLibrary
             }
         }
         
-        private void MonitorWasDropped(global::VirtualMatrixControl.VirtualMatrixMonitor monitor, System.Drawing.Point location)
+        private void MonitorWasDropped(VirtualMatrixMonitor monitor, System.Drawing.Point location)
         {
         }
         
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::VirtualMatrixWinFormsLibrary.LayoutLocalMonitors));
-            this.settingsControl = new VirtualMatrixControl.LayoutSettingsControl(this.m_hAttributes);
+            this.settingsControl = new LayoutSettingsControl(this.m_hAttributes);
             this.grpReceiver = new System.Windows.Forms.GroupBox();
             this.grpAspectRatio = new System.Windows.Forms.GroupBox();
             this.radioButton16On10 = new System.Windows.Forms.RadioButton();
@@ -96,7 +94,7 @@ namespace VirtualMatrixWinFormsLibrary
             this.settingsControl.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             this.settingsControl.DisplayMonitor2ndId = true;
             this.settingsControl.DisplayMonitorName = true;
-            this.settingsControl.MonitorsSize = VirtualMatrixControl.VirtualMatrixMonitor.MonitorSize.Regular;
+            this.settingsControl.MonitorsSize = VirtualMatrixMonitor.MonitorSize.Regular;
             this.settingsControl.Name = "settingsControl";
             this.settingsControl.ShowGrid = true;
             this.settingsControl.UseWaitCursor = true;
