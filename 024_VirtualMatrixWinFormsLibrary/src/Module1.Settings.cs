@@ -1,3 +1,4 @@
+using System;
 /// <summary>
 /// 024's glue to the SDK that its settings dialogs call: the replies' data blocks belong to the recorder.
 /// </summary>
@@ -38,5 +39,38 @@ internal unsafe partial class Module1
 	internal static void QSSYS_FreeBasic(void* p)
 	{
 		NativeArena.Free(p);
+	}
+
+	/// <summary>C's memset, memcpy, memcmp and strncpy, for the cluster sets dialog's update block.</summary>
+	internal static void memset(void* p, int nValue, uint nCount)
+	{
+		for (uint i = 0; i < nCount; i++)
+			((byte*)p)[i] = (byte)nValue;
+	}
+
+	internal static void memcpy(void* pTarget, void* pSource, uint nCount)
+	{
+		Buffer.MemoryCopy(pSource, pTarget, nCount, nCount);
+	}
+
+	internal static int memcmp(void* pA, void* pB, uint nCount)
+	{
+		for (uint i = 0; i < nCount; i++)
+		{
+			int nDiff = ((byte*)pA)[i] - ((byte*)pB)[i];
+			if (nDiff != 0)
+				return nDiff;
+		}
+		return 0;
+	}
+
+	internal static sbyte* strncpy(sbyte* pTarget, sbyte* pSource, uint nCount)
+	{
+		uint i = 0;
+		for (; i < nCount && pSource[i] != 0; i++)
+			pTarget[i] = pSource[i];
+		for (; i < nCount; i++)
+			pTarget[i] = 0;
+		return pTarget;
 	}
 }

@@ -107,7 +107,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // The wait box is shown before the activation starts, so the user cannot act on the
             // list while the settings are still loading.
-            StartWaitBox(WinFormEx.VelverioWaitBox.Kind.wbKindWait);
+            StartWaitBox(WinFormEx.VelverioWaitBox.Kind.WB_GETDATA);
             CreateNewStatus(Status.statusActivate, eOperationState.stActivateBaseSettings);
 
         }//ClusterSettings_Load
@@ -135,7 +135,7 @@ namespace VirtualMatrixWinFormsLibrary
                 IntPtr pItem = new IntPtr(0);
 
                 // LVM_GETEDITCONTROL
-                result = WinFormEx.Win32Util.SendMessage(m_ListOfSets.Handle, 4120, pItem, hItem);
+                result = (int)WinFormEx.Win32Util.SendMessage(m_ListOfSets.Handle, 4120, pItem, hItem);
                 // A result of zero means there is no edit control, so no limit is set.
                 if (result != 0)
                 {
