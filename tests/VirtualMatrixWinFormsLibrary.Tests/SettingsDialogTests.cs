@@ -80,5 +80,39 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.Equal(MQS_RESULT.MQS_OK, pSettings.GetTextSettingsForUpdate(ref aSettings, ref nKey));
             Assert.Equal(MQS_RESULT.MQS_OK, pSettings.CancelTextSettingsUpdate(nKey));
         }
+
+        [Fact]
+        public void LayoutSettingsSavesTheLayoutAndTheDisplayFlagsAndCloses()
+        {
+            bool bShowGrid;
+            using (LayoutSettingsForm dialog = new LayoutSettingsForm(LoggedIn(), false, new VelverioAttributes()))
+            {
+                MQS_SiteIDBuffer id = new MQS_SiteIDBuffer();
+                id.pManagedBuffer = new byte[8];
+                id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
+                dialog.SetSiteRegularParameters((MQS_SiteType)1014, (MQS_SiteSubType)1, id, new MQS_IpAddressBuffer(), "Site North");
+                dialog.Show();
+                CheckBox grid = (CheckBox)Find(dialog, "m_chkGridToggle");
+                bShowGrid = !grid.Checked;
+                System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                Button ok = (Button)Find(dialog, "btnOk");
+                DateTime end = DateTime.Now.AddSeconds(10);
+                // Until the layout is got (and locked) OK does nothing; then it saves the flags and the layout and closes.
+                while (dialog.Visible && DateTime.Now < end)
+                {
+                    // A click turns the grid flag over (and marks the layout modified).
+                    grid.Checked = !bShowGrid;
+                    click.Invoke(grid, new object[] { EventArgs.Empty });
+                    ok.PerformClick();
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.False(dialog.Visible);
+            }
+            LayoutSettingsControl control = new LayoutSettingsControl();
+            control.ShowGrid = !bShowGrid;
+            control.ReadDisplayFlags();
+            Assert.Equal(bShowGrid, control.ShowGrid);
+        }
     }
 }
