@@ -8,4 +8,6 @@ public enum e_QS_SetRequest
     CQ_QS_SetRequest_DeletionOfCurrentRecord = 3,
     e_QS_SetRequest_snap = 4,
     eCloseDatabase = 5,
+    // 024's name for deleting the current record (a monitor).
+    DELETE_MONITOR = CQ_QS_SetRequest_DeletionOfCurrentRecord,
 }
