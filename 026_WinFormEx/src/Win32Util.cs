@@ -164,6 +164,11 @@ namespace WinFormEx
                 IButtonControl button = control as IButtonControl;
                 if (button != null && control.Enabled)
                     button.PerformClick();
+                else if (control is ButtonBase && control.Enabled)
+                    // A check box or radio button clicked as user32 does it: it changes its check and
+                    // raises Click.
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(control, new object[] { EventArgs.Empty });
                 return IntPtr.Zero;
             }
 

@@ -139,16 +139,21 @@ namespace ApiWinFormsBase.Tests
                 Assert.Equal("1;200", speeds[1]);
                 Assert.True(((CheckBox)twice).Checked);
 
-                Host.Click(bar.Controls["m_btnPause"]);
+                // The host sets the speed through the bar, which clicks the matching button.
+                bar.SetPlaybackSpeed(1, 50);
                 Assert.True(Host.Pump(() => speeds.Count == 3));
+                Assert.Equal("1;50", speeds[2]);
+
+                Host.Click(bar.Controls["m_btnPause"]);
+                Assert.True(Host.Pump(() => speeds.Count == 4));
                 Assert.Equal("", bar.CurrentPlaybackSpeedValues);
                 Assert.False(playback.IsPlaying());
 
                 s_QS_DBPosition* pPosition = playback.GetCurrentPosition();
                 uint nBefore = pPosition->recordNumber;
                 bar.MoveFrame(e_QS_MoveType.e_QS_MoveNext);
-                Assert.True(Host.Pump(() => completed.Count == 4));
-                Assert.Equal("MovePlayback 0 eCQ_SUCCEED", completed[3]);
+                Assert.True(Host.Pump(() => completed.Count == 5));
+                Assert.Equal("MovePlayback 0 eCQ_SUCCEED", completed[4]);
                 Assert.Equal(nBefore + 1, pPosition->recordNumber);
             }
         }
