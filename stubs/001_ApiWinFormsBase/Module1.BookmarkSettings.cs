@@ -105,3 +105,18 @@ internal static unsafe partial class Module1
 		return DeactivateSettings(p);
 	}
 }
+
+// The bookmark settings record under the names the bookmark settings hub and the database
+// configuration dialog call it (they name 001's Module1, the others ManagedUtil's).
+internal static unsafe partial class Module1
+{
+	internal static e_CQ_RESULT nnp(CqxSettings* p, bool bReadOnly)
+	{
+		return GetBookmarkSettingsRecord(p, bReadOnly);
+	}
+
+	internal static e_CQ_RESULT nnq(CqxSettings* p, sbyte* pXml, e_QS_SetRequest eSetRequest)
+	{
+		return SetBookmarkSettingsRecord(p, pXml, eSetRequest);
+	}
+}

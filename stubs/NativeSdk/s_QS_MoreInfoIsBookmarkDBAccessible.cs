@@ -4,4 +4,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoIsBookmarkDBAccessible
 {
+	public int n_Accessible;
 }
