@@ -8,7 +8,7 @@ using Xunit;
 namespace ApiWinFormsBase.Tests
 {
     /// <summary>The bookmark ("events") jobs of 001, run against the SDK stand-in's bookmark database.</summary>
-    public unsafe class BookmarkTests
+    public unsafe partial class BookmarkTests
     {
         static s_QS_SiteID Site(int part1)
         {
