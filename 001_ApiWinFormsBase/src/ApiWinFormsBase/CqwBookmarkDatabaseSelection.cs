@@ -89,9 +89,9 @@ public partial class CqwBookmarkDatabaseSelection : CqwBookmarkSettingsDialog
 
 	private bool TerminateTree()
 	{
-		if( m_SiteTree.Terminate() )
+		if( m_SiteTree.TerminateStarted() )
 		{
-			StartWaitBox( VelverioWaitBox.Kind.mc_wait_box_tree_termination );
+			StartWaitBox( VelverioWaitBox.Kind.WB_DISCONNECT );
 			return true;
 		}
 		return false;
