@@ -1,0 +1,20 @@
+// Stand-in for 001's native glue that the alarm and macro triggers dialog names (InteropHeader,
+// CqxServerSettings): a settings list request and the release of a reply buffer. The bookmark
+// settings dialogs read no list (their settings are one record), so the request is answered at once.
+internal enum CqxServerSettings : uint
+{
+	eCQX_BOOKMARK_MACROS = 1
+}
+
+internal static unsafe class InteropHeader
+{
+	internal static e_CQ_RESULT RequestSettingsList(CqxSettings* p, uint eKind)
+	{
+		return p == null ? e_CQ_RESULT.E_CQ_INVALID_PARAM : e_CQ_RESULT.eCQ_SUCCEED;
+	}
+
+	internal static void FreeMoreInfo(CqRecorder* pRecorder, uint nMoreInfoType, void* pMoreInfo)
+	{
+		Module1.ReleaseBookmarkMoreInfo(nMoreInfoType, pMoreInfo);
+	}
+}
