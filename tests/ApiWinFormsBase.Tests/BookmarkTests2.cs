@@ -50,5 +50,51 @@ namespace ApiWinFormsBase.Tests
             string sConfig = QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 100, 1)).ConfigurationXml;
             Assert.Contains("Plate", sConfig);
         }
+    
+
+        [Fact]
+        public void Bookmark_settings_hub_opens_a_setting_that_is_saved_and_read_back()
+        {
+            var hub = new CqwBookmarksSettings(Host.Recorder, Attributes());
+            var id = new LorraVel.ManagedUtil.MQS_SiteIDBuffer();
+            id.pManagedBuffer = new byte[8];
+            id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
+            hub.SetSiteRegularParameters((LorraVel.ManagedUtil.MQS_SiteType)1014, (LorraVel.ManagedUtil.MQS_SiteSubType)1, id, new LorraVel.ManagedUtil.MQS_IpAddressBuffer(), "Site North");
+            hub.Show();
+            Assert.True(Host.Pump(() => Field<bool>(hub, "m_bIsActivated")));
+            Assert.True(Field<Control>(hub, "m_btnSnapshots").Enabled);
+            WithModal<CqwBookmarksRelatedDevices>(f =>
+            {
+                Assert.True(Host.Pump(() => Field<object>(f, "m_eStatus").ToString() == "eActivated"));
+                Field<CheckBox>(f, "m_chkAddRelatedDevices").Checked = true;
+                Host.Click(Field<Control>(f, "m_btnOk"));
+            }, () => Host.Click(Field<Control>(hub, "m_btnRelatedDevice")));
+            Assert.True(Host.Pump(() => Field<XmlDocument>(hub, "m_xDocument").OuterXml.Contains("<AddRelatedDevices>True</AddRelatedDevices>")));
+            Assert.True(hub.Visible);
+            Host.Click(Field<Control>(hub, "m_btnOk"));
+            Assert.True(Host.Pump(() => hub.IsDisposed));
+        }
+
+        [Fact]
+        public void Alarm_trigger_is_added_through_the_wizard_and_a_taken_name_is_refused()
+        {
+            var dialog = new CqwBookmarkMacros(Host.Recorder, Attributes());
+            Open(dialog);
+            Action<string, int> add = (sName, nBoxes) => WithModal<CqwBookmarkAlarmMacrosWizard>(w =>
+            {
+                Field<TextBox>(w, "m_txtName").Text = sName;
+                Field<CheckBox>(w, "m_chkAllConditions").Checked = true;
+                Assert.Equal(nBoxes, DismissMessageBoxes(w, () => Host.Click(Field<Control>(w, "m_btnFinish"))));
+                if (!w.IsDisposed)
+                    Host.Click(Field<Control>(w, "m_btnCancel"));
+            }, () => Host.Click(Field<Control>(dialog, "m_chkAdd")));
+            add("Gate alarm", 0);
+            Assert.True(Host.Pump(() => QsSystem.BookmarkSettingsXml.Contains("<TriggerName>Gate alarm</TriggerName>")));
+            add("Gate alarm", 1);
+            Assert.Equal(1, Field<ListView>(dialog, "m_listDefinitions").Items.Count);
+            Assert.False(dialog.IsDisposed);
+            Host.Click(Field<Control>(dialog, "m_btnOk"));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+        }
     }
 }
