@@ -61,6 +61,7 @@ namespace ApiWinFormsBase.Tests
             id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
             hub.SetSiteRegularParameters((LorraVel.ManagedUtil.MQS_SiteType)1014, (LorraVel.ManagedUtil.MQS_SiteSubType)1, id, new LorraVel.ManagedUtil.MQS_IpAddressBuffer(), "Site North");
             hub.Show();
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, hub.ActivateEx());
             Assert.True(Host.Pump(() => Field<bool>(hub, "m_bIsActivated")));
             Assert.True(Field<Control>(hub, "m_btnSnapshots").Enabled);
             WithModal<CqwBookmarksRelatedDevices>(f =>
@@ -85,7 +86,7 @@ namespace ApiWinFormsBase.Tests
                 Field<TextBox>(w, "m_txtName").Text = sName;
                 Field<CheckBox>(w, "m_chkAllConditions").Checked = true;
                 Assert.Equal(nBoxes, DismissMessageBoxes(w, () => Host.Click(Field<Control>(w, "m_btnFinish"))));
-                if (!w.IsDisposed)
+                if (w.DialogResult == DialogResult.None)
                     Host.Click(Field<Control>(w, "m_btnCancel"));
             }, () => Host.Click(Field<Control>(dialog, "m_chkAdd")));
             add("Gate alarm", 0);
