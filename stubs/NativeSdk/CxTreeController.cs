@@ -40,6 +40,9 @@ public unsafe struct CxTreeController
             QsSystem.QsSite site = QsSystem.Sites[s];
             CxTreeItem* siteItem = NewItem(ref id, CxTreeItem.ItemType.eSITE, site.Name, site.Part1 + "." + site.Part2);
             siteItem->m_pParent = root;
+            siteItem->m_deviceAddress.site.eSiteType = (e_QS_SiteType)site.Type;
+            siteItem->m_deviceAddress.site.SiteID.part1 = site.Part1;
+            siteItem->m_deviceAddress.site.SiteID.part2 = site.Part2;
             root->m_pChildren[s] = siteItem;
             SetChildren(siteItem, site.Devices.Count + site.Databases.Count + site.Drives.Count);
             int c = 0;

@@ -97,5 +97,56 @@ namespace ApiWinFormsBase.Tests
             Host.Click(Field<Control>(dialog, "m_btnOk"));
             Assert.True(Host.Pump(() => dialog.IsDisposed));
         }
+    
+
+        static CxTreeItem* FindItem(CxTreeItem* pItem, string sName)
+        {
+            if (new string(pItem->m_name) == sName)
+                return pItem;
+            for (int i = 0; i < pItem->m_numChildren; i++)
+            {
+                CxTreeItem* pFound = FindItem(pItem->m_pChildren[i], sName);
+                if (pFound != null)
+                    return pFound;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Database_selection_saves_a_reachable_site_and_refuses_an_unreachable_one()
+        {
+            QsBookmarkDatabase pSouth = QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 200, 1));
+            var dialog = new CqwBookmarkDatabaseSelection(Host.Recorder, Attributes());
+            Open(dialog);
+            CqwSiteTree tree = Field<CqwSiteTree>(dialog, "m_SiteTree");
+            Assert.True(Host.Pump(() => tree.GetTreeRootItem() != null && FindItem(tree.GetTreeRootItem(), "Site South") != null));
+            Host.Click(Field<RadioButton>(dialog, "m_radioDefineDB"));
+            Field<RadioButton>(dialog, "m_radioDefineDB").Checked = true;
+            tree.Select(FindItem(tree.GetTreeRootItem(), "Site South"));
+            Assert.True(Host.Pump(() => tree.GetSelectedItem() != null));
+            try
+            {
+                pSouth.Accessible = false;
+                Assert.Equal(1, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk"))));
+                Assert.False(dialog.IsDisposed);
+            }
+            finally
+            {
+                pSouth.Accessible = true;
+            }
+            Host.Click(Field<Control>(dialog, "m_btnOk"));
+            Assert.True(Host.Pump(() => dialog.IsDisposed));
+            XmlDocument x = new XmlDocument();
+            x.LoadXml(QsSystem.BookmarkSettingsXml);
+            try
+            {
+                Assert.Equal("200", x.DocumentElement.SelectSingleNode("BookmarkDatabase/Part1").InnerText);
+            }
+            finally
+            {
+                x.DocumentElement.RemoveChild(x.DocumentElement.SelectSingleNode("BookmarkDatabase"));
+                QsSystem.BookmarkSettingsXml = x.OuterXml;
+            }
+        }
     }
 }
