@@ -127,7 +127,11 @@ namespace ApiWinFormsBase.Tests
             try
             {
                 pSouth.Accessible = false;
-                Assert.Equal(1, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk"))));
+                Assert.Equal(1, DismissMessageBoxes(dialog, () =>
+                {
+                    Host.Click(Field<Control>(dialog, "m_btnOk"));
+                    Host.Pump(() => dialog.OwnedForms.Any(f => f is WinFormEx.VelverioMsgBox && f.Visible));
+                }));
                 Assert.False(dialog.IsDisposed);
             }
             finally
