@@ -117,9 +117,11 @@ namespace ApiWinFormsBase.Tests
         {
             QsBookmarkDatabase pSouth = QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 200, 1));
             var dialog = new CqwBookmarkDatabaseSelection(Host.Recorder, Attributes());
-            Open(dialog);
             CqwSiteTree tree = Field<CqwSiteTree>(dialog, "m_SiteTree");
-            Assert.True(Host.Pump(() => tree.GetTreeRootItem() != null && FindItem(tree.GetTreeRootItem(), "Site South") != null));
+            bool bTreeLoaded = false;
+            tree.OnSiteTreeInitialized += (t, r) => bTreeLoaded = true;
+            Open(dialog);
+            Assert.True(Host.Pump(() => bTreeLoaded));
             Host.Click(Field<RadioButton>(dialog, "m_radioDefineDB"));
             Field<RadioButton>(dialog, "m_radioDefineDB").Checked = true;
             tree.Select(FindItem(tree.GetTreeRootItem(), "Site South"));
