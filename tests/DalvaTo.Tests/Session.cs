@@ -2,6 +2,9 @@ using System;
 using System.Threading.Tasks;
 using DalvaTo;
 
+// One test at a time: Mono 6.8 on arm64 can crash when several test classes load the same types at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DalvaTo.Tests
 {
     /// <summary>
