@@ -249,7 +249,7 @@ namespace ApiWinFormsBase.Tests
         }
 
         [Fact]
-        public void Events_report_is_mailed_through_the_alarm_distribution_mail_server()
+        public void Events_report_is_mailed_through_the_alarm_distribution_mail_server_and_saved_to_a_file()
         {
             var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             l.Start();
@@ -284,6 +284,15 @@ namespace ApiWinFormsBase.Tests
                 Assert.StartsWith("guard@site.example", sMail);
                 Assert.Contains("Subject: Events", sMail);
                 Assert.Contains("Van at the gate, North gate", sMail);
+
+                // Save the report to a file through its editor's Save As.
+                string sFile = System.IO.Path.Combine(sOutDir, "report.rtf");
+                WithModal<Form>(f =>
+                {
+                    f.Controls.OfType<ComboBox>().First(c => !c.Text.Contains("*.")).Text = sFile;
+                    f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }, () => Field<WinFormEx.VelverioShadeButton>(Field<WinFormEx.VelverioTextEditor>(report, "m_TextEditor"), "m_btnSave").PerformClick(), f => f.Text == "Save As");
+                Assert.Contains("Van at the gate, North gate", System.IO.File.ReadAllText(sFile));
                 report.ForceCloseDialog();
             }
             finally

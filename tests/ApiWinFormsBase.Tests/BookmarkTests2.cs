@@ -11,13 +11,13 @@ namespace ApiWinFormsBase.Tests
     public unsafe partial class BookmarkTests
     {
         /// <summary>Runs the action while a timer hands each new modal form of type T to the handler (once).</summary>
-        static void WithModal<T>(Action<T> handler, Action action) where T : Form
+        static void WithModal<T>(Action<T> handler, Action action, Func<T, bool> which = null) where T : Form
         {
             bool bHandled = false;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (which == null || which(x)));
                 if (f != null && !bHandled)
                 {
                     bHandled = true;
