@@ -14,8 +14,6 @@ internal unsafe partial class Module1
     internal static double s_dScale = 1.0, s_dScaleHalf = 0.5;
 
     // C runtime.
-    internal static void* memcpy(void* dst, void* src, uint n) { Buffer.MemoryCopy(src, dst, n, n); return dst; }
-    internal static uint strlen(sbyte* s) { uint n = 0; while (s[n] != 0) n++; return n; }
     internal static byte* _mbsnbcpy(byte* dst, byte* src, uint count)
     {
         uint i = 0;
@@ -26,17 +24,7 @@ internal unsafe partial class Module1
     internal static void* @new(uint size, void* where) => where;
     internal static void* QSSYS_RawAllocBasic(uint size, sbyte* desc) => (void*)Marshal.AllocHGlobal((int)size);
 
-    // Resource modules.
-    internal static HINSTANCE__* AfxGetResourceHandle() => null;
-    internal static int FreeLibrary(HINSTANCE__* h) => h != null ? 1 : 0;
-    internal static HRSRC__* FindResourceA(HINSTANCE__* h, sbyte* name, sbyte* type) => null;
-    internal static void* LoadResource(HINSTANCE__* h, HRSRC__* r) => null;
-    internal static int LoadStringA(HINSTANCE__* h, uint id, sbyte* buf, int max) => 0;
-
-    // GDI: brushes are numbered handles.
-    static int s_nextBrush;
-    internal static HBRUSH__* CreateSolidBrush(uint color) => (HBRUSH__*)++s_nextBrush;
-    internal static int DeleteObject(void* h) => h != null ? 1 : 0;
+    // GDI.
     internal static int GetDeviceCaps(HDC__* hdc, int index) => index == 12 ? Screen.PrimaryScreen.BitsPerPixel : 1;
     internal static int DeleteDC(HDC__* hdc) => 1;
     internal static void AddIntensityToRect(CDC* pDC, tagRECT* pRect, uint colorHl, uint colorSh) { }
@@ -110,7 +98,6 @@ internal unsafe partial class Module1
     internal static int CRect_Height(CRect* r) => r->bottom - r->top;
     internal static void CRect__CRect_void_(CRect* r) { }
     internal static int ReleaseCapture() => 1;
-    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
     static AFX_MSGMAP s_msgBoxMap, s_shadeButtonMap;
     internal static AFX_MSGMAP* CmxMsgBox__messageMap() { fixed (AFX_MSGMAP* p = &s_msgBoxMap) return p; }
     internal static AFX_MSGMAP* CmxShadeButton__messageMap() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }

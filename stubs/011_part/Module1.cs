@@ -14,21 +14,7 @@ internal unsafe partial class Module1
     // The Cmx scale and its half.
     internal static double dub = 1.0, dtz = 0.5;
 
-    // C runtime.
-    internal static void* memcpy(void* dst, void* src, uint n) { Buffer.MemoryCopy(src, dst, n, n); return dst; }
-    internal static uint strlen(sbyte* s) { uint n = 0; while (s[n] != 0) n++; return n; }
-
-    // Resource modules.
-    internal static HINSTANCE__* AfxGetResourceHandle() => null;
-    internal static int FreeLibrary(HINSTANCE__* h) => h != null ? 1 : 0;
-    internal static HRSRC__* FindResourceA(HINSTANCE__* h, sbyte* name, sbyte* type) => null;
-    internal static void* LoadResource(HINSTANCE__* h, HRSRC__* r) => null;
-    internal static int LoadStringA(HINSTANCE__* h, uint id, sbyte* buf, int max) => 0;
-
-    // Windows and GDI: brushes are numbered handles.
-    static int s_nextBrush;
-    internal static HBRUSH__* CreateSolidBrush(uint color) => (HBRUSH__*)++s_nextBrush;
-    internal static int DeleteObject(void* h) => h != null ? 1 : 0;
+    // Windows and GDI.
     internal static CWnd* AfxGetMainWnd() => null;
     internal static int SendMessageA(HWND__* hWnd, uint msg, uint wParam, int lParam) => 0;
     internal static int SetStretchBltMode(HDC__* hdc, int mode) => 1;
@@ -51,7 +37,7 @@ internal unsafe partial class Module1
     internal static void DrawBottomRightEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
 
     // ATL CString under its obfuscated names fi (and gv for its base), over the buffer table in
-    // stubs/Win32/Module1.IniAndCString.cs.
+    // stubs/Win32/Module1.Shared.cs.
     static string CStringText(int slot) => slot > 0 && slot < s_strings.Count && s_strings[slot] != IntPtr.Zero ? new string((sbyte*)s_strings[slot]) : "";
     internal static void gcj(ATL.fi* s) { s->m_pszData = 0; CStringSet(&s->m_pszData, ""); }
     internal static void gcj(ATL.fi* s, ATL.fi* src) { s->m_pszData = 0; CStringSet(&s->m_pszData, CStringText(src->m_pszData)); }
@@ -87,7 +73,6 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* fsk() { fixed (AFX_MSGMAP* p = &s_viewMap) return p; }
     internal static AFX_MSGMAP* fvk() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }
     internal static CRuntimeClass* gna() { fixed (CRuntimeClass* p = &s_formViewClass) return p; }
-    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
     internal static void gcn(CWnd* w, CDataExchange* pDX) { }
     internal static CWnd* gcl(CWnd* w, int nID) => null;
     internal static int gde(CWnd* w) => 0;

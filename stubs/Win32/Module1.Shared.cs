@@ -1,6 +1,8 @@
-// Stand-in for the Win32 INI-file calls (GetPrivateProfileIntA, GetPrivateProfileSectionNamesA) and the
-// buffers of ATL's CString, shared by the Module1 glue of 004 (CmxControls) and 011 (LTU): INI files are
-// really read; each CString slot holds a handle to an ANSI buffer that this table owns.
+// Stand-in for what the Module1 glue of 004 (CmxControls) and 011 (LTU) both call: the C runtime's memcpy and
+// strlen, Win32 resource modules (none is ever loaded), GDI brushes as numbered handles, MFC's DDX_Control (no
+// dialog controls exist), the INI-file calls (GetPrivateProfileIntA, GetPrivateProfileSectionNamesA) and the
+// buffers of ATL's CString: INI files are really read; each CString slot holds a handle to an ANSI buffer that
+// this table owns.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +11,25 @@ using System.Text;
 
 internal unsafe partial class Module1
 {
+    // C runtime.
+    internal static void* memcpy(void* dst, void* src, uint n) { Buffer.MemoryCopy(src, dst, n, n); return dst; }
+    internal static uint strlen(sbyte* s) { uint n = 0; while (s[n] != 0) n++; return n; }
+
+    // Resource modules.
+    internal static HINSTANCE__* AfxGetResourceHandle() => null;
+    internal static int FreeLibrary(HINSTANCE__* h) => h != null ? 1 : 0;
+    internal static HRSRC__* FindResourceA(HINSTANCE__* h, sbyte* name, sbyte* type) => null;
+    internal static void* LoadResource(HINSTANCE__* h, HRSRC__* r) => null;
+    internal static int LoadStringA(HINSTANCE__* h, uint id, sbyte* buf, int max) => 0;
+
+    // GDI: brushes are numbered handles.
+    static int s_nextBrush;
+    internal static HBRUSH__* CreateSolidBrush(uint color) => (HBRUSH__*)++s_nextBrush;
+    internal static int DeleteObject(void* h) => h != null ? 1 : 0;
+
+    // MFC dialog data exchange.
+    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
+
     // INI files.
     static List<KeyValuePair<string, Dictionary<string, string>>> ReadIni(sbyte* file)
     {
