@@ -44,12 +44,7 @@ namespace DalvaTo
 
         private bool Send(ArchiverListener.ReplyKind kind, Delegate callback, Func<bool> request)
         {
-            if (!m_hListener.PrepareReply(kind, callback))
-                return false;
-            bool ok = request();
-            if (!ok)
-                m_hListener.CancelReply(kind);
-            return ok;
+            return m_hListener.SendRequest((int)kind, callback, request);
         }
 
         public unsafe bool RequestActivate(DatabaseDescriptor db, ActionReplyCallback callback)
@@ -85,18 +80,13 @@ namespace DalvaTo
         public unsafe bool RequestStartArchiving(MqsDeviceAddress device, DateTime from, DateTime to, string targetFolder,
             ActionReplyCallback startCallback, ActionReplyCallback endCallback)
         {
-            if (!m_hListener.PrepareReply(ArchiverListener.ReplyKind.EndArchiving, endCallback))
-                return false;
-            bool ok = Send(ArchiverListener.ReplyKind.StartArchiving, startCallback, () =>
+            return m_hListener.SendRequest((int)ArchiverListener.ReplyKind.EndArchiving, endCallback, () => Send(ArchiverListener.ReplyKind.StartArchiving, startCallback, () =>
             {
                 s_QS_DeviceAddress dev;
                 device.GetNative(&dev);
                 return QsApi.Archive_Start(m_pDatabase, &dev, from, to, targetFolder, m_hListener.OnStartArchivingReply,
                     m_hListener.OnArchivingProgressEvent, m_hListener.OnEndArchivingReply);
-            });
-            if (!ok)
-                m_hListener.CancelReply(ArchiverListener.ReplyKind.EndArchiving);
-            return ok;
+            }));
         }
 
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -33,23 +33,13 @@ namespace DalvaTo
 
         public bool RequestActivate(IntPtr targetWinHandle, MqsWinRect targetRectangle, ActionReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(ActivateReply, callback))
-                return false;
-            bool ok = m_requester.RequestActivate(DeviceAddress, targetWinHandle, targetRectangle, null, null, null,
-                result => m_hListener.DoPerformReply(ActivateReply, result));
-            if (!ok)
-                m_hListener.CancelReply(ActivateReply);
-            return ok;
+            return m_hListener.SendRequest((int)ActivateReply, callback, () => m_requester.RequestActivate(DeviceAddress, targetWinHandle, targetRectangle, null, null, null,
+                result => m_hListener.DoPerformReply(ActivateReply, result)));
         }
 
         public bool RequestDeactivate(ReplyCbk<MqsResult> callback)
         {
-            if (!m_hListener.PrepareReply(DeactivateReply, callback))
-                return false;
-            bool ok = m_requester.RequestDeactivate(result => m_hListener.DoPerformReply(DeactivateReply, result));
-            if (!ok)
-                m_hListener.CancelReply(DeactivateReply);
-            return ok;
+            return m_hListener.SendRequest((int)DeactivateReply, callback, () => m_requester.RequestDeactivate(result => m_hListener.DoPerformReply(DeactivateReply, result)));
         }
 
         protected ReplyManager GetListener()

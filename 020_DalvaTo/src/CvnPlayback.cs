@@ -60,12 +60,7 @@ namespace DalvaTo
         /// </summary>
         private bool Send(PlaybackReplyManager.ReplyKind kind, Delegate callback, Func<ReplyCbk<MqsResult>, bool> request)
         {
-            if (!m_replyManager.PrepareReply(kind, callback))
-                return false;
-            bool ok = request(result => m_replyManager.DoPerformReply(kind, new object[] { result }));
-            if (!ok)
-                m_replyManager.CancelReply(kind);
-            return ok;
+            return m_replyManager.SendRequest((int)kind, callback, () => request(result => m_replyManager.DoPerformReply(kind, new object[] { result })));
         }
 
         public bool RequestActivate(IntPtr targetWinHandle, MqsWinRect targetRectangle, ActionReplyCallback callback)
@@ -103,23 +98,13 @@ namespace DalvaTo
         public bool RequestMove(MqsMoveType moveType, MoveReplyCallback0 callback)
         {
             const PlaybackReplyManager.ReplyKind kind = PlaybackReplyManager.ReplyKind.GetDbFrameEx;
-            if (!m_replyManager.PrepareReply(kind, callback))
-                return false;
-            bool ok = m_performer.RequestMove(moveType, reply => m_replyManager.DoPerformReply(kind, new object[] { reply.Result, reply.Data }));
-            if (!ok)
-                m_replyManager.CancelReply(kind);
-            return ok;
+            return m_replyManager.SendRequest((int)kind, callback, () => m_performer.RequestMove(moveType, reply => m_replyManager.DoPerformReply(kind, new object[] { reply.Result, reply.Data })));
         }
 
         public bool RequestGetTimeLimits(uint nRequestID, GetTimeLimitsReplyCallback callback)
         {
             const PlaybackReplyManager.ReplyKind kind = PlaybackReplyManager.ReplyKind.GetActualTimeLimits;
-            if (!m_replyManager.PrepareReply(kind, callback))
-                return false;
-            bool ok = m_performer.RequestGetTimeLimits(nRequestID, reply => m_replyManager.DoPerformReply(kind, new object[] { reply.Result, reply.Context, reply.Data }));
-            if (!ok)
-                m_replyManager.CancelReply(kind);
-            return ok;
+            return m_replyManager.SendRequest((int)kind, callback, () => m_performer.RequestGetTimeLimits(nRequestID, reply => m_replyManager.DoPerformReply(kind, new object[] { reply.Result, reply.Context, reply.Data })));
         }
 
         public bool RequestGetJpegSnapshot(string fileName, ReplyCbk<MqsResult> callback)

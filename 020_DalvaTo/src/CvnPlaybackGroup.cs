@@ -223,12 +223,9 @@ namespace DalvaTo
         public bool RequestGetPlaybackLimits(uint playbackID, uint nRequestID, GetPlaybackLimitsReplyCallback callback)
         {
             Member m = Get(playbackID);
-            if (m == null || !m_replyManager.PrepareReply(LimitsReply, callback))
+            if (m == null)
                 return false;
-            bool ok = m.performer.RequestGetTimeLimits(nRequestID, reply => m_replyManager.DoPerformReply(LimitsReply, playbackID, reply.Result, reply.Context, reply.Data));
-            if (!ok)
-                m_replyManager.CancelReply(LimitsReply);
-            return ok;
+            return m_replyManager.SendRequest((int)LimitsReply, callback, () => m.performer.RequestGetTimeLimits(nRequestID, reply => m_replyManager.DoPerformReply(LimitsReply, playbackID, reply.Result, reply.Context, reply.Data)));
         }
 
         internal ReplyManager GetReplyManager()

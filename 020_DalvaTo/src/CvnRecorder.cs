@@ -45,53 +45,28 @@ namespace DalvaTo
 
         public unsafe bool RequestInitialize(string sLorraVelRootDir, IPAddress ipMe, IPAddress ipNucleus, ActionReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(RecorderListener.ReplyKind.Initialize, callback))
-                return false;
-            bool ok = QsApi.CqRecorder_Initialize(m_pRecorder, AppDomain.CurrentDomain.FriendlyName,
-                ipMe == null ? null : ipMe.ToString(), ipNucleus == null ? null : ipNucleus.ToString(), m_hListener.OnInitializeReply);
-            if (!ok)
-                m_hListener.CancelReply(RecorderListener.ReplyKind.Initialize);
-            return ok;
+            return m_hListener.SendRequest((int)RecorderListener.ReplyKind.Initialize, callback, () => QsApi.CqRecorder_Initialize(m_pRecorder, AppDomain.CurrentDomain.FriendlyName,
+                ipMe == null ? null : ipMe.ToString(), ipNucleus == null ? null : ipNucleus.ToString(), m_hListener.OnInitializeReply));
         }
 
         public unsafe bool RequestTerminate(ActionReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(RecorderListener.ReplyKind.Terminate, callback))
-                return false;
-            bool ok = QsApi.CqRecorder_Terminate(m_pRecorder, m_hListener.OnTerminateReply);
-            if (!ok)
-                m_hListener.CancelReply(RecorderListener.ReplyKind.Terminate);
-            return ok;
+            return m_hListener.SendRequest((int)RecorderListener.ReplyKind.Terminate, callback, () => QsApi.CqRecorder_Terminate(m_pRecorder, m_hListener.OnTerminateReply));
         }
 
         public unsafe bool RequestLogin(string sUserName, string sPassword, LoginReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(RecorderListener.ReplyKind.Login, callback))
-                return false;
-            bool ok = QsApi.CqLogin_Login(m_pRecorder, sUserName, sPassword, m_hListener.OnLoginReply);
-            if (!ok)
-                m_hListener.CancelReply(RecorderListener.ReplyKind.Login);
-            return ok;
+            return m_hListener.SendRequest((int)RecorderListener.ReplyKind.Login, callback, () => QsApi.CqLogin_Login(m_pRecorder, sUserName, sPassword, m_hListener.OnLoginReply));
         }
 
         public unsafe bool RequestLogout(ActionReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(RecorderListener.ReplyKind.Logout, callback))
-                return false;
-            bool ok = QsApi.CqLogin_Logout(m_pRecorder, m_hListener.OnLogoutReply);
-            if (!ok)
-                m_hListener.CancelReply(RecorderListener.ReplyKind.Logout);
-            return ok;
+            return m_hListener.SendRequest((int)RecorderListener.ReplyKind.Logout, callback, () => QsApi.CqLogin_Logout(m_pRecorder, m_hListener.OnLogoutReply));
         }
 
         public unsafe bool RequestGetListOfSites(MqsDeviceTypeFlag deviceTypes, GetListOfSitesReplyCallback callback)
         {
-            if (!m_hListener.PrepareReply(RecorderListener.ReplyKind.GetListOfSites, callback))
-                return false;
-            bool ok = QsApi.CqNucleus_GetListOfSites(m_pRecorder, DeviceTypeFlagBuilder.ToNative(deviceTypes), m_hListener.OnGetListOfSitesReply);
-            if (!ok)
-                m_hListener.CancelReply(RecorderListener.ReplyKind.GetListOfSites);
-            return ok;
+            return m_hListener.SendRequest((int)RecorderListener.ReplyKind.GetListOfSites, callback, () => QsApi.CqNucleus_GetListOfSites(m_pRecorder, DeviceTypeFlagBuilder.ToNative(deviceTypes), m_hListener.OnGetListOfSitesReply));
         }
 
         public void UseCurrentSynchroContextForPostingCallbacks()
@@ -196,16 +171,6 @@ namespace DalvaTo
         public RecorderListener(CvnRecorder owner)
         {
             m_owner = owner;
-        }
-
-        public bool PrepareReply(ReplyKind kind, Delegate replyCallback)
-        {
-            return RegisterNewReply((int)kind, DefaultContextID, replyCallback);
-        }
-
-        public void CancelReply(ReplyKind kind)
-        {
-            UnregisterReply((int)kind, DefaultContextID);
         }
 
         public void OnInitializeReply(e_QS_RESULT eResult)

@@ -19,12 +19,7 @@ namespace DalvaTo
 
 		private bool Send(ReportListener.ReplyKind kind, Delegate callback, Func<bool> request)
 		{
-			if (!m_hListener.PrepareReply(kind, callback))
-				return false;
-			bool ok = request();
-			if (!ok)
-				m_hListener.CancelReply(kind);
-			return ok;
+			return m_hListener.SendRequest((int)kind, callback, request);
 		}
 
 		/// <summary>

@@ -23,12 +23,7 @@ namespace DalvaTo
     {
         private bool Send(SettingsListener.ReplyKind kind, System.Delegate callback, System.Func<bool> request)
         {
-            if (!m_hListener.PrepareReply(kind, callback))
-                return false;
-            bool ok = request();
-            if (!ok)
-                m_hListener.CancelReply(kind);
-            return ok;
+            return m_hListener.SendRequest((int)kind, callback, request);
         }
 
         public unsafe bool RequestGetBookmarkSettings(GetBookmarkSettingsReplyCallback callback)

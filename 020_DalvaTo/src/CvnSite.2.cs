@@ -19,24 +19,17 @@ namespace DalvaTo
 
     public unsafe bool RequestConnect(MqsSiteType siteType, MqsSiteID siteID, IPAddress siteIP, ActionReplyCallback callback)
     {
-      if (!m_hListener.PrepareReply(SiteListener.ReplyKind.Connect, callback))
-        return false;
-      s_QS_SiteAddress site;
-      new MqsSiteAddress(siteType, siteID).GetNative(&site);
-      bool ok = QsApi.Site_Connect((CqSite*)m_pSite, &site, siteIP == null ? null : siteIP.ToString(), m_hListener.OnConnectToSiteReply);
-      if (!ok)
-        m_hListener.CancelReply(SiteListener.ReplyKind.Connect);
-      return ok;
+      return m_hListener.SendRequest((int)SiteListener.ReplyKind.Connect, callback, () =>
+      {
+        s_QS_SiteAddress site;
+        new MqsSiteAddress(siteType, siteID).GetNative(&site);
+        return QsApi.Site_Connect((CqSite*)m_pSite, &site, siteIP == null ? null : siteIP.ToString(), m_hListener.OnConnectToSiteReply);
+      });
     }
 
     public unsafe bool RequestDisconnect(ActionReplyCallback callback)
     {
-      if (!m_hListener.PrepareReply(SiteListener.ReplyKind.Disconnect, callback))
-        return false;
-      bool ok = QsApi.Object_Deactivate(m_pSite, m_hListener.OnDisconnectFromSiteReply);
-      if (!ok)
-        m_hListener.CancelReply(SiteListener.ReplyKind.Disconnect);
-      return ok;
+      return m_hListener.SendRequest((int)SiteListener.ReplyKind.Disconnect, callback, () => QsApi.Object_Deactivate(m_pSite, m_hListener.OnDisconnectFromSiteReply));
     }
   }
 

@@ -14,11 +14,6 @@ namespace DalvaTo
             return RegisterNewReply(kind, DefaultContextID, replyCallback);
         }
 
-        public void CancelReply(int kind)
-        {
-            UnregisterReply(kind, DefaultContextID);
-        }
-
         public void DoPerformReply(int kind, params object[] replyParams)
         {
             PerformReply(kind, DefaultContextID, replyParams);

@@ -26,6 +26,21 @@ namespace DalvaTo
 			return true;
 		}
 
+		/// <summary>
+		/// Registers the reply callback under its kind (default context), sends the request, and takes
+		/// the callback back when the request is refused. False when a reply of this kind is already
+		/// pending or the request is refused.
+		/// </summary>
+		internal bool SendRequest(int replyID, Delegate replyCallback, Func<bool> request)
+		{
+			if (!RegisterNewReply(replyID, DefaultContextID, replyCallback))
+				return false;
+			bool ok = request();
+			if (!ok)
+				UnregisterReply(replyID, DefaultContextID);
+			return ok;
+		}
+
 		protected void UnregisterReply(int replyID, uint requestContext)
 		{
 			lock (m_repliers)

@@ -21,16 +21,6 @@ namespace DalvaTo
             GetBookmarkList = 7,
         }
 
-        internal bool PrepareReply(ReplyKind kind, Delegate replyCallback)
-        {
-            return RegisterNewReply((int)kind, DefaultContextID, replyCallback);
-        }
-
-        internal void CancelReply(ReplyKind kind)
-        {
-            UnregisterReply((int)kind, DefaultContextID);
-        }
-
         public virtual void OnActivateReply(e_CQ_RESULT result)
         {
             PerformReply((int)ReplyKind.Activate, DefaultContextID, new object[] { ResultBuilder.ToManaged(result) });

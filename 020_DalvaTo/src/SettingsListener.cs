@@ -18,16 +18,6 @@ namespace DalvaTo
             Deactivate = 5,
         }
 
-        internal bool PrepareReply(ReplyKind kind, Delegate replyCallback)
-        {
-            return RegisterNewReply((int)kind, DefaultContextID, replyCallback);
-        }
-
-        internal void CancelReply(ReplyKind kind)
-        {
-            UnregisterReply((int)kind, DefaultContextID);
-        }
-
         public virtual void OnGetBookmarkSettingsReply(e_CQ_RESULT result, s_QS_MoreInfoGetBookmarkSettings* pMoreInfo)
         {
             string xml = pMoreInfo == null ? null : new string(pMoreInfo->pszXml);

@@ -14,16 +14,6 @@ namespace DalvaTo
             Disconnect = 2,
         }
 
-        public bool PrepareReply(ReplyKind kind, Delegate replyCallback)
-        {
-            return RegisterNewReply((int)kind, DefaultContextID, replyCallback);
-        }
-
-        public void CancelReply(ReplyKind kind)
-        {
-            UnregisterReply((int)kind, DefaultContextID);
-        }
-
         public void OnConnectToSiteReply(e_CQ_RESULT result)
         {
             PerformReply((int)ReplyKind.Connect, DefaultContextID, new object[] { ResultBuilder.ToManaged(result) });
