@@ -1,9 +1,7 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 public unsafe class OidQueryTests
@@ -23,34 +21,10 @@ public unsafe class OidQueryTests
         throw new InvalidOperationException("no free memory below 2 GB");
     }
 
-    // A camera on 127.0.0.1 that answers each OID request with a fixed body.
-    static HttpListener StartCamera(out int port, Func<string, string> answer)
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        listener.Start();
-        Task.Run(() =>
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); } catch { return; }
-                byte[] body = Encoding.ASCII.GetBytes(answer(context.Request.Url.PathAndQuery));
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-            }
-        });
-        return listener;
-    }
-
     [Fact]
     public void FindH264StreamIndex_ReturnsTheFirstStreamThatTheCameraReportsAsH264()
     {
-        var listener = StartCamera(out int port, path => path == "/get.oid?1.17.2.19.1.2" ? "h264\r\n" : "mjpeg");
+        var listener = FakeCamera.Start(out int port, path => path == "/get.oid?1.17.2.19.1.2" ? "h264\r\n" : "mjpeg");
         try
         {
             byte* client = LowBlock(4096);
