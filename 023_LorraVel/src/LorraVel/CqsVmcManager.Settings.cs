@@ -11,8 +11,8 @@ namespace LorraVel
         public partial class CqsVmcManager
         {
             // The TCP port of the remote settings server: the VmcRemoteSettingsPort setting of the
-            // program's config, else the given default.
-            private static int RemoteSettingsPort(int nDefaultPort)
+            // program's config, else the given default. 024's layout editor connects to it.
+            public static int RemoteSettingsPort(int nDefaultPort)
             {
                 string strPort = ConfigurationManager.AppSettings["VmcRemoteSettingsPort"];
                 return string.IsNullOrEmpty(strPort) ? nDefaultPort : Convert.ToInt32(strPort);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
 
@@ -13,14 +12,6 @@ namespace VirtualMatrixWinFormsLibrary
     /// </summary>
     public partial class LayoutSettingsControl
     {
-        // The TCP port of the VMC's remote settings server: the VmcRemoteSettingsPort setting of
-        // the program's config (as the server reads it), else the given default.
-        private static int RemoteSettingsPort(int nDefaultPort)
-        {
-            string strPort = ConfigurationManager.AppSettings["VmcRemoteSettingsPort"];
-            return string.IsNullOrEmpty(strPort) ? nDefaultPort : Convert.ToInt32(strPort);
-        }
-
         protected void raise_OnReplyGetMonitorSettings(e_CQ_RESULT eResult)
         {
             ReplyGetMonitorSettingsEventHandler handler = OnReplyGetMonitorSettings;

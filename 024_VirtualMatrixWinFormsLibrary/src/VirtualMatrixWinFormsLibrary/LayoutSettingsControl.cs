@@ -193,7 +193,7 @@ namespace VirtualMatrixWinFormsLibrary
         public unsafe void InitializeRemoteSettings(byte* ip)
         {
             m_bIsLocal = false;
-            m_strUrl = "tcp://localhost:" + RemoteSettingsPort(13001) + "/CqsRemoteDBSettingsManager";
+            m_strUrl = "tcp://localhost:" + LorraVel.VirtualMatrix.CqsVmcManager.RemoteSettingsPort(13001) + "/CqsRemoteDBSettingsManager";
 
             // The four bytes at offsets 12 to 15 of the buffer are formatted as a dotted address.
             // The buffer must hold at least 16 bytes.
