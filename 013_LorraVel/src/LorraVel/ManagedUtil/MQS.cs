@@ -41,6 +41,15 @@ namespace LorraVel.ManagedUtil
 		MONITORRECT_RESERVED = unchecked((uint)-1),
 		MONITOR_MODE_1_PLUS_5 = 1,
 		MONITOR_MODE_2_PLUS_8 = 2,
+		// Grids of the VMC monitor (rects 1..64 row by row); 1xFULL is a single mode like SINGLE.
+		MQS_MONITOR_MODE_1x2 = 3,
+		MQS_MONITOR_MODE_2x1 = 4,
+		MQS_MONITOR_MODE_2x2 = 5,
+		MQS_MONITOR_MODE_4x4 = 6,
+		MQS_MONITOR_MODE_5x5 = 7,
+		MQS_MONITOR_MODE_6x6 = 8,
+		MQS_MONITOR_MODE_8x8 = 9,
+		MQS_MONITOR_MODE_1xFULL = 10,
 		QSMM_CONTROL = 16,
 		QSMM_QS_PLAYBACK = 17,
 		QSMM_LIVE = 18,
@@ -54,7 +63,10 @@ namespace LorraVel.ManagedUtil
 	{
 		MONITORRECT_ALL			= 0,
 		MONITORRECT_RESERVED	= unchecked((uint)-1),
-		MONITOR_RECT_1			= 1
+		MONITOR_RECT_1			= 1,
+		MQS_MR_QUAD_TOP_RIGHT	= 2,
+		MQS_MR_QUAD_BOTTOM_LEFT	= 3,
+		MQS_MR_QUAD_BOTTOM_RIGHT = 4
 	}
 	public enum MQS_MoveType : uint
 	{
@@ -164,6 +176,8 @@ namespace LorraVel.ManagedUtil
 		MQS_DIFFERENT_DSP_CLOCK_SPEED	= 0x00000079,
 		// Registry read or write is failed
 		MQS_REGISTRY_RW_FAILURE			= 0x0000007A,
+		// The monitor already has the requested mode
+		MQS_RESULT_MONITOR_SETTINGS_WERE_NOT_CHANGED = 0x0000007B,
 		// Error occurred
 		MQS_ERROR				= 0x000000ff,
 		// The device was not recognizable by the monitoring
@@ -310,7 +324,9 @@ namespace LorraVel.ManagedUtil
 		PLAYBACK_WITH_MIC	= 5,
 		RESERVED		= unchecked((uint)-1),
 		STREAM_TYPE_REMOTE_PLAYBACK = 6,
-		STREAM_TYPE_REMOTE_MACRO = 7
+		STREAM_TYPE_REMOTE_MACRO = 7,
+		MQS_ST_PLAYBACK_SETUP = 8,
+		MQS_ST_CONNECTION_RX = 9
 	}
 
 	public enum MQS_TextType : uint
