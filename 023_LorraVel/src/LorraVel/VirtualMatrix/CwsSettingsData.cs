@@ -3,7 +3,7 @@ using System;
 namespace LorraVel.VirtualMatrix
 {
     // The settings records that the VMC keeps for its clients: one per monitor of the layout, the recording
-    // site, one per text item. The recording-site and text records are copied whole; no field of theirs is read by name.
+    // site, one per text item.
     // A monitor's record holds what the layout editor places and names (024's VirtualMatrixMonitor.MonitorData).
     [Serializable]
     public class CwsMonitorSettings
@@ -24,10 +24,19 @@ namespace LorraVel.VirtualMatrix
     [Serializable]
     public class CwsRecordingSiteSettings
     {
+        // The site that records what the VMC shows (the manual-record dialog's choice).
+        public string siteName;
+        public LorraVel.ManagedUtil.MQS_SiteType siteType;
+        public LorraVel.ManagedUtil.MQS_SiteIDBuffer siteId;
     }
 
     [Serializable]
     public class CwsTextSettings
     {
+        // Whether a text of this type is shown on the monitors, and for how long (unlimited, or nDurationSeconds).
+        public LorraVel.ManagedUtil.MQS_TextType eTextType;
+        public bool bDisplay;
+        public bool bUnlimited;
+        public uint nDurationSeconds;
     }
 }
