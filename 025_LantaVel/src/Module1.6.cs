@@ -668,10 +668,6 @@ internal partial class Module1
         AFX_MSGMAP* model_return = (CmxDialogBox_GetThisMessageMap());
         return model_return;
     }
-    internal static unsafe void CmxDialogBox_DoDataExchange(CmxDialogBox* b, CDataExchange* pDX)
-    {
-        CDialog_DoDataExchange((CWnd*)b, pDX);
-    }
     internal static unsafe uint CmxDialogBox_GetGridColor(CmxDialogBox* b)
     {
         uint model_return;

@@ -6,9 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 
 // Stand-ins for what the Cmx helpers call and the tree does not hold: the C runtime, Win32 (GDI,
-// monitors, resources, INI files), ATL's CString, MFC and the parts of the Cmx library that are
-// not here. Resource modules and the MFC runtime do not exist on this machine: no module is loaded,
-// no string table or dialog exists, and a message box shows nothing.
+// monitors, resources, INI files), ATL's CString and MFC, whose windows are the WinForms-backed MFC
+// stand-in in stubs/NativeSdk (CWnd, CDialog, ...). Resource modules do not exist on this machine: no
+// module is loaded and no string table exists.
 internal unsafe partial class Module1
 {
     internal static double s_dScale = 1.0, s_dScaleHalf = 0.5;
@@ -27,7 +27,6 @@ internal unsafe partial class Module1
     // GDI.
     internal static int GetDeviceCaps(HDC__* hdc, int index) => index == 12 ? Screen.PrimaryScreen.BitsPerPixel : 1;
     internal static int DeleteDC(HDC__* hdc) => 1;
-    internal static void AddIntensityToRect(CDC* pDC, tagRECT* pRect, uint colorHl, uint colorSh) { }
     internal static int SetRect(tagRECT* r, int left, int top, int right, int bottom)
     {
         r->left = left; r->top = top; r->right = right; r->bottom = bottom;
@@ -93,20 +92,14 @@ internal unsafe partial class Module1
 
     // MFC.
     internal static HWND__* CWnd_GetSafeHwnd(CWnd* w) => w == null ? null : w->m_hWnd;
-    internal static void CWnd_Invalidate(CWnd* w, int bErase) { }
+    internal static void CWnd_Invalidate(CWnd* w, int bErase) => CWnd.Invalidate(w, bErase);
     internal static int CRect_Width(CRect* r) => r->right - r->left;
     internal static int CRect_Height(CRect* r) => r->bottom - r->top;
     internal static void CRect__CRect_void_(CRect* r) { }
     internal static int ReleaseCapture() => 1;
-    static AFX_MSGMAP s_msgBoxMap, s_shadeButtonMap;
-    internal static AFX_MSGMAP* CmxMsgBox__messageMap() { fixed (AFX_MSGMAP* p = &s_msgBoxMap) return p; }
-    internal static AFX_MSGMAP* CmxShadeButton__messageMap() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }
-
-    // The Cmx library's dialog base and message-box engine.
-    internal static void CmxDialogBox_DoDataExchange(CmxDialogBox* b, CDataExchange* pDX) { }
-    internal static void CmxDialogBox_OnLButtonUp(CmxDialogBox* b, uint nFlags, CPoint point) { }
-    internal static void CmxMsgBox__OnBtnPress(CmxMsgBox* b, int iItem) { }
-    internal static int CMsgBoxFactory__Display(CWnd* pParent, sbyte* lpszCaption, sbyte* lpszText, sbyte* lpszSecondaryText, uint nContextId, MsgBoxGroup eMsgBoxGroup, int bRemove, uint nStyle, int iIcon, uint iTime) => 0;
-    internal static void CMsgBoxFactory__DestroyAllMsg(uint nContextId) { }
-    internal static int CMsgBoxFactory__CountPopupMessage(uint nContextId) => 0;
+    // MFC's CWnd::DoDataExchange and the default handling of a left-button release (CWnd::Default, under the
+    // names that the CmxDialogBox code moved from 025 gives them) do nothing.
+    internal static void CDialog_DoDataExchange(CWnd* w, CDataExchange* pDX) { }
+    internal static void bkqz(CmxDialogBox* b, uint nFlags, CPoint point) { }
+    internal static void bkqy(CmxDialogBox* b, uint nFlags, CPoint point) { }
 }

@@ -1,6 +1,6 @@
 // Stand-in for what the Module1 glue of 004 (CmxControls) and 011 (LTU) both call: the C runtime's memcpy and
-// strlen, Win32 resource modules (none is ever loaded), GDI brushes as numbered handles, MFC's DDX_Control (no
-// dialog controls exist), the INI-file calls (GetPrivateProfileIntA, GetPrivateProfileSectionNamesA) and the
+// strlen, Win32 resource modules (none is ever loaded), GDI brushes as numbered handles, MFC's DDX_Control (the
+// WinForms-backed one of stubs/NativeSdk/CDataExchange.cs), the INI-file calls (GetPrivateProfileIntA, GetPrivateProfileSectionNamesA) and the
 // buffers of ATL's CString: INI files are really read; each CString slot holds a handle to an ANSI buffer that
 // this table owns.
 using System;
@@ -28,7 +28,7 @@ internal unsafe partial class Module1
     internal static int DeleteObject(void* h) => h != null ? 1 : 0;
 
     // MFC dialog data exchange.
-    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) { }
+    internal static void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl) => CDataExchange.DDX_Control(pDX, nIDC, rControl);
 
     // INI files.
     static List<KeyValuePair<string, Dictionary<string, string>>> ReadIni(sbyte* file)

@@ -90,27 +90,6 @@ namespace LantaVel
 		
 		// CmxDialogBox.cpp
 		
-		internal static unsafe void DialogOnLButtonUp(CmxDialogBox* b, uint nFlags, CPoint point)
-		{
-			// With no drag window stored at +180, the event goes to bkqz and the drag flag at +168
-			// is left as is.
-			if (0==*(int*)((nint)b+180))
-			{
-				bkqz(b,nFlags,point);
-				return ;
-			}
-			// The drag flag is cleared and capture released before the base handler runs, so bkqy
-			// never sees a drag in progress.
-			if (0!=(int)((byte)(*(sbyte*)((nint)b+168))))
-			{
-				*(sbyte*)((nint)b+168)=0;
-				ReleaseCapture();
-			}
-			bkqy(b,nFlags,point);
-		}
-		
-		// CmxDialogBox.cpp
-		
 		internal static unsafe void DialogOnDestroy(CmxDialogBox* b)
 		{
 			*(sbyte*)((nint)b+152)=0;
@@ -504,7 +483,7 @@ namespace LantaVel
 				*(int*)((nint)b+244)=0;
 				ReleaseCapture();
 			}
-			DialogOnLButtonUp((CmxDialogBox*)b,nFlags,point);
+			global::Module1.CmxDialogBox_OnLButtonUp((CmxDialogBox*)b,nFlags,point);
 		}
 		
 		// CmxMsgBox.cpp
