@@ -5,10 +5,11 @@ using System.Runtime.InteropServices;
 using System.Text;
 
 // Stand-ins for what the LTU helpers call and the tree does not hold: the C runtime, Win32 (GDI,
-// resources, INI files, messages), ATL's CString under its obfuscated names, the MFC base-class
-// members under their obfuscated names, and the parts of the Cmx library that are not here.
-// Resource modules, windows and the MFC runtime do not exist on this machine: no module is loaded,
-// there is no main window or child control, and drawing and window calls do nothing.
+// resources, INI files, messages), ATL's CString under its obfuscated names and the MFC base-class
+// members under their obfuscated names. Window calls go to the WinForms-backed MFC stand-in in
+// stubs/NativeSdk (CWnd, CButton); the base-class handlers of MFC's defaults, the tooltip, fonts and
+// DIB output do nothing. Resource modules do not exist here (none is loaded), nor a main window: the
+// program's app and frame are not in the tree.
 internal unsafe partial class Module1
 {
     // The Cmx scale and its half.
@@ -16,7 +17,7 @@ internal unsafe partial class Module1
 
     // Windows and GDI.
     internal static CWnd* AfxGetMainWnd() => null;
-    internal static int SendMessageA(HWND__* hWnd, uint msg, uint wParam, int lParam) => 0;
+    internal static int SendMessageA(HWND__* hWnd, uint msg, uint wParam, int lParam) => CWnd.SendMessage(hWnd, msg, wParam, lParam);
     internal static int SetStretchBltMode(HDC__* hdc, int mode) => 1;
     internal static int SetDIBitsToDevice(HDC__* hdc, int x, int y, uint w, uint h, int xSrc, int ySrc, uint startScan, uint lines, void* bits, tagBITMAPINFO* bmi, uint colorUse) => (int)lines;
     internal static int StretchDIBits(HDC__* hdc, int x, int y, int w, int h, int xSrc, int ySrc, int wSrc, int hSrc, void* bits, tagBITMAPINFO* bmi, uint colorUse, uint rop) => hSrc;
@@ -26,15 +27,6 @@ internal unsafe partial class Module1
         int header = *(int*)((byte*)b + 52);
         return (void*)(header + *(int*)header + Dib_GetPaletteSize(b));
     }
-    internal static void gos(CDC* pDC, tagRECT* pRect, uint colorHl, uint colorSh) { }
-    internal static void DrawCircleTopLeft(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawCircleTopRight(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawCircleBottomLeft(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawCircleBottomRight(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawTopLeftEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawTopRightEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawBottomLeftEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
-    internal static void DrawBottomRightEdge(CDC* pDC, CPoint pt, int nRadius, uint crBright, uint crDark) { }
 
     // ATL CString under its obfuscated names fi (and gv for its base), over the buffer table in
     // stubs/Win32/Module1.Shared.cs.
@@ -63,8 +55,6 @@ internal unsafe partial class Module1
 
     // A font copy: the handle that the CFont holds.
     internal static void fsi(CmxFont* dst, CFont* src) { if (src != null) *(CFont*)dst = *src; }
-    // Sorting the list view by a column needs the list control, which MFC would own.
-    internal static void fna(CResourceList* b, int column) { }
 
     // MFC base-class members.
     static AFX_MSGMAP s_viewMap, s_shadeButtonMap;
@@ -74,16 +64,16 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* fvk() { fixed (AFX_MSGMAP* p = &s_shadeButtonMap) return p; }
     internal static CRuntimeClass* gna() { fixed (CRuntimeClass* p = &s_formViewClass) return p; }
     internal static void gcn(CWnd* w, CDataExchange* pDX) { }
-    internal static CWnd* gcl(CWnd* w, int nID) => null;
-    internal static int gde(CWnd* w) => 0;
-    internal static int gdi(CWnd* w, int nCmdShow) => 0;
-    internal static int gdj(CWnd* w, int bEnable) => 0;
+    internal static CWnd* gcl(CWnd* w, int nID) => CWnd.GetDlgItem(w, nID);
+    internal static int gde(CWnd* w) => CWnd.GetDlgCtrlID(w);
+    internal static int gdi(CWnd* w, int nCmdShow) => CWnd.ShowWindow(w, nCmdShow);
+    internal static int gdj(CWnd* w, int bEnable) => CWnd.EnableWindow(w, bEnable);
     internal static HBRUSH__* gdk(CWnd* w, CDC* pDC, CWnd* pWnd, uint nCtlColor) => null;
-    internal static void geu(CWnd* w, int bErase) { }
+    internal static void geu(CWnd* w, int bErase) => CWnd.Invalidate(w, bErase);
     internal static void gey(CWnd* w, uint nType, int cx, int cy) { }
-    internal static void gfz(CWnd* w) { }
+    internal static void gfz(CWnd* w) => CWnd.UpdateWindow(w);
     internal static void gjj(CWnd* w, CFont* pFont, int bRedraw) { }
-    internal static CWnd* gjm(CWnd* w, uint nCmd) => null;
+    internal static CWnd* gjm(CWnd* w, uint nCmd) => CWnd.GetWindow(w, nCmd);
     internal static CFont* gkk(CWnd* w) => null;
     internal static void gkn(CWnd* w, uint nFlags, CPoint point) { }
     internal static int gkp(CWnd* w, tagMSG* pMsg) => 0;
@@ -108,6 +98,6 @@ internal unsafe partial class Module1
     internal static void gnj(CEdit* e, int nChars) { }
     internal static int gkf(CView* v, tagCREATESTRUCTA* cs) => 1;
     internal static int gjx(CDC* dc, int nBkMode) => 0;
-    internal static void gns(CButton* b, int nCheck) { }
+    internal static void gns(CButton* b, int nCheck) => CButton.SetCheck(b, nCheck);
     internal static void foz(CCommonDialog* d) { }
 }

@@ -1,8 +1,9 @@
 using System.Runtime.InteropServices;
 
 // Stand-ins for the LTU program's own MFC classes, whose C++ definitions are not in the tree:
-// opaque blocks that Module1 reads at byte offsets.
-[StructLayout(LayoutKind.Sequential, Size = 200)]
+// opaque blocks that Module1 reads at byte offsets. CResourceList (a CListView) reaches its tooltip
+// at +536, a CWnd of 116 bytes.
+[StructLayout(LayoutKind.Sequential, Size = 652)]
 public struct CResourceList { }
 [StructLayout(LayoutKind.Sequential, Size = 436)]
 public struct CResourceView { }
