@@ -546,26 +546,26 @@ internal partial class Module1
 	}
 	internal static unsafe std.jt* InitClientPtrBase(std.jt* d)
 	{
-		*(WcfOnvifClient**)d = null;
-		*(std._Ref_count_base**)((nint)d + 4) = null;
+		*(int*)d = 0;
+		*(int*)((nint)d + 4) = 0;
 		return d;
 	}
 	internal static unsafe WcfOnvifClient* GetClientPtrBase(std.jt* d)
 	{
-		WcfOnvifClient* _g = *(WcfOnvifClient**)d;
+		WcfOnvifClient* _g = (WcfOnvifClient*)*(int*)d;
 		return _g;
 	}
 	internal static unsafe void DecrementClientPtrBase(std.jt* d)
 	{
 		// An empty pointer has a null count block and releases nothing.
-		if (*(std._Ref_count_base**)((nint)d + 4) != null)
+		if (*(int*)((nint)d + 4) != 0)
 		{
-			bki(*(std._Ref_count_base**)((nint)d + 4));
+			bki((std._Ref_count_base*)*(int*)((nint)d + 4));
 		}
 	}
 	internal static unsafe void ResetClientPtrBase(std.jt* d, std.jt* _Other)
 	{
-		ResetClientPtrRaw(d, *(WcfOnvifClient**)_Other, *(std._Ref_count_base**)((nint)_Other + 4));
+		ResetClientPtrRaw(d, (WcfOnvifClient*)*(int*)_Other, (std._Ref_count_base*)*(int*)((nint)_Other + 4));
 	}
 	internal static unsafe void ResetClientPtrRaw(std.jt* d, WcfOnvifClient* _Other_ptr, std._Ref_count_base* _Other_rep)
 	{
@@ -579,12 +579,12 @@ internal partial class Module1
 	}
 	internal static unsafe void ReplaceClientPtr(std.jt* d, WcfOnvifClient* _Other_ptr, std._Ref_count_base* _Other_rep)
 	{
-		if (*(std._Ref_count_base**)((nint)d + 4) != null)
+		if (*(int*)((nint)d + 4) != 0)
 		{
-			bki(*(std._Ref_count_base**)((nint)d + 4));
+			bki((std._Ref_count_base*)*(int*)((nint)d + 4));
 		}
-		*(std._Ref_count_base**)((nint)d + 4) = _Other_rep;
-		*(WcfOnvifClient**)d = _Other_ptr;
+		*(int*)((nint)d + 4) = (int)_Other_rep;
+		*(int*)d = (int)_Other_ptr;
 	}
 	internal static unsafe TimePassChecker* GetTimePassChecker(TimePassCheckerRef* d)
 	{

@@ -23,7 +23,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* cpz(std.jo* d, uint A_0)
     {
-        blr(d);
+        DestroyClientPtr(d);
         if (((A_0 & 1) != 0))
         {
             delete(((void*)(d)));

@@ -39,7 +39,7 @@ internal partial class Module1
 		serviceEntry3 = null;
 		getEventPropertiesRequest = null;
 		result1 = null;
-		eventServiceUri2 = new string(GetStringChars(eventServiceUri));
+		eventServiceUri2 = new string(bff((std.cz*)eventServiceUri));
 		wcfCredentials = GetWcfCredentials(credentials);
 		var defaultHttpTimeoutSeconds = GetDefaultHttpTimeoutSeconds();
 		addressingVersion = AddressingVersion.WSAddressing10;
@@ -531,7 +531,7 @@ internal partial class Module1
 		int result;
 		// Credentials count as empty only when the username is empty. A password alone is ignored,
 		// and then no credentials are sent.
-		if (GetStringLength(&((*d).username)) == 0u)
+		if (bfr(&((*d).username)) == 0u)
 		{
 			result = 1;
 		}
@@ -618,18 +618,18 @@ internal partial class Module1
 		}
 		else
 		{
-			text = new string(GetUsername(uc));
-			text2 = new string(GetPassword(uc));
+			text = new string(coe(uc));
+			text2 = new string(cof(uc));
 			// Without WS-Security the message uses plain username credentials. With it, the
 			// allowed clock skew is passed, because WS-Security timestamps are checked against the
 			// device clock.
-			if (!UsesWsSecurity(uc))
+			if (!bss(uc))
 			{
 				result26 = new WcfCredentials(SecurityKind.UsernameMessage, text, text2);
 			}
 			else
 			{
-				int maxClockSkewMinutes = GetMaxClockSkewMinutes(uc);
+				int maxClockSkewMinutes = cog(uc);
 				result26 = new WcfCredentials(SecurityKind.WsSecurity, text, text2, (long)maxClockSkewMinutes);
 			}
 		}

@@ -50,9 +50,15 @@ class GetEventPropertiesData
 
 namespace Onvif
 {
-    /// <summary>The lock object that serialises the PTZ commands sent to one device.</summary>
+    /// <summary>The lock object that serialises the PTZ commands sent to one device: the client it is for.</summary>
     class PtrLocker
     {
+        public readonly IntPtr Client;
+
+        public PtrLocker(IntPtr client)
+        {
+            Client = client;
+        }
     }
 
     delegate void MoveFocusCaller(string uri, string videoSourceToken, FocusMove focusMove, WcfCredentials wcfCredentials);

@@ -35,66 +35,31 @@ internal partial class Module1
     internal static unsafe void dbl(std.fj* a0, ResolutionRect* a1, ResolutionRect* a2) { throw Missing(); } // Module1.6.cs:667
     internal static unsafe void dbm(std.td* a0, std.cz* a1, std.cz* a2) { throw Missing(); } // Module1.6.cs:684
     internal static unsafe void dbn(std.te* a0, VideoStreamCfg* a1, VideoStreamCfg* a2) { throw Missing(); } // Module1.6.cs:695
-    internal static unsafe void bfe(std.cz* a0) { throw Missing(); } // Module1.6.cs:700
-    internal static unsafe void dmh(VideoStreamCfg* a0) { throw Missing(); } // Module1.6.cs:713
-    internal static unsafe sbyte* bff(std.cz* a0) { throw Missing(); } // Module1.6.cs:731
-    internal static unsafe e_QSR_RESULT BuildOnvifSysDateTime(OnvifWcfLib.DeviceMgmt.SystemDateTime a0, OnvifSysDateTime* a1) { throw Missing(); } // Module1.6.cs:840
-    internal static unsafe e_QSR_RESULT BuildOnvifServiceParams(OnvifWcfLib.DeviceMgmt.GetCapabilitiesResponse a0, std.pk* a1) { throw Missing(); } // Module1.6.cs:850
-    internal static unsafe ProfileConfigsGroup* BuildGroupFromProfileInfos(System.Collections.Generic.List<OnvifWcfLib.MediaProfileInfo> a0, e_QSR_RESULT* a1) { throw Missing(); } // Module1.6.cs:887
-    internal static unsafe e_QSR_RESULT BuildPtzConfigSpaceInfo(OnvifWcfLib.PtzSpaceConfiguration a0, std.pl* a1) { throw Missing(); } // Module1.6.cs:949
     internal static unsafe void bsa(OnvifPullPointEventer* a0) { throw Missing(); } // Module1.3.cs:72
     internal static unsafe void bsb(OnvifPullPointEventer* a0) { throw Missing(); } // Module1.3.cs:93
-    internal static unsafe bool cex(std.cz* a0, std.cz* a1) { throw Missing(); } // Module1.3.cs:152
-    internal static unsafe void bfd(std.cz* a0, std.cz* a1) { throw Missing(); } // Module1.3.cs:282
-    internal static unsafe int* bxa(std.mk* a0, uint a1) { throw Missing(); } // Module1.3.cs:369
-    internal static unsafe void dos(std.cz* a0, std.cz* a1) { throw Missing(); } // Module1.3.cs:385
     internal static unsafe void bxe(std.pk* a0, std.pk* a1) { throw Missing(); } // Module1.3.cs:437
     internal static unsafe void bxn(std.ox* a0, std.ox* a1) { throw Missing(); } // Module1.3.cs:438
     internal static unsafe void bxv(std.oy* a0, std.oy* a1) { throw Missing(); } // Module1.3.cs:439
     internal static unsafe void byc(std.pl* a0, std.pl* a1) { throw Missing(); } // Module1.3.cs:441
     internal static unsafe ProfileConfigsGroup* dmp(ProfileConfigsGroup* a0) { throw Missing(); } // Module1.3.cs:444
     internal static unsafe bool cey(std.cz* a0, std.cz* a1) { throw Missing(); } // Module1.3.cs:491
-    internal static unsafe std.cz* bxi(std.pk* a0, uint a1) { throw Missing(); } // Module1.3.cs:491
     internal static unsafe bool cez(std.ox* a0, std.ox* a1) { throw Missing(); } // Module1.3.cs:503
     internal static unsafe bool cfa(std.oy* a0, std.oy* a1) { throw Missing(); } // Module1.3.cs:503
     internal static unsafe bool cfb(std.pl* a0, std.pl* a1) { throw Missing(); } // Module1.3.cs:503
     internal static unsafe bool dmq(ProfileConfigsGroup* a0, ProfileConfigsGroup* a1) { throw Missing(); } // Module1.3.cs:518
     internal static unsafe bool cfc(std.ox* a0, std.ox* a1) { throw Missing(); } // Module1.3.cs:577
     internal static unsafe bool cfd(std.oy* a0, std.oy* a1) { throw Missing(); } // Module1.3.cs:582
-    internal static unsafe void dmn(ProfileConfigsGroup* a0) { throw Missing(); } // Module1.3.cs:617
     internal static unsafe void bdc(std._Iterator_base12* a0) { throw Missing(); } // Module1.3.cs:629
     internal static unsafe void bda(std._Iterator_base12* a0, std._Iterator_base12* a1) { throw Missing(); } // Module1.3.cs:658
     internal static unsafe e_QSR_RESULT bwo(OnvifSiteConfig* a0, std.cz* a1, UserCredentials* a2, TimePassCheckerRef* a3) { throw Missing(); } // Module1.3.cs:677
     internal static unsafe bool bvw(int a0, OnvifServiceParam* a1) { throw Missing(); } // Module1.3.cs:682
     internal static unsafe bool bwd(int a0, OnvifServiceParam* a1) { throw Missing(); } // Module1.3.cs:697
     internal static unsafe void bwm(std.oz* a0, std.oz* a1) { throw Missing(); } // Module1.3.cs:716
-    internal static unsafe std.cz* bfq(std.cz* a0, sbyte* a1) { throw Missing(); } // Module1.3.cs:779
-    internal static unsafe void bgm(std.cz* a0, uint a1) { throw Missing(); } // Module1.3.cs:783
-    internal static unsafe sbyte* bfy(std.fb* a0) { throw Missing(); } // Module1.3.cs:798
-    internal static unsafe uint bfr(std.cz* a0) { throw Missing(); } // Module1.3.cs:798
-    internal static unsafe void dlj(std._Container_base12* a0) { throw Missing(); } // Module1.3.cs:821
-    internal static unsafe void bzh(std.pk* a0, int a1, int a2) { throw Missing(); } // Module1.3.cs:822
-    internal static unsafe void bzw(std.ox* a0, int a1, int a2) { throw Missing(); } // Module1.3.cs:835
-    internal static unsafe void cal(std.oy* a0, int a1, int a2) { throw Missing(); } // Module1.3.cs:845
-    internal static unsafe void cba(std.pl* a0, int a1, int a2) { throw Missing(); } // Module1.3.cs:862
     internal static unsafe void cbm(std.oz* a0, std.oz* a1) { throw Missing(); } // Module1.3.cs:868
-    internal static unsafe sbyte* GetStringChars(std.NativeString* a0) { throw Missing(); } // Module1.7.cs:42
-    internal static unsafe void SetEventPropertiesInfo(EventPropertiesInfoSlot* a0, EventPropertiesInfo a1) { throw Missing(); } // Module1.7.cs:81
     internal static unsafe void DisposeSubscriptionInfoStore(PullPointSubscriptionInfoStore* a0) { throw Missing(); } // Module1.7.cs:91
-    internal static unsafe bool HandleRenewCompleted(WcfPullPointClient* a0, System.Threading.Tasks.Task<OnvifWcfLib.Event.RenewResponse1> a1) { throw Missing(); } // Module1.7.cs:103
-    internal static unsafe void ReleasePullPointClientResources(WcfPullPointClient* a0) { throw Missing(); } // Module1.7.cs:154
-    internal static unsafe EventPropertiesInfo GetEventPropertiesInfo(EventPropertiesInfoHolder* a0) { throw Missing(); } // Module1.7.cs:211
-    internal static unsafe void HandlePullPointFault(WcfPullPointClient* a0, System.AggregateException a1) { throw Missing(); } // Module1.7.cs:305
-    internal static unsafe uint GetStringLength(std.cz* a0) { throw Missing(); } // Module1.7.cs:534
-    internal static unsafe sbyte* GetUsername(UserCredentials* a0) { throw Missing(); } // Module1.7.cs:621
-    internal static unsafe sbyte* GetPassword(UserCredentials* a0) { throw Missing(); } // Module1.7.cs:622
-    internal static unsafe bool UsesWsSecurity(UserCredentials* a0) { throw Missing(); } // Module1.7.cs:626
-    internal static unsafe int GetMaxClockSkewMinutes(UserCredentials* a0) { throw Missing(); } // Module1.7.cs:632
     internal static unsafe void bgo(std.cz* a0) { throw Missing(); } // Module1.4.cs:17
     internal static unsafe void bhi(std.cz* a0) { throw Missing(); } // Module1.4.cs:31
-    internal static unsafe void bgn(std.cz* a0, uint a1, bool a2) { throw Missing(); } // Module1.4.cs:40
     internal static unsafe void bcv(sbyte* a0, sbyte* a1, uint a2) { throw Missing(); } // Module1.4.cs:48
-    internal static unsafe nint dop(std.fb* a0) { throw Missing(); } // Module1.4.cs:48
     internal static unsafe void bcu(sbyte* a0, sbyte* a1, uint a2) { throw Missing(); } // Module1.4.cs:49
     internal static unsafe void cjz(std.pm* a0, OnvifServiceParam* a1, OnvifServiceParam* a2) { throw Missing(); } // Module1.4.cs:97
     internal static unsafe OnvifServiceParam* cfq(OnvifServiceParam* a0) { throw Missing(); } // Module1.4.cs:97
@@ -123,7 +88,6 @@ internal partial class Module1
     internal static unsafe void cnw(std.py* a0, OnvifAudioSource* a1, OnvifAudioSource* a2) { throw Missing(); } // Module1.4.cs:667
     internal static unsafe void coa(std.py* a0, OnvifAudioSource* a1, OnvifAudioSource* a2) { throw Missing(); } // Module1.4.cs:678
     internal static unsafe void cob(std.qe* a0, PtzConfigSpaceInfo* a1, PtzConfigSpaceInfo* a2) { throw Missing(); } // Module1.4.cs:713
-    internal static unsafe void bwp(OnvifServiceParam* a0) { throw Missing(); } // Module1.4.cs:722
     internal static unsafe void cpg(rm* a0) { throw Missing(); } // Module1.4.cs:808
     internal static unsafe void cou(OnvifSiteConfigReceiver* a0) { throw Missing(); } // Module1.4.cs:818
     internal static unsafe bool cpc(OnvifSiteConfigReceiver* a0, std.cz* a1, sbyte* a2, sbyte* a3, e_StreamType a4, e_TransportProtocol a5) { throw Missing(); } // Module1.4.cs:867
@@ -133,19 +97,12 @@ internal partial class Module1
     internal static unsafe void bli(OnvifBaseNotifEventer* a0) { throw Missing(); } // Onvif2_alradex1.cs:324
     internal static unsafe void bnk(std.ke* a0, uint a1) { throw Missing(); } // Onvif2_alradex1.cs:349
     internal static unsafe void bob(std.kw* a0) { throw Missing(); } // Onvif2_alradex1.cs:355
-    internal static unsafe sbyte* GetCStr(std.basic_string* a0) { throw Missing(); } // SiteConfigAsyncUpdater.cs:70
-    internal static unsafe s_DebugEntity* GetDebugEntity(OnvifSiteConfig* a0) { throw Missing(); } // SiteConfigAsyncUpdater.cs:101
-    internal static unsafe void UtlDeallocate(OnvifSiteConfig* a0) { throw Missing(); } // SiteConfigAsyncUpdater.cs:134
-    internal static unsafe IfpClientProcess* bls(IfpClientProcess* a0) { throw Missing(); } // ImagingAsyncDoer.cs:95
     internal static unsafe void bht(std.gb* a0, std.gb* a1) { throw Missing(); } // Module1.2.cs:122
     internal static unsafe void bhv(std.gd* a0, std.gd* a1) { throw Missing(); } // Module1.2.cs:128
     internal static unsafe void bjn(std.eu* a0, sbyte** a1, sbyte** a2) { throw Missing(); } // Module1.2.cs:222
     internal static unsafe void bju(std.es* a0, std.es* a1) { throw Missing(); } // Module1.2.cs:268
     internal static unsafe void bke(std.fj* a0, ResolutionRect* a1, ResolutionRect* a2) { throw Missing(); } // Module1.2.cs:294
-    internal static unsafe void bln(ep* a0) { throw Missing(); } // Module1.2.cs:301
     internal static unsafe void bfj(er* a0) { throw Missing(); } // Module1.2.cs:347
-    internal static unsafe void bki(std._Ref_count_base* a0) { throw Missing(); } // Module1.2.cs:563
-    internal static unsafe void bkh(std._Ref_count_base* a0) { throw Missing(); } // Module1.2.cs:576
     internal static unsafe void boa(std.ke* a0) { throw Missing(); } // Module1.2.cs:606
     internal static unsafe void bny(OnvifEventerRunner* a0) { throw Missing(); } // Module1.2.cs:628
     internal static unsafe void bor(IOnvifEventer* a0) { throw Missing(); } // Module1.2.cs:632
@@ -153,7 +110,6 @@ internal partial class Module1
     internal static unsafe void bpz(std.le* a0, c.__l3.kv* a1) { throw Missing(); } // Module1.2.cs:739
     internal static unsafe void bqc(std.le* a0, c.__l3.kv* a1) { throw Missing(); } // Module1.2.cs:773
     internal static unsafe void bqp(lr* a0) { throw Missing(); } // Module1.2.cs:817
-    internal static unsafe OnvifWcfLib.Ptz.PTZSpeed BuildPTZSpeed(OnvifPtzParam* a0) { throw Missing(); } // Module1.2.cs:824
     internal static unsafe void TestEventPropertiesSoapResponseFromString(string a0) { throw Missing(); } // Module1.8.cs:146
     internal static unsafe void dmx(std._Container_base12* a0, std._Container_base12* a1) { throw Missing(); } // Module1.8.cs:364
     internal static unsafe void dli(std._Container_base12* a0) { throw Missing(); } // Module1.8.cs:379
@@ -166,12 +122,8 @@ internal partial class Module1
     internal static unsafe byte* dik(byte* a0, byte* a1, byte* a2, std.uy* a3, std._Scalar_ptr_iterator_tag a4) { throw Missing(); } // Module1.8.cs:554
     internal static unsafe void dir(byte* a0, byte* a1) { throw Missing(); } // Module1.8.cs:630
     internal static unsafe System.Collections.Generic.List<System.Xml.XmlNode> dix(System.Xml.XmlNodeList a0, System.Xml.XmlNodeList a1, System.Xml.XmlDocument a2) { throw Missing(); } // Module1.8.cs:657
-    internal static unsafe void blr(std.jo* a0) { throw Missing(); } // Module1.5.cs:26
     internal static unsafe WcfOnvifClient* bmp(std.jt* a0) { throw Missing(); } // Module1.5.cs:36
-    internal static unsafe void buw(OnvifSiteConfig* a0) { throw Missing(); } // Module1.5.cs:105
     internal static unsafe void dlr(std.exception* a0) { throw Missing(); } // Module1.5.cs:522
-    internal static unsafe void cua(WcfOnvifClient* a0, bool a1, int a2) { throw Missing(); } // Module1.5.cs:591
-    internal static unsafe void GetValidString(string a0, std.cz* a1) { throw Missing(); } // Module1.5.cs:672
     internal static unsafe void bfm(std.es* a0) { throw Missing(); } // Module1.5.cs:867
     internal static unsafe void bdb(std._Iterator_base12* a0, std._Iterator_base12* a1) { throw Missing(); } // Module1.5.cs:887
     internal static unsafe void bgw(std.en* a0, int a1, int a2) { throw Missing(); } // Module1.5.cs:971
@@ -179,6 +131,5 @@ internal partial class Module1
     internal static unsafe void cwo(std.sq* a0, int a1, int a2) { throw Missing(); } // Module1.5.cs:1038
     internal static unsafe ResolutionRect* bjq(std.es* a0) { throw Missing(); } // Module1.5.cs:1044
     internal static unsafe void bjr(std.es* a0) { throw Missing(); } // Module1.5.cs:1049
-    internal static unsafe void cwy(std.jt* a0) { throw Missing(); } // Module1.5.cs:1060
     internal static unsafe int bwy(std.cz* a0, uint a1, uint a2, sbyte* a3, uint a4) { throw Missing(); } // Module1.3.cs:798
 }

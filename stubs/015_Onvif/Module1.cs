@@ -84,15 +84,4 @@ internal partial class Module1
     {
         NativeArena.Free(p);
     }
-
-    // The client process behind an IfpClientProcess pointer is the WcfOnvifClient that implements it.
-    internal unsafe static void* cpz(IfpClientProcess* p, uint flags)
-    {
-        return cpz((std.jo*)p, flags);
-    }
-
-    internal unsafe static void cud(IfpClientProcess* p)
-    {
-        cud((WcfOnvifClient*)p);
-    }
 }

@@ -1,11 +1,21 @@
 // Stand-in for OnvifWcfLib, the WCF proxy library of the ONVIF web services (device management, media, PTZ,
 // imaging, events) and its helpers, which the driver calls and which is not in this tree. Only the members
-// that the driver calls. No camera is here: each service call fails as an unreachable device does, with
-// EndpointNotFoundException (the asynchronous calls return a task faulted with it).
+// that the driver calls. Each call sends its ONVIF SOAP 1.2 request over HTTP to the address it was given
+// (with a WS-Security UsernameToken when credentials are set) and reads the reply; failures come back as
+// WCF reports them: EndpointNotFoundException when nothing listens, TimeoutException, FaultException with
+// the SOAP fault's code and subcode, ProtocolException for other HTTP errors. The asynchronous calls run
+// the same exchange on the thread pool.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security;
+using System.Security.Cryptography;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
 
@@ -41,89 +51,276 @@ namespace OnvifWcfLib
         }
     }
 
-    static class NoDevice
-    {
-        internal static Exception Fail(string address)
-        {
-            return new EndpointNotFoundException("No ONVIF device answers at " + address);
-        }
-
-        internal static Task<T> FailAsync<T>(string address)
-        {
-            var source = new TaskCompletionSource<T>();
-            source.SetException(Fail(address));
-            return source.Task;
-        }
-    }
-
     /// <summary>A service client of type TClient for the service at one address, with credentials and a timeout.</summary>
     public class ServiceEntry<TClient, TChannel> : IDisposable where TClient : ServiceClient, new()
     {
         public readonly TClient Client;
 
-        public ServiceEntry(string uri, WcfCredentials credentials, int timeoutSeconds)
+        public ServiceEntry(string uri, WcfCredentials credentials, int timeoutSeconds) : this(uri, credentials, timeoutSeconds, AddressingVersion.None)
+        {
+        }
+
+        public ServiceEntry(string uri, WcfCredentials credentials, int timeoutSeconds, AddressingVersion addressingVersion)
         {
             Client = new TClient();
             Client.Address = uri;
-        }
-
-        public ServiceEntry(string uri, WcfCredentials credentials, int timeoutSeconds, AddressingVersion addressingVersion) : this(uri, credentials, timeoutSeconds)
-        {
+            Client.Credentials = credentials;
+            Client.TimeoutSeconds = timeoutSeconds;
+            Client.Addressing = addressingVersion != AddressingVersion.None;
         }
 
         public ServiceEntry(EndpointAddress address, WcfCredentials credentials, int timeoutSeconds) : this(address.Uri.ToString(), credentials, timeoutSeconds)
         {
         }
 
-        public ServiceEntry(Event.EndpointReferenceType address, WcfCredentials credentials, int timeoutSeconds) : this(address.Address.Value, credentials, timeoutSeconds)
+        public ServiceEntry(Event.EndpointReferenceType address, WcfCredentials credentials, int timeoutSeconds) : this(address.Address.Value, credentials, timeoutSeconds, AddressingVersion.WSAddressing10)
         {
         }
 
+        // Each call is one HTTP exchange: nothing stays open between calls.
         public void Dispose()
         {
         }
     }
 
+    /// <summary>One SOAP 1.2 exchange over HTTP, and the readers of the reply.</summary>
     public class ServiceClient
     {
+        internal const string Soap12 = "http://www.w3.org/2003/05/soap-envelope";
+        internal const string Schema = "http://www.onvif.org/ver10/schema";
+        const string Wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
+        const string Wsu = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd";
+        const string TokenProfile = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0";
+
         public string Address;
+        internal WcfCredentials Credentials;
+        internal int TimeoutSeconds;
+        internal bool Addressing;
+
+        /// <summary>Sends body (one element, with its namespace declarations) and returns the reply's body element.</summary>
+        internal XmlElement Exchange(string action, string body)
+        {
+            string header = SecurityHeader();
+            if (Addressing)
+                header += "<wsa:Action>" + action + "</wsa:Action><wsa:To>" + SecurityElement.Escape(Address) + "</wsa:To>";
+            string envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><s:Envelope xmlns:s=\"" + Soap12 +
+                "\" xmlns:wsa=\"http://www.w3.org/2005/08/addressing\" xmlns:tt=\"" + Schema + "\"><s:Header>" + header +
+                "</s:Header><s:Body>" + body + "</s:Body></s:Envelope>";
+            var request = (HttpWebRequest)WebRequest.Create(Address);
+            request.Method = "POST";
+            request.Proxy = null;
+            request.ContentType = "application/soap+xml; charset=utf-8; action=\"" + action + "\"";
+            request.Timeout = request.ReadWriteTimeout = (TimeoutSeconds > 0 ? TimeoutSeconds : 60) * 1000;
+            byte[] data = Encoding.UTF8.GetBytes(envelope);
+            try
+            {
+                using (Stream stream = request.GetRequestStream())
+                    stream.Write(data, 0, data.Length);
+                using (var response = (HttpWebResponse)request.GetResponse())
+                    return ReadBody(response.GetResponseStream());
+            }
+            catch (WebException e)
+            {
+                var response = e.Response as HttpWebResponse;
+                if (e.Status == WebExceptionStatus.Timeout)
+                    throw new TimeoutException("The request to " + Address + " timed out after " + TimeoutSeconds + " s", e);
+                if (response == null)
+                    throw new EndpointNotFoundException("There was no endpoint listening at " + Address, e);
+                if (response.ContentType != null && response.ContentType.StartsWith("application/soap+xml", StringComparison.OrdinalIgnoreCase))
+                    ReadBody(response.GetResponseStream());
+                throw new ProtocolException("The server at " + Address + " answered HTTP " + (int)response.StatusCode + " " + response.StatusDescription, e);
+            }
+        }
+
+        string SecurityHeader()
+        {
+            if (Credentials == null || string.IsNullOrEmpty(Credentials.Username))
+                return "";
+            string created = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
+            string password = Credentials.Password ?? "", type = "#PasswordText", nonce = "";
+            if (Credentials.Kind == SecurityKind.WsSecurity)
+            {
+                byte[] nonceBytes = Guid.NewGuid().ToByteArray();
+                nonce = "<wsse:Nonce EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + Convert.ToBase64String(nonceBytes) + "</wsse:Nonce>";
+                password = PasswordDigest(nonceBytes, created, password);
+                type = "#PasswordDigest";
+            }
+            return "<wsse:Security s:mustUnderstand=\"1\" xmlns:wsse=\"" + Wsse + "\" xmlns:wsu=\"" + Wsu + "\"><wsse:UsernameToken><wsse:Username>" +
+                SecurityElement.Escape(Credentials.Username) + "</wsse:Username><wsse:Password Type=\"" + TokenProfile + type + "\">" +
+                SecurityElement.Escape(password) + "</wsse:Password>" + nonce + "<wsu:Created>" + created + "</wsu:Created></wsse:UsernameToken></wsse:Security>";
+        }
+
+        /// <summary>Base64(SHA-1(nonce + created + password)), the UsernameToken profile's digest.</summary>
+        public static string PasswordDigest(byte[] nonce, string created, string password)
+        {
+            byte[] text = Encoding.UTF8.GetBytes(created + password);
+            using (var sha1 = SHA1.Create())
+                return Convert.ToBase64String(sha1.ComputeHash(nonce.Concat(text).ToArray()));
+        }
+
+        static XmlElement ReadBody(Stream stream)
+        {
+            var doc = new XmlDocument();
+            doc.Load(stream);
+            XmlElement body = Child(doc.DocumentElement, "Body");
+            XmlElement content = body?.ChildNodes.OfType<XmlElement>().FirstOrDefault();
+            if (content != null && content.LocalName == "Fault" && content.NamespaceURI == Soap12)
+                throw Fault(content);
+            return content;
+        }
+
+        static FaultException Fault(XmlElement fault)
+        {
+            XmlElement code = Child(fault, "Code");
+            string reason = Text(Child(fault, "Reason"), "Text") ?? "SOAP fault";
+            return new FaultException(new FaultReason(reason), ReadCode(code, fault));
+        }
+
+        static FaultCode ReadCode(XmlElement code, XmlElement scope)
+        {
+            if (code == null)
+                return null;
+            string value = Text(code, "Value") ?? "";
+            int colon = value.IndexOf(':');
+            string ns = colon > 0 ? scope.GetNamespaceOfPrefix(value.Substring(0, colon)) : "";
+            return new FaultCode(value.Substring(colon + 1), ns, ReadCode(Child(code, "Subcode"), scope));
+        }
+
+        internal static XmlElement Child(XmlElement e, string localName)
+        {
+            return e?.ChildNodes.OfType<XmlElement>().FirstOrDefault(c => c.LocalName == localName);
+        }
+
+        internal static XmlElement[] Children(XmlElement e, string localName)
+        {
+            return e == null ? new XmlElement[0] : e.ChildNodes.OfType<XmlElement>().Where(c => c.LocalName == localName).ToArray();
+        }
+
+        internal static string Text(XmlElement e, string localName)
+        {
+            return Child(e, localName)?.InnerText;
+        }
+
+        internal static int Int(XmlElement e, string localName)
+        {
+            string text = Text(e, localName);
+            return text == null ? 0 : XmlConvert.ToInt32(text);
+        }
+
+        internal static float Float(XmlElement e, string localName)
+        {
+            string text = Text(e, localName);
+            return text == null ? 0f : XmlConvert.ToSingle(text);
+        }
+
+        internal static DateTime Time(XmlElement e, string localName)
+        {
+            return XmlConvert.ToDateTime(Text(e, localName), XmlDateTimeSerializationMode.Utc);
+        }
+
+        internal static string Element(string prefix, string name, string value)
+        {
+            return value == null ? "" : "<" + prefix + ":" + name + ">" + SecurityElement.Escape(value) + "</" + prefix + ":" + name + ">";
+        }
+
+        internal static string Number(float value)
+        {
+            return XmlConvert.ToString(value);
+        }
     }
 
     public class BaseNotificationGate
     {
     }
 
+    /// <summary>A media profile as GetProfiles gives it, with the URI of its stream.</summary>
     public class MediaProfileInfo
     {
+        public Media.Profile Profile;
+        public string StreamUri;
     }
 
+    /// <summary>The continuous-move spaces of one PTZ configuration, read from the PTZ node it names.</summary>
+    public class PtzConfigurationSpaces
+    {
+        public string Token;
+        public string Name;
+        public Ptz.FloatRange PanVelocity;
+        public Ptz.FloatRange TiltVelocity;
+        public Ptz.FloatRange ZoomVelocity;
+        public Ptz.FloatRange PanTiltSpeed;
+    }
+
+    /// <summary>The PTZ configurations of a device and their spaces.</summary>
     public class PtzSpaceConfiguration
     {
+        public List<PtzConfigurationSpaces> Configurations = new List<PtzConfigurationSpaces>();
     }
 
     /// <summary>Asynchronous media and PTZ requests to the services at one address.</summary>
     public class OnvifAsyncRequester
     {
         readonly string uri_;
+        readonly WcfCredentials credentials_;
+        readonly int timeoutSeconds_;
 
         public OnvifAsyncRequester(string uri, WcfCredentials credentials, int timeoutSeconds)
         {
             uri_ = uri;
+            credentials_ = credentials;
+            timeoutSeconds_ = timeoutSeconds;
         }
 
+        /// <summary>The media profiles, each with the URI of its stream for streamSetup.</summary>
         public Task<List<MediaProfileInfo>> GetProfileInfosAsync(Media.StreamSetup streamSetup)
         {
-            return NoDevice.FailAsync<List<MediaProfileInfo>>(uri_);
+            return Task.Run(() =>
+            {
+                var media = new ServiceEntry<Media.MediaClient, Media.Media>(uri_, credentials_, timeoutSeconds_).Client;
+                return media.GetProfiles().Select(p => new MediaProfileInfo { Profile = p, StreamUri = media.GetStreamUri(streamSetup, p.token).Uri }).ToList();
+            });
         }
 
+        /// <summary>Adds the PTZ configuration to each video profile that has none; answers how many profiles have PTZ then.</summary>
         public Task<int> ProvideProfilesWithPtzAsync(string ptzConfigurationToken)
         {
-            return NoDevice.FailAsync<int>(uri_);
+            return Task.Run(() =>
+            {
+                var media = new ServiceEntry<Media.MediaClient, Media.Media>(uri_, credentials_, timeoutSeconds_).Client;
+                int count = 0;
+                foreach (Media.Profile profile in media.GetProfiles())
+                {
+                    if (profile.VideoEncoderConfiguration != null && profile.PTZConfiguration == null)
+                        media.AddPTZConfiguration(profile.token, ptzConfigurationToken);
+                    if (profile.VideoEncoderConfiguration != null || profile.PTZConfiguration != null)
+                        count++;
+                }
+                return count;
+            });
         }
 
         public Task<PtzSpaceConfiguration> GetPtzSpaceConfiguration()
         {
-            return NoDevice.FailAsync<PtzSpaceConfiguration>(uri_);
+            return Task.Run(() =>
+            {
+                var ptz = new ServiceEntry<Ptz.PTZClient, Ptz.PTZ>(uri_, credentials_, timeoutSeconds_).Client;
+                Ptz.PTZNode[] nodes = ptz.GetNodes();
+                var result = new PtzSpaceConfiguration();
+                foreach (Ptz.PTZConfiguration configuration in ptz.GetConfigurations())
+                {
+                    Ptz.PTZNode node = nodes.FirstOrDefault(n => n.token == configuration.NodeToken) ?? new Ptz.PTZNode();
+                    result.Configurations.Add(new PtzConfigurationSpaces
+                    {
+                        Token = configuration.token,
+                        Name = configuration.Name,
+                        PanVelocity = node.PanVelocity,
+                        TiltVelocity = node.TiltVelocity,
+                        ZoomVelocity = node.ZoomVelocity,
+                        PanTiltSpeed = node.PanTiltSpeed,
+                    });
+                }
+                return result;
+            });
         }
     }
 
@@ -152,383 +349,10 @@ namespace OnvifWcfLib
 
     public static class OnvifWcfLibTester
     {
+        // The library's own self-test needs a device of its maker's lab; no address for one is given here.
         public static void TestEventService1()
         {
-            throw NoDevice.Fail("the test event service");
+            throw new EndpointNotFoundException("OnvifWcfLibTester: no test event service address is configured");
         }
-    }
-}
-
-namespace OnvifWcfLib.DeviceMgmt
-{
-    public class HostnameInformation
-    {
-        public string Name;
-    }
-
-    public class SystemDateTime
-    {
-    }
-
-    public class GetDeviceInformationRequest
-    {
-    }
-
-    public class GetDeviceInformationResponse
-    {
-        public string Manufacturer;
-        public string Model;
-        public string FirmwareVersion;
-        public string SerialNumber;
-        public string HardwareId;
-    }
-
-    public class GetCapabilitiesResponse
-    {
-    }
-
-    public class DeviceClient : ServiceClient
-    {
-        public string GetDeviceInformation(out string model, out string firmwareVersion, out string serialNumber, out string hardwareId)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public Task<GetDeviceInformationResponse> GetDeviceInformationAsync(GetDeviceInformationRequest request)
-        {
-            return NoDevice.FailAsync<GetDeviceInformationResponse>(Address);
-        }
-
-        public Task<HostnameInformation> GetHostnameAsync()
-        {
-            return NoDevice.FailAsync<HostnameInformation>(Address);
-        }
-
-        public Task<SystemDateTime> GetSystemDateAndTimeAsync()
-        {
-            return NoDevice.FailAsync<SystemDateTime>(Address);
-        }
-    }
-
-    public interface Device
-    {
-    }
-}
-
-namespace OnvifWcfLib.Media
-{
-    public enum TransportProtocol
-    {
-        UDP,
-        TCP,
-        RTSP,
-        HTTP,
-    }
-
-    public enum StreamType
-    {
-        RTPUnicast,
-        RTPMulticast,
-        RTP_Unicast = RTPUnicast,
-        RTP_Multicast = RTPMulticast,
-    }
-
-    public class Transport
-    {
-        public TransportProtocol Protocol;
-    }
-
-    public class StreamSetup
-    {
-        public StreamType Stream;
-        public Transport Transport;
-    }
-
-    public class MediaUri
-    {
-        public string Uri;
-    }
-
-    public class Profile
-    {
-        public string token;
-        public object VideoEncoderConfiguration;
-        public object PTZConfiguration;
-    }
-
-    public class MediaClient : ServiceClient
-    {
-        public MediaUri GetStreamUri(StreamSetup streamSetup, string profileToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public Profile[] GetProfiles()
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void AddPTZConfiguration(string profileToken, string configurationToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-    }
-
-    public interface Media
-    {
-    }
-}
-
-namespace OnvifWcfLib.Ptz
-{
-    public class Vector2D
-    {
-        public float x;
-        public float y;
-    }
-
-    public class Vector1D
-    {
-        public float x;
-    }
-
-    public class PTZSpeed
-    {
-        public Vector2D PanTilt;
-        public Vector1D Zoom;
-    }
-
-    public class PTZPreset
-    {
-        public string Name;
-        public string token;
-    }
-
-    public class PTZClient : ServiceClient
-    {
-        public void ContinuousMove(string profileToken, PTZSpeed velocity, string timeout)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void Stop(string profileToken, bool panTilt, bool zoom)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public PTZPreset[] GetPresets(string profileToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void SetPreset(string profileToken, string presetName, ref string presetToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void GotoPreset(string profileToken, string presetToken, PTZSpeed speed)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void RemovePreset(string profileToken, string presetToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-    }
-
-    public interface PTZ
-    {
-    }
-}
-
-namespace OnvifWcfLib.Imaging
-{
-    public class ImagingSettings20
-    {
-    }
-
-    public class FocusMove
-    {
-    }
-
-    public class ImagingPortClient : ServiceClient
-    {
-        public void Move(string videoSourceToken, FocusMove focus)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void Stop(string videoSourceToken)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public void SetImagingSettings(string videoSourceToken, ImagingSettings20 settings, bool forcePersistence)
-        {
-            throw NoDevice.Fail(Address);
-        }
-    }
-
-    public interface ImagingPort
-    {
-    }
-}
-
-namespace OnvifWcfLib.Event
-{
-    public class AttributedURIType
-    {
-        public string Value;
-    }
-
-    public class EndpointReferenceType
-    {
-        public AttributedURIType Address;
-    }
-
-    public class TopicExpressionType
-    {
-        public XmlNode[] Any;
-    }
-
-    public class NotificationMessageHolderType
-    {
-        public TopicExpressionType Topic;
-        public XmlElement Message;
-    }
-
-    public class TopicSetType
-    {
-        public XmlElement[] Any;
-    }
-
-    public class FilterType
-    {
-    }
-
-    public class CreatePullPointSubscriptionSubscriptionPolicy
-    {
-    }
-
-    public class GetEventPropertiesRequest
-    {
-    }
-
-    public class GetEventPropertiesResponse
-    {
-        public string[] TopicNamespaceLocation;
-        public bool FixedTopicSet;
-        public TopicSetType TopicSet;
-    }
-
-    public class CreatePullPointSubscriptionRequest
-    {
-        public FilterType Filter;
-        public string InitialTerminationTime;
-        public CreatePullPointSubscriptionSubscriptionPolicy SubscriptionPolicy;
-        public XmlElement[] Any;
-    }
-
-    public class CreatePullPointSubscriptionResponse
-    {
-    }
-
-    public class PullMessagesRequest
-    {
-        public string Timeout;
-        public int MessageLimit;
-        public XmlElement[] Any;
-    }
-
-    public class PullMessagesResponse
-    {
-    }
-
-    public class SetSynchronizationPointResponse
-    {
-    }
-
-    public class UnsubscribeResponse1
-    {
-    }
-
-    public class Renew
-    {
-        public string TerminationTime;
-    }
-
-    public class RenewRequest
-    {
-        public Renew Renew;
-    }
-
-    public class RenewResponse1
-    {
-    }
-
-    public class Unsubscribe
-    {
-    }
-
-    public class UnsubscribeRequest
-    {
-        public Unsubscribe Unsubscribe;
-    }
-
-    public class EventPortTypeClient : ServiceClient
-    {
-        public string[] GetEventProperties(out bool fixedTopicSet, out TopicSetType topicSet, out string[] topicExpressionDialect, out string[] messageContentFilterDialect, out string[] producerPropertiesFilterDialect, out string[] messageContentSchemaLocation, out XmlElement[] any)
-        {
-            throw NoDevice.Fail(Address);
-        }
-
-        public Task<GetEventPropertiesResponse> GetEventPropertiesAsync(GetEventPropertiesRequest request)
-        {
-            return NoDevice.FailAsync<GetEventPropertiesResponse>(Address);
-        }
-
-        public Task<CreatePullPointSubscriptionResponse> CreatePullPointSubscriptionAsync(CreatePullPointSubscriptionRequest request)
-        {
-            return NoDevice.FailAsync<CreatePullPointSubscriptionResponse>(Address);
-        }
-    }
-
-    public interface EventPortType
-    {
-    }
-
-    public class PullPointSubscriptionClient : ServiceClient
-    {
-        public Task<PullMessagesResponse> PullMessagesAsync(PullMessagesRequest request)
-        {
-            return NoDevice.FailAsync<PullMessagesResponse>(Address);
-        }
-
-        public Task<SetSynchronizationPointResponse> SetSynchronizationPointAsync()
-        {
-            return NoDevice.FailAsync<SetSynchronizationPointResponse>(Address);
-        }
-    }
-
-    public interface PullPointSubscription
-    {
-    }
-
-    public class SubscriptionManagerClient : ServiceClient
-    {
-        public Task<RenewResponse1> RenewAsync(RenewRequest request)
-        {
-            return NoDevice.FailAsync<RenewResponse1>(Address);
-        }
-
-        public Task<UnsubscribeResponse1> UnsubscribeAsync(UnsubscribeRequest request)
-        {
-            return NoDevice.FailAsync<UnsubscribeResponse1>(Address);
-        }
-    }
-
-    public interface SubscriptionManager
-    {
     }
 }

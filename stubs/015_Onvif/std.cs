@@ -14,7 +14,7 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct _Scalar_ptr_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct bad_weak_ptr { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct basic_string { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct cz { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct cz { } // std::string: proxy, 16-byte text or its pointer, length, capacity
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct en { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct es { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct et { }

@@ -19,6 +19,12 @@ namespace Onvif
     /// </summary>
     class ImagingAsyncDoer : IDisposable
     {
+        /// <summary>The doer owns pSpClient, its copy of the shared pointer to the client, and deletes it when its command is done.</summary>
+        public unsafe ImagingAsyncDoer(IfpClientProcess* pSpClient)
+        {
+            pSpClient_ = pSpClient;
+        }
+
         #region Process State Management
         unsafe IfpClientProcess* pSpClient_ = null;
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

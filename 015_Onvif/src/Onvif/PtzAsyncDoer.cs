@@ -23,6 +23,26 @@ namespace Onvif
         static List<PtrLocker> ptzLockers_ = new List<PtrLocker>();
         PtrLocker locker_;
 
+        /// <summary>
+        /// The doer owns pSpClient, its copy of the shared pointer to the client, and deletes it when its
+        /// command is done. The doers of one client share its locker, so their commands reach the camera one
+        /// at a time.
+        /// </summary>
+        public unsafe PtzAsyncDoer(IfpClientProcess* pSpClient)
+        {
+            pSpClient_ = pSpClient;
+            IntPtr client = (IntPtr)Module1.bls(pSpClient);
+            lock (ptzLockers_)
+            {
+                locker_ = ptzLockers_.Find(l => l.Client == client);
+                if (locker_ == null)
+                {
+                    locker_ = new PtrLocker(client);
+                    ptzLockers_.Add(locker_);
+                }
+            }
+        }
+
         #region Process State Management
         unsafe IfpClientProcess* pSpClient_ = null;
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
