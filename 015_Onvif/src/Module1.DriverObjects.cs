@@ -58,6 +58,22 @@ internal unsafe partial class Module1
         return d;
     }
 
+    /// <summary>A PTZ performer: its first field is the holder of its "last command wins" runner.</summary>
+    internal static OnvifPtzPerformer* InitPtzPerformer(OnvifPtzPerformer* d, string runnerName)
+    {
+        var holder = (lr*)@new(16);
+        InitRunnerRoot((ls*)((byte*)holder + 4));
+        SetLastCommandRunner(holder, new PtzLastCommandRunner(runnerName));
+        *(lr**)d = holder;
+        return d;
+    }
+
+    internal static void DestroyPtzPerformer(OnvifPtzPerformer* d)
+    {
+        DestroyPtzCommandRunnerHolder((PtzCommandRunnerHolder*)*(lr**)d);
+        delete(*(lr**)d);
+    }
+
     internal static IAsyncResult BeginPtzContinuousMove(IfpClientProcess* pSpClient, std.cz* sPtzServiceUri, std.cz* sMediaProfileToken, OnvifPtzParam* ptzMoveSpeed, UserCredentials* credentials, int timeoutSeconds)
     {
         // As StartContinuousMove: a negative timeout sends none.

@@ -378,6 +378,13 @@ internal unsafe partial class Module1
         return speed;
     }
 
+    /// <summary>Destructor of the PTZ command runner holder (its gcroot at 4): the runner drops what is queued.</summary>
+    internal static void bqp(lr* d)
+    {
+        GetLastCommandRunner(d).Close();
+        FreeRunnerRoot((ls*)((byte*)d + 4));
+    }
+
     // The shared pointer to a WcfOnvifClient (std.jo: the client at 0, its count block at 4). A count block
     // holds the uses at 4, the weak references at 8 and the client at 12.
     internal static void bkh(std._Ref_count_base* rep)

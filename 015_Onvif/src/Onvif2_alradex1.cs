@@ -510,7 +510,7 @@ abstract class QueueCommandRunner
         // next one.
         try
         {
-            comm.Execute();
+            resCode = comm.Execute();
         }
         catch (Exception e)
         {

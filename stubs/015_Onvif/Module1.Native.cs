@@ -109,7 +109,6 @@ internal partial class Module1
     internal static unsafe void boi(std.kw* a0) { throw Missing(); } // Module1.2.cs:674
     internal static unsafe void bpz(std.le* a0, c.__l3.kv* a1) { throw Missing(); } // Module1.2.cs:739
     internal static unsafe void bqc(std.le* a0, c.__l3.kv* a1) { throw Missing(); } // Module1.2.cs:773
-    internal static unsafe void bqp(lr* a0) { throw Missing(); } // Module1.2.cs:817
     internal static unsafe void TestEventPropertiesSoapResponseFromString(string a0) { throw Missing(); } // Module1.8.cs:146
     internal static unsafe void dmx(std._Container_base12* a0, std._Container_base12* a1) { throw Missing(); } // Module1.8.cs:364
     internal static unsafe void dli(std._Container_base12* a0) { throw Missing(); } // Module1.8.cs:379

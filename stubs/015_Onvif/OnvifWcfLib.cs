@@ -132,6 +132,12 @@ namespace OnvifWcfLib
             }
         }
 
+        /// <summary>Sends the operation's request element, in namespace ns under prefix, with its content.</summary>
+        internal XmlElement Call(string ns, string prefix, string operation, string content)
+        {
+            return Exchange(ns + "/" + operation, "<" + prefix + ":" + operation + " xmlns:" + prefix + "=\"" + ns + "\">" + content + "</" + prefix + ":" + operation + ">");
+        }
+
         string SecurityHeader()
         {
             if (Credentials == null || string.IsNullOrEmpty(Credentials.Username))

@@ -63,7 +63,7 @@ namespace OnvifWcfLib.DeviceMgmt
 
         XmlElement Call(string operation, string content = "")
         {
-            return Exchange(Ns + "/" + operation, "<tds:" + operation + " xmlns:tds=\"" + Ns + "\">" + content + "</tds:" + operation + ">");
+            return Call(Ns, "tds", operation, content);
         }
 
         public string GetDeviceInformation(out string model, out string firmwareVersion, out string serialNumber, out string hardwareId)
@@ -218,7 +218,7 @@ namespace OnvifWcfLib.Media
 
         XmlElement Call(string operation, string content)
         {
-            return Exchange(Ns + "/" + operation, "<trt:" + operation + " xmlns:trt=\"" + Ns + "\">" + content + "</trt:" + operation + ">");
+            return Call(Ns, "trt", operation, content);
         }
 
         public MediaUri GetStreamUri(StreamSetup streamSetup, string profileToken)
@@ -321,7 +321,7 @@ namespace OnvifWcfLib.Ptz
 
         XmlElement Call(string operation, string content)
         {
-            return Exchange(Ns + "/" + operation, "<tptz:" + operation + " xmlns:tptz=\"" + Ns + "\">" + content + "</tptz:" + operation + ">");
+            return Call(Ns, "tptz", operation, content);
         }
 
         static string Speed(string name, PTZSpeed speed)
@@ -428,7 +428,7 @@ namespace OnvifWcfLib.Imaging
 
         XmlElement Call(string operation, string content)
         {
-            return Exchange(Ns + "/" + operation, "<timg:" + operation + " xmlns:timg=\"" + Ns + "\">" + content + "</timg:" + operation + ">");
+            return Call(Ns, "timg", operation, content);
         }
 
         public void Move(string videoSourceToken, FocusMove focus)

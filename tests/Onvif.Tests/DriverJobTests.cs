@@ -171,6 +171,41 @@ public unsafe class DriverJobTests : IDisposable
         Assert.Equal(1, *(int*)(*(int*)((byte*)client_ + 4) + 4));
     }
 
+    // The performer's "last command wins" runner sends the moves and presets in turn, and tracks whether
+    // the camera took its credentials.
+    [Fact]
+    public void PtzRunnerMovesAndTracksAuthorization()
+    {
+        using (var updater = new SiteConfigAsyncUpdater(listener_))
+            Assert.Equal(e_QSR_RESULT.QSR_OK, ReadSiteConfig(updater, credentials_));
+        std.cz* ptz = Native(Address("ptz")), profile = Native("Profile_1");
+        var speed = (OnvifPtzParam*)NativeArena.Alloc(24);
+        Module1.SetSingleParam((SingleParam*)speed, Module1.GetUnsetParamValue());
+        Module1.SetSingleParam((SingleParam*)((byte*)speed + 16), 1.0);
+        var performer = Module1.InitPtzPerformer((OnvifPtzPerformer*)NativeArena.Alloc(8), "test");
+        PtzLastCommandRunner runner = Module1.GetLastCommandRunner(*(lr**)performer);
+        Module1.StartContinuousMove(performer, ptz, profile, speed, credentials_, 10);
+        Until(() => camera_.Position[2] > 0.1f);
+        Assert.Equal(0f, camera_.Position[0]);
+        Module1.GotoPreset(performer, ptz, profile, NativeArena.NewString("Home"), credentials_);
+        Until(() => camera_.Position[2] == 0f);
+
+        Assert.True(runner.IsAuthorizationOk());
+        Module1.StopMove(performer, ptz, profile, Credentials("wrong"));
+        Until(() => !runner.IsAuthorizationOk());
+        Module1.StopMove(performer, ptz, profile, credentials_);
+        Until(() => runner.IsAuthorizationOk());
+        Module1.DestroyPtzPerformer(performer);
+    }
+
+    static void Until(Func<bool> condition)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(20);
+        while (!condition() && DateTime.UtcNow < end)
+            Thread.Sleep(20);
+        Assert.True(condition());
+    }
+
     // The imaging doer moves the focus continuously until its stop.
     [Fact]
     public void ImagingDoerMovesFocus()

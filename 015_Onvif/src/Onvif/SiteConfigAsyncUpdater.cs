@@ -117,18 +117,28 @@ namespace Onvif
    onRunCompleted(pListener_, result, pCfg_);
   }
 
+  /// <summary>A step that did not run to completion is logged and ends the run.</summary>
+  private bool EndedByFailure(Task task, string step)
+  {
+   if (task.Status == TaskStatus.RanToCompletion)
+   {
+    return false;
+   }
+   s_DebugEntity* pDbg = Module1.buj(pCfg_);
+   Module1.ODS_BASIC(1U, string.Format("{0} - Task(status={1}) Failed: {2}\n", step, (object) task.Status, (object) deviceServiceUri_),
+    pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
+   HandleTaskFailure(task);
+   return true;
+  }
+
   /// <summary>
   /// With the device information in, reads the host name, the clock (for the UTC shift) and the services
   /// the device offers, then the PTZ spaces when it has PTZ, else the profiles.
   /// </summary>
   private void OnGetDeviceInfoTaskCompleted(Task<OnvifWcfLib.DeviceMgmt.GetDeviceInformationResponse> task)
   {
-   s_DebugEntity* pDbg = Module1.buj(pCfg_);
-   if (task.Status != TaskStatus.RanToCompletion)
+   if (EndedByFailure(task, "OnGetDeviceInfoTaskCompleted"))
    {
-    Module1.ODS_BASIC(1U, string.Format("OnGetDeviceInfoTaskCompleted - Task(status={0}) Failed: {1}\n", (object) task.Status, (object) deviceServiceUri_),
-     pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
-    HandleTaskFailure(task);
     return;
    }
    Module1.BuildDeviceInfo(task.Result, (OnvifDeviceInfo*)((byte*)pCfg_ + 4));
@@ -180,12 +190,8 @@ namespace Onvif
   /// </summary>
   private void OnGetAllPtzSpacesTaskCompleted(Task<PtzSpaceConfiguration> task)
   {
-   s_DebugEntity* pDbg = Module1.buj(pCfg_);
-   if (task.Status != TaskStatus.RanToCompletion)
+   if (EndedByFailure(task, "OnGetAllPtzSpacesTaskCompleted"))
    {
-    Module1.ODS_BASIC(1U, string.Format("OnGetAllPtzSpacesTaskCompleted - Task(status={0}) Failed: {1}\n", (object) task.Status, (object) deviceServiceUri_),
-     pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
-    HandleTaskFailure(task);
     return;
    }
    std.pl* ptzSpaces = (std.pl*)((byte*)pCfg_ + 228);
@@ -204,12 +210,8 @@ namespace Onvif
   /// <summary>The profiles are the last step: the run ends with the result of building their group.</summary>
   private void OnGetAllProfilesTaskCompleted(Task<List<MediaProfileInfo>> task)
   {
-   s_DebugEntity* pDbg = Module1.buj(pCfg_);
-   if (task.Status != TaskStatus.RanToCompletion)
+   if (EndedByFailure(task, "OnGetAllProfilesTaskCompleted"))
    {
-    Module1.ODS_BASIC(1U, string.Format("OnGetAllProfilesTaskCompleted - Task(status={0}) Failed: {1}\n", (object) task.Status, (object) deviceServiceUri_),
-     pDbg->time.u_hi, pDbg->time.u_lo, pDbg->hostMachine, pDbg->hostApp);
-    HandleTaskFailure(task);
     return;
    }
    e_QSR_RESULT result;
