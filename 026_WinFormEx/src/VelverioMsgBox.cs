@@ -261,12 +261,12 @@ namespace WinFormEx
 		{
 			uint			i;
 			VelverioMsgBox		hItem		= null;
-			// The count is read once, before any box is closed.
+			// Closing a box takes it out of the list, so the boxes are closed from the last down.
 			uint nItem = hUserControl.GetNumberOfItems();
 
-			for( i = 0 ; i < nItem ; i++ )
+			for( i = nItem ; i > 0 ; i-- )
 			{
-				hItem = hUserControl.GetItemInIndex( i );
+				hItem = hUserControl.GetItemInIndex( i - 1 );
 				if( hItem != null )
 				{
 					hItem.CloseDialog( DialogResult.None );

@@ -50,7 +50,7 @@ namespace WinFormEx.Tests
         }
 
         [Fact]
-        public void ModelessBoxesStayListedUntilDestroyed()
+        public void ModelessBoxesStayListedUntilAllAreDestroyed()
         {
             VelverioUserControl host = new VelverioUserControl(Ui.Attributes());
             using (Form form = Ui.Show(host))
@@ -62,12 +62,16 @@ namespace WinFormEx.Tests
                 Assert.NotNull(box);
                 Assert.True(box.Visible);
                 Assert.Null(host.FindMessageBox("Camera 2", "Recording stopped"));
+                VelverioMsgBox.ShowModeless("Recording stopped", "Camera 2", MessageBoxButtons.OK, MessageBoxIcon.Information, 0, host);
+                Ui.Pump();
+                VelverioMsgBox second = host.FindMessageBox("Camera 2", "Recording stopped");
 
                 VelverioMsgBox.DestroyMsgBox(host);
                 Ui.Pump();
 
                 Assert.Equal(0u, host.GetNumberOfItems());
                 Assert.False(box.Visible);
+                Assert.False(second.Visible);
             }
         }
 

@@ -412,7 +412,7 @@ namespace ApiWinFormsBase {
     }
 
     private void SetDialogHeader() {
-      base.SetDialogHeader(m_dialogTitle, m_siteParams.ToString());
+      base.SetDialogHeader(m_dialogTitle, m_siteParams.siteName);
     }
   }
 }
