@@ -16,6 +16,9 @@ namespace Upnp
 
 		public ManualResetEvent m_pEvent;
 
+		// The manager whose camera list the devices found join; DeviceAdded names it as UpnpManager.
+		public UpnpManager UpnpManager = new UpnpManager();
+
 		public UpnpDeviceFinder()
 			: base()
 		{

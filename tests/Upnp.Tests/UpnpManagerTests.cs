@@ -81,5 +81,21 @@ namespace Upnp.Tests
                     manager.GetCameraList().Select(c => c.m_strFriendlyName).OrderBy(n => n));
             }
         }
+
+        [Fact]
+        public void UpnpDeviceFinderListsTheCamerasOfASearchAndSignalsItsEnd()
+        {
+            var finder = new UpnpDeviceFinder();
+            var search = new UPNPLib.UPnPDeviceFinderClass();
+            using (var done = new ManualResetEvent(false))
+            {
+                finder.InitEvent(done);
+                finder.InitEvent(null);
+                search.StartAsyncFind(search.CreateAsyncFind("upnp:rootdevice", 0, finder));
+                Assert.True(done.WaitOne(Bound));
+                foreach (string[] camera in SsdpResponder.Cameras)
+                    Assert.Single(finder.UpnpManager.GetCameraList(), c => c.m_strFriendlyName == camera[1] && c.m_strManufacture == camera[2]);
+            }
+        }
     }
 }
