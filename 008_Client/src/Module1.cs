@@ -9,14 +9,12 @@ namespace Client
 {
     internal partial class Module1
     {
-        [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int WSACloseEvent(void* p0);
+        internal static unsafe partial int WSACloseEvent(void* p0);
 
         [DllImport("AcLayersRes.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int DestroyWindow(HWND__* p0);
 
-        [DllImport("QSSYS_dll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
+        internal static unsafe partial int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
 
         [DllImport("MSGINA.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int CloseHandle(void* p0);
@@ -30,11 +28,9 @@ namespace Client
         [DllImport("QSSYS_dll.dll", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe void* QSSYS_AllocBasic(uint p0, sbyte* p1);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int connect(uint p0, sockaddr* p1, int p2);
+        internal static unsafe partial int connect(uint p0, sockaddr* p1, int p2);
 
-        [DllImport("QSSYS_dll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int strcat_s(sbyte* p0, uint p1, sbyte* p2);
+        internal static unsafe partial int strcat_s(sbyte* p0, uint p1, sbyte* p2);
 
         [DllImport("QSSYS_dll.dll", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe int DebugInitializeOnce(sbyte* p0, sbyte* p1, sbyte* p2);
@@ -54,8 +50,7 @@ namespace Client
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe void QSR_CopyDevAddr(s_QS_DeviceAddress* p0, s_QS_DeviceAddress* p1);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern int WSAGetLastError();
+        internal static partial int WSAGetLastError();
 
         [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe void* GlobalFree(void* p0);
@@ -63,20 +58,17 @@ namespace Client
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe e_QSR_RESULT InitializeDebugStream(s_DebugStream** p0, sbyte* p1, sbyte* p2);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern ushort htons(ushort p0);
+        internal static partial ushort htons(ushort p0);
 
         [DllImport("qsdllw.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int GetClientRect(HWND__* p0, tagRECT* p1);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int WSAEventSelect(uint p0, void* p1, int p2);
+        internal static unsafe partial int WSAEventSelect(uint p0, void* p1, int p2);
 
         [DllImport("QSSYS_dll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int strcmp(sbyte* p0, sbyte* p1);
 
-        [DllImport("QSSYS_dll.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
+        internal static unsafe partial int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
         [DllImport("qsdllw.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int DeleteObject(void* p0);
@@ -96,20 +88,17 @@ namespace Client
         [DllImport("AcLayersRes.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int SetDlgItemInt(HWND__* p0, int p1, uint p2, int p3);
 
-        [DllImport("VCRUNTIME140D.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe void* memset(void* p0, int p1, uint p2);
+        internal static unsafe partial void* memset(void* p0, int p1, uint p2);
 
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe void QSR_DestroyIterator(s_QS_ListIterator* p0);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int recv(uint p0, sbyte* p1, int p2, int p3);
+        internal static unsafe partial int recv(uint p0, sbyte* p1, int p2, int p3);
 
         [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern uint socket(int p0, int p1, int p2);
+        internal static partial uint socket(int p0, int p1, int p2);
 
         [DllImport("KERNEL32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
@@ -120,8 +109,7 @@ namespace Client
         [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int TerminateThread(void* p0, uint p1);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe void* WSACreateEvent();
+        internal static unsafe partial void* WSACreateEvent();
 
         [DllImport("KERNEL32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe void* GlobalAlloc(uint p0, uint p1);
@@ -129,23 +117,19 @@ namespace Client
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe void InitializeDebugEntity(s_DebugStream* p0, s_DebugEntity* p1, uint p2, void* p3, sbyte* p4);
 
-        [DllImport("AcLayersRes.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe HWND__* GetDlgItem(HWND__* p0, int p1);
+        internal static unsafe partial HWND__* GetDlgItem(HWND__* p0, int p1);
 
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe s_QS_ListIterator* QSR_CreateIterator(s_QS_List* p0, sbyte* p1);
 
-        [DllImport("VCRUNTIME140D.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int atoi(sbyte* p0);
+        internal static unsafe partial int atoi(sbyte* p0);
 
         [DllImport("qsdllw.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern int closesocket(uint p0);
+        internal static partial int closesocket(uint p0);
 
-        [DllImport("qsdllw.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe sbyte* aai(sbyte* p0, int p1);
+        internal static unsafe partial sbyte* aai(sbyte* p0, int p1);
 
         [DllImport("AcLayersRes.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int ShowWindow(HWND__* p0, int p1);
@@ -156,20 +140,17 @@ namespace Client
         [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int SetEvent(void* p0);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int WSAResetEvent(void* p0);
+        internal static unsafe partial int WSAResetEvent(void* p0);
 
         [DllImport("KERNEL32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe uint WaitForSingleObject(void* p0, uint p1);
 
-        [DllImport("VCRUNTIME140D.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe uint strlen(sbyte* p0);
+        internal static unsafe partial uint strlen(sbyte* p0);
 
         [DllImport("KERNEL32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe void* GlobalLock(void* p0);
 
-        [DllImport("WS2_32.DLL", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int send(uint p0, sbyte* p1, int p2, int p3);
+        internal static unsafe partial int send(uint p0, sbyte* p1, int p2, int p3);
 
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe void* QSR_GetNextInList(s_QS_ListIterator* p0);
@@ -177,11 +158,9 @@ namespace Client
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe sbyte* QSR_GetApplicationName();
 
-        [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-        internal static extern ulong QSR_GetTickCount();
+        internal static partial ulong QSR_GetTickCount();
 
-        [DllImport("qsdllw.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe int SetWindowTextA(HWND__* p0, sbyte* p1);
+        internal static unsafe partial int SetWindowTextA(HWND__* p0, sbyte* p1);
 
         [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
@@ -195,8 +174,7 @@ namespace Client
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe e_QSR_RESULT QSR_InsertItem(s_QS_List* p0, void* p1, int p2, sbyte* p3);
 
-        [DllImport("msgina.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe uint WSAWaitForMultipleEvents(uint p0, void** p1, int p2, uint p3, int p4);
+        internal static unsafe partial uint WSAWaitForMultipleEvents(uint p0, void** p1, int p2, uint p3, int p4);
 
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe s_QS_List* QSR_CreateList(sbyte* p0);
@@ -207,8 +185,7 @@ namespace Client
         [DllImport("VCRUNTIME140D.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
         internal static extern unsafe int _stricmp(sbyte* p0, sbyte* p1);
 
-        [DllImport("VCRUNTIME140D.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged)]
-        internal static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+        internal static unsafe partial void* memcpy(void* p0, void* p1, uint p2);
 
         [DllImport("QSSYS_dll.dll"), SuppressUnmanagedCodeSecurity, MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static extern unsafe e_QSR_RESULT GetCurrentQS_Time(s_QS_Time* p0);
