@@ -37,18 +37,6 @@ internal unsafe partial class Module1
         => BravoDex.Module1.SEND_HTTP_REQUEST(pThis, strRequest, ref strResponse, ref strHeader, ref strContentType, nTimeOut, (s_DebugEntity*)pDebugEntity);
     internal static void bvf(CqhGarnelioHttpClient* pThis, string strError) => BravoDex.Module1.setm_strLastErrMsg(pThis, strError);
 
-    // GOP setter: sends the GOP size when it differs from the one last sent, or always when forced.
-    internal static void bsb(GarnelioGopSetter* pThis, uint gopNumFrames, bool force)
-    {
-        int* p = (int*)pThis;
-        if (force || (uint)p[1] != gopNumFrames)
-        {
-            BravoDex.Module1.SetImageQuality((CqhGarnelioHttpClient*)p[0], gopNumFrames, 0);
-            p[1] = (int)gopNumFrames;
-        }
-    }
-    internal static void bsc(GarnelioGopSetter* pThis, uint gopNumFrames) => bsb(pThis, gopNumFrames, false);
-
     // The driver host's camera handlers and the device's model type: the host is not in the tree.
     internal static void bto(CqhGarnelioCamera* pCamera) { }
     internal static void buc(CqhGarnelioCamera* pCamera) { }

@@ -1,11 +1,9 @@
 using System;
-using System.IO;
-using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
 
 // Stand-ins for what the IQeye driver's Module1 calls and the tree does not hold: the C runtime,
-// the camera's HTTP (OID) queries, the bit reader and the quality-mapper table, and the driver
+// the stream resolution query, the bit reader and the quality-mapper table, and the driver
 // host's callbacks (video items, timers, events, audio delivery, thread handles), which are not here
 // and do nothing. Pointers are kept in 32-bit slots as the driver does.
 internal unsafe partial class Module1
@@ -24,45 +22,6 @@ internal unsafe partial class Module1
     internal static int closesocket(uint socket) => 0;
     internal static void QSR_CloseThreadHandle(void* handle) { }
 
-    // One GET of an IQeye OID request to the camera at the client's host (+4).
-    internal static e_QSR_RESULT cdn(CqhIQeyeHttpClient* s, string request, ref string response, ref string error)
-    {
-        try
-        {
-            var web = (HttpWebRequest)WebRequest.Create("http://" + new string(GetHttpClientHost(s)) + "/" + request);
-            web.Timeout = 3000;
-            web.ReadWriteTimeout = 4000;
-            using (var reply = web.GetResponse())
-            using (var reader = new StreamReader(reply.GetResponseStream()))
-                response = reader.ReadToEnd().Trim();
-            return e_QSR_RESULT.QSR_OK;
-        }
-        catch (Exception e)
-        {
-            error = e.Message;
-            return e_QSR_RESULT.QSR_RESULT_SOCKET_ERROR;
-        }
-    }
-    // The reply text, or null with the last error text set.
-    internal static string cee(CqhIQeyeHttpClient* s, string request)
-    {
-        string response = "", error = "";
-        if (cdn(s, request, ref response, ref error) == e_QSR_RESULT.QSR_OK) return response;
-        SetLastErrorText(s, error);
-        return null;
-    }
-    // The formats of streams 1 to 4, comma-separated, so that item i is stream i+1.
-    internal static string cek(CqhIQeyeHttpClient* s)
-    {
-        string formats = null;
-        for (int stream = 1; stream <= 4; stream++)
-        {
-            string format = cee(s, String.Format("get.oid?1.17.2.19.1.{0}", stream));
-            if (format == null) break;
-            formats = formats == null ? format : formats + "," + format;
-        }
-        return formats;
-    }
     // A stream's resolution: the OID that holds it is not in the tree.
     internal static bool ced(CqhIQeyeHttpClient* s, int stream, int* width, int* height) => false;
 

@@ -1,38 +1,28 @@
 using System;
-using System.Net;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 
 public unsafe class OidQueryTests
 {
-    [DllImport("libc")]
-    static extern IntPtr mmap(IntPtr addr, UIntPtr length, int prot, int flags, int fd, IntPtr offset);
-
-    // The driver keeps its objects' addresses in 32-bit ints, so the client object lives below 2 GB.
-    static byte* LowBlock(int size)
-    {
-        // PROT_READ|PROT_WRITE, MAP_PRIVATE|MAP_ANONYMOUS|MAP_FIXED_NOREPLACE.
-        for (long address = 0x30000000; address < 0x70000000; address += 0x1000000)
-        {
-            IntPtr p = mmap((IntPtr)address, (UIntPtr)(uint)size, 3, 0x02 | 0x20 | 0x100000, -1, IntPtr.Zero);
-            if (p == (IntPtr)address) return (byte*)p;
-        }
-        throw new InvalidOperationException("no free memory below 2 GB");
-    }
-
     [Fact]
-    public void FindH264StreamIndex_ReturnsTheFirstStreamThatTheCameraReportsAsH264()
+    public void FindH264StreamIndex_AsksWithTheClientsCredentialsForTheFirstH264Stream()
     {
-        var listener = FakeCamera.Start(out int port, path => path == "/get.oid?1.17.2.19.1.2" ? "h264\r\n" : "mjpeg");
-        try
+        var settings = new Dictionary<string, string> { { "1.17.2.19.1.1", "jpeg" }, { "1.17.2.19.1.2", "h264" } };
+        using (var camera = new HttpCamera(0, settings, "admin", "secret"))
         {
-            byte* client = LowBlock(4096);
-            byte[] host = Encoding.ASCII.GetBytes("127.0.0.1:" + port);
+            // The driver reads the client at 32-bit addresses: host at +4, user at +264, password at +520.
+            byte* client = (byte*)NativeArena.Alloc(4096);
+            byte[] host = Encoding.ASCII.GetBytes("127.0.0.1:" + camera.Port);
             Marshal.Copy(host, 0, (IntPtr)(client + 4), host.Length);
+            Marshal.Copy(Encoding.ASCII.GetBytes("admin"), 0, (IntPtr)(client + 264), 5);
 
+            Assert.Equal(-1, Module1.FindH264StreamIndex((CqhIQeyeHttpClient*)client));
+            Assert.Contains("401", new string((sbyte*)Module1.GetLastErrorText((CqhIQeyeHttpClient*)client)));
+
+            Marshal.Copy(Encoding.ASCII.GetBytes("secret"), 0, (IntPtr)(client + 520), 6);
             Assert.Equal(2, Module1.FindH264StreamIndex((CqhIQeyeHttpClient*)client));
         }
-        finally { listener.Close(); }
     }
 }
