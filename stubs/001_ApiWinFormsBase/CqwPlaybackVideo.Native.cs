@@ -104,6 +104,8 @@ namespace ApiWinFormsBase
 				window.BeginInvoke(new MethodInvoker(delegate
 				{
 					Image old = window.BackgroundImage;
+					// Fitted to the window's rectangle, as the live renderer fits its frames.
+					window.BackgroundImageLayout = ImageLayout.Stretch;
 					window.BackgroundImage = frame;
 					if (old != null)
 						old.Dispose();

@@ -180,7 +180,8 @@ internal static unsafe partial class Module1
 			System.Collections.Generic.SortedSet<string> names = new System.Collections.Generic.SortedSet<string>();
 			foreach (System.Xml.XmlNode b in s.Db.Records.DocumentElement.ChildNodes)
 				foreach (System.Xml.XmlNode f in b.ChildNodes)
-					names.Add(f.Name);
+					if (f.Name != "id") // the stand-in's own record key, no bookmark field
+						names.Add(f.Name);
 			System.Xml.XmlDocument x = new System.Xml.XmlDocument();
 			x.LoadXml("<BookmarkCurrentFields/>");
 			foreach (string n in names)

@@ -489,15 +489,15 @@ namespace ApiWinFormsBase
         /// <summary>
         /// Native listener callbacks can arrive off the UI thread, so each reply is posted with
         /// BeginInvoke and the public event is raised on the control's thread. BeginInvoke needs
-        /// the window handle to exist, so replies that arrive before the handle is created, or
-        /// after it is destroyed, throw.
+        /// the window handle, so what arrives while the control has no window (before the handle
+        /// is created, or after it is destroyed while the playback still runs) is dropped.
         /// </summary>
         public virtual void OnActivatePlaybacksReply(e_CQ_RESULT result)
         {
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostActivatePlaybacksReply), args);
+            PostToControl(new VideoEventHandler(OnPostActivatePlaybacksReply), args);
         }
 
         public virtual void OnDeactivatePlaybacksReply(e_CQ_RESULT result)
@@ -505,7 +505,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostDeactivatePlaybacksReply), args);
+            PostToControl(new VideoEventHandler(OnPostDeactivatePlaybacksReply), args);
         }
 
         /// <summary>
@@ -521,7 +521,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostOnStartPlayReply), args);
+            PostToControl(new VideoEventHandler(OnPostOnStartPlayReply), args);
         }
 
         public virtual void OnStopPlayReply(e_CQ_RESULT result)
@@ -529,7 +529,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostStopPlayReply), args);
+            PostToControl(new VideoEventHandler(OnPostStopPlayReply), args);
         }
 
         public virtual void OnMoveReply(e_CQ_RESULT result)
@@ -537,7 +537,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostOnMoveReply), args);
+            PostToControl(new VideoEventHandler(OnPostOnMoveReply), args);
         }
 
         public virtual void OnMoveToTimeReply(e_CQ_RESULT result)
@@ -545,7 +545,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = result;
-            BeginInvoke(new VideoEventHandler(OnPostOnMoveToTimeReply), args);
+            PostToControl(new VideoEventHandler(OnPostOnMoveToTimeReply), args);
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = new EventArgs();
-            BeginInvoke(new EventHandler(OnPostEofEvent), args);
+            PostToControl(new EventHandler(OnPostEofEvent), args);
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = new EventArgs();
-            BeginInvoke(new EventHandler(OnPostFrameEvent), args);
+            PostToControl(new EventHandler(OnPostFrameEvent), args);
         }
 
         /// <summary>
@@ -596,7 +596,13 @@ namespace ApiWinFormsBase
             object[] args = new object[2];
             args[0] = this;
             args[1] = new EventArgs();
-            BeginInvoke(new EventHandler(OnPostPlaybackDown), args);
+            PostToControl(new EventHandler(OnPostPlaybackDown), args);
+        }
+
+        private void PostToControl(Delegate method, object[] args)
+        {
+            if (IsHandleCreated && !IsDisposed)
+                BeginInvoke(method, args);
         }
 
         public unsafe virtual void OnGetListOfSitesReply(e_CQ_RESULT result, s_QS_MoreInfoGetListOfSites* pMoreInfo)
