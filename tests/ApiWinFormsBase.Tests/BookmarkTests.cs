@@ -234,6 +234,8 @@ namespace ApiWinFormsBase.Tests
             Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.Activate((e_QS_SiteType)1014, Site(100)));
             Assert.True(Host.Pump(() => Field<XmlDocument>(dialog, "m_xCurrentFieldsDocument") != null));
             ComboBox name = Field<ComboBox>(dialog, "m_comboFieldName");
+            Host.Pump(() => name.Items.Count > 0, 2000);
+            Assert.DoesNotContain("id", name.Items.Cast<object>().Select(o => o.ToString()));
             name.Text = "";
             Assert.Equal(1, DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk"))));
             Assert.False(dialog.IsDisposed);
