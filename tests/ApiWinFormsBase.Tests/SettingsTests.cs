@@ -41,6 +41,7 @@ namespace ApiWinFormsBase.Tests
             id.pManagedBuffer = new byte[8];
             id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;
             s.SetSiteRegularParameters((MQS_SiteType)1014, (MQS_SiteSubType)1, id, new MQS_IpAddressBuffer(), "Site North");
+            Assert.EndsWith("Site North", s.Text);
             Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, s.ActivateEx());
             Assert.True(Host.Pump(() => s.Log.Contains("got;")));
             s.Change("Gate");
