@@ -1,7 +1,7 @@
 // Stand-in for the video server's web API, which is not in the tree: an HttpListener on 127.0.0.1 that answers
 // the URL verbs that 016 (TestApplication) and 019 call, in the <Response><Header>..</Header><Data>..</Data></Response>
 // XML, computed from the small system in WebApiData.xml. Login gives a session id (cookie "SessionID") that every
-// later call must carry; logout ends it.
+// later call must carry; logout ends it. The streaming verbs are in WebApiServer.Streams.cs.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -14,13 +14,15 @@ using System.Xml.Linq;
 
 namespace WebApiStub
 {
-    public class WebApiServer
+    public partial class WebApiServer
     {
         // Header Result codes: 0 is success, as the clients check.
         public const int Ok = 0, LoginFailed = 1, NotLoggedIn = 2, BadParameter = 3, NotFound = 4, UnknownRequest = 5, WrongState = 6;
         const int PollWaitMs = 20000;
+        // What 019's login sends for an empty password.
+        const string EmptyPasswordPlaceholder = "DEFAULT_PASSWORD_PLACEHOLDER";
 
-        class Session
+        partial class Session
         {
             public string User;
             public List<XElement> Alarms = new List<XElement>();
@@ -57,6 +59,8 @@ namespace WebApiStub
             {
                 m_bStopped = true;
                 Monitor.PulseAll(m_Sessions);
+                foreach (Session session in m_Sessions.Values)
+                    session.End();
             }
             m_Listener.Close();
         }
@@ -77,6 +81,8 @@ namespace WebApiStub
             try
             {
                 reply = Answer(context.Request, context.Response);
+                if (reply == null) // the stream of data, which answers on its own
+                    return;
             }
             catch (Exception e) // a missing or ill-formed parameter
             {
@@ -123,6 +129,7 @@ namespace WebApiStub
                         m_Sessions.Remove(id);
                         Monitor.PulseAll(m_Sessions);
                     }
+                    session.End();
                     return Reply(Ok, "OK");
                 case "ack":
                     int streams = int.Parse(q["numberofstreams"] ?? "0");
@@ -170,8 +177,11 @@ namespace WebApiStub
                     return AddEvent(q["eventdburi"], q["description"] ?? "", q["bookmark"]);
                 case "poll-valnebex-alarms":
                     return Poll(id, session);
+                case "read-stream-of-data":
+                    session.ServeStreamOfData(response);
+                    return null;
             }
-            return Reply(UnknownRequest, "Unknown request " + verb);
+            return AnswerStream(verb, q, session) ?? Reply(UnknownRequest, "Unknown request " + verb);
         }
 
         IEnumerable<XElement> Sites()
@@ -200,6 +210,8 @@ namespace WebApiStub
             {
                 plain = null;
             }
+            if (plain == EmptyPasswordPlaceholder)
+                plain = "";
             if (!m_Data.Elements("User").Any(u => (string)u.Attribute("Name") == user && (string)u.Attribute("Password") == plain))
                 return Reply(LoginFailed, "Login failed: unknown user or wrong password");
             string id = Guid.NewGuid().ToString("N");
@@ -223,8 +235,12 @@ namespace WebApiStub
                     new XAttribute("SiteName", (string)db.Parent.Attribute("Name")), new XAttribute("DeviceName", ""),
                     new XAttribute("LocalTime", now.ToString("yyyy-MM-ddTHH:mm:ss.fff")), new XAttribute("RemoteTime", now.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fff")),
                     new XAttribute("TimeZoneId", 0), new XAttribute("Description", description), mark);
+                byte[] record = StreamOfData.Alarm(12, m_EventCount, now, (string)db.Parent.Attribute("Name"), "", (string)db.Parent.Attribute("Uri"), "");
                 foreach (Session s in m_Sessions.Values)
+                {
                     s.Alarms.Add(alarm);
+                    s.Send(record);
+                }
                 Monitor.PulseAll(m_Sessions);
                 return Reply(Ok, "OK", alarm);
             }

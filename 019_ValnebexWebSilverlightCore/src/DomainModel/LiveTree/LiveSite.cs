@@ -15,7 +15,7 @@ namespace Valnebex.Web.Silverlight.Core.DomainModel.LiveTree
         private string _uri = String.Empty;
         private LiveDeviceCollection _devices = new LiveDeviceCollection();
 
-        [XmlAttribute]
+        [XmlAttribute("ID")]
         public ulong Id
         {
             get { return _id; }
