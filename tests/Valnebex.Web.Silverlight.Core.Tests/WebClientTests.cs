@@ -181,8 +181,9 @@ namespace Valnebex.Web.Silverlight.Core.Tests
         [Fact]
         public void LiveStreamSendsDrawnFramesUntilStopped()
         {
-            StartSession(101);
-            var started = Get<StartLiveCameraResponseData>("start-live-video-stream?uri=device%3A%2F%2F4%2F1&quality=0&mode=134&fps=10&cameracontext=101");
+            ulong context = ContextIdManager.Instance.GenerateContextId();
+            StartSession(context);
+            var started = Get<StartLiveCameraResponseData>("start-live-video-stream?uri=device%3A%2F%2F4%2F1&quality=0&mode=134&fps=10&cameracontext=" + context);
             Assert.Equal(0, started.Header.Result);
             var first = m_Receiver.Next();
             var second = m_Receiver.Next();
@@ -191,22 +192,23 @@ namespace Valnebex.Web.Silverlight.Core.Tests
                 Assert.Equal(new Size(320, 240), picture.Size);
             Assert.True(second.time > first.time);
             Assert.InRange((long)first.time, Milliseconds(DateTime.Now) - 5000, Milliseconds(DateTime.Now));
-            Assert.Equal(6, Result("start-live-video-stream?uri=device%3A%2F%2F4%2F1&quality=0&mode=134&fps=10&cameracontext=101"));
+            Assert.Equal(6, Result("start-live-video-stream?uri=device%3A%2F%2F4%2F1&quality=0&mode=134&fps=10&cameracontext=" + context));
             Assert.Equal(6, Result("start-live-video-stream?uri=device%3A%2F%2F1%2F3&quality=0&mode=134&fps=10&cameracontext=102"));
-            Assert.Equal(0, Result("stop-stream?streamcontext=101"));
+            Assert.Equal(0, Result("stop-stream?streamcontext=" + context));
             Assert.True(m_Receiver.StaysQuiet(500));
-            Assert.Equal(4, Result("stop-stream?streamcontext=101"));
+            Assert.Equal(4, Result("stop-stream?streamcontext=" + context));
         }
 
         [Fact]
         public void PtzMoveTurnsTheCameraAndBadContextIsLogged()
         {
-            StartSession(103);
-            Assert.Equal(0, Result("start-live-video-stream?uri=device%3A%2F%2F5%2F1&quality=0&mode=134&fps=10&cameracontext=103"));
+            ulong context = ContextIdManager.Instance.GenerateContextId();
+            StartSession(context);
+            Assert.Equal(0, Result("start-live-video-stream?uri=device%3A%2F%2F5%2F1&quality=0&mode=134&fps=10&cameracontext=" + context));
             Assert.InRange(RedMarkX(m_Receiver.Next().bytes), 150, 170);
-            Assert.True(PtzCameraManagementService.Instance.RequestPerformPtzAction(103, PtzCommandEnum.PanLeft, 40, 0));
+            Assert.True(PtzCameraManagementService.Instance.RequestPerformPtzAction(context, PtzCommandEnum.PanLeft, 40, 0));
             Thread.Sleep(500);
-            Assert.True(PtzCameraManagementService.Instance.RequestPerformPtzAction(103, PtzCommandEnum.StopAll, 0, 0));
+            Assert.True(PtzCameraManagementService.Instance.RequestPerformPtzAction(context, PtzCommandEnum.StopAll, 0, 0));
             m_Receiver.StaysQuiet(0);
             Assert.InRange(RedMarkX(m_Receiver.Next().bytes), 185, 320);
             PtzCameraManagementService.Instance.RequestPerformPtzAction(998, PtzCommandEnum.PanLeft, 40, 0);
@@ -219,10 +221,12 @@ namespace Valnebex.Web.Silverlight.Core.Tests
         [Fact]
         public void PlaybackPausesAndPlaysBackwardsFaster()
         {
-            StartSession(104);
+            ulong context = ContextIdManager.Instance.GenerateContextId();
+            StartSession(context);
             long start = Milliseconds(DateTime.Now.AddHours(-1));
-            Assert.Equal(3, Result("start-playback-stream?deviceuri=device%3A%2F%2F6%2F1&assistanturi=KS-359153&streamcontext=104&starttime=" + Milliseconds(DateTime.Now.AddHours(-49))));
-            Assert.Equal(0, Result("start-playback-stream?deviceuri=device%3A%2F%2F6%2F1&assistanturi=KS-359153&streamcontext=104&starttime=" + start));
+            string request = "start-playback-stream?deviceuri=device%3A%2F%2F6%2F1&assistanturi=KS-359153&streamcontext=" + context + "&starttime=";
+            Assert.Equal(3, Result(request + Milliseconds(DateTime.Now.AddHours(-49))));
+            Assert.Equal(0, Result(request + start));
             var frame = m_Receiver.Next();
             Assert.Equal((ulong)start, frame.time);
             Assert.Equal((ulong)start + 100, m_Receiver.Next().time);
@@ -235,15 +239,15 @@ namespace Valnebex.Web.Silverlight.Core.Tests
             PlaybackVideoService.PlayCompleted += onPlay;
             try
             {
-                Assert.True(PlaybackVideoService.RequestPausePlayback(104));
+                Assert.True(PlaybackVideoService.RequestPausePlayback(context));
                 Assert.True(paused.TryTake(out var pause, 10000));
-                Assert.Equal((true, 104UL), pause);
+                Assert.Equal((true, context), pause);
                 Assert.True(m_Receiver.StaysQuiet(500));
                 Assert.True(PlaybackVideoService.RequestPausePlayback(999));
                 Assert.True(paused.TryTake(out pause, 10000));
                 Assert.Equal((false, 999UL), pause);
 
-                Assert.True(PlaybackVideoService.RequestChangePlaybackSpeed(104, -21, 100, (ulong)start));
+                Assert.True(PlaybackVideoService.RequestChangePlaybackSpeed(context, -21, 100, (ulong)start));
                 Assert.True(played.TryTake(out var play, 10000));
                 Assert.Equal((true, -21), play);
                 var backwards = new[] { m_Receiver.Next().time, m_Receiver.Next().time };

@@ -19,6 +19,8 @@ using Valnebex.Web.Silverlight.Core.DomainModel.Video;
 
 using Valnebex.Web.Silverlight.Core.Services;
 using Valnebex.Web.Silverlight.Core.Services.Alarms;
+using Valnebex.Web.Silverlight.Core.Services.GroupsTree;
+using Valnebex.Web.Silverlight.Core.Resources;
 
 using Valnebex.Web.Silverlight.Core.Services.Ack;
 
@@ -75,6 +77,12 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
 
 			// Fetch list of playback sites into the PlaybackRoot object
 			new PlaybackSitesActivator() { PlaybackRoot = _playbackRoot[0] }.Activate();
+
+			// Fetch list of groups into the groups root
+			GroupsTreeService.RequestGroupsCompleted += GroupsTreeService_RequestGroupsCompleted;
+			GroupsTreeService.RequestFailed += GroupsTreeService_RequestGroupsFailed;
+			GroupsTreeService.RequestGetListOfGroups();
+			AddOperation(_clusterRoot, OperationsStringTable.LoadingGroups);
         }
 
 		~MainViewModel()
@@ -189,6 +197,29 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
 					}
 				}
 			}, null);
+		}
+
+		/// <summary>
+		/// The groups of the reply go under the groups root. The service raises its events on the
+		/// dispatcher.
+		/// </summary>
+		private void GroupsTreeService_RequestGroupsCompleted(object sender, RequestGroupsEventArgs e)
+		{
+			GroupsTreeService.RequestGroupsCompleted -= GroupsTreeService_RequestGroupsCompleted;
+			GroupsTreeService.RequestFailed -= GroupsTreeService_RequestGroupsFailed;
+			RemoveOperation(_clusterRoot);
+			foreach (Group group in e.Cluster.Groups)
+			{
+				_clusterRoot[0].Groups.Add(group);
+			}
+		}
+
+		private void GroupsTreeService_RequestGroupsFailed(object sender, RequestFailedEventArgs e)
+		{
+			GroupsTreeService.RequestGroupsCompleted -= GroupsTreeService_RequestGroupsCompleted;
+			GroupsTreeService.RequestFailed -= GroupsTreeService_RequestGroupsFailed;
+			RemoveOperation(_clusterRoot);
+			AddError(e.Description);
 		}
 
 		/// <summary>

@@ -708,7 +708,7 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
 
         #region Utilities
 
-        private bool StringToPlaybackSpeed(string sPlaybackSpeed, out PlaybackSpeedEnum playbackSpeed)
+        internal static bool StringToPlaybackSpeed(string sPlaybackSpeed, out PlaybackSpeedEnum playbackSpeed)
         {
             playbackSpeed = PlaybackSpeedEnum.Forward1;
 
@@ -792,7 +792,7 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
             VideoSettings.AllowPlaybackOnScreenControl = bPlaybackOverlay;
         }
 
-        private void ChangePlaybackSpeedForDevice(PlaybackDevice playbackDevice, string sNewSpeed)
+        internal static void ChangePlaybackSpeedForDevice(PlaybackDevice playbackDevice, string sNewSpeed)
         {
             PlaybackSpeedEnum psEnum = PlaybackSpeedEnum.Forward1;
 
@@ -813,7 +813,7 @@ namespace Valnebex.Web.Silverlight.Core.AppModel
                 PlaybackSpeedUtil.PlaybackSpeedEnumToSpeedPercent(psEnum));
         }
 
-        private void PausePlaybackDevice(PlaybackDevice device)
+        internal static void PausePlaybackDevice(PlaybackDevice device)
         {
             device.IsPaused = true;
 

@@ -279,7 +279,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             byte[] bArray = null;
             byte[] dataBuffer = null;
 
-            int nContextId;
+            long nContextId;
             int nWidth;
             int nHeight;
             int nLength;
@@ -316,7 +316,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
             }
 
             sContextId = sLine.Replace("Context=", "");
-            if (!int.TryParse(sContextId, out nContextId))
+            if (!long.TryParse(sContextId, out nContextId))
             {
                 LogService.LogError(string.Format("EventsManager::ReadFrame: Failed to parse stream context - {0}", sContextId));
                 Thread.Sleep(1);
