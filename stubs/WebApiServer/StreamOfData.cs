@@ -44,8 +44,12 @@ namespace WebApiStub
                 alarmType, alarmValue, Milliseconds(local.ToUniversalTime()), Milliseconds(DateTime.SpecifyKind(local, DateTimeKind.Utc)), siteName, deviceName, siteUri, deviceUri));
         }
 
+        // libgdiplus draws text on one thread at a time only.
+        static readonly object s_DrawLock = new object();
+
         public static byte[] Picture(string device, DateTime local, bool playback, PtzHead.Pose? pose)
         {
+            lock (s_DrawLock)
             using (var bmp = new Bitmap(Width, Height))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
