@@ -27,12 +27,17 @@ namespace WebApiStub
             int m_Reader;
             bool m_bEnded;
 
-            // Queues a record for the stream of data, if one is being read.
+            // Queues a record for the stream of data. Frames are dropped while none is being read; events wait.
             public void Send(byte[] record)
+            {
+                Send(record, false);
+            }
+
+            public void Send(byte[] record, bool bEvent)
             {
                 lock (m_Records)
                 {
-                    if (m_Reader == 0 || m_Records.Count >= MaxQueuedRecords)
+                    if ((m_Reader == 0 && !bEvent) || m_Records.Count >= MaxQueuedRecords)
                         return;
                     m_Records.Enqueue(record);
                     Monitor.PulseAll(m_Records);
@@ -45,7 +50,6 @@ namespace WebApiStub
                 lock (m_Records)
                 {
                     reader = ++m_Reader;
-                    m_Records.Clear();
                     Monitor.PulseAll(m_Records);
                 }
                 response.ContentType = "multipart/x-mixed-replace; boundary=myboundry";

@@ -239,7 +239,7 @@ namespace WebApiStub
                 foreach (Session s in m_Sessions.Values)
                 {
                     s.Alarms.Add(alarm);
-                    s.Send(record);
+                    s.Send(record, true);
                 }
                 Monitor.PulseAll(m_Sessions);
                 return Reply(Ok, "OK", alarm);

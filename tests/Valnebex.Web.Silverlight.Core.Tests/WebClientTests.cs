@@ -227,9 +227,9 @@ namespace Valnebex.Web.Silverlight.Core.Tests
             string request = "start-playback-stream?deviceuri=device%3A%2F%2F6%2F1&assistanturi=KS-359153&streamcontext=" + context + "&starttime=";
             Assert.Equal(3, Result(request + Milliseconds(DateTime.Now.AddHours(-49))));
             Assert.Equal(0, Result(request + start));
-            var frame = m_Receiver.Next();
-            Assert.Equal((ulong)start, frame.time);
-            Assert.Equal((ulong)start + 100, m_Receiver.Next().time);
+            ulong first = m_Receiver.Next().time; // frames come once the stream of data is read
+            Assert.Equal(0UL, (first - (ulong)start) % 100);
+            Assert.Equal(first + 100, m_Receiver.Next().time);
 
             var paused = new BlockingCollection<(bool, ulong)>();
             PlaybackVideoService.PauseCompletedEventHandler onPause = (ok, context) => paused.Add((ok, context));
