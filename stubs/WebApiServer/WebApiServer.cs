@@ -19,6 +19,8 @@ namespace WebApiStub
         // Header Result codes: 0 is success, as the clients check.
         public const int Ok = 0, LoginFailed = 1, NotLoggedIn = 2, BadParameter = 3, NotFound = 4, UnknownRequest = 5, WrongState = 6;
         const int PollWaitMs = 20000;
+        // An event's alarm type in the stream of data: 019's AlarmType.AlarmExternalBookmark.
+        const uint ExternalBookmarkAlarm = 12;
         // What 019's login sends for an empty password.
         const string EmptyPasswordPlaceholder = "DEFAULT_PASSWORD_PLACEHOLDER";
 
@@ -235,7 +237,7 @@ namespace WebApiStub
                     new XAttribute("SiteName", (string)db.Parent.Attribute("Name")), new XAttribute("DeviceName", ""),
                     new XAttribute("LocalTime", now.ToString("yyyy-MM-ddTHH:mm:ss.fff")), new XAttribute("RemoteTime", now.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fff")),
                     new XAttribute("TimeZoneId", 0), new XAttribute("Description", description), mark);
-                byte[] record = StreamOfData.Alarm(12, m_EventCount, now, (string)db.Parent.Attribute("Name"), "", (string)db.Parent.Attribute("Uri"), "");
+                byte[] record = StreamOfData.Alarm(ExternalBookmarkAlarm, m_EventCount, now, (string)db.Parent.Attribute("Name"), "", (string)db.Parent.Attribute("Uri"), "");
                 foreach (Session s in m_Sessions.Values)
                 {
                     s.Alarms.Add(alarm);
