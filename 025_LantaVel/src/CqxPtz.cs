@@ -10,7 +10,7 @@ using VirtualMatrixWinFormsLibrary;
 [StructLayout(LayoutKind.Sequential, Size = 1120)]
 [System.Runtime.CompilerServices.UnsafeValueType]
 [CLSCompliant(false)]
-public struct CqxPtz
+public partial struct CqxPtz
 {
     public interface IPtzInformation
     {

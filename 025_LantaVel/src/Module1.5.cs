@@ -340,17 +340,17 @@ unsafe partial class Module1
         return reason;
     }
 
-    internal static DbDataType.s_QS_DBPosition* GetPlaybackDbPosition(CqPlayback* _this)
+    internal static s_QS_DBPosition* GetPlaybackDbPosition(CqPlayback* _this)
     {
-        DbDataType.s_QS_DBPosition* position;
-        position = *(DbDataType.s_QS_DBPosition**)((byte*)_this + 20);
+        s_QS_DBPosition* position;
+        position = *(s_QS_DBPosition**)((byte*)_this + 20);
         return position;
     }
 
-    internal static DqTcpIpProtocol.s_QS_DeviceAddress* GetPlaybackDeviceAddress(CqPlayback* _this)
+    internal static s_QS_DeviceAddress* GetPlaybackDeviceAddress(CqPlayback* _this)
     {
-        DqTcpIpProtocol.s_QS_DeviceAddress* deviceAddress;
-        deviceAddress = *(DqTcpIpProtocol.s_QS_DeviceAddress**)((byte*)_this + 32);
+        s_QS_DeviceAddress* deviceAddress;
+        deviceAddress = *(s_QS_DeviceAddress**)((byte*)_this + 32);
         return deviceAddress;
     }
 
@@ -364,7 +364,7 @@ unsafe partial class Module1
         return isPlaying;
     }
 
-    internal static void OnPlaybackTimeLimits(CqxPlayback* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoDBGetTimeLimits* pMoreInfo, uint nContextID)
+    internal static void OnPlaybackTimeLimits(CqxPlayback* _this, e_CQ_RESULT result, s_QS_MoreInfoDBGetTimeLimits* pMoreInfo, uint nContextID)
     {
     }
 
@@ -379,11 +379,11 @@ unsafe partial class Module1
         *(int*)_this = 0;
         *(int*)((byte*)_this + 540) = 0;
         *(int*)((byte*)_this + 588) = 0;
-        QSR_ClearSiteID((DbDataType.s_QS_SiteID*)(((byte*)(_this)) + 4));
+        QSR_ClearSiteID((s_QS_SiteID*)(((byte*)(_this)) + 4));
         memset((void*)(&((byte*)(_this))[12]), 0, 16);
         memset((void*)(&((byte*)(_this))[28]), 0, 256);
         memset((void*)(&((byte*)(_this))[284]), 0, 256);
-        QSR_ClearDevAddr((DqTcpIpProtocol.s_QS_DeviceAddress*)(((byte*)(_this)) + 544));
+        QSR_ClearDevAddr((s_QS_DeviceAddress*)(((byte*)(_this)) + 544));
         memset((void*)(&((byte*)(_this))[564]), 0, 8);
         memset((void*)(&((byte*)(_this))[572]), 0, 8);
         memset((void*)(&((byte*)(_this))[580]), 0, 8);
@@ -407,11 +407,11 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetPlaybackSiteId(CqxPlayback* _this, DbDataType.s_QS_SiteID* pSiteID)
+    internal static void SetPlaybackSiteId(CqxPlayback* _this, s_QS_SiteID* pSiteID)
     {
         // The parameters block is reached through the pointer at byte 1196. Unlike the other
         // setters, this one does not check pSiteID for null.
-        QSR_CopySiteID((DbDataType.s_QS_SiteID*)(*(byte**)((byte*)_this + 1196) + 4), pSiteID);
+        QSR_CopySiteID((s_QS_SiteID*)(*(byte**)((byte*)_this + 1196) + 4), pSiteID);
     }
 
     internal static void SetPlaybackSiteIp(CqxPlayback* _this, byte* ipSite)
@@ -424,15 +424,15 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetPlaybackDeviceAddress(CqxPlayback* _this, DqTcpIpProtocol.s_QS_DeviceAddress* pDevAddr)
+    internal static void SetPlaybackDeviceAddress(CqxPlayback* _this, s_QS_DeviceAddress* pDevAddr)
     {
         if (pDevAddr != null)
         {
-            QSR_CopyDevAddr((DqTcpIpProtocol.s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1196) + 544), pDevAddr);
+            QSR_CopyDevAddr((s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1196) + 544), pDevAddr);
         }
     }
 
-    internal static void SetPlaybackInitTime(CqxPlayback* _this, DbDataType.s_QS_Time* pInitTime)
+    internal static void SetPlaybackInitTime(CqxPlayback* _this, s_QS_Time* pInitTime)
     {
         if (pInitTime != null)
         {
@@ -440,7 +440,7 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetPlaybackStartTime(CqxPlayback* _this, DbDataType.s_QS_Time* pStartTime)
+    internal static void SetPlaybackStartTime(CqxPlayback* _this, s_QS_Time* pStartTime)
     {
         if (pStartTime != null)
         {
@@ -448,7 +448,7 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetPlaybackEndTime(CqxPlayback* _this, DbDataType.s_QS_Time* pEndTime)
+    internal static void SetPlaybackEndTime(CqxPlayback* _this, s_QS_Time* pEndTime)
     {
         if (pEndTime != null)
         {
@@ -465,10 +465,10 @@ unsafe partial class Module1
         }
     }
 
-    internal static DbDataType.s_QS_SiteID* GetPlaybackSiteId(CqxPlayback* _this)
+    internal static s_QS_SiteID* GetPlaybackSiteId(CqxPlayback* _this)
     {
-        DbDataType.s_QS_SiteID* siteId;
-        siteId = (DbDataType.s_QS_SiteID*)(*(byte**)((byte*)_this + 1196) + 4);
+        s_QS_SiteID* siteId;
+        siteId = (s_QS_SiteID*)(*(byte**)((byte*)_this + 1196) + 4);
         return siteId;
     }
 
@@ -479,24 +479,24 @@ unsafe partial class Module1
         return siteIp;
     }
 
-    internal static DbDataType.s_QS_Time* GetPlaybackInitTime(CqxPlayback* _this)
+    internal static s_QS_Time* GetPlaybackInitTime(CqxPlayback* _this)
     {
-        DbDataType.s_QS_Time* initTime;
-        initTime = (DbDataType.s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 564);
+        s_QS_Time* initTime;
+        initTime = (s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 564);
         return initTime;
     }
 
-    internal static DbDataType.s_QS_Time* GetPlaybackStartTime(CqxPlayback* _this)
+    internal static s_QS_Time* GetPlaybackStartTime(CqxPlayback* _this)
     {
-        DbDataType.s_QS_Time* startTime;
-        startTime = (DbDataType.s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 572);
+        s_QS_Time* startTime;
+        startTime = (s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 572);
         return startTime;
     }
 
-    internal static DbDataType.s_QS_Time* GetPlaybackEndTime(CqxPlayback* _this)
+    internal static s_QS_Time* GetPlaybackEndTime(CqxPlayback* _this)
     {
-        DbDataType.s_QS_Time* endTime;
-        endTime = (DbDataType.s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 580);
+        s_QS_Time* endTime;
+        endTime = (s_QS_Time*)(*(byte**)((byte*)_this + 1196) + 580);
         return endTime;
     }
 
@@ -524,7 +524,7 @@ unsafe partial class Module1
     /// 50 both give eFASTFORWARDOTHERSPEED; step -1 at 150 and step -3 at 50 both give
     /// ePLAYREVERSEOTHERSPEED.
     /// </summary>
-    internal static PlaybackCurrentState GetPlaybackCurrentState(int nPlayStep, uint nPlaySpeedPercent, DbDataType.s_QS_DBPosition* pCurPos)
+    internal static PlaybackCurrentState GetPlaybackCurrentState(int nPlayStep, uint nPlaySpeedPercent, s_QS_DBPosition* pCurPos)
     {
         PlaybackCurrentState state;
         if (pCurPos == null)
@@ -611,17 +611,17 @@ unsafe partial class Module1
         return _this;
     }
 
-    internal static DqPTZProtocol.s_QS_Ptz* GetPtz(CqPTZ* _this)
+    internal static s_QS_Ptz* GetPtz(CqPTZ* _this)
     {
-        DqPTZProtocol.s_QS_Ptz* ptz;
-        ptz = *(DqPTZProtocol.s_QS_Ptz**)((byte*)_this + 16);
+        s_QS_Ptz* ptz;
+        ptz = *(s_QS_Ptz**)((byte*)_this + 16);
         return ptz;
     }
 
-    internal static DqConductorProtocol.s_QS_LinkToConductor* GetSiteConductor(CqSite* _this)
+    internal static s_QS_LinkToConductor* GetSiteConductor(CqSite* _this)
     {
-        DqConductorProtocol.s_QS_LinkToConductor* conductor;
-        conductor = *(DqConductorProtocol.s_QS_LinkToConductor**)((byte*)_this + 768);
+        s_QS_LinkToConductor* conductor;
+        conductor = *(s_QS_LinkToConductor**)((byte*)_this + 768);
         return conductor;
     }
 
@@ -715,31 +715,31 @@ unsafe partial class Module1
         return status;
     }
 
-    internal static DqVideoStream.s_QS_Stream* GetLiveStream(CqLiveVideoStream* _this)
+    internal static s_QS_Stream* GetLiveStream(CqLiveVideoStream* _this)
     {
-        DqVideoStream.s_QS_Stream* stream;
-        stream = *(DqVideoStream.s_QS_Stream**)((byte*)_this + 160);
+        s_QS_Stream* stream;
+        stream = *(s_QS_Stream**)((byte*)_this + 160);
         return stream;
     }
 
-    internal static DqPTZProtocol.s_QS_Ptz* GetLiveStreamPtz(CqLiveVideoStream* _this)
+    internal static s_QS_Ptz* GetLiveStreamPtz(CqLiveVideoStream* _this)
     {
-        DqPTZProtocol.s_QS_Ptz* ptz;
-        ptz = *(DqPTZProtocol.s_QS_Ptz**)((byte*)_this + 164);
+        s_QS_Ptz* ptz;
+        ptz = *(s_QS_Ptz**)((byte*)_this + 164);
         return ptz;
     }
 
-    internal static DqPTZProtocol.s_QS_PtzDialogSettings* GetLiveStreamPtzDialogSettings(CqLiveVideoStream* _this)
+    internal static s_QS_PtzDialogSettings* GetLiveStreamPtzDialogSettings(CqLiveVideoStream* _this)
     {
-        DqPTZProtocol.s_QS_PtzDialogSettings* dialogSettings;
-        dialogSettings = *(DqPTZProtocol.s_QS_PtzDialogSettings**)((byte*)_this + 208);
+        s_QS_PtzDialogSettings* dialogSettings;
+        dialogSettings = *(s_QS_PtzDialogSettings**)((byte*)_this + 208);
         return dialogSettings;
     }
 
-    internal static DqCameraProtocol.s_QS_VideoFormat* GetLiveStreamVideoFormat(CqLiveVideoStream* _this)
+    internal static s_QS_VideoFormat* GetLiveStreamVideoFormat(CqLiveVideoStream* _this)
     {
-        DqCameraProtocol.s_QS_VideoFormat* videoFormat;
-        videoFormat = *(DqCameraProtocol.s_QS_VideoFormat**)((byte*)_this + 168);
+        s_QS_VideoFormat* videoFormat;
+        videoFormat = *(s_QS_VideoFormat**)((byte*)_this + 168);
         return videoFormat;
     }
 
@@ -750,10 +750,10 @@ unsafe partial class Module1
         return cameraName;
     }
 
-    internal static DqConductorProtocol.s_QS_LinkToTx* GetSiteTx(CqSite* _this)
+    internal static s_QS_LinkToTx* GetSiteTx(CqSite* _this)
     {
-        DqConductorProtocol.s_QS_LinkToTx* tx;
-        tx = *(DqConductorProtocol.s_QS_LinkToTx**)((byte*)_this + 772);
+        s_QS_LinkToTx* tx;
+        tx = *(s_QS_LinkToTx**)((byte*)_this + 772);
         return tx;
     }
 
@@ -783,11 +783,11 @@ unsafe partial class Module1
     {
     }
 
-    internal static void OnLiveVideoDbResult(CqxLiveVideo* _this, e_CQ_RESULT result, DbPipe.s_QS_DB* hDb)
+    internal static void OnLiveVideoDbResult(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_DB* hDb)
     {
     }
 
-    internal static void OnLiveVideoDbResult2(CqxLiveVideo* _this, e_CQ_RESULT result, DbPipe.s_QS_DB* hDb)
+    internal static void OnLiveVideoDbResult2(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_DB* hDb)
     {
     }
 
@@ -795,11 +795,11 @@ unsafe partial class Module1
     {
     }
 
-    internal static void OnLiveVideoSetPictureSettings(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoSetPictureSettings* pMoreInfo)
+    internal static void OnLiveVideoSetPictureSettings(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoSetPictureSettings* pMoreInfo)
     {
     }
 
-    internal static void OnLiveVideoChangeCameraParameters(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoChangeLiveCameraParameters* pMoreInfo)
+    internal static void OnLiveVideoChangeCameraParameters(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoChangeLiveCameraParameters* pMoreInfo)
     {
     }
 
@@ -823,23 +823,23 @@ unsafe partial class Module1
     {
     }
 
-    internal static void OnLiveVideoRequestToBeMaster(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoGotRequestToBeMaster* pMoreInfoGotRequestToBeMaster)
+    internal static void OnLiveVideoRequestToBeMaster(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoGotRequestToBeMaster* pMoreInfoGotRequestToBeMaster)
     {
     }
 
-    internal static void OnLiveVideoLiveFrame(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoLiveFrame* pMoreInfo)
+    internal static void OnLiveVideoLiveFrame(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoLiveFrame* pMoreInfo)
     {
     }
 
-    internal static void OnLiveVideoConvertToFrame(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoConvertToFrame* pMoreInfo)
+    internal static void OnLiveVideoConvertToFrame(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoConvertToFrame* pMoreInfo)
     {
     }
 
-    internal static void OnLiveVideoPictureSettingsChanged(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoPictureSettingsChanged* pMoreInfo)
+    internal static void OnLiveVideoPictureSettingsChanged(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoPictureSettingsChanged* pMoreInfo)
     {
     }
 
-    internal static void OnLiveVideoVideoFormatChanged(CqxLiveVideo* _this, e_CQ_RESULT result, CrxServerProtocol.s_QS_MoreInfoVideoFormatChanged* pMoreInfo)
+    internal static void OnLiveVideoVideoFormatChanged(CqxLiveVideo* _this, e_CQ_RESULT result, s_QS_MoreInfoVideoFormatChanged* pMoreInfo)
     {
     }
 
@@ -851,7 +851,7 @@ unsafe partial class Module1
     {
     }
 
-    internal static void OnLiveVideoDb(CqxLiveVideo* _this, DbPipe.s_QS_DB* hDb)
+    internal static void OnLiveVideoDb(CqxLiveVideo* _this, s_QS_DB* hDb)
     {
     }
 
@@ -872,7 +872,7 @@ unsafe partial class Module1
         return recorder;
     }
 
-    internal static void OnLiveVideoCurrentBitmap(CqxLiveVideo* _this, e_CQ_RESULT eResult, CrxServerProtocol.s_QS_MoreInfoGetCurrentBitmap* pMoreInfo)
+    internal static void OnLiveVideoCurrentBitmap(CqxLiveVideo* _this, e_CQ_RESULT eResult, s_QS_MoreInfoGetCurrentBitmap* pMoreInfo)
     {
     }
 
@@ -885,9 +885,9 @@ unsafe partial class Module1
         *(int*)_this = 0;
         *(int*)((byte*)_this + 4) = 0;
         *(int*)((byte*)_this + 104) = 0;
-        QSR_ClearSiteID((DbDataType.s_QS_SiteID*)(((byte*)(_this)) + 8));
+        QSR_ClearSiteID((s_QS_SiteID*)(((byte*)(_this)) + 8));
         memset((void*)(&((byte*)(_this))[16]), 0, 16);
-        QSR_ClearDevAddr((DqTcpIpProtocol.s_QS_DeviceAddress*)(((byte*)(_this)) + 32));
+        QSR_ClearDevAddr((s_QS_DeviceAddress*)(((byte*)(_this)) + 32));
         memset((void*)(&((byte*)(_this))[52]), 0, 36);
         memset((void*)(&((byte*)(_this))[88]), 0, 16);
         memset((void*)(&((byte*)(_this))[108]), 0, 16);
@@ -900,9 +900,9 @@ unsafe partial class Module1
     {
         *(int*)_this = 0;
         *(int*)((byte*)_this + 4) = 0;
-        QSR_ClearSiteID((DbDataType.s_QS_SiteID*)(((byte*)(_this)) + 8));
+        QSR_ClearSiteID((s_QS_SiteID*)(((byte*)(_this)) + 8));
         memset((void*)(&((byte*)(_this))[16]), 0, 16);
-        QSR_ClearDevAddr((DqTcpIpProtocol.s_QS_DeviceAddress*)(((byte*)(_this)) + 32));
+        QSR_ClearDevAddr((s_QS_DeviceAddress*)(((byte*)(_this)) + 32));
         memset((void*)(&((byte*)(_this))[52]), 0, 36);
         memset((void*)(&((byte*)(_this))[88]), 0, 16);
         *(int*)((byte*)_this + 104) = 0;
@@ -915,11 +915,11 @@ unsafe partial class Module1
     /// The live-video parameters block is reached through the pointer at byte 1344. All getters
     /// below read from that block and return addresses inside it, not copies.
     /// </summary>
-    internal static void SetLiveVideoSiteId(CqxLiveVideo* _this, DbDataType.s_QS_SiteID* pSiteId)
+    internal static void SetLiveVideoSiteId(CqxLiveVideo* _this, s_QS_SiteID* pSiteId)
     {
         if (pSiteId != null)
         {
-            QSR_CopySiteID((DbDataType.s_QS_SiteID*)(*(byte**)((byte*)_this + 1344) + 8), pSiteId);
+            QSR_CopySiteID((s_QS_SiteID*)(*(byte**)((byte*)_this + 1344) + 8), pSiteId);
         }
     }
 
@@ -936,15 +936,15 @@ unsafe partial class Module1
         memset((void*)(*(byte**)((byte*)_this + 1344) + 16), 0, 16);
     }
 
-    internal static void SetLiveVideoDeviceAddress(CqxLiveVideo* _this, DqTcpIpProtocol.s_QS_DeviceAddress* pDevAddr)
+    internal static void SetLiveVideoDeviceAddress(CqxLiveVideo* _this, s_QS_DeviceAddress* pDevAddr)
     {
         if (pDevAddr != null)
         {
-            QSR_CopyDevAddr((DqTcpIpProtocol.s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1344) + 32), pDevAddr);
+            QSR_CopyDevAddr((s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1344) + 32), pDevAddr);
         }
     }
 
-    internal static void SetLiveVideoVideoFormat(CqxLiveVideo* _this, DqCameraProtocol.s_QS_VideoFormat* pVideoFormat)
+    internal static void SetLiveVideoVideoFormat(CqxLiveVideo* _this, s_QS_VideoFormat* pVideoFormat)
     {
         if (pVideoFormat != null)
         {
@@ -952,7 +952,7 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetLiveVideoFpsRequest(CqxLiveVideo* _this, DbPipe.s_QS_FpsRequest* pFpsRequest)
+    internal static void SetLiveVideoFpsRequest(CqxLiveVideo* _this, s_QS_FpsRequest* pFpsRequest)
     {
         if (pFpsRequest != null)
         {
@@ -960,7 +960,7 @@ unsafe partial class Module1
         }
     }
 
-    internal static void SetLiveVideoTargetRect(CqxLiveVideo* _this, DbPipe.s_QS_WinRect* pTargetRect)
+    internal static void SetLiveVideoTargetRect(CqxLiveVideo* _this, s_QS_WinRect* pTargetRect)
     {
         if (pTargetRect != null)
         {
@@ -972,7 +972,7 @@ unsafe partial class Module1
     /// As with the IP, a null converter zeroes its 24 bytes. The other live-video setters keep the
     /// old value on null.
     /// </summary>
-    internal static void SetLiveVideoConverter(CqxLiveVideo* _this, CrxServerProtocol.s_QS_ConvertToFrame* pConverter)
+    internal static void SetLiveVideoConverter(CqxLiveVideo* _this, s_QS_ConvertToFrame* pConverter)
     {
         if (pConverter != null)
         {
@@ -982,10 +982,10 @@ unsafe partial class Module1
         memset((void*)(*(byte**)((byte*)_this + 1344) + 124), 0, 24);
     }
 
-    internal static DbDataType.s_QS_SiteID* GetLiveVideoSiteId(CqxLiveVideo* _this)
+    internal static s_QS_SiteID* GetLiveVideoSiteId(CqxLiveVideo* _this)
     {
-        DbDataType.s_QS_SiteID* siteId;
-        siteId = (DbDataType.s_QS_SiteID*)(*(byte**)((byte*)_this + 1344) + 8);
+        s_QS_SiteID* siteId;
+        siteId = (s_QS_SiteID*)(*(byte**)((byte*)_this + 1344) + 8);
         return siteId;
     }
 
@@ -996,24 +996,24 @@ unsafe partial class Module1
         return siteIp;
     }
 
-    internal static DqTcpIpProtocol.s_QS_DeviceAddress* GetLiveVideoDeviceAddress(CqxLiveVideo* _this)
+    internal static s_QS_DeviceAddress* GetLiveVideoDeviceAddress(CqxLiveVideo* _this)
     {
-        DqTcpIpProtocol.s_QS_DeviceAddress* deviceAddress;
-        deviceAddress = (DqTcpIpProtocol.s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1344) + 32);
+        s_QS_DeviceAddress* deviceAddress;
+        deviceAddress = (s_QS_DeviceAddress*)(*(byte**)((byte*)_this + 1344) + 32);
         return deviceAddress;
     }
 
-    internal static DqCameraProtocol.s_QS_VideoFormat* GetLiveVideoVideoFormat(CqxLiveVideo* _this)
+    internal static s_QS_VideoFormat* GetLiveVideoVideoFormat(CqxLiveVideo* _this)
     {
-        DqCameraProtocol.s_QS_VideoFormat* videoFormat;
-        videoFormat = (DqCameraProtocol.s_QS_VideoFormat*)(*(byte**)((byte*)_this + 1344) + 52);
+        s_QS_VideoFormat* videoFormat;
+        videoFormat = (s_QS_VideoFormat*)(*(byte**)((byte*)_this + 1344) + 52);
         return videoFormat;
     }
 
-    internal static DbPipe.s_QS_FpsRequest* GetLiveVideoFpsRequest(CqxLiveVideo* _this)
+    internal static s_QS_FpsRequest* GetLiveVideoFpsRequest(CqxLiveVideo* _this)
     {
-        DbPipe.s_QS_FpsRequest* fpsRequest;
-        fpsRequest = (DbPipe.s_QS_FpsRequest*)(*(byte**)((byte*)_this + 1344) + 88);
+        s_QS_FpsRequest* fpsRequest;
+        fpsRequest = (s_QS_FpsRequest*)(*(byte**)((byte*)_this + 1344) + 88);
         return fpsRequest;
     }
 
@@ -1027,10 +1027,10 @@ unsafe partial class Module1
         return reserved;
     }
 
-    internal static DbPipe.s_QS_WinRect* GetLiveVideoTargetRect(CqxLiveVideo* _this)
+    internal static s_QS_WinRect* GetLiveVideoTargetRect(CqxLiveVideo* _this)
     {
-        DbPipe.s_QS_WinRect* targetRect;
-        targetRect = (DbPipe.s_QS_WinRect*)(*(byte**)((byte*)_this + 1344) + 108);
+        s_QS_WinRect* targetRect;
+        targetRect = (s_QS_WinRect*)(*(byte**)((byte*)_this + 1344) + 108);
         return targetRect;
     }
 
@@ -1038,9 +1038,9 @@ unsafe partial class Module1
     /// The live stream object is embedded at byte 1060 of this object, so the stream getters are
     /// given that address.
     /// </summary>
-    internal static DqCameraProtocol.s_QS_VideoFormat* GetLiveVideoStreamVideoFormat(CqxLiveVideo* _this)
+    internal static s_QS_VideoFormat* GetLiveVideoStreamVideoFormat(CqxLiveVideo* _this)
     {
-        DqCameraProtocol.s_QS_VideoFormat* videoFormat;
+        s_QS_VideoFormat* videoFormat;
         videoFormat = GetLiveStreamVideoFormat((CqLiveVideoStream*)((byte*)_this + 1060));
         return videoFormat;
     }
@@ -1051,7 +1051,7 @@ unsafe partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsLiveVideoDeviceAddress(CqxLiveVideo* _this, DqTcpIpProtocol.s_QS_DeviceAddress* pDeviceAddress)
+    internal static bool IsLiveVideoDeviceAddress(CqxLiveVideo* _this, s_QS_DeviceAddress* pDeviceAddress)
     {
         bool isEqual;
         // Compares the given address with the stored one; any non-zero result from the compare
@@ -1084,11 +1084,11 @@ unsafe partial class Module1
         return isSite;
     }
 
-    internal static CrxServerProtocol.s_QS_SiteInfo* GetNucleusSiteInfo(CqxNucleusItem* _this)
+    internal static s_QS_SiteInfo* GetNucleusSiteInfo(CqxNucleusItem* _this)
     {
-        CrxServerProtocol.s_QS_SiteInfo* siteInfo;
+        s_QS_SiteInfo* siteInfo;
         // Returns an address inside the item, so it stays valid only while the item lives.
-        siteInfo = (CrxServerProtocol.s_QS_SiteInfo*)((byte*)_this + 132);
+        siteInfo = (s_QS_SiteInfo*)((byte*)_this + 132);
         return siteInfo;
     }
 

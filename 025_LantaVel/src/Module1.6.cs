@@ -20,16 +20,6 @@ internal partial class Module1
     [S.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    [S.Runtime.CompilerServices.MethodImpl(S.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [S.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void CDialog_DoDataExchange(CWnd* p0, CDataExchange* p1);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-    [S.Runtime.CompilerServices.MethodImpl(S.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [S.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe CRuntimeClass* CDialog_GetThisClass();
-
     internal static unsafe void CgwSettingsChangedCallBack(CgwSettings* b, e_QS_RESULT eResult, s_QS_MoreInfoGetListOfThirdPartySites* pMoreInfo)
     {	// unmanaged callback to member function
         // All settings callbacks share this shape: the native side hands back the CgwSettings it

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 // Messages (SendMessage, PostMessage, control clicks, timers) go through the class's message map
 // (AFX_MSGMAP) as MFC's WindowProc sends them, and to the few defaults of DefWindowProc and CDialog.
 [StructLayout(LayoutKind.Explicit, Size = 116)]
-public unsafe struct CWnd
+public unsafe partial struct CWnd
 {
     [FieldOffset(0)] int vptr;
     [FieldOffset(32)] int hWnd;

@@ -1,7 +1,14 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the Cmx MFC control library's CmxDialogBox (not in the tree): opaque, read by offset.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct CmxDialogBox
+// Stand-in for the Cmx MFC control library's CmxDialogBox (not in the tree): a CDialog block (148 bytes) and its
+// theme attributes (+148, which 004 reads by offset and 025 names twice), read by offset beyond that: the active
+// flag (+152), the drag flag (+168), the drag window (+180).
+[StructLayout(LayoutKind.Explicit, Size = 184)]
+public unsafe struct CmxDialogBox
 {
+    // The kind of wait box the dialog shows while a request runs (025).
+    public enum e_WaitBoxKind { eWaitBoxDefault }
+
+    [FieldOffset(148)] public CmxAttributes* m_pAttributes;
+    [FieldOffset(148)] public CmxAttributes* _p_attr_;
 }

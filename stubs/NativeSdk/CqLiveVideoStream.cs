@@ -4,6 +4,9 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential)]
 public struct CqLiveVideoStream
 {
+    // 025 reads the status by offset and names its type.
+    public enum Status { }
+
     public s_QS_PictureSettings pictureSettings;
     public s_QS_FrameDetails lastFrameDetails;
 }

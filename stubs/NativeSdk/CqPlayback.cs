@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct CqPlayback
 {
-    // 005 reads these by name.
-    public enum Status { }
+    // 005 reads these by name; 025 compares the status with ePlay.
+    public enum Status { ePlay = 1 }
 
     public s_QS_DBQuery* _playbackInfo;
     public int _nPlaybackDir;

@@ -4,4 +4,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public struct CqVideoOutput
 {
+    // 025 reads the status by offset and names its type.
+    public enum Status { }
+
 }

@@ -4,4 +4,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public struct CqmDialogBox
 {
+    // The colour set of the dialog's icons (025's settings hub picks the black one).
+    public enum e_ColorSet { eBlackIcon }
+
 }

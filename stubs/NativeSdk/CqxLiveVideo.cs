@@ -5,6 +5,11 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Explicit, Size = 1360)]
 public struct CqxLiveVideo
 {
+    /// <summary>The parameters of a live video's activation, as 025's accessors lay them out (152 bytes): the
+    /// site's ID @8 and IP @16, the device @32, the converter @124.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 152)]
+    public struct ActivateParams { }
+
     public enum Status
     {
         Status_Off = 0,

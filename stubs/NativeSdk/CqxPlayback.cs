@@ -6,6 +6,11 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential)]
 public struct CqxPlayback
 {
+    /// <summary>The parameters of a playback's activation, as 025's accessors lay them out (592 bytes): the
+    /// database site's ID @4 and IP @12, two names @28 and @284, the device @544 and three times @564..@580.</summary>
+    [StructLayout(LayoutKind.Sequential, Size = 592)]
+    public struct ActivateParams { }
+
     public s_QS_SiteAddress dbSite;
     public uint dbSiteIPv4;
     public s_QS_DBInformation dbInfo;

@@ -14,5 +14,6 @@ public struct CqxStream
 
     public e_Status eStatus;
 
-    public enum e_QS_StreamType { }
+    // 025 names the playback stream type.
+    public enum e_QS_StreamType { Playback }
 }

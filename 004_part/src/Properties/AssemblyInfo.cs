@@ -1,3 +1,5 @@
 // Module1 is internal: the host that called it sat in this assembly. Its tests and example stand outside.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CmxControls.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CmxMsgBoxExample")]
+// The workstation (025) shows its message boxes through the kit's engine here.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VirtualMatrixWorkstation")]

@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for OLE DB's IDBInitialize interface: opaque, only pointers to it are passed.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public struct IDBInitialize
+{
+}

@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// Stand-in for the native SDK's s_QS_LinkToTx (a site's link to its transmitter): opaque, only pointers to it are passed.
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+public struct s_QS_LinkToTx
+{
+}
