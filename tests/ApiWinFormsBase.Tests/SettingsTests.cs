@@ -13,7 +13,11 @@ namespace ApiWinFormsBase.Tests
         {
             public string Name = "", Log = "";
             public SiteNameSettings() : base(Host.Recorder, false, false, new VelverioAttributes(), "Site name") { }
-            protected override e_CQ_RESULT RequestGetList() { return e_CQ_RESULT.eCQ_SUCCEED; }
+            protected override e_CQ_RESULT RequestGetList()
+            {
+                System.Threading.ThreadPool.QueueUserWorkItem(_ => { Log += "list;"; OnGetList(e_CQ_RESULT.eCQ_SUCCEED); });
+                return e_CQ_RESULT.eCQ_SUCCEED;
+            }
             protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
             {
                 System.Threading.ThreadPool.QueueUserWorkItem(_ => BeginInvoke(new MethodInvoker(() => { Name = "Site North"; ReplyGetRecord(e_CQ_RESULT.eCQ_SUCCEED); Log += "got;"; })));
@@ -33,7 +37,7 @@ namespace ApiWinFormsBase.Tests
         }
 
         [Fact]
-        public void Settings_get_and_set_a_record()
+        public void Settings_get_the_list_then_the_record_and_set_it()
         {
             var s = new SiteNameSettings();
             s.Show();
@@ -48,7 +52,7 @@ namespace ApiWinFormsBase.Tests
             Assert.True(Host.Pump(() => s.Log.Contains("modified;")));
             s.DeactivateEx();
             Assert.True(Host.Pump(() => s.Log.Contains("deactivated")));
-            Assert.Equal("activated eCQ_SUCCEED;got;set eQS_SetRequest_Modify;modified;deactivated eCQ_SUCCEED;", s.Log);
+            Assert.Equal("activated eCQ_SUCCEED;list;got;set eQS_SetRequest_Modify;modified;deactivated eCQ_SUCCEED;", s.Log);
         }
     }
 }

@@ -102,6 +102,20 @@ namespace ApiWinFormsBase
             return InteropHeader.RequestSettingsList(this.m_pCqxSettings, (uint)CqxServerSettings.eCQX_BOOKMARK_MACROS);
         }
 
+        /// <summary>The alarm macros (the wizard's choices) have come: the dialog keeps them, and the record follows.</summary>
+        public override unsafe void OnReplyGetListOfMacros(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfMacros* pMoreInfo)
+        {
+            if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
+            {
+                if (m_pMoreInfoGetListOfMacros != null)
+                {
+                    InteropHeader.FreeMoreInfo(m_pRecorder, (uint)QS_INFO_TYPE.QS_MORE_INFO_GET_ALARM_MACRO_LIST, m_pMoreInfoGetListOfMacros);
+                }
+                m_pMoreInfoGetListOfMacros = pMoreInfo;
+            }
+            OnGetList(eResult);
+        }
+
         private unsafe void ReleaseNativeResources()
         {
             // This pointer is passed to the wizard but never allocated in this class. It is freed

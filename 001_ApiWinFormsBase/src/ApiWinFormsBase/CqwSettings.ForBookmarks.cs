@@ -12,6 +12,10 @@ namespace ApiWinFormsBase {
     private bool m_bClosing;
 
     protected void OnGetList(e_CQ_RESULT eResult) {
+      if (InvokeRequired)
+        BeginInvoke(new MethodInvoker(() => ReplyGetList(eResult)));
+      else
+        ReplyGetList(eResult);
     }
 
     protected void OnGetRecord(e_CQ_RESULT eResult) {

@@ -7,7 +7,8 @@ using WinFormEx;
 namespace ApiWinFormsBase {
   /// <summary>
   /// The settings dialog's life: it opens the SDK's settings of its site (ActivateEx), gets the
-  /// record (RequestGetRecord), saves changes (RequestSetRecord) and closes them (DeactivateEx).
+  /// list (RequestGetList) and then the record (RequestGetRecord), saves changes (RequestSetRecord)
+  /// and closes them (DeactivateEx).
   /// Replies come on the SDK's thread and are handed to the UI thread before the state changes.
   /// </summary>
   public abstract partial class CqwSettings {
@@ -75,6 +76,28 @@ namespace ApiWinFormsBase {
         base.StartWaitBox(VelverioWaitBox.Kind.WB_SETDATA);
       Module1.DeactivateSettings(m_pCqxSettings);
       return e_CQ_RESULT.eCQ_SUCCEED;
+    }
+
+    /// <summary>Asks for the dialog's list (the choices its record is shown among); the subclass ends it with OnGetList.</summary>
+    protected e_CQ_RESULT GetList() {
+      if (m_eCurrentRequest != eCurrentRequest.eReady)
+        return e_CQ_RESULT.eCQ_NOT_READY;
+      m_eCurrentRequest = eCurrentRequest.eRefreshing;
+      e_CQ_RESULT eResult = RequestGetList();
+      if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
+        ReplyGetList(eResult);
+      return eResult;
+    }
+
+    /// <summary>The list has come (or not): the record follows it.</summary>
+    private void ReplyGetList(e_CQ_RESULT eResult) {
+      if (m_eCurrentRequest != eCurrentRequest.eRefreshing)
+        return;
+      m_eCurrentRequest = eCurrentRequest.eReady;
+      if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+        GetRecord();
+      else
+        ShowError(eResult, false, true);
     }
 
     /// <summary>Asks for the current record; the subclass's reply handler ends it with ReplyGetRecord.</summary>
@@ -164,7 +187,7 @@ namespace ApiWinFormsBase {
       PostToUi(new PostToMainThreadEventSiteDown(OnPostToMainThreadSiteDown));
     }
 
-    /// <summary>Once the settings are open the record is asked for at once.</summary>
+    /// <summary>Once the settings are open the list is asked for at once, and then the record.</summary>
     private void OnInternalFromActivate(e_CQ_RESULT result) {
       if (m_bUseWaitBox)
         base.StopWaitBox();
@@ -173,7 +196,7 @@ namespace ApiWinFormsBase {
       if (result == e_CQ_RESULT.eCQ_SUCCEED) {
         m_eCurrentRequest = eCurrentRequest.eReady;
         OnActivateEx(result);
-        GetRecord();
+        GetList();
       }
       else {
         m_eCurrentRequest = eCurrentRequest.eActivatedErr;

@@ -60,8 +60,10 @@ namespace VirtualMatrixWinFormsLibrary
 			Close();
 		}
 
+		/// <summary>The dialog has no list: it is there at once, and the record follows.</summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
 			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 

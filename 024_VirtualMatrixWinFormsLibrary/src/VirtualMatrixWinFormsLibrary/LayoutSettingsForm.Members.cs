@@ -166,8 +166,10 @@ namespace VirtualMatrixWinFormsLibrary
 			registry.WriteData("MonitorsSize", ((int)settingsControl.MonitorsSize).ToString());
 		}
 
+		/// <summary>The dialog has no list: it is there at once, and the record follows.</summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
 			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
