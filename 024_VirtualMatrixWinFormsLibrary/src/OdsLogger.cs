@@ -1,5 +1,3 @@
-using CommonUtils;
-using Csharp;
 using System;
 
 /// <summary>

@@ -6,10 +6,12 @@ namespace ApiWinFormsBase
 {
 	/// <summary>
 	/// The groups tree's half of CqwSiteTree (used by 024's SiteGroup): starting the tree on the
-	/// recorder's session, whether it holds any item, and the search over the items' texts.
+	/// recorder's session, whether it holds any item, the search over the items' texts, and the
+	/// style the devices are shown in (name, secondary ID, or both in either order).
 	/// </summary>
 	public partial class CqwSiteTree
 	{
+		private CqxClusterCollectionItem.EDeviceDispalyStyle m_eDeviceDisplayStyle;
 		private List<IntPtr> m_lstSearchResult;
 		private string m_strSearchCriteria;
 		private int m_nSearchIndex;
@@ -24,6 +26,43 @@ namespace ApiWinFormsBase
 		public bool IsEmpty()
 		{
 			return Tree.Nodes.Count == 0;
+		}
+
+		// Shows every device of the tree in the style, from its name and secondary ID.
+		public void SetDeviceDisplayStyle(CqxClusterCollectionItem.EDeviceDispalyStyle eStyle)
+		{
+			m_eDeviceDisplayStyle = eStyle;
+			RelabelNodes(Tree.Nodes);
+		}
+
+		private unsafe void RelabelNodes(System.Windows.Forms.TreeNodeCollection nodes)
+		{
+			foreach (System.Windows.Forms.TreeNode node in nodes)
+			{
+				if (node.Tag is IntPtr)
+					node.Text = ItemText((CxTreeItem*)((IntPtr)node.Tag).ToPointer());
+				RelabelNodes(node.Nodes);
+			}
+		}
+
+		// An item's text: its name, or for a device the name and/or secondary ID in the display style.
+		private unsafe string ItemText(CxTreeItem* pItem)
+		{
+			string strName = new string(pItem->m_name);
+			if (pItem->m_eType != CxTreeItem.ItemType.eDEVICE)
+				return strName;
+			string strID = new string(pItem->m_secondaryID);
+			switch (m_eDeviceDisplayStyle)
+			{
+				case CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_ID:
+					return strID;
+				case CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_NAME_ID:
+					return strName + " - " + strID;
+				case CqxClusterCollectionItem.EDeviceDispalyStyle.INIT_DEVICE_ID_NAME:
+					return strID + " - " + strName;
+				default:
+					return strName;
+			}
 		}
 
 		// The items whose text holds the criteria (case aside), in the tree's order.

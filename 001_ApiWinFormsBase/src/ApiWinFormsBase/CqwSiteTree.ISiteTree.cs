@@ -89,7 +89,7 @@ namespace ApiWinFormsBase
 				FillNucleusDisplayInfo(pItem, node);
 				return;
 			}
-			string strText = new string(pItem->m_name);
+			string strText = ItemText(pItem);
 			if (node.Text != strText)
 				node.Text = strText;
 			int nIcon = (int)CqxSiteTree.GetItemIcon(pItem);

@@ -52,6 +52,7 @@ namespace VirtualMatrixWinFormsLibrary
 
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
+			settingsControl.CancelLayout();
 			Close();
 		}
 

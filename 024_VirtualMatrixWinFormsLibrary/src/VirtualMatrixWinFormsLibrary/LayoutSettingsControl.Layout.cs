@@ -55,6 +55,14 @@ namespace VirtualMatrixWinFormsLibrary
             m_delegateSet.BeginInvoke(aMonitorsSettings, m_LockKey, new AsyncCallback(OnRemoteSetSettingsCallback), aMonitorsSettings);
         }
 
+        // A layout got for update and not saved gives its lock back (the cancel's reply comes through
+        // OnReplySetMonitorSettings).
+        public void CancelLayout()
+        {
+            if (m_delegateCancel != null)
+                m_delegateCancel.BeginInvoke(m_LockKey, new AsyncCallback(OnRemoteSetSettingsCallback), null);
+        }
+
         public void DeleteMonitor(VirtualMatrixMonitor monitor)
         {
             GetMonitorState(monitor);

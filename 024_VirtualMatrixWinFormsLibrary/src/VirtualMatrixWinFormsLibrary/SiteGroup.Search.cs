@@ -19,10 +19,10 @@ namespace VirtualMatrixWinFormsLibrary
                 m_treeSiteGroup.Select(pItem);
         }
 
-        // A style picked on the sort-and-display panel closes the panel; the tree stand-in shows
-        // each device by its text and takes no display style.
+        // A style picked on the sort-and-display panel relabels the tree's devices in it and closes the panel.
         private void OnChangeSortAndDisplay(CqxClusterCollectionItem.EDeviceDispalyStyle eType)
         {
+            m_treeSiteGroup.SetDeviceDisplayStyle(eType);
             if (m_pHideSortAndDisplayTimer != null)
                 m_pHideSortAndDisplayTimer.Start();
         }
