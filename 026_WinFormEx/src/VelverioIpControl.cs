@@ -46,6 +46,12 @@ namespace WinFormEx
             m_bSetting = false;
         }
 
+        /// <summary>The four parts of an address, as the callers that split it hand them.</summary>
+        public void SetIpAddress(string[] aParts)
+        {
+            SetIpAddress(string.Join(".", aParts));
+        }
+
         public override string Text
         {
             get { return string.Join(".", Array.ConvertAll(m_Octets, box => box.Text)); }

@@ -13,8 +13,6 @@ internal static unsafe partial class Module1
 		QsSystem.Post(() =>
 		{
 			s_QS_MoreInfoGetListOfMacros* pInfo = (s_QS_MoreInfoGetListOfMacros*)NativeArena.Alloc(sizeof(s_QS_MoreInfoGetListOfMacros));
-			for (int i = 0; i < sizeof(s_QS_MoreInfoGetListOfMacros); i++)
-				((byte*)pInfo)[i] = 0;
 			state.Listener.OnReplyGetListOfMacros(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
 		});
 		return e_CQ_RESULT.eCQ_SUCCEED;

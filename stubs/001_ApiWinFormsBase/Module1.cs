@@ -48,11 +48,9 @@ internal static unsafe partial class Module1
 		NativeObject.Delete(pSettings);
 	}
 
-	private sealed class SettingsState
+	private sealed class SettingsState : QsSettingsSession
 	{
 		public CqxSettings.ISettings Listener;
-		public QsApi.RecorderCheck Recorder;
-		public bool Active;
 	}
 
 	internal static CqxSettings* CreateSettings(CqRecorder* pRecorder, CqxSettings.ISettings listener)
@@ -69,7 +67,7 @@ internal static unsafe partial class Module1
 		QsSystem.Post(() =>
 		{
 			e_CQ_RESULT eResult = !state.Recorder.LoggedIn ? e_CQ_RESULT.eCQ_NOTAUTHORIZED
-				: QsSystem.FindSite(eSiteType, nPart1, nPart2) == null ? e_CQ_RESULT.eCQ_NOT_FOUND : e_CQ_RESULT.eCQ_SUCCEED;
+				: (state.Site = QsSystem.FindSite(eSiteType, nPart1, nPart2)) == null ? e_CQ_RESULT.eCQ_NOT_FOUND : e_CQ_RESULT.eCQ_SUCCEED;
 			state.Active = eResult == e_CQ_RESULT.eCQ_SUCCEED;
 			state.Listener.OnActivate(eResult);
 		});

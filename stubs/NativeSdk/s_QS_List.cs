@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's list s_QS_List (QSSYS): opaque, only pointers to it are passed.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public struct s_QS_List
+// Stand-in for the native SDK's list (walked with QsList's QSR_List* functions): its first node and its count.
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct s_QS_List
 {
+    public s_QS_ListNode* pFirst;
+    public uint nCount;
 }

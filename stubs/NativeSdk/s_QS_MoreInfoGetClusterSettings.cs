@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetClusterSettings: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoGetClusterSettings: the site's cluster collections.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetClusterSettings
 {
+    public uint nCollections;
+    public s_QS_ClusterCollection* pCollections;
 }

@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetListOfControlDrivers: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoGetListOfControlDrivers: the control drivers the site can run.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetListOfControlDrivers
 {
+    public uint nDrivers;
+    public s_QS_ControlDriver* pDrivers;
 }

@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetListOfControls: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoGetListOfControls: the site's installed controls.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetListOfControls
 {
+    public uint nControls;
+    public s_QS_ControlSettings* pControls;
 }

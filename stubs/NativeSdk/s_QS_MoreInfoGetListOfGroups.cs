@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetListOfGroups: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoGetListOfGroups: the site's authorization groups.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetListOfGroups
 {
+    public uint nGroups;
+    public s_QS_GroupSettings* pGroups;
 }

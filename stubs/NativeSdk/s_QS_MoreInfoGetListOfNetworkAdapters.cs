@@ -1,7 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetListOfNetworkAdapters: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoGetListOfNetworkAdapters: the site's adapters.
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct s_QS_MoreInfoGetListOfNetworkAdapters
 {
+    public uint nAdapters;
+    public s_QS_NetworkAdapter* pAdapters;
 }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoGetSchedulerState: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoGetSchedulerState
+// Stand-in for the native SDK's s_QS_MoreInfoGetSchedulerState: the state of the site's macro scheduler.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoGetSchedulerState
 {
+    public e_QS_SchedulerState eState;
 }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoSchedulerStatus: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-public unsafe struct s_QS_MoreInfoSchedulerStatus
+// Stand-in for the native SDK's s_QS_MoreInfoSchedulerStatus: the scheduler's state after it changed.
+[StructLayout(LayoutKind.Sequential)]
+public struct s_QS_MoreInfoSchedulerStatus
 {
+    public e_QS_SchedulerState eState;
 }

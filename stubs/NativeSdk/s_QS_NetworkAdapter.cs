@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 // Stand-in for the native SDK's s_QS_NetworkAdapter: opaque, with only the members that the code names.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+[StructLayout(LayoutKind.Sequential, Size = 364)]
 public unsafe struct s_QS_NetworkAdapter
 {
     // dwSize, bDhcp, the name, the adapter type and the MAC address come first (020 reads them by offset).

@@ -13,7 +13,7 @@ namespace VirtualMatrixWinFormsLibrary
 	/// The fields, constructor, handlers and requests of the manual-recording dialog. The record is the VMC's
 	/// recording-site settings, got for update (locked under a key) and set or cancelled with that key through
 	/// the VMC's database settings; the calls run asynchronously and their callbacks hand the replies to the UI
-	/// thread. The SDK stand-in serves no list of sites to the settings object, so the site list answers unsupported.
+	/// thread. The sites to pick among (the Nucleus and the sites) are the list, asked of the site's settings.
 	/// </summary>
 	public partial class ManualRecord
 	{
@@ -87,8 +87,54 @@ namespace VirtualMatrixWinFormsLibrary
 		{
 			CqsDBRecordingSiteSettings pReply = (CqsDBRecordingSiteSettings)state;
 			if (pReply.eReturnValue == MQS_RESULT.MQS_OK)
+			{
 				m_pSettings = pReply.pSettings;
+				SelectRecordingSite();
+			}
 			ReplyGetRecord(ToResult(pReply.eReturnValue));
+		}
+
+		/// <summary>Shows the record's site in the combo (none when the VMC records from no site yet).</summary>
+		private unsafe void SelectRecordingSite()
+		{
+			if (m_pSettings == null || m_pSettings.siteId == null || m_pSettings.siteId.pManagedBuffer == null)
+				return;
+			s_QS_SiteID siteID;
+			m_pSettings.siteId.Extract(&siteID);
+			foreach (ManualRecordSite site in m_comboSiteName.Items)
+			{
+				if ((int)site.GetSiteTypeAddress() == (int)m_pSettings.siteType && Module1.QSR_IsSiteIDEqual(site.GetSiteIDAddress(), &siteID) != 0)
+					m_comboSiteName.SelectedItem = site;
+			}
+		}
+
+		/// <summary>The sites have come: the Nucleus and each site go into the combo.</summary>
+		public override unsafe void OnReplyGetListOfSites(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfSites* pMoreInfo)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				{
+					m_pMoreInfo = pMoreInfo;
+					for (uint i = 0; i < pMoreInfo->numSites; i++)
+					{
+						s_QS_SiteInfo* pInfo = (s_QS_SiteInfo*)((byte*)(pMoreInfo->pSites + i) + 4);
+						int nIndex = m_comboSiteName.Items.Add(new ManualRecordSite(new string((sbyte*)pInfo + 12), &pInfo->istaTxID, pInfo->eType));
+						if (QsSystem.Nucleus.Type == (int)pInfo->eType && QsSystem.Nucleus.Part1 == pInfo->istaTxID.part1)
+							m_nIndexOfNucleusInTheCombo = nIndex;
+					}
+				}
+				OnGetList(eResult);
+			}));
+		}
+
+		/// <summary>The VMC records from a site: the Nucleus is refused while there are sites to choose.</summary>
+		protected override bool IsValidData()
+		{
+			m_bErrorNucleusIsSelectedAndThereAreOtherSitesToChoose = m_comboSiteName.SelectedIndex == m_nIndexOfNucleusInTheCombo && m_comboSiteName.Items.Count > 1;
+			if (m_bErrorNucleusIsSelectedAndThereAreOtherSitesToChoose)
+				VelverioMsgBox.Show(StringTable.LoadString("IDS_NUCLEUS_NOT_RECORDING_SITE"), m_dialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, this);
+			return !m_bErrorNucleusIsSelectedAndThereAreOtherSitesToChoose;
 		}
 
 		private void OnReplySetRecordingSiteSettings(object state)
@@ -99,9 +145,9 @@ namespace VirtualMatrixWinFormsLibrary
 			ReplySetRecord(ToResult(eResult));
 		}
 
-		protected override e_CQ_RESULT RequestGetList()
+		protected override unsafe e_CQ_RESULT RequestGetList()
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			return QsApi.Settings_GetListOfSites(m_pCqxSettings, OnReplyGetListOfSites) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
 		}
 
 		protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
@@ -112,12 +158,17 @@ namespace VirtualMatrixWinFormsLibrary
 		}
 
 		/// <summary>Saves the record under the lock's key, or (for the previous record) gives the lock back.</summary>
-		protected override e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
+		protected override unsafe e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
 		{
 			if (bPreviousRecord)
 				m_delegateCancel.BeginInvoke(m_nLockKey, OnRemoteCancelSettingsCallback, null);
 			else
+			{
+				ManualRecordSite site = (ManualRecordSite)m_comboSiteName.SelectedItem;
+				m_pSettings = new CwsRecordingSiteSettings { siteName = site.ToString(), siteType = (MQS_SiteType)(int)site.GetSiteTypeAddress(), siteId = new MQS_SiteIDBuffer() };
+				m_pSettings.siteId.Fill(site.GetSiteIDAddress());
 				m_delegateSet.BeginInvoke(m_pSettings, m_nLockKey, OnRemoteSetSettingsCallback, null);
+			}
 			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 

@@ -8,13 +8,15 @@ namespace VirtualMatrixWinFormsLibrary
 {
 	/// <summary>
 	/// The fields, constructor and handlers of the network dialog (site name, Nucleus address or DNS name,
-	/// time synchronisation, the adapter's addresses), and its CqwSettings requests. The SDK stand-in serves no
-	/// network settings, so the requests answer unsupported.
+	/// time synchronisation, the adapter's addresses), and its CqwSettings requests: the list is the site's
+	/// network adapters, the record its network settings.
 	/// </summary>
 	public partial class NetWorkSettings
 	{
 		private IContainer components = null;
 		private bool m_bWasTheChangeDoneByTheUser = true;
+		private unsafe s_QS_MoreInfoGetListOfNetworkAdapters* m_pMoreInfoAdapters;
+		private unsafe s_QS_MoreInfoGetNetworkSettings* m_pMoreInfo;
 		private Label lblChangeName;
 		private VelverioShadeButton m_btnChangeName;
 		private GroupBox m_grbNucleusSettings;
@@ -47,8 +49,10 @@ namespace VirtualMatrixWinFormsLibrary
 			InitializeComponent();
 		}
 
-		private void ReleaseUnmanagedResources()
+		private unsafe void ReleaseUnmanagedResources()
 		{
+			Module1.DmcgFree(m_pRecorder, 0, m_pMoreInfoAdapters);
+			Module1.DmcgFree(m_pRecorder, 0, m_pMoreInfo);
 			if (components != null)
 				components.Dispose();
 		}
@@ -62,14 +66,20 @@ namespace VirtualMatrixWinFormsLibrary
 		private unsafe void OnChangeName(object sender, EventArgs e)
 		{
 			using (SiteName dialog = new SiteName(m_pRecorder, m_hAttributes))
+			{
+				dialog.SetSiteRegularParameters(m_siteParams.eSiteType, m_siteParams.eSubType, m_siteParams.siteID, m_siteParams.siteIP, m_siteParams.siteName);
 				dialog.ShowDialog(this);
+			}
 		}
 
 		/// <summary>Sets the date, time and time zone in the time dialog.</summary>
 		private unsafe void OnChangeTime(object sender, EventArgs e)
 		{
 			using (TimeSettings dialog = new TimeSettings(m_pRecorder, IsReadOnly(), m_hAttributes, m_dialogTitle))
+			{
+				dialog.SetSiteRegularParameters(m_siteParams.eSiteType, m_siteParams.eSubType, m_siteParams.siteID, m_siteParams.siteIP, m_siteParams.siteName);
 				dialog.ShowDialog(this);
+			}
 		}
 
 		private void OnNucleusDNSChanged(object sender, EventArgs e)
@@ -103,10 +113,26 @@ namespace VirtualMatrixWinFormsLibrary
 			DataHasBeenModified(false);
 		}
 
-		private void OnSelectedAdapterChange(object sender, EventArgs e)
+		/// <summary>A picked adapter shows its addresses.</summary>
+		private unsafe void OnSelectedAdapterChange(object sender, EventArgs e)
 		{
+			int nIndex = m_CmboCurrentNetworkAdapter.SelectedIndex;
+			if (m_pMoreInfoAdapters != null && nIndex >= 0 && nIndex < m_pMoreInfoAdapters->nAdapters)
+				ShowAdapter(m_pMoreInfoAdapters->pAdapters + nIndex);
 			if (m_bWasTheChangeDoneByTheUser)
 				DataHasBeenModified(false);
+		}
+
+		private unsafe void ShowAdapter(s_QS_NetworkAdapter* pAdapter)
+		{
+			bool bWasUser = m_bWasTheChangeDoneByTheUser;
+			m_bWasTheChangeDoneByTheUser = false;
+			bool bDhcp = *(int*)((byte*)pAdapter + 4) != 0;
+			m_rbtnObtainIPAdressAuto.Checked = bDhcp;
+			m_rbtnSpecifyIPAddress.Checked = !bDhcp;
+			UpdateDetectIp(!bDhcp);
+			SetNetworkAdapterIps(pAdapter);
+			m_bWasTheChangeDoneByTheUser = bWasUser;
 		}
 
 		private void OnButtonOK(object sender, EventArgs e)
@@ -124,8 +150,96 @@ namespace VirtualMatrixWinFormsLibrary
 			Close();
 		}
 
-		protected override e_CQ_RESULT RequestGetList() { return e_CQ_RESULT.eCQ_UNSUPPORTED; }
-		protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly) { return e_CQ_RESULT.eCQ_UNSUPPORTED; }
-		protected override e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest) { return e_CQ_RESULT.eCQ_UNSUPPORTED; }
+		protected override unsafe e_CQ_RESULT RequestGetList()
+		{
+			return QsApi.Settings_GetListOfNetworkAdapters(m_pCqxSettings, OnReplyGetListOfNetworkAdapters) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+		}
+
+		protected override unsafe e_CQ_RESULT RequestGetRecord(bool bReadOnly)
+		{
+			return QsApi.Settings_GetNetworkSettings(m_pCqxSettings, OnReplyGetNetworkSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+		}
+
+		/// <summary>
+		/// Writes the site's network settings (its name as got) with the Nucleus address or DNS name, time
+		/// synchronisation and the picked adapter's addresses; an address that is not four numbers 0..255 is
+		/// answered as a parameter error.
+		/// </summary>
+		protected override unsafe e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
+		{
+			s_QS_NetworkSettings settings = m_pMoreInfo->networkSettings;
+			int nAdapter = m_CmboCurrentNetworkAdapter.SelectedIndex;
+			s_QS_NetworkAdapter adapter = nAdapter >= 0 ? m_pMoreInfoAdapters->pAdapters[nAdapter] : default(s_QS_NetworkAdapter);
+			try
+			{
+				ConvertStringIPToCharIP(m_IPControlNucleusIP.Text.Split('.'), (byte*)&settings.masterNucleusIP);
+				*(int*)((byte*)&adapter + 4) = m_rbtnObtainIPAdressAuto.Checked ? 1 : 0;
+				if (m_rbtnSpecifyIPAddress.Checked)
+				{
+					ConvertStringIPToCharIP(m_IPControlLocalIP.Text.Split('.'), (byte*)&adapter.iPAddr);
+					ConvertStringIPToCharIP(m_IPControlSubnetMask.Text.Split('.'), (byte*)&adapter.iSubNetMask);
+					ConvertStringIPToCharIP(m_IPControlDefaultGateway.Text.Split('.'), (byte*)&adapter.iDefaultGateway);
+				}
+			}
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+			{
+				OnSetRecord(e_CQ_RESULT.eCQ_PARAMERROR);
+				return e_CQ_RESULT.eCQ_SUCCEED;
+			}
+			settings.bMasterNucleusDnsUsed = m_rbtnMasterNucleusDnsName.Checked ? 1 : 0;
+			settings.bTimeSynchronization = m_chkboxSynchronizeTime.Checked ? 1 : 0;
+			NativeArena.PutString(settings.szMasterNucleusDnsName, m_txtboxMasterNucleusDNSName.Text, 256);
+			settings.pAdapter = nAdapter >= 0 ? (int)&adapter : 0;
+			return QsApi.Settings_SetNetworkSettings(m_pCqxSettings, &settings, OnReplySetNetworkSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+		}
+
+		public override unsafe void OnReplyGetListOfNetworkAdapters(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfNetworkAdapters* pMoreInfo)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				{
+					Module1.DmcgFree(m_pRecorder, 0, m_pMoreInfoAdapters);
+					m_pMoreInfoAdapters = pMoreInfo;
+					m_bWasTheChangeDoneByTheUser = false;
+					m_CmboCurrentNetworkAdapter.Items.Clear();
+					for (uint i = 0; i < pMoreInfo->nAdapters; i++)
+						m_CmboCurrentNetworkAdapter.Items.Add(new string((sbyte*)(pMoreInfo->pAdapters + i) + 8));
+					m_bWasTheChangeDoneByTheUser = true;
+				}
+				OnGetList(eResult);
+			}));
+		}
+
+		/// <summary>Shows the Nucleus address or DNS name, time synchronisation and the adapter in use with its addresses.</summary>
+		public override unsafe void OnReplyGetNetworkSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetNetworkSettings* pMoreInfo)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				{
+					Module1.DmcgFree(m_pRecorder, 0, m_pMoreInfo);
+					m_pMoreInfo = pMoreInfo;
+					s_QS_NetworkSettings* pSettings = &pMoreInfo->networkSettings;
+					m_bWasTheChangeDoneByTheUser = false;
+					m_IPControlNucleusIP.SetIpAddress(ConvertCharIPToManagedString(pSettings->masterNucleusIP.aIp + 12));
+					m_txtboxMasterNucleusDNSName.Text = new string(pSettings->szMasterNucleusDnsName);
+					UpdateDnsIsUsed(pSettings->bMasterNucleusDnsUsed);
+					m_chkboxSynchronizeTime.Checked = pSettings->bTimeSynchronization != 0;
+					if (pSettings->pAdapter != 0)
+					{
+						m_CmboCurrentNetworkAdapter.SelectedItem = new string((sbyte*)pSettings->pAdapter + 8);
+						ShowAdapter((s_QS_NetworkAdapter*)pSettings->pAdapter);
+					}
+					m_bWasTheChangeDoneByTheUser = true;
+				}
+				OnGetRecord(eResult);
+			}));
+		}
+
+		public override void OnReplySetNetworkSettings(e_CQ_RESULT eResult)
+		{
+			OnSetRecord(eResult);
+		}
 	}
 }

@@ -53,12 +53,12 @@ namespace VirtualMatrixWinFormsLibrary
 			base.ResumeLayout(false);
 		}
 		/// <summary>
-		/// Shows the message and closes. The text box is not read here.
+		/// Saves the name; once saved the message shows and the dialog closes (OnModifyCurrentRecord).
 		/// </summary>
 		private void m_btnOK_Click(object sender, EventArgs e)
 		{
-			VelverioMsgBox.Show(StringTable.LoadString("IDS_SAVE_SITE_NAME"), StringTable.LoadString("IDS_SITE_NAME"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, this);
-			base.Close();
+			DialogResult = DialogResult.None;
+			ModifyCurrentRecord(false);
 		}
 		private void m_btnCancel_Click(object sender, EventArgs e)
 		{

@@ -83,7 +83,14 @@ namespace VirtualMatrixWinFormsLibrary
 		{
 			CqsDBTextSettings pReply = (CqsDBTextSettings)state;
 			if (pReply.eReturnValue == MQS_RESULT.MQS_OK)
+			{
 				m_aTextSettings = pReply.aTextSettings;
+				ShowText(MQS_TextType.TEXTTYPE_CAMERADETAILS, m_rbDisplayDeviceDetails, m_rbNotDisplayDeviceDetails, m_chkDeviceDetailsUnlimited, m_pickerDeviceDetails);
+				ShowText(MQS_TextType.TEXTTYPE_ALARM, m_rbDisplayAlarm, m_rbNotDisplayAlarm, m_chkAlarmUnlimited, m_pickerAlarm);
+				ShowText(MQS_TextType.TEXTTYPE_QUALITY, m_rbDisplayDeviceStatus, m_rbNotDisplayDeviceStatus, m_chkDeviceStatusUnlimited, m_pickerDeviceStatus);
+				ShowText(MQS_TextType.TEXTTYPE_PLAYBACK, m_rbDisplayPlayback, m_rbNotDisplayPlayback, null, null);
+				ShowText(MQS_TextType.TEXTTYPE_FREE, null, null, m_chkFreeTextUnlimited, m_pickerFreeText);
+			}
 			ReplyGetRecord(ToResult(pReply.eReturnValue));
 		}
 
@@ -115,8 +122,51 @@ namespace VirtualMatrixWinFormsLibrary
 			if (bPreviousRecord)
 				m_delegateCancel.BeginInvoke(m_LockingKey, OnRemoteCancelSettingsCallback, null);
 			else
+			{
+				m_aTextSettings = new CwsTextSettings[]
+				{
+					ReadText(MQS_TextType.TEXTTYPE_CAMERADETAILS, m_rbDisplayDeviceDetails, m_chkDeviceDetailsUnlimited, m_pickerDeviceDetails),
+					ReadText(MQS_TextType.TEXTTYPE_ALARM, m_rbDisplayAlarm, m_chkAlarmUnlimited, m_pickerAlarm),
+					ReadText(MQS_TextType.TEXTTYPE_QUALITY, m_rbDisplayDeviceStatus, m_chkDeviceStatusUnlimited, m_pickerDeviceStatus),
+					ReadText(MQS_TextType.TEXTTYPE_PLAYBACK, m_rbDisplayPlayback, null, null),
+					ReadText(MQS_TextType.TEXTTYPE_FREE, null, m_chkFreeTextUnlimited, m_pickerFreeText),
+				};
 				m_delegateSet.BeginInvoke(m_aTextSettings, m_LockingKey, OnRemoteSetSettingsCallback, null);
+			}
 			return e_CQ_RESULT.eCQ_SUCCEED;
+		}
+
+		/// <summary>
+		/// Shows a text type's record (one the VMC does not hold yet is shown, unlimited): whether it is shown, and
+		/// for how long (the picker's time of day). A type without a display switch or a duration passes null.
+		/// </summary>
+		private void ShowText(MQS_TextType eType, RadioButton rbDisplay, RadioButton rbNotDisplay, CheckBox chkUnlimited, DateTimePicker picker)
+		{
+			CwsTextSettings pText = m_aTextSettings == null ? null : Array.Find(m_aTextSettings, t => t.eTextType == eType);
+			if (pText == null)
+				pText = new CwsTextSettings { eTextType = eType, bDisplay = true, bUnlimited = true };
+			if (rbDisplay != null)
+			{
+				rbDisplay.Checked = pText.bDisplay;
+				rbNotDisplay.Checked = !pText.bDisplay;
+			}
+			if (chkUnlimited != null)
+			{
+				chkUnlimited.Checked = pText.bUnlimited;
+				picker.Value = picker.Value.Date.AddSeconds(pText.nDurationSeconds);
+			}
+		}
+
+		/// <summary>What the user picked for a text type: shown or not, unlimited or for the picker's time of day.</summary>
+		private static CwsTextSettings ReadText(MQS_TextType eType, RadioButton rbDisplay, CheckBox chkUnlimited, DateTimePicker picker)
+		{
+			return new CwsTextSettings
+			{
+				eTextType = eType,
+				bDisplay = rbDisplay == null || rbDisplay.Checked,
+				bUnlimited = chkUnlimited == null || chkUnlimited.Checked,
+				nDurationSeconds = picker == null ? 0u : (uint)picker.Value.TimeOfDay.TotalSeconds,
+			};
 		}
 
 		private void OnButtonOk(object sender, EventArgs e)

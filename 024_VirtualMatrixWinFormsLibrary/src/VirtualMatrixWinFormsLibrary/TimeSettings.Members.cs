@@ -8,7 +8,7 @@ namespace VirtualMatrixWinFormsLibrary
 {
 	/// <summary>
 	/// The fields, constructor and remaining handlers of the time, time-zone and daylight-saving dialog, and its
-	/// CqwSettings requests. The SDK stand-in serves no time settings, so the requests answer unsupported.
+	/// CqwSettings requests: the record is the site's time settings (its clock, time zones and daylight saving).
 	/// </summary>
 	public partial class TimeSettings
 	{
@@ -94,19 +94,63 @@ namespace VirtualMatrixWinFormsLibrary
 			Close();
 		}
 
+		/// <summary>The time zones come with the record: the list is there at once.</summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
-		protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
+		protected override unsafe e_CQ_RESULT RequestGetRecord(bool bReadOnly)
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			return QsApi.Settings_GetTimeSettings(m_pCqxSettings, OnReplyGetTimeSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
 		}
 
-		protected override e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
+		/// <summary>Sets the picked zone and daylight saving, and the date and time when the user changed them.</summary>
+		protected override unsafe e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			TimeZone zone = m_cboTimeZone.SelectedItem as TimeZone;
+			if (zone == null)
+				return e_CQ_RESULT.eCQ_PARAMERROR;
+			long nTime = m_bChangeTime ? GetDateTime().Ticks : 0;
+			bool bDaylight = !zone.DisableDaylightSavings && m_chkUseDayLight.Checked;
+			return QsApi.Settings_SetTimeSettings(m_pCqxSettings, nTime, zone.TimeZoneID, bDaylight, OnReplySetTimeSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+		}
+
+		public override unsafe void OnReplyGetTimeSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetTimeSettings* pMoreInfo)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+					ShowTimeSettings(pMoreInfo);
+				OnGetRecord(eResult);
+			}));
+		}
+
+		public override void OnReplySetTimeSettings(e_CQ_RESULT eResult)
+		{
+			OnSetRecord(eResult);
+		}
+
+		/// <summary>The site's date and time (the clock runs from it), its time zones with the current one, and daylight saving.</summary>
+		private unsafe void ShowTimeSettings(s_QS_MoreInfoGetTimeSettings* pMoreInfo)
+		{
+			if (m_pMoreInfo != null)
+				Module1.DmcgFree(m_pRecorder, 2130u, m_pMoreInfo);
+			m_pMoreInfo = pMoreInfo;
+			DateTime localTime = new DateTime(pMoreInfo->nLocalTime);
+			m_bTimeZoneChangedByUser = false;
+			m_cboTimeZone.Items.Clear();
+			for (uint i = 0; i < pMoreInfo->nTimeZones; i++)
+			{
+				s_QS_TimeZone* pZone = pMoreInfo->pTimeZones + i;
+				AddTimeZone(pZone->szName, pZone->bDisableDaylightSavings != 0, pZone->nTimeZoneID, pZone->nTimeZoneID == pMoreInfo->nCurrentTimeZoneID, pMoreInfo->bDaylightSavings);
+			}
+			m_monthCalendar.SetDate(localTime.Date);
+			AnalogClockTimeChanged(localTime);
+			m_analogClock.SetTime(localTime);
+			m_bChangeTime = false;
+			m_bTimeZoneChangedByUser = true;
 		}
 	}
 }
