@@ -11,6 +11,12 @@ internal unsafe partial class Module1
 			pRecorder->ReleaseMoreInfo(nMessage, pMoreInfo);
 	}
 
+	/// <summary>The same as DmcgFree, under the name the control settings dialog uses.</summary>
+	internal static void gze(CqRecorder* pRecorder, uint nMessage, void* pMoreInfo)
+	{
+		DmcgFree(pRecorder, nMessage, pMoreInfo);
+	}
+
 	/// <summary>The same as DmcgFree, under the name the authorization and cluster dialogs use.</summary>
 	internal static void nij(CqRecorder* pRecorder, uint nMessage, void* pMoreInfo)
 	{
@@ -39,6 +45,12 @@ internal unsafe partial class Module1
 	internal static int QSR_IsSiteIDEqual(s_QS_SiteID* pA, s_QS_SiteID* pB)
 	{
 		return pA->part1 == pB->part1 && pA->part2 == pB->part2 ? 1 : 0;
+	}
+
+	/// <summary>A zeroed block of the SDK's basic allocator.</summary>
+	internal static void* QSSYS_AllocBasic(uint nSize)
+	{
+		return NativeArena.Alloc((int)nSize);
 	}
 
 	/// <summary>Frees a block of the SDK's basic allocator (the layout dialog's last text address).</summary>

@@ -258,14 +258,14 @@ public static unsafe partial class QsApi
         }, r => reply(r, null));
     }
 
-    /// <summary>Each action type the system knows, and whether the group may do it; an unknown group answers eCQ_NOT_FOUND.</summary>
+    /// <summary>Each action the system knows, and whether the group may do it; an unknown group answers eCQ_NOT_FOUND.</summary>
     public static bool Settings_GetGroupAuthorization(void* p, s_QS_GroupID groupID, GroupAuthorizationReply reply)
     {
         return SiteSettingsRequest(p, (s, site) =>
         {
             QsSiteSettings.AuthorizationGroup g = site.Groups.FirstOrDefault(x => x.Nr == groupID.iGroupNr);
             if (g == null) { reply(e_CQ_RESULT.eCQ_NOT_FOUND, null); return; }
-            int[] actions = site.Groups.SelectMany(x => x.Actions).Concat(QsSystem.Users.SelectMany(u => u.Actions)).Distinct().OrderBy(x => x).ToArray();
+            int[] actions = QsSiteSettings.Actions.Keys.ToArray();
             s_QS_MoreInfoGetGroupAuthorization* pInfo = Block<s_QS_MoreInfoGetGroupAuthorization>();
             pInfo->groupID = groupID;
             pInfo->nActions = (uint)actions.Length;
@@ -274,6 +274,7 @@ public static unsafe partial class QsApi
             {
                 pInfo->pActions[i].eActionType = actions[i];
                 pInfo->pActions[i].bIsActive = g.Actions.Contains(actions[i]) ? 1 : 0;
+                NativeArena.PutString(pInfo->pActions[i].szName, QsSiteSettings.Actions[actions[i]], 64);
             }
             reply(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
         }, r => reply(r, null));

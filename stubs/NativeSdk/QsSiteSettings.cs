@@ -5,9 +5,9 @@ using System.Xml.Linq;
 
 /// <summary>
 /// Stand-in for the settings records that a site serves (time, network, language file, cluster sets,
-/// authorization groups, VMC configuration, controls, schedules): each site starts from the Settings
+/// authorization groups and their actions, VMC configuration, controls, schedules): each site starts from the Settings
 /// element of the system's data file (SdkSystem.xml, or the file NATIVESDK_SYSTEM names) and keeps its
-/// changes in memory. The time zones, language files, control drivers and macros are the system's.
+/// changes in memory. The time zones, language files, actions, control drivers and macros are the system's.
 /// </summary>
 public sealed class QsSiteSettings
 {
@@ -24,6 +24,7 @@ public sealed class QsSiteSettings
     public static readonly List<string> LanguageFiles = new List<string>();
     public static readonly List<ControlDriver> Drivers = new List<ControlDriver>();
     public static readonly List<Macro> Macros = new List<Macro>();
+    public static readonly SortedDictionary<int, string> Actions = new SortedDictionary<int, string>();
 
     public TimeSpan ClockOffset;
     public int TimeZoneId;
@@ -55,6 +56,8 @@ public sealed class QsSiteSettings
             LanguageFiles.Add(A(e, "name"));
         foreach (XElement e in s_settings.Elements("ControlDriver"))
             Drivers.Add(new ControlDriver { Name = A(e, "name"), Type = I(e, "type"), Capabilities = (uint)I(e, "capabilities"), Version = (uint)I(e, "version") });
+        foreach (XElement e in s_settings.Elements("Action"))
+            Actions[I(e, "type")] = A(e, "name");
         foreach (XElement e in s_settings.Elements("Macro"))
             Macros.Add(new Macro { Name = A(e, "name"), Description = A(e, "description"), AskLaunch = B(e, "askLaunch") });
     }

@@ -9,8 +9,8 @@ namespace VirtualMatrixWinFormsLibrary
 	/// <summary>
 	/// The fields, constructor, handlers and request state machine of the cluster sets dialog. An operation
 	/// (Status) runs its states (eOperationState) one after another; each state's request answers with an
-	/// event (eOperationEvent) that picks the next state, until the operation ends. The SDK stand-in serves no
-	/// cluster collections, so the list request answers unsupported and the list stays empty.
+	/// event (eOperationEvent) that picks the next state, until the operation ends. The list of collections is the
+	/// settings' list (asked right after the activation); a set is renamed in place in the list.
 	/// </summary>
 	public partial class ClusterSettings
 	{
@@ -93,9 +93,7 @@ namespace VirtualMatrixWinFormsLibrary
 						OnNextEvent(eOperationEvent.evFailed);
 					break;
 				case eOperationState.stGetListOfCollections:
-					// The SDK stand-in has no cluster collection request.
-					SetErrorResult(MQS_RESULT.MQS_UNSUPPORTED, RecordStatus.ListOfCollections);
-					OnNextEvent(eOperationEvent.evFailed);
+					// The settings ask their list right after the activation (RequestGetList); its reply ends this state.
 					break;
 				case eOperationState.stDeactivateBaseSettings:
 					if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
@@ -175,9 +173,11 @@ namespace VirtualMatrixWinFormsLibrary
 			ShowUnsupported();
 		}
 
+		/// <summary>Opens the selected set's name for editing; OnAfterLabelEdit saves it.</summary>
 		private void OnRenameClusterClick(object sender, EventArgs e)
 		{
-			ShowUnsupported();
+			if (m_ListOfSets.SelectedIndices.Count == 1)
+				m_ListOfSets.EditItem(m_ListOfSets.SelectedIndices[0]);
 		}
 
 		private void OnDeleteClusterClick(object sender, EventArgs e)
@@ -201,24 +201,77 @@ namespace VirtualMatrixWinFormsLibrary
 				ShowUnsupported();
 		}
 
-		private void OnAfterLabelEdit(object sender, LabelEditEventArgs e)
+		/// <summary>A set's new name is saved (the list keeps the old one if the site refuses it).</summary>
+		private unsafe void OnAfterLabelEdit(object sender, LabelEditEventArgs e)
 		{
-			e.CancelEdit = true;
+			s_QS_MoreInfoGetClusterSettings* pSettings = (s_QS_MoreInfoGetClusterSettings*)m_pMoreInfoGetClusterSettings;
+			if (e.Label == null || pSettings == null || e.Item < 0 || e.Item >= pSettings->nCollections)
+				return;
+			s_QS_ClusterCollection* pCollection = pSettings->pCollections + e.Item;
+			if (e.Label == new string(pCollection->Name))
+				return;
+			sbyte* szName = NativeArena.NewString(e.Label);
+			InitializeEditCollection(szName, &pCollection->Identifier);
+			NativeArena.Free(szName);
+			m_nRenamedSet = e.Item;
+			DataHasBeenModified(false);
+			ModifyCurrentRecord(true);
 		}
 
-		protected override e_CQ_RESULT RequestGetList()
+		private int m_nRenamedSet = -1;
+
+		protected override unsafe e_CQ_RESULT RequestGetList()
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			return QsApi.Settings_GetClusterSettings(m_pCqxSettings, OnReplyGetClusterSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
 		}
 
+		/// <summary>The collections have come: they fill the list and end the list state.</summary>
+		public override unsafe void OnReplyGetClusterSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetClusterSettings* pMoreInfo)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				{
+					if (m_pMoreInfoGetClusterSettings != null)
+						Module1.nij(m_pRecorder, 0x906, m_pMoreInfoGetClusterSettings);
+					m_pMoreInfoGetClusterSettings = pMoreInfo;
+					m_ListOfSets.Items.Clear();
+					for (uint i = 0; i < pMoreInfo->nCollections; i++)
+						m_ListOfSets.Items.Add(new string(pMoreInfo->pCollections[i].Name));
+				}
+				else
+					SetErrorResult(MQS_RESULT.MQS_ERROR, RecordStatus.ListOfCollections);
+				OnGetList(eResult);
+				if (m_eCurrentState == eOperationState.stGetListOfCollections)
+					OnNextEvent(eResult == e_CQ_RESULT.eCQ_SUCCEED ? eOperationEvent.evSucceeded : eOperationEvent.evFailed);
+			}));
+		}
+
+		/// <summary>The collections are the whole record (the list): it is there at once.</summary>
 		protected override e_CQ_RESULT RequestGetRecord(bool bReadOnly)
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			OnGetRecord(e_CQ_RESULT.eCQ_SUCCEED);
+			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
-		protected override e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
+		/// <summary>Saves the set being renamed (m_pEditClusterCollection).</summary>
+		protected override unsafe e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
 		{
-			return e_CQ_RESULT.eCQ_UNSUPPORTED;
+			return QsApi.Settings_SetClusterCollection(m_pCqxSettings, (s_QS_UpdateClusterCollection*)m_pEditClusterCollection, OnReplyRenameCollection) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+		}
+
+		/// <summary>A renamed set keeps its new name; a refused one gets its old name back.</summary>
+		private unsafe void OnReplyRenameCollection(e_CQ_RESULT eResult)
+		{
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				s_QS_ClusterCollection* pCollection = ((s_QS_MoreInfoGetClusterSettings*)m_pMoreInfoGetClusterSettings)->pCollections + m_nRenamedSet;
+				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+					Module1.strncpy(pCollection->Name, ((s_QS_UpdateClusterCollection*)m_pEditClusterCollection)->Name, 255);
+				else
+					m_ListOfSets.Items[m_nRenamedSet].Text = new string(pCollection->Name);
+				OnSetRecord(eResult);
+			}));
 		}
 	}
 }

@@ -5,9 +5,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ApiWinFormsBase;
-using ManagedUtil;
 using WinFormEx;
-using PcRxLib;
 
 #endregion
 

@@ -27,11 +27,11 @@ namespace VirtualMatrixWinFormsLibrary
         private VmcApplicationTarget GetSelectedApplicationTarget()
         {
             if (m_radioVMC.Checked)
-                return VmcApplicationTarget.Vmc;
+                return VmcApplicationTarget.eVMC;
             else if (m_radioVmcPcrx.Checked)
-                return VmcApplicationTarget.VmcPcrx;
+                return VmcApplicationTarget.eVmcAndPcrx;
             else
-                return VmcApplicationTarget.Pcrx;
+                return VmcApplicationTarget.ePcrx;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace VirtualMatrixWinFormsLibrary
         {
             System.Xml.XmlNode wxConfigData = m_xDocument.DocumentElement;
 
-            VmcApplicationTarget eVMCTarget = VmcApplicationTarget.Vmc;
+            VmcApplicationTarget eVMCTarget = VmcApplicationTarget.eVMC;
 
             XmlNode wxVMCTargetNode = wxConfigData.SelectSingleNode(VmcConfigDefs.VMC_APPLICATION_TARGET_TAG);
 
@@ -97,13 +97,13 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 switch (eVMCTarget)
                 {
-                case VmcApplicationTarget.Vmc:
+                case VmcApplicationTarget.eVMC:
                     m_radioVMC.Checked = true;
                     break;
-                case VmcApplicationTarget.Pcrx:
+                case VmcApplicationTarget.ePcrx:
                     m_radioPcrx.Checked = true;
                     break;
-                case VmcApplicationTarget.VmcPcrx:
+                case VmcApplicationTarget.eVmcAndPcrx:
                     m_radioVmcPcrx.Checked = true;
                     break;
                 default:
@@ -189,7 +189,7 @@ namespace VirtualMatrixWinFormsLibrary
                 // Font size and aspect ratio apply only to monitors driven by VMC.
                 // OnComboMonitorTargetSelectionChanged keeps these Enabled states in step when the
                 // target changes.
-                wxComboBoxFontSize.Enabled = wxVmcMonitor.eMonitorTarget == MonitorTarget.VMC;
+                wxComboBoxFontSize.Enabled = wxVmcMonitor.eMonitorTarget == MonitorTarget.ePcrx;
                 int index = (int) wxVmcMonitor.eFontSize;
 
                 // An out-of-range stored font size falls back to the first entry. The caller is
@@ -213,7 +213,7 @@ namespace VirtualMatrixWinFormsLibrary
                 wxMaintainAspect.Text = StringTable.LoadString("IDS_MAINTAIN_ASPECT_RATIO");
                 wxMaintainAspect.Checked = wxVmcMonitor.bMaintainAspectRatio;
                 wxMaintainAspect.Width = m_colAspectRatio.Width;
-                wxMaintainAspect.Enabled = wxVmcMonitor.eMonitorTarget == MonitorTarget.VMC;
+                wxMaintainAspect.Enabled = wxVmcMonitor.eMonitorTarget == MonitorTarget.ePcrx;
                 wxMaintainAspect.CheckedChanged += new EventHandler(OnAspectRatioCheckedChanged);
                 wxMonitorControls.Add(new ListViewItemControl(wxMaintainAspect, m_colAspectRatio.Index, ContentAlignment.MiddleCenter));
 
@@ -340,16 +340,16 @@ namespace VirtualMatrixWinFormsLibrary
 
             if (bAddSetting)
             {
-                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.Setting));
-                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.Mapsuite));
+                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.eVMC));
+                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.eMap));
             }
 
             if (bAddVmc)
             {
-                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.VMC));
+                comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.ePcrx));
             }
 
-            comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.Unused));
+            comboBox.Items.Add(new MonitorTargetComboBoxItem(MonitorTarget.eNone));
 
             if (wxCurrent != null)
             {
@@ -357,7 +357,7 @@ namespace VirtualMatrixWinFormsLibrary
             }
             else
             {
-                SelectMonitorTargetItem(comboBox, MonitorTarget.Unused);
+                SelectMonitorTargetItem(comboBox, MonitorTarget.eNone);
             }
         }
 
@@ -377,7 +377,7 @@ namespace VirtualMatrixWinFormsLibrary
                 }
             }
 
-            SelectMonitorTargetItem(comboBox, MonitorTarget.Unused);
+            SelectMonitorTargetItem(comboBox, MonitorTarget.eNone);
         }
 
         /// <summary>
@@ -424,7 +424,7 @@ namespace VirtualMatrixWinFormsLibrary
             ListViewItemEx parentItem = (ListViewItemEx)comboBox.Tag;
             MonitorTargetComboBoxItem selectedItem = (MonitorTargetComboBoxItem)comboBox.SelectedItem;
 
-            bool bEnable = (selectedItem.eMonitorTarget == MonitorTarget.VMC);
+            bool bEnable = (selectedItem.eMonitorTarget == MonitorTarget.ePcrx);
 
             ((ComboBox)parentItem.AttachedControls[2].AssociatedControl).Enabled = bEnable;
             ((CheckBox)parentItem.AttachedControls[3].AssociatedControl).Enabled = bEnable;
@@ -632,13 +632,13 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 switch (eMonitorTarget)
                 {
-                case MonitorTarget.Unused:
+                case MonitorTarget.eNone:
                     return StringTable.LoadString("IDS_NONE");
-                case MonitorTarget.Setting:
+                case MonitorTarget.eVMC:
                     return StringTable.LoadString("IDS_VIRTUAL_MATRIX");
-                case MonitorTarget.Mapsuite:
+                case MonitorTarget.eMap:
                     return StringTable.LoadString("IDS_MAPS");
-                case MonitorTarget.VMC:
+                case MonitorTarget.ePcrx:
                     return StringTable.LoadString("IDS_PCRX");
                 default:
                     return "";
