@@ -47,6 +47,27 @@ internal unsafe partial class Module1
 		return pA->part1 == pB->part1 && pA->part2 == pB->part2 ? 1 : 0;
 	}
 
+	/// <summary>The SDK's list walk: the first node, the next one, a node's item, and the end (past the last node).</summary>
+	internal static s_QS_ListNode* QSR_ListBegin(s_QS_List* pList)
+	{
+		return QsList.Begin(pList);
+	}
+
+	internal static s_QS_ListNode* QSR_ListNext(s_QS_List* pList, s_QS_ListNode* pNode)
+	{
+		return QsList.Next(pList, pNode);
+	}
+
+	internal static void* QSR_ListGetItem(s_QS_ListNode* pNode)
+	{
+		return QsList.GetItem(pNode);
+	}
+
+	internal static s_QS_ListNode* QSR_ListEnd(s_QS_List* pList)
+	{
+		return QsList.End(pList);
+	}
+
 	/// <summary>A zeroed block of the SDK's basic allocator.</summary>
 	internal static void* QSSYS_AllocBasic(uint nSize)
 	{

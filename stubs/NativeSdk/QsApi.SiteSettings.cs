@@ -22,6 +22,7 @@ public static unsafe partial class QsApi
     public delegate void ControlsReply(e_CQ_RESULT result, s_QS_MoreInfoGetListOfControls* pMoreInfo);
     public delegate void SchedulesReply(e_CQ_RESULT result, s_QS_MoreInfoGetListOfSchedules* pMoreInfo);
     public delegate void SchedulerStateReply(e_CQ_RESULT result, s_QS_MoreInfoGetSchedulerState* pMoreInfo);
+    public delegate void SchedulerStatusEvent(e_CQ_RESULT result, s_QS_MoreInfoSchedulerStatus* pMoreInfo);
 
     /// <summary>Runs work on the SDK's thread for the open site of the settings object p, or answers refuse.</summary>
     private static bool SiteSettingsRequest(void* p, Action<QsSettingsSession, QsSiteSettings> work, Action<e_CQ_RESULT> refuse)
@@ -487,14 +488,16 @@ public static unsafe partial class QsApi
     }
 
     /// <summary>Enables, suspends or disables the scheduler; the state it has then comes as the scheduler's status event.</summary>
-    public static bool Settings_SetSchedulerState(void* p, e_QS_SchedulerState eState, ResultReply reply, Action<e_CQ_RESULT, e_QS_SchedulerState> statusEvent)
+    public static bool Settings_SetSchedulerState(void* p, e_QS_SchedulerState eState, ResultReply reply, SchedulerStatusEvent statusEvent)
     {
         return SiteSettingsRequest(p, (s, site) =>
         {
             if (!Enum.IsDefined(typeof(e_QS_SchedulerState), eState)) { reply(e_CQ_RESULT.eCQ_PARAMERROR); return; }
             site.SchedulerState = (int)eState;
             reply(e_CQ_RESULT.eCQ_SUCCEED);
-            statusEvent(e_CQ_RESULT.eCQ_SUCCEED, eState);
+            s_QS_MoreInfoSchedulerStatus status;
+            status.eState = eState;
+            statusEvent(e_CQ_RESULT.eCQ_SUCCEED, &status);
         }, r => reply(r));
     }
     #endregion

@@ -14,7 +14,7 @@ public static class QsMaps
     {
         string path = System.Environment.GetEnvironmentVariable("NATIVESDK_SYSTEM");
         if (string.IsNullOrEmpty(path))
-            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(QsMaps).Assembly.Location), "SdkSystem.xml");
+            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new System.Uri(typeof(QsMaps).Assembly.CodeBase).LocalPath), "SdkSystem.xml");
         foreach (XElement site in XDocument.Load(path).Root.Elements("Site"))
             s_maps[(string)site.Attribute("part1") + "." + (string)site.Attribute("part2")] =
                 site.Elements("Map").Select(m => (string)m.Attribute("name")).ToList();

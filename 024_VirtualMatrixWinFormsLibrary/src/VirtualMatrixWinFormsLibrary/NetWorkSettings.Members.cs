@@ -189,8 +189,13 @@ namespace VirtualMatrixWinFormsLibrary
 			settings.bMasterNucleusDnsUsed = m_rbtnMasterNucleusDnsName.Checked ? 1 : 0;
 			settings.bTimeSynchronization = m_chkboxSynchronizeTime.Checked ? 1 : 0;
 			NativeArena.PutString(settings.szMasterNucleusDnsName, m_txtboxMasterNucleusDNSName.Text, 256);
-			settings.pAdapter = nAdapter >= 0 ? (int)&adapter : 0;
-			return QsApi.Settings_SetNetworkSettings(m_pCqxSettings, &settings, OnReplySetNetworkSettings) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+			s_QS_NetworkAdapter* pAdapter = nAdapter >= 0 ? (s_QS_NetworkAdapter*)NativeArena.Alloc(sizeof(s_QS_NetworkAdapter)) : null;
+			if (pAdapter != null)
+				*pAdapter = adapter;
+			settings.pAdapter = (int)pAdapter;
+			bool bSent = QsApi.Settings_SetNetworkSettings(m_pCqxSettings, &settings, OnReplySetNetworkSettings);
+			NativeArena.Free(pAdapter);
+			return bSent ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
 		}
 
 		public override unsafe void OnReplyGetListOfNetworkAdapters(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfNetworkAdapters* pMoreInfo)

@@ -4,10 +4,16 @@ using ApiWinFormsBase;
 namespace VirtualMatrixWinFormsLibrary
 {
     /// <summary>
-    /// The short-number entry and the sort-and-display choice of the groups tree.
+    /// The groups tree's start, the short-number entry and the sort-and-display choice of the groups tree.
     /// </summary>
     public partial class SiteGroup
     {
+        // The groups tree has loaded: the search and the display choice act on it.
+        private void OnTreeGroupsInitialized(CqwSiteTree pSiteTree, LorraVel.ManagedUtil.MQS_RESULT eResult)
+        {
+            m_bInitialized = eResult == LorraVel.ManagedUtil.MQS_RESULT.MQS_OK;
+        }
+
         // Jumps to the first device whose text holds the typed number and selects it.
         private unsafe void SecondaryIdGo()
         {

@@ -81,6 +81,8 @@ namespace VirtualMatrixWinFormsLibrary
                 // sliding a fully shown panel back up.
                 label1.MouseMove += new System.Windows.Forms.MouseEventHandler(OnRelatedControlMouseMove);
                 m_treeSiteGroup.MouseMove += new System.Windows.Forms.MouseEventHandler(OnRelatedControlMouseMove);
+                m_treeSiteGroup.OnSiteTreeInitialized += OnTreeGroupsInitialized;
+                m_treeSiteGroup.OnSiteTreeTerminated += OnTreeGroupsTerminated;
                 this.MouseMove += new System.Windows.Forms.MouseEventHandler(OnRelatedControlMouseMove);
                 // for SecondaryId Edit Box
                 m_txtSecondaryId.Mask = "0000";
