@@ -11,10 +11,22 @@ internal unsafe partial class Module1
 			pRecorder->ReleaseMoreInfo(nMessage, pMoreInfo);
 	}
 
+	/// <summary>The same as DmcgFree, under the name the control settings dialog uses.</summary>
+	internal static void gze(CqRecorder* pRecorder, uint nMessage, void* pMoreInfo)
+	{
+		DmcgFree(pRecorder, nMessage, pMoreInfo);
+	}
+
 	/// <summary>The same as DmcgFree, under the name the authorization and cluster dialogs use.</summary>
 	internal static void nij(CqRecorder* pRecorder, uint nMessage, void* pMoreInfo)
 	{
 		DmcgFree(pRecorder, nMessage, pMoreInfo);
+	}
+
+	/// <summary>The SDK's debug output (OdsLogger writes through it).</summary>
+	internal static void ODS_BASIC(uint nLevel, string sMessage, int nTimeStamp, uint nSequence, int nContext, sbyte* pszComponent)
+	{
+		QsLog.Write(nLevel, sMessage, nSequence, (uint)nContext, nTimeStamp, pszComponent == null ? null : new string(pszComponent));
 	}
 
 	/// <summary>C's strcmp over two zero-ended byte strings.</summary>
@@ -33,6 +45,33 @@ internal unsafe partial class Module1
 	internal static int QSR_IsSiteIDEqual(s_QS_SiteID* pA, s_QS_SiteID* pB)
 	{
 		return pA->part1 == pB->part1 && pA->part2 == pB->part2 ? 1 : 0;
+	}
+
+	/// <summary>The SDK's list walk: the first node, the next one, a node's item, and the end (past the last node).</summary>
+	internal static s_QS_ListNode* QSR_ListBegin(s_QS_List* pList)
+	{
+		return QsList.Begin(pList);
+	}
+
+	internal static s_QS_ListNode* QSR_ListNext(s_QS_List* pList, s_QS_ListNode* pNode)
+	{
+		return QsList.Next(pList, pNode);
+	}
+
+	internal static void* QSR_ListGetItem(s_QS_ListNode* pNode)
+	{
+		return QsList.GetItem(pNode);
+	}
+
+	internal static s_QS_ListNode* QSR_ListEnd(s_QS_List* pList)
+	{
+		return QsList.End(pList);
+	}
+
+	/// <summary>A zeroed block of the SDK's basic allocator.</summary>
+	internal static void* QSSYS_AllocBasic(uint nSize)
+	{
+		return NativeArena.Alloc((int)nSize);
 	}
 
 	/// <summary>Frees a block of the SDK's basic allocator (the layout dialog's last text address).</summary>

@@ -52,6 +52,7 @@ namespace VirtualMatrixWinFormsLibrary
 
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
+			settingsControl.CancelLayout();
 			Close();
 		}
 
@@ -60,8 +61,10 @@ namespace VirtualMatrixWinFormsLibrary
 			Close();
 		}
 
+		/// <summary>The dialog has no list: it is there at once, and the record follows.</summary>
 		protected override e_CQ_RESULT RequestGetList()
 		{
+			OnGetList(e_CQ_RESULT.eCQ_SUCCEED);
 			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
