@@ -64,7 +64,7 @@ namespace DalvaTo
         // A null pointer reports Off. Any native status other than Starting, On or Stopping also
         // maps to Off.
         if (m_pDatabase != null)
-          switch (Module1.lxn((CqxDatabase*)m_pDatabase))
+          switch (Module1.CqxDatabase_GetStatus((CqxDatabase*)m_pDatabase))
           {
             case CqxDatabase.Status.Starting:
               return Status.Starting;

@@ -19,7 +19,7 @@ namespace DalvaTo
         public delegate void MoveReplyCallback0(MqsResult result, EpisodeEndData hEpisodeEndData);
 
         private readonly PlaybackReplyManager m_replyManager = new PlaybackReplyManager();
-        private readonly PlaybackPerformer m_performer;
+        private readonly CvnPlaybackRequester m_performer;
         private readonly MqsDeviceType m_deviceType;
 
         public CvnPlayback(ICvnRecorder hRecorder, MqsDeviceType deviceType, [MarshalAs(UnmanagedType.U1)] bool postCallbacks)
@@ -27,7 +27,8 @@ namespace DalvaTo
             m_deviceType = deviceType;
             m_replyManager.InvokingTarget = postCallbacks ? SynchronizationContext.Current : null;
             m_replyManager.PrepareEvent(PlaybackReplyManager.EventKind.PlayEofStopped, new NoParamEventHandler(RaisePlaybackPlayEof));
-            m_performer = new PlaybackPerformer(OnPlayEof, null, hRecorder, deviceType);
+            m_performer = new CvnPlaybackRequester(hRecorder, deviceType);
+            m_performer.PlayEofEvent += OnPlayEof;
         }
 
         ~CvnPlayback()
@@ -68,9 +69,8 @@ namespace DalvaTo
             if (DeviceAddress == null || DbInformation == null || AssistantSiteType == null || AssistantSiteID == null)
                 return false;
             DateTime initTime = InitTime is DateTime ? (DateTime)InitTime : default(DateTime);
-            m_performer.SetVideoOutput(targetWinHandle, targetRectangle);
             return Send(PlaybackReplyManager.ReplyKind.Activate, callback, reply => m_performer.RequestActivate(
-                new MqsSiteAddress(AssistantSiteType, AssistantSiteID), AssistantSiteIP, DbInformation, DeviceAddress, initTime, reply));
+                new MqsSiteAddress(AssistantSiteType, AssistantSiteID), AssistantSiteIP, DbInformation, DeviceAddress, initTime, targetWinHandle, targetRectangle, reply));
         }
 
         public bool RequestDeactivate(ActionReplyCallback callback)
@@ -115,9 +115,9 @@ namespace DalvaTo
         public Status GetActivationStatus() { return m_performer.GetActivationStatus(); }
         public IPlaybackData GetPlaybackData() { return m_performer.GetPlaybackData(); }
         public PlaybackPlayParams GetPlaybackPlayParams() { return m_performer.GetPlaybackPlayParams(); }
-        public bool AskRefreshVideoOutput() { return m_performer.AskVideoOutput(); }
-        public bool AskClearVideoOutput() { return m_performer.AskVideoOutput(); }
-        public bool AskResizeVideoOutput(MqsWinRect targetRectangle) { return m_performer.AskVideoOutput(); }
+        public bool AskRefreshVideoOutput() { return m_performer.AskRefreshVideoOutput(); }
+        public bool AskClearVideoOutput() { return m_performer.AskClearVideoOutput(); }
+        public bool AskResizeVideoOutput(MqsWinRect targetRectangle) { return m_performer.AskResizeVideoOutput(targetRectangle); }
 
         internal ReplyManager GetReplyManager()
         {

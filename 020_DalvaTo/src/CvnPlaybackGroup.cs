@@ -26,13 +26,15 @@ namespace DalvaTo
         private sealed class Member
         {
             public uint id;
-            public PlaybackPerformer performer;
+            public CvnPlaybackRequester performer;
             public MqsSiteAddress dbSite;
             public IPAddress dbSiteIP;
             public MqsDBInformation dbInfo;
             public MqsDeviceAddress device;
             public DateTime initTime;
             public bool isVideo;
+            public IntPtr targetWinHandle;
+            public MqsWinRect targetRectangle;
         }
 
         private readonly ICvnRecorder m_hRecorder;
@@ -66,9 +68,9 @@ namespace DalvaTo
                     id = playbackID, dbSite = new MqsSiteAddress(dbSiteType, dbSiteID), dbSiteIP = dbSiteIP, dbInfo = dbInfo,
                     device = devAddr, initTime = initTime is DateTime ? (DateTime)initTime : default(DateTime), isVideo = isVideo,
                 };
-                member.performer = new PlaybackPerformer(() => m_replyManager.DoPerformEvent(EofEvent, playbackID),
-                    frame => m_replyManager.DoPerformEvent(FrameEvent, playbackID), m_hRecorder,
-                    isVideo ? MqsDeviceType.Camera : MqsDeviceType.Microphone);
+                member.performer = new CvnPlaybackRequester(m_hRecorder, isVideo ? MqsDeviceType.Camera : MqsDeviceType.Microphone);
+                member.performer.PlayEofEvent += () => m_replyManager.DoPerformEvent(EofEvent, playbackID);
+                member.performer.PlayFrameEvent += frame => m_replyManager.DoPerformEvent(FrameEvent, playbackID);
                 m_members.Add(playbackID, member);
             }
             return true;
@@ -78,7 +80,9 @@ namespace DalvaTo
         {
             if (!Add(playbackID, dbSiteIP, dbSiteType, dbSiteID, dbInfo, devAddr, initTime, true))
                 return false;
-            Get(playbackID).performer.SetVideoOutput(targetWinHandle, targetRectangle);
+            Member m = Get(playbackID);
+            m.targetWinHandle = targetWinHandle;
+            m.targetRectangle = targetRectangle;
             return true;
         }
 
@@ -141,10 +145,19 @@ namespace DalvaTo
             return members.Count == 0 ? MqsPlaybackState.EmptyPlayback : members[0].performer.GetPlaybackPlayParams().state;
         }
 
-        public bool AskRefreshVideoOutputs() { return All().All(m => m.performer.AskVideoOutput()); }
-        public bool AskRefreshPlaybackVideoOutput(uint playbackID) { Member m = Get(playbackID); return m != null && m.performer.AskVideoOutput(); }
-        public bool AskClearPlaybackVideoOutput(uint playbackID) { Member m = Get(playbackID); return m != null && m.performer.AskVideoOutput(); }
-        public bool AskResizePlaybackVideoOutput(uint playbackID, MqsWinRect targetRectangle) { Member m = Get(playbackID); return m != null && m.performer.AskVideoOutput(); }
+        public bool AskRefreshVideoOutputs() { return All().Where(m => m.isVideo).Aggregate(true, (all, m) => m.performer.AskRefreshVideoOutput() && all); }
+        public bool AskRefreshPlaybackVideoOutput(uint playbackID) { Member m = Get(playbackID); return m != null && m.performer.AskRefreshVideoOutput(); }
+        public bool AskClearPlaybackVideoOutput(uint playbackID) { Member m = Get(playbackID); return m != null && m.performer.AskClearVideoOutput(); }
+
+        /// <summary>Moves the playback's video to the new rectangle of its window.</summary>
+        public bool AskResizePlaybackVideoOutput(uint playbackID, MqsWinRect targetRectangle)
+        {
+            Member m = Get(playbackID);
+            if (m == null)
+                return false;
+            m.targetRectangle = targetRectangle;
+            return m.performer.AskResizeVideoOutput(targetRectangle);
+        }
 
         /// <summary>
         /// Sends one request to each given playback; the group's reply, the first result that is
@@ -179,7 +192,7 @@ namespace DalvaTo
 
         public bool RequestActivatePlaybacks(Delegate callback)
         {
-            return SendToAll(ActivateReply, callback, All(), (m, reply) => m.performer.RequestActivate(m.dbSite, m.dbSiteIP, m.dbInfo, m.device, m.initTime, reply));
+            return SendToAll(ActivateReply, callback, All(), (m, reply) => m.performer.RequestActivate(m.dbSite, m.dbSiteIP, m.dbInfo, m.device, m.initTime, m.targetWinHandle, m.targetRectangle, reply));
         }
 
         public bool RequestDeactivatePlaybacks(Delegate callback)

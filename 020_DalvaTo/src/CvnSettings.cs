@@ -4,6 +4,9 @@ namespace DalvaTo
 {
     public partial class CvnSettings
     {
+        // Where the settings object keeps its state (Module1.GetSettingsCurrentState).
+        private const int SettingsStateOffset = 1420;
+
         /// <summary>
         /// Creates the SDK's settings object for the recorder's session and activates it.
         /// </summary>
@@ -11,7 +14,7 @@ namespace DalvaTo
         {
             m_hListener = new SettingsListener();
             m_hListener.InvokingTarget = postCallbacks ? SynchronizationContext.Current : null;
-            m_pSettings = (CqxiSettings*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxSettings));
+            m_pSettings = (CqxiSettings*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxSettings), SettingsStateOffset);
             QsApi.Object_Activate(m_pSettings, result => { });
         }
     }

@@ -377,7 +377,7 @@ namespace DalvaTo
             // A null native settings pointer reports Off without calling into native code.
             if (!((void *)m_pSettings == null))
             {
-                state = NativeMethods.GetCurrentState((CqxSettings *)m_pSettings);
+                state = Module1.GetSettingsCurrentState((CqxSettings *)m_pSettings);
                 // Mapping: ready gives Starting, ready_and_active gives On, stopping gives
                 // Stopping, and any other state gives Off.
                 if ((state == CqxSettings.eCurrentState.ready))
@@ -924,7 +924,7 @@ namespace DalvaTo
         {
             global::DalvaTo.CvnTreeItem treeItem = default(global::DalvaTo.CvnTreeItem);
             // Returns whatever SearchByUniqueID finds starting at the root.
-            treeItem = NativeMethods.SearchByUniqueID(RootItem, uniqueItemID);
+            treeItem = Module1.SearchByUniqueID(RootItem, uniqueItemID);
             return treeItem;
         }
     
@@ -933,7 +933,7 @@ namespace DalvaTo
             global::DalvaTo.CvnTreeItem parentItem = default(global::DalvaTo.CvnTreeItem);
             // The lookup is by the child's unique ID. The result is its parent as
             // SearchParentByChildUniqueID finds it under the root.
-            parentItem = NativeMethods.SearchParentByChildUniqueID(RootItem, uniqueItemID);
+            parentItem = Module1.SearchParentByChildUniqueID(RootItem, uniqueItemID);
             return parentItem;
         }
     

@@ -69,7 +69,7 @@ namespace DalvaTo
             Status staStatus;
             if (m_pDatabase != null)
             {
-                var status = Native.CqDatabase_GetActivationStatus((CqxDatabase*)m_pDatabase);
+                var status = Module1.CqxDatabase_GetStatus((CqxDatabase*)m_pDatabase);
                 switch (status)
                 {
                     case CqxDatabase.Status.Starting:

@@ -28,7 +28,7 @@ namespace DalvaTo
             // no-op.
             if (m_pLiveAudio != null)
             {
-                NativeBridge.CqxiLiveAudio_CleanUp(m_pLiveAudio);
+                Module1.CqxiLiveAudio_Destroy(m_pLiveAudio);
             }
         }
 
@@ -41,7 +41,7 @@ namespace DalvaTo
             Status status;
             if (m_pLiveAudio != null)
             {
-                switch (NativeBridge.CqxLiveAudio_GetActivationStatus((CqxLiveAudio*)m_pLiveAudio))
+                switch (Module1.CqxLiveAudio_GetStatus((CqxLiveAudio*)m_pLiveAudio))
                 {
                 case CqxStream.e_Status.Status_Starting:
                     status = Status.Starting;

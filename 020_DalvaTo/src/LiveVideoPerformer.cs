@@ -45,7 +45,7 @@ namespace DalvaTo
             Status status;
             if (m_pLiveVideo != null)
             {
-                switch (NativeBridge.CqxLiveVideo_GetActivationStatus((CqxLiveVideo*)m_pLiveVideo))
+                switch (Module1.CqxLiveVideo_GetStatus((CqxLiveVideo*)m_pLiveVideo))
                 {
                 case CqxLiveVideo.Status.Status_Starting:
                     status = Status.Starting;
@@ -232,7 +232,7 @@ namespace DalvaTo
             // The stream object is reached at a fixed byte offset inside the native live-video
             // object, and that offset must match the native layout. GetLastFrameDetails uses the
             // same offset. A null result from native gives null.
-            s_QS_PictureSettings* pQsSettings = NativeBridge.CqLiveVideoStream_GetActualPictureSettings((CqLiveVideoStream*)((byte*)m_pLiveVideo + 1060));
+            s_QS_PictureSettings* pQsSettings = Module1.CqLiveVideoStream_GetPictureSettings((CqLiveVideoStream*)((byte*)m_pLiveVideo + 1060));
             MqsPictureSettings picSettings;
             if (pQsSettings != null)
             {
@@ -246,7 +246,7 @@ namespace DalvaTo
         }
         public unsafe MqsFrameDetails GetLastFrameDetails()
         {
-            s_QS_FrameDetails* pQsDetails = NativeBridge.CqLiveVideoStream_GetLastFrameDetails((CqLiveVideoStream*)((byte*)m_pLiveVideo + 1060));
+            s_QS_FrameDetails* pQsDetails = Module1.CqLiveVideoStream_GetFrameDetails((CqLiveVideoStream*)((byte*)m_pLiveVideo + 1060));
             MqsFrameDetails pvDetails;
             if (pQsDetails != null)
             {

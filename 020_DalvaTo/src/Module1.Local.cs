@@ -36,47 +36,16 @@ internal static unsafe partial class Module1
         QsLog.Write(level, message, searchLevel, classId, traceFlags, systemId == 0 ? null : systemId.ToString());
     }
 
-    // The SDK's log mask bit of a log level: the mapping of ToNativeLogMask in Module1.cs (which
-    // stays out of the build with the native callback glue), where RepeatedInfo has the bit that
-    // that version gives its Debug level.
-    internal static uint luv(PrivenexLogLevel level)
-    {
-        switch (level)
-        {
-            case PrivenexLogLevel.Error: return 1u;
-            case PrivenexLogLevel.ErrorInfo: return 128u;
-            case PrivenexLogLevel.Warning: return 2u;
-            case PrivenexLogLevel.Info: return 16u;
-            case PrivenexLogLevel.RepeatedInfo: return 32u;
-            default: return 0u;
-        }
-    }
-
     // Tree items.
     internal static CqxDeviceItem* mup(CvnDeviceTreeItem item)
     {
         return (CqxDeviceItem*)item.GetItemPtr();
     }
 
-    internal static s_QS_DeviceAddress* mul(CqxDeviceItem* p) { return &((CxTreeItem*)p)->m_deviceAddress; }
     internal static bool ouo(CqxDeviceItem* p) { return ((CxTreeItem*)p)->m_isPtz != 0; }
     internal static bool oui(CqxDeviceItem* p) { return ((CxTreeItem*)p)->m_isViewing != 0; }
     internal static bool ouk(CqxDeviceItem* p) { return ((CxTreeItem*)p)->m_isDeviceConnected != 0; }
     internal static bool oum(CqxDeviceItem* p) { return ((CxTreeItem*)p)->m_isActive != 0; }
-
-    /// <summary>
-    /// The first item of the range that starts at baseItem (itself, then its descendants) that
-    /// passes the predicate, or null.
-    /// </summary>
-    internal static CvnTreeItem nqj(CvnTreeItem baseItem, TreeUtil.TreeItemPredicate predicate)
-    {
-        foreach (CvnTreeItem item in TreeUtil.GetTreeContentItems(baseItem))
-        {
-            if (predicate(item))
-                return item;
-        }
-        return null;
-    }
 
     internal static void oss(CqxMapItem* p, int bitmapState) { }
 
@@ -88,14 +57,10 @@ internal static unsafe partial class Module1
     internal static void mdj(CqiGettingStatus* p) { QsApi.Release(p); }
 
     // Database.
-    internal static CqxDatabase.Status lxn(CqxDatabase* p) { return p->eStatus; }
     internal static e_QS_SiteType ntw(CqxDatabase* p) { return p->assistantSite.eSiteType; }
     internal static void ntq(CqxDatabase* p, e_QS_SiteType type) { p->assistantSite.eSiteType = type; }
     internal static s_QS_SiteID* ntx(CqxDatabase* p) { return &p->assistantSite.SiteID; }
     internal static s_QS_DBInformation* nua(CqxDatabase* p) { return &p->dbInfo; }
-
-    // Site.
-    internal static CqSite.Status mrb(CqSite* p) { return p->eStatus; }
 
     // Playback.
     internal static e_QS_SiteType oia(CqxPlayback* p) { return p->dbSite.eSiteType; }

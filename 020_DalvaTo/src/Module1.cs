@@ -22,34 +22,6 @@ internal partial class Module1
         return str;
     }
 
-    /// <summary>
-    /// Each level maps to a single native bit, so a mask holds exactly one level. Any value not
-    /// listed, including out-of-range casts, maps to 0, which sets no bits.
-    /// </summary>
-    internal static uint ToNativeLogMask(DalvaTo.PrivenexLogLevel level)
-    {
-        switch (level)
-        {
-            case DalvaTo.PrivenexLogLevel.Error:
-                return 1u;
-
-            case DalvaTo.PrivenexLogLevel.ErrorInfo:
-                return 128u;
-
-            case DalvaTo.PrivenexLogLevel.Warning:
-                return 2u;
-
-            case DalvaTo.PrivenexLogLevel.Info:
-                return 16u;
-
-            case DalvaTo.PrivenexLogLevel.Debug:
-                return 32u;
-
-            default:
-                return 0u;
-        }
-    }
-
     internal static unsafe void CqSite_OnGetTxDeviceMapReply(CqSite* cqSite, e_CQ_RESULT result, s_QS_MoreInfoGetTxDeviceMap* pMoreInfoDeviceMap)
     {
     }
@@ -350,14 +322,6 @@ internal partial class Module1
                                                                          e_CQ_RESULT eResult,
                                                                          s_QS_MoreInfoIsBookmarkDBAccessible* pMoreInfoIsBookmarkDBAccessible)
     {
-    }
-
-    /// <summary>
-    /// The status is an int read from offset 1084 of the native object.
-    /// </summary>
-    internal static unsafe CqxDatabase.Status CqxDatabase_GetStatus(CqxDatabase* cqxDatabase)
-    {
-        return (CqxDatabase.Status)(*(int*)((byte*)cqxDatabase + 1084));
     }
 
     /// <summary>

@@ -6,121 +6,6 @@ namespace DalvaTo
 {
     internal static unsafe partial class Module1
     {
-        /// <summary>
-        /// Reads the 32-bit GCHandle stored in the first four bytes of the slot and returns its
-        /// target cast to the key replier type. The slot must hold a live handle; after the free
-        /// routine has zeroed it, the cast from IntPtr to GCHandle throws.
-        /// </summary>
-        internal static CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> mlq(lb* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> ret = (CbkKeyReplier<uint, ContextDataReply<TimePair, uint>>)handle.Target;
-            return ret;
-        }
-
-        /// <summary>
-        /// Frees the GCHandle in the slot and writes zero back, so a later read of the slot sees an
-        /// empty handle instead of a freed one. Calling it twice on the same slot fails on the
-        /// second call, since the zero is no longer a valid handle.
-        /// </summary>
-        internal static void mlo(lb* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            handle.Free();
-            *(int*)c = 0;
-        }
-
-        /// <summary>
-        /// Retargets the handle already in the slot instead of allocating a new one, so the slot
-        /// value stays the same and only the referenced object changes. The slot must already hold
-        /// an allocated handle.
-        /// </summary>
-        internal static lb* mlp(lb* c, CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> t)
-        {
-            var handle = (System.Runtime.InteropServices.GCHandle)(new System.IntPtr(*(int*)c));
-            handle.Target = t;
-            return c;
-        }
-
-        /// <summary>
-        /// Allocates a normal GCHandle with no target and stores it as a 32-bit value in the slot.
-        /// The target is set later by the retarget routine. The int cast truncates a 64-bit handle,
-        /// so this layout holds only in a 32-bit process.
-        /// </summary>
-        internal static lc* mlr(lc* c)
-        {
-            var handle = System.Runtime.InteropServices.GCHandle.Alloc(null);
-            *(int*)c = (int)((System.IntPtr)handle).ToPointer();
-            return c;
-        }
-
-        /// <summary>
-        /// Returns the data replier held by the slot's handle; the result is null if no target has
-        /// been set since allocation.
-        /// </summary>
-        internal static CbkReplier<DataReply<byte[]>> mlu(lc* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            CbkReplier<DataReply<byte[]>> ret = (CbkReplier<DataReply<byte[]>>)handle.Target;
-            return ret;
-        }
-
-        internal static void mls(lc* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            handle.Free();
-            *(int*)c = 0;
-        }
-
-        /// <summary>
-        /// Replaces the target of the existing handle; the handle stays allocated and must still be
-        /// freed by the matching free routine.
-        /// </summary>
-        internal static lc* mlt(lc* c, CbkReplier<DataReply<byte[]>> t)
-        {
-            var handle = (System.Runtime.InteropServices.GCHandle)(new System.IntPtr(*(int*)c));
-            handle.Target = t;
-            return c;
-        }
-
-        /// <summary>
-        /// Allocates an empty handle for the episode-end replier slot, following the same pattern
-        /// as the byte-array replier slot above.
-        /// </summary>
-        internal static ld* mlv(ld* c)
-        {
-            var handle = System.Runtime.InteropServices.GCHandle.Alloc(null);
-            *(int*)c = (int)((System.IntPtr)handle).ToPointer();
-            return c;
-        }
-
-        internal static CbkReplier<DataReply<EpisodeEndData>> mly(ld* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            CbkReplier<DataReply<EpisodeEndData>> ret = (CbkReplier<DataReply<EpisodeEndData>>)handle.Target;
-            return ret;
-        }
-
-        internal static void mlw(ld* c)
-        {
-            var GCHandleObj = new System.IntPtr(*(int*)c);
-            var handle = (System.Runtime.InteropServices.GCHandle)GCHandleObj;
-            handle.Free();
-            *(int*)c = 0;
-        }
-
-        internal static ld* mlx(ld* c, CbkReplier<DataReply<EpisodeEndData>> t)
-        {
-            var handle = (System.Runtime.InteropServices.GCHandle)(new System.IntPtr(*(int*)c));
-            handle.Target = t;
-            return c;
-        }
-
         internal static void mmn(CqxPtz* c, e_CQ_RESULT eResult)
         {
         }
@@ -499,12 +384,6 @@ namespace DalvaTo
             return result;
         }
 
-        internal static CqSite.Status mrb(CqSite* c)
-        {
-            CqSite.Status ret = (CqSite.Status)(*(int*)((nint)c + 24));
-            return ret;
-        }
-
         internal static void mre(CqiSite* c, e_CQ_RESULT result)
         {
             // Site replies go to the listener whose handle sits 1060 bytes into the native site
@@ -717,12 +596,6 @@ namespace DalvaTo
             return result;
         }
 
-        internal static s_QS_DeviceAddress* mul(CqxDeviceItem* c)
-        {
-            s_QS_DeviceAddress* result = (s_QS_DeviceAddress*)((nint)c + 108);
-            return result;
-        }
-
         internal static s_QS_DBInformation* mum(CqxDbItem* c)
         {
             s_QS_DBInformation* result = (s_QS_DBInformation*)*(int*)((nint)c + 132);
@@ -751,24 +624,6 @@ namespace DalvaTo
         {
             lyn(d, c);
             return d;
-        }
-
-        /// <summary>
-        /// Copies the playback settings out through the four pointers; the episodes-only flag is
-        /// one byte wide.
-        /// </summary>
-        internal static void mvn(CqPlayback* c, int* nStep, uint* nSpeedPercent, e_QS_GetFrameData* eGetFrameData, bool* bEpisodesOnly)
-        {
-            *(int*)nStep = *(int*)((nint)c + 40);
-            *(int*)nSpeedPercent = *(int*)((nint)c + 44);
-            *(int*)eGetFrameData = *(int*)((nint)c + 48);
-            *(byte*)bEpisodesOnly = *(byte*)((nint)c + 52);
-        }
-
-        internal static s_QS_FrameDetails* mvo(CqPlayback* c)
-        {
-            s_QS_FrameDetails* result = (s_QS_FrameDetails*)*(int*)((nint)c + 24);
-            return result;
         }
 
         internal static uint mvz(CqxArchiver* c)

@@ -28,7 +28,7 @@ unsafe partial class MyPlaybackData
 	{
 		get
 		{
-			return new MqsDBPosition(&((CqxPlayback*)this.m_pPlayback)->position);
+			return new MqsDBPosition(Module1.CqPlayback_GetPosition(&((CqxPlayback*)this.m_pPlayback)->core));
 		}
 	}
 
@@ -36,7 +36,7 @@ unsafe partial class MyPlaybackData
 	{
 		get
 		{
-			s_QS_FrameDetails* pDetails = &((CqxPlayback*)this.m_pPlayback)->frameDetails;
+			s_QS_FrameDetails* pDetails = Module1.mvo(&((CqxPlayback*)this.m_pPlayback)->core);
 			return pDetails == null ? null : new MqsFrameDetails(pDetails);
 		}
 	}

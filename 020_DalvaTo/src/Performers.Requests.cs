@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace DalvaTo
 {
@@ -11,7 +12,7 @@ namespace DalvaTo
         public unsafe LiveVideoPerformer(ICvnRecorder hRecorder, CvnLiveVideoRequester owner)
         {
             m_owner = owner;
-            m_pLiveVideo = (CqxiLiveVideo*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxLiveVideo));
+            m_pLiveVideo = (CqxiLiveVideo*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxLiveVideo), (int)Marshal.OffsetOf<CqxLiveVideo>("eStatus"));
             m_activateReplier = new CbkReplier<MqsResult>();
             m_deactivateReplier = new CbkReplier<MqsResult>();
             m_setPictureSettingsReplier = new CbkReplier<MqsResult>();
@@ -94,7 +95,7 @@ namespace DalvaTo
         public unsafe LiveAudioPerformer(ICvnRecorder hRecorder, uint streamIndex, bool withAudioOutput, CvnLiveAudioRequester owner)
         {
             m_owner = owner;
-            m_pLiveAudio = (CqxiLiveAudio*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxLiveAudio));
+            m_pLiveAudio = (CqxiLiveAudio*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxLiveAudio), (int)Marshal.OffsetOf<CqxLiveAudio>("stream"));
             m_activateReplier = new CbkReplier<MqsResult>();
             m_deactivateReplier = new CbkReplier<MqsResult>();
         }

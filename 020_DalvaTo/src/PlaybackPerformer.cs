@@ -1,152 +1,165 @@
 using System;
 using System.Net;
 using System.Runtime.InteropServices;
+using DalvaTo;
 
-namespace DalvaTo
+/// <summary>
+/// DalvaTo's native playback performer, the C++ half behind a CvnPlaybackRequester (its thunks
+/// call it with the performer's address): the SDK's playback of one device (+4), the requester
+/// that gets the play events (+8) and one reply slot per request kind, at the offsets that its
+/// reply handlers and accessors (Module1.PlaybackPerformer_*, Interop.401800C0_….cs) read.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 56)]
+internal struct PlaybackPerformer
 {
-    /// <summary>
-    /// The native playback behind CvnPlaybackRequester, CvnPlayback and each playback of a
-    /// CvnPlaybackGroup: it creates the SDK's playback for the recorder's session, sends the
-    /// requests, and turns the replies and the play events into managed replies and the owner's
-    /// events.
-    /// </summary>
-    internal unsafe class PlaybackPerformer : IDisposable
+    [FieldOffset(0)] public MqsDeviceType deviceType;
+    [FieldOffset(4)] public int pPlayback;
+    [FieldOffset(8)] public ky requester;
+    [FieldOffset(16)] public la activateReplier;
+    [FieldOffset(20)] public la deactivateReplier;
+    [FieldOffset(24)] public lb timeLimitsReplier;
+    [FieldOffset(28)] public lc pointMapReplier;
+    [FieldOffset(32)] public ld moveReplier;
+    [FieldOffset(36)] public la moveToTimeReplier;
+    [FieldOffset(44)] public la startPlayReplier;
+    [FieldOffset(48)] public la stopPlayReplier;
+    [FieldOffset(52)] public la jpegSnapshotReplier;
+}
+
+/// <summary>
+/// The request half of the native playback performer: it creates the SDK's playback for the
+/// recorder's session, registers each request's callback in its slot and sends the request; the
+/// replies and the play events come back through the performer's handlers.
+/// </summary>
+internal unsafe partial class Module1
+{
+    private static CqxAVPlayback* PlaybackOf(PlaybackPerformer* c) { return (CqxAVPlayback*)c->pPlayback; }
+
+    private static la* NewResultSlot(la* c)
     {
-        private readonly Action m_onPlayEof;
-        private readonly Action<IValnebexFrame> m_onPlayFrame;
-        private readonly MqsDeviceType m_deviceType;
-        private CqxAVPlayback* m_pPlayback;
-        private readonly CbkReplier<MqsResult> m_activateReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<MqsResult> m_deactivateReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<MqsResult> m_startPlayReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<MqsResult> m_stopPlayReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<MqsResult> m_moveToTimeReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<MqsResult> m_getJpegSnapshotReplier = new CbkReplier<MqsResult>();
-        private readonly CbkReplier<DataReply<EpisodeEndData>> m_moveReplier = new CbkReplier<DataReply<EpisodeEndData>>();
-        private readonly CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> m_timeLimitsReplier = new CbkKeyReplier<uint, ContextDataReply<TimePair, uint>>();
+        return ResultReplierRoot_Set(ResultReplierRoot_Create(c), new CbkReplier<MqsResult>());
+    }
 
-        public PlaybackPerformer(Action onPlayEof, Action<IValnebexFrame> onPlayFrame, ICvnRecorder hRecorder, MqsDeviceType deviceType)
+    internal static PlaybackPerformer* PlaybackPerformer_Create(CvnPlaybackRequester owner, ICvnRecorder hRecorder, MqsDeviceType deviceType)
+    {
+        PlaybackPerformer* c = (PlaybackPerformer*)NativeArena.Alloc(sizeof(PlaybackPerformer));
+        c->deviceType = deviceType;
+        PlaybackRequesterRoot_Create(&c->requester, owner);
+        NewResultSlot(&c->activateReplier);
+        NewResultSlot(&c->deactivateReplier);
+        NewResultSlot(&c->moveToTimeReplier);
+        NewResultSlot(&c->startPlayReplier);
+        NewResultSlot(&c->stopPlayReplier);
+        NewResultSlot(&c->jpegSnapshotReplier);
+        mlp(BoolReplierRoot_Create(&c->timeLimitsReplier), new CbkKeyReplier<uint, ContextDataReply<TimePair, uint>>());
+        mlt(mlr(&c->pointMapReplier), new CbkReplier<DataReply<byte[]>>());
+        mlx(mlv(&c->moveReplier), new CbkReplier<DataReply<EpisodeEndData>>());
+        CqxAVPlayback* pb = null;
+        pb = QsApi.Playback_Create(hRecorder.GetRecorderPtr().ToPointer(), () => PlaybackPerformer_OnPlayEof(c, pb, null), hFrame =>
         {
-            m_onPlayEof = onPlayEof;
-            m_onPlayFrame = onPlayFrame;
-            m_deviceType = deviceType;
-            m_pPlayback = QsApi.Playback_Create(hRecorder.GetRecorderPtr().ToPointer(), OnPlayEofEvent, OnPlayFrameEvent);
-        }
+            s_QS_MoreInfoPlaybackFrame mi;
+            mi.hFrame = (int)hFrame;
+            mi.position = *CqPlayback_GetPosition(&pb->playback.core);
+            PlaybackPerformer_OnPlayFrame(c, pb, &mi);
+        });
+        c->pPlayback = (int)pb;
+        return c;
+    }
 
-        // A frame of play started with bGetFrameData; it is valid during the event only.
-        private void OnPlayFrameEvent(IntPtr hFrame)
+    /// <summary>
+    /// Closes and releases the SDK's playback; the slots and the performer are freed on the SDK's
+    /// thread, after the replies and events already queued there.
+    /// </summary>
+    internal static void PlaybackPerformer_Destroy(PlaybackPerformer* c)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        QsApi.Playback_Get(pb).Close();
+        QsSystem.Post(() =>
         {
-            m_onPlayFrame?.Invoke(ValnebexFrame.BuildFromQSFrameHandle((s_QS_Frame*)hFrame, &m_pPlayback->playback.position));
-        }
+            QsApi.Release(pb);
+            PlaybackRequesterRoot_Free(&c->requester);
+            ResultReplierRoot_Free(&c->activateReplier);
+            ResultReplierRoot_Free(&c->deactivateReplier);
+            ResultReplierRoot_Free(&c->moveToTimeReplier);
+            ResultReplierRoot_Free(&c->startPlayReplier);
+            ResultReplierRoot_Free(&c->stopPlayReplier);
+            ResultReplierRoot_Free(&c->jpegSnapshotReplier);
+            mlo(&c->timeLimitsReplier);
+            mls(&c->pointMapReplier);
+            mlw(&c->moveReplier);
+            NativeArena.Free(c);
+        });
+    }
 
-        private static bool Sent<T>(CbkReplier<T> replier, bool sent)
+    private static bool Sent<T>(CbkReplier<T> replier, ReplyCbk<T> callback, Func<bool> send)
+    {
+        replier.Register(callback);
+        bool sent = send();
+        if (!sent)
+            replier.Cancel();
+        return sent;
+    }
+
+    internal static Status PlaybackPerformer_GetActivationStatus(PlaybackPerformer* c)
+    {
+        return PlaybackPerformer_IsActive(c) ? Status.On : Status.Off;
+    }
+
+    /// <summary>
+    /// Opens the device's recordings in the database of the given site; a video playback is
+    /// drawn into the given window and rectangle, an audio playback's output is switched as asked.
+    /// </summary>
+    internal static bool PlaybackPerformer_RequestActivate(PlaybackPerformer* c, MqsSiteAddress dbSite, IPAddress dbSiteIP, MqsDBInformation dbInfo,
+        MqsDeviceAddress device, DateTime initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle, bool useAudio, ReplyCbk<MqsResult> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        if (c->deviceType == MqsDeviceType.Microphone)
         {
-            if (!sent)
-                replier.Cancel();
-            return sent;
+            CqxAudioPlayback_EnableAudioOutput((CqxAudioPlayback*)pb, useAudio);
         }
-
-        public Status GetActivationStatus()
+        else
         {
-            switch (m_pPlayback->playback.eStatus)
-            {
-                case CqxDatabase.Status.Starting: return Status.Starting;
-                case CqxDatabase.Status.On: return Status.On;
-                case CqxDatabase.Status.Stopping: return Status.Stopping;
-                default: return Status.Off;
-            }
+            CqxVideoPlayback_SetTargetWindow((CqxVideoPlayback*)pb, targetWinHandle.ToPointer());
+            PlaybackPerformer_SetTargetRect(c, targetRectangle);
         }
+        s_QS_SiteAddress site;
+        s_QS_DBInformation nativeDbInfo;
+        s_QS_DeviceAddress dev;
+        dbSite.GetNative(&site);
+        dbInfo.GetNative(&nativeDbInfo);
+        device.GetNative(&dev);
+        CbkReplier<MqsResult> replier = ResultReplierRoot_Get(&c->activateReplier);
+        replier.Register(callback);
+        bool sent = QsApi.Playback_Activate(pb, &site, dbSiteIP == null ? null : dbSiteIP.ToString(), &nativeDbInfo, &dev, initTime,
+            r => PlaybackPerformer_OnFirstReply(c, pb, r));
+        if (!sent)
+            replier.Cancel();
+        return sent;
+    }
 
-        public bool RequestActivate(DBDeviceDescriptor dbDevice, DateTime initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle, MqsFrameConverter frameConverter, bool useAudio, ReplyCbk<MqsResult> callback)
-        {
-            return RequestActivate(dbDevice.DB.Site, null, dbDevice.DB.DBInfo, dbDevice.Device, initTime, callback);
-        }
+    private static void PlaybackPerformer_SetTargetRect(PlaybackPerformer* c, MqsWinRect targetRectangle)
+    {
+        MqsWinRect r = targetRectangle ?? new MqsWinRect(0, 0, 0, 0);
+        s_QS_WinRect rect;
+        rect.left = r.left;
+        rect.top = r.top;
+        rect.right = r.right;
+        rect.bottom = r.bottom;
+        CqxVideoPlayback_SetTargetRect((CqxVideoPlayback*)PlaybackOf(c), &rect);
+    }
 
-        public bool RequestActivate(MqsSiteAddress dbSite, IPAddress dbSiteIP, MqsDBInformation dbInfo, MqsDeviceAddress device, DateTime initTime, ReplyCbk<MqsResult> callback)
-        {
-            s_QS_SiteAddress site;
-            s_QS_DBInformation nativeDbInfo;
-            s_QS_DeviceAddress dev;
-            dbSite.GetNative(&site);
-            dbInfo.GetNative(&nativeDbInfo);
-            device.GetNative(&dev);
-            m_activateReplier.Register(callback);
-            return Sent(m_activateReplier, QsApi.Playback_Activate(m_pPlayback, &site, dbSiteIP == null ? null : dbSiteIP.ToString(), &nativeDbInfo, &dev, initTime, OnActivateReply));
-        }
+    internal static bool PlaybackPerformer_RequestDeactivate(PlaybackPerformer* c, ReplyCbk<MqsResult> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        return Sent(ResultReplierRoot_Get(&c->deactivateReplier), callback, () => QsApi.Playback_Deactivate(pb, r => PlaybackPerformer_OnSecondReply(c, pb, r)));
+    }
 
-        public bool RequestDeactivate(ReplyCbk<MqsResult> callback)
-        {
-            m_deactivateReplier.Register(callback);
-            return Sent(m_deactivateReplier, QsApi.Playback_Deactivate(m_pPlayback, OnDeactivateReply));
-        }
-
-        public bool RequestGetTimeLimits(uint nRequestID, ReplyCbk<ContextDataReply<TimePair, uint>> callback)
-        {
-            if (!m_timeLimitsReplier.Register(nRequestID, callback))
-                return false;
-            bool sent = QsApi.Playback_GetTimeLimits(m_pPlayback, nRequestID, OnGetTimeLimitsReply);
-            if (!sent)
-                m_timeLimitsReplier.Cancel(nRequestID);
-            return sent;
-        }
-
-        public bool RequestMove(MqsMoveType moveType, ReplyCbk<DataReply<EpisodeEndData>> callback)
-        {
-            m_moveReplier.Register(callback);
-            return Sent(m_moveReplier, QsApi.Playback_Move(m_pPlayback, (int)moveType, OnMoveReply));
-        }
-
-        public bool RequestMoveToTime(DateTime timeValue, ReplyCbk<MqsResult> callback)
-        {
-            m_moveToTimeReplier.Register(callback);
-            return Sent(m_moveToTimeReplier, QsApi.Playback_MoveToTime(m_pPlayback, timeValue, OnMoveToTimeReply));
-        }
-
-        public bool RequestMoveToPosition(MqsDBPosition pos, ReplyCbk<MqsResult> callback)
-        {
-            return RequestMoveToTime(pos.time, callback);
-        }
-
-        public bool RequestStartPlay(int nPlayStep, uint nSpeedPercent, bool bGetFrameData, bool bEpisodesOnly, ReplyCbk<MqsResult> callback)
-        {
-            m_startPlayReplier.Register(callback);
-            return Sent(m_startPlayReplier, QsApi.Playback_StartPlay(m_pPlayback, nPlayStep, nSpeedPercent, bGetFrameData, bEpisodesOnly, OnStartPlayReply));
-        }
-
-        public bool RequestStopPlay(ReplyCbk<MqsResult> callback)
-        {
-            m_stopPlayReplier.Register(callback);
-            return Sent(m_stopPlayReplier, QsApi.Playback_StopPlay(m_pPlayback, OnStopPlayReply));
-        }
-
-        public bool RequestGetJpegSnapshot(string snapshotFile, ReplyCbk<MqsResult> callback)
-        {
-            m_getJpegSnapshotReplier.Register(callback);
-            return Sent(m_getJpegSnapshotReplier, QsApi.Playback_GetJpegSnapshot(m_pPlayback, snapshotFile, OnGetJpegSnapshotReply));
-        }
-
-        public IPlaybackData GetPlaybackData() { return new MyPlaybackData(m_pPlayback); }
-        public PlaybackPlayParams GetPlaybackPlayParams() { return new PlaybackPlayParams(&m_pPlayback->playback); }
-        public DateTime GetCurrentPlaybackTime() { return (DateTime)Converter.GetDateTimeFromQsTime(&m_pPlayback->playback.position.time); }
-        public MqsDBPosition GetCurrentPlaybackPosition() { return new MqsDBPosition(&m_pPlayback->playback.position); }
-
-        public bool IsPlayStarted()
-        {
-            int state = m_pPlayback->playback.eState;
-            return state == (int)PlaybackCurrentState.Play || state == (int)PlaybackCurrentState.PlayBackwards;
-        }
-
-        // The stand-in renderer (QsVideoOutput) redraws by itself: output requests are accepted while active.
-        public bool AskVideoOutput() { return GetActivationStatus() == Status.On; }
-
-        private void OnActivateReply(e_CQ_RESULT result) { m_activateReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-        private void OnDeactivateReply(e_CQ_RESULT result) { m_deactivateReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-        private void OnStartPlayReply(e_CQ_RESULT result) { m_startPlayReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-        private void OnStopPlayReply(e_CQ_RESULT result) { m_stopPlayReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-        private void OnMoveToTimeReply(e_CQ_RESULT result) { m_moveToTimeReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-        private void OnGetJpegSnapshotReply(e_CQ_RESULT result) { m_getJpegSnapshotReplier.HandleReply(ResultBuilder.ToManaged(result)); }
-
-        private void OnGetTimeLimitsReply(e_CQ_RESULT result, s_QS_MoreInfoDBGetTimeLimits* pMoreInfo, uint nContextID)
+    internal static bool PlaybackPerformer_RequestGetTimeLimits(PlaybackPerformer* c, uint nRequestID, ReplyCbk<ContextDataReply<TimePair, uint>> callback)
+    {
+        CbkKeyReplier<uint, ContextDataReply<TimePair, uint>> replier = mlq(&c->timeLimitsReplier);
+        if (!replier.Register(nRequestID, callback))
+            return false;
+        bool sent = QsApi.Playback_GetTimeLimits(PlaybackOf(c), nRequestID, (result, pMoreInfo, nContextID) =>
         {
             var reply = new ContextDataReply<TimePair, uint>(ResultBuilder.ToManaged(result), nContextID, null);
             if (reply.Result == MqsResult.OK && pMoreInfo != null)
@@ -155,39 +168,82 @@ namespace DalvaTo
                 reply.Data.time1 = (DateTime)Converter.GetDateTimeFromQsTime(&pMoreInfo->firstTime);
                 reply.Data.time2 = (DateTime)Converter.GetDateTimeFromQsTime(&pMoreInfo->lastTime);
             }
-            m_timeLimitsReplier.HandleReply(nContextID, reply);
-        }
+            mlq(&c->timeLimitsReplier).HandleReply(nContextID, reply);
+        });
+        if (!sent)
+            replier.Cancel(nRequestID);
+        return sent;
+    }
 
-        private void OnMoveReply(e_CQ_RESULT result, s_QS_Time* pEpisodeEndTime)
-        {
-            EpisodeEndData data = null;
-            if (pEpisodeEndTime != null)
-            {
-                data = new EpisodeEndData();
-                data.episodeEndTime = (DateTime)Converter.GetDateTimeFromQsTime(pEpisodeEndTime);
-            }
-            m_moveReplier.HandleReply(new DataReply<EpisodeEndData>(ResultBuilder.ToManaged(result), data));
-        }
+    /// <summary>The point map query, or null when the SDK refuses the request.</summary>
+    internal static IntPtr PlaybackPerformer_RequestGetPointMap(PlaybackPerformer* c, uint numIntervalPoints, DateTime intervalStart, DateTime intervalEnd, ReplyCbk<DataReply<byte[]>> callback)
+    {
+        CbkReplier<DataReply<byte[]>> replier = mlu(&c->pointMapReplier);
+        replier.Register(callback);
+        s_QS_DBPointMapQuery* query = QsApi.Playback_GetPointMap(PlaybackOf(c), numIntervalPoints, intervalStart, intervalEnd);
+        if (query == null)
+            replier.Cancel();
+        return (IntPtr)query;
+    }
 
-        private void OnPlayEofEvent()
-        {
-            m_onPlayEof?.Invoke();
-        }
+    internal static bool PlaybackPerformer_RequestMove(PlaybackPerformer* c, MqsMoveType moveType, ReplyCbk<DataReply<EpisodeEndData>> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        return Sent(mly(&c->moveReplier), callback, () => QsApi.Playback_Move(pb, (int)moveType,
+            (r, pEpisodeEndTime) => PlaybackPerformer_OnEpisodeEndReply(c, pb, r, null, null, pEpisodeEndTime)));
+    }
 
-        public void SetVideoOutput(IntPtr targetWinHandle, MqsWinRect targetRectangle)
-        {
-            MqsWinRect r = targetRectangle ?? new MqsWinRect(0, 0, 0, 0);
-            QsVideoOutput.Set(m_pPlayback, targetWinHandle, r.left, r.top, r.right, r.bottom);
-        }
+    internal static bool PlaybackPerformer_RequestMoveToTime(PlaybackPerformer* c, DateTime timeValue, ReplyCbk<MqsResult> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        return Sent(ResultReplierRoot_Get(&c->moveToTimeReplier), callback, () => QsApi.Playback_MoveToTime(pb, timeValue,
+            r => PlaybackPerformer_OnSeekReply(c, pb, r, null, false, null)));
+    }
 
-        public void Dispose()
-        {
-            if (m_pPlayback != null)
-            {
-                QsApi.Playback_Get(m_pPlayback).Close();
-                QsApi.Release(m_pPlayback);
-                m_pPlayback = null;
-            }
-        }
+    internal static bool PlaybackPerformer_RequestStartPlay(PlaybackPerformer* c, int nPlayStep, uint nSpeedPercent, bool bGetFrameData, bool bEpisodesOnly, ReplyCbk<MqsResult> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        return Sent(ResultReplierRoot_Get(&c->startPlayReplier), callback, () => QsApi.Playback_StartPlay(pb, nPlayStep, nSpeedPercent, bGetFrameData, bEpisodesOnly,
+            r => PlaybackPerformer_OnThirdReply(c, pb, r)));
+    }
+
+    internal static bool PlaybackPerformer_RequestStopPlay(PlaybackPerformer* c, ReplyCbk<MqsResult> callback)
+    {
+        CqxAVPlayback* pb = PlaybackOf(c);
+        return Sent(ResultReplierRoot_Get(&c->stopPlayReplier), callback, () => QsApi.Playback_StopPlay(pb, r => PlaybackPerformer_OnFourthReply(c, pb, r)));
+    }
+
+    internal static bool PlaybackPerformer_RequestGetJpegSnapshot(PlaybackPerformer* c, string snapshotFile, ReplyCbk<MqsResult> callback)
+    {
+        return Sent(ResultReplierRoot_Get(&c->jpegSnapshotReplier), callback, () => QsApi.Playback_GetJpegSnapshot(PlaybackOf(c), snapshotFile,
+            r => ResultReplierRoot_Get(&c->jpegSnapshotReplier).HandleReply(ResultBuilder.ToManaged(r))));
+    }
+
+    internal static bool PlaybackPerformer_IsPlayStarted(PlaybackPerformer* c)
+    {
+        PlaybackCurrentState state = oka(&PlaybackOf(c)->playback);
+        return state == PlaybackCurrentState.Play || state == PlaybackCurrentState.PlayBackwards;
+    }
+
+    // The video output: drawn again, moved to a new rectangle, blanked, or zoomed.
+    internal static bool PlaybackPerformer_AskRefreshVideoOutput(PlaybackPerformer* c)
+    {
+        return QsVideoOutput.Refresh(PlaybackOf(c));
+    }
+
+    internal static bool PlaybackPerformer_AskResizeVideoOutput(PlaybackPerformer* c, MqsWinRect targetRectangle)
+    {
+        PlaybackPerformer_SetTargetRect(c, targetRectangle);
+        return QsVideoOutput.Refresh(PlaybackOf(c));
+    }
+
+    internal static bool PlaybackPerformer_AskClearVideoOutput(PlaybackPerformer* c)
+    {
+        return QsVideoOutput.Clear(PlaybackOf(c));
+    }
+
+    internal static bool PlaybackPerformer_AskZoomDigitally(PlaybackPerformer* c, int xMouse, int yMouse, int nZoomPercentFactor)
+    {
+        return QsVideoOutput.Zoom(PlaybackOf(c), xMouse, yMouse, nZoomPercentFactor);
     }
 }

@@ -13,10 +13,12 @@ namespace DalvaTo
         internal PlaybackPlayParams(CqxPlayback* pPlayback)
         {
             state = MqsPlaybackStateUtil.ToManaged((PlaybackCurrentState)pPlayback->eState);
-            playStep = pPlayback->playStep;
-            speedPercent = pPlayback->speedPercent;
-            getFrameData = pPlayback->getFrameData != 0;
-            episodesOnly = pPlayback->episodesOnly != 0;
+            e_QS_GetFrameData eGetFrameData;
+            fixed (int* pStep = &playStep)
+            fixed (uint* pSpeed = &speedPercent)
+            fixed (bool* pEpisodesOnly = &episodesOnly)
+                Module1.mvn(&pPlayback->core, pStep, pSpeed, &eGetFrameData, pEpisodesOnly);
+            getFrameData = eGetFrameData != 0;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace DalvaTo
 		/// </summary>
 		public static CvnTreeItem SearchTreeItem(CvnTreeItem baseItem, TreeItemPredicate predicate)
 		{
-			return Module1.nqj(baseItem, predicate);
+			return Module1.SearchByPredicate(baseItem, predicate);
 		}
 	}
 }

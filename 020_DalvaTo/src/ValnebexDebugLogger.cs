@@ -18,7 +18,7 @@ namespace DalvaTo
         {
             unsafe
             {
-                UInt32 osLevel = Module1.luv(level);
+                UInt32 osLevel = Module1.ToNativeLogMask(level);
 
                 // Note special cases where Debug entity passed in was NULL
                 if (m_ptrDbg == IntPtr.Zero)

@@ -3,7 +3,6 @@
 internal static unsafe class Native
 {
     public static void CqDatabase_dtor(CqxiDatabase* p) { QsApi.Release(p); }
-    public static CqxDatabase.Status CqDatabase_GetActivationStatus(CqxDatabase* p) { return p->eStatus; }
     public static void CqDeviceGroups_dtor(CqxiDeviceGroups* p) { QsApi.Release(p); }
     public static uint CqDeviceGroups_GetGroupNumDevices(CqxDeviceGroups* p) { return p->numDevices; }
 }

@@ -5,14 +5,9 @@ internal static unsafe class NativeBridge
     public static void CqiLogin_CleanUp(CqiLogin* p) { QsApi.Release(p); }
     public static void CqiNucleus_CleanUp(CqiNucleus* p) { QsApi.Release(p); }
     public static void CqxiLiveVideo_CleanUp(CqxiLiveVideo* p) { QsApi.Release(p); }
-    public static void CqxiLiveAudio_CleanUp(CqxiLiveAudio* p) { QsApi.Release(p); }
     public static void CqxiPtz_CleanUp(CqxiPtz* p) { QsApi.Release(p); }
 
-    public static CqxLiveVideo.Status CqxLiveVideo_GetActivationStatus(CqxLiveVideo* p) { return p->eStatus; }
-    public static CqxStream.e_Status CqxLiveAudio_GetActivationStatus(CqxLiveAudio* p) { return p->stream.eStatus; }
     public static s_QS_VideoFormat* CqxLiveVideo_GetActualVideoFormat(CqxLiveVideo* p) { return &p->videoFormat; }
-    public static s_QS_PictureSettings* CqLiveVideoStream_GetActualPictureSettings(CqLiveVideoStream* p) { return &p->pictureSettings; }
-    public static s_QS_FrameDetails* CqLiveVideoStream_GetLastFrameDetails(CqLiveVideoStream* p) { return &p->lastFrameDetails; }
     // The stand-in's cameras have no gen-lock and no 60 Hz mode to adjust.
     public static void CqxLiveVideo_IssueGenLockBurstReset(CqxLiveVideo* p, bool bReset) { }
     public static void CqxLiveVideo_Change60HzTo59_94Hz(CqxLiveVideo* p, e_QS_SiteSubType subType) { }

@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's site connection object: connection status and the site's address.
-[StructLayout(LayoutKind.Sequential)]
+// Stand-in for the native SDK's site connection object: connection status (at +24, where the
+// code reads it) and the site's address.
+[StructLayout(LayoutKind.Explicit, Size = 40)]
 public struct CqSite
 {
     public enum Status
@@ -12,6 +13,6 @@ public struct CqSite
         Stopping,
     }
 
-    public Status eStatus;
-    public s_QS_SiteAddress site;
+    [FieldOffset(24)] public Status eStatus;
+    [FieldOffset(28)] public s_QS_SiteAddress site;
 }

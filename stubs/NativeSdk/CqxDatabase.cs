@@ -1,8 +1,9 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's database object: activation status, the assistant site through
-// which it is reached, and the database it opens.
-[StructLayout(LayoutKind.Sequential)]
+// Stand-in for the native SDK's database object: the assistant site through which it is reached,
+// the database it opens, and its activation status (at +1084, where the code reads it). The Size
+// is CqxiDatabase's.
+[StructLayout(LayoutKind.Explicit, Size = 1104)]
 public struct CqxDatabase
 {
     public enum Status
@@ -13,7 +14,7 @@ public struct CqxDatabase
         Stopping,
     }
 
-    public Status eStatus;
-    public s_QS_SiteAddress assistantSite;
-    public s_QS_DBInformation dbInfo;
+    [FieldOffset(0)] public s_QS_SiteAddress assistantSite;
+    [FieldOffset(12)] public s_QS_DBInformation dbInfo;
+    [FieldOffset(1084)] public Status eStatus;
 }

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's live video object (status, device, video format and frame rate); its stream object sits at offset 1060, as the
-// code reads it. The Size is CqxiLiveVideo's.
+// Stand-in for the native SDK's live video object (status, device, video format and frame rate); its stream object sits at offset 1060 and
+// its status at 1340, as the code reads them. The Size is CqxiLiveVideo's.
 [StructLayout(LayoutKind.Explicit, Size = 1360)]
 public struct CqxLiveVideo
 {
@@ -13,7 +13,7 @@ public struct CqxLiveVideo
         Status_Stopping,
     }
 
-    [FieldOffset(0)] public Status eStatus;
+    [FieldOffset(1340)] public Status eStatus;
     [FieldOffset(4)] public s_QS_DeviceAddress devAddr;
     [FieldOffset(24)] public s_QS_VideoFormat videoFormat;
     [FieldOffset(64)] public s_QS_FpsRequest fpsRequest;

@@ -2,21 +2,18 @@ using System.Runtime.InteropServices;
 
 // Stand-in for the native SDK's playback of one device from a database: the database site and
 // its IP, the database, the device, the start time, the current position and frame, the play
-// state (numbered as MqsPlaybackState) with the last start's parameters, and the activation status.
-[StructLayout(LayoutKind.Sequential)]
+// state (numbered as MqsPlaybackState), and at +1084 the playback core (status, last start's
+// parameters), where the code reads it.
+[StructLayout(LayoutKind.Explicit, Size = 1236)]
 public struct CqxPlayback
 {
-    public s_QS_SiteAddress dbSite;
-    public uint dbSiteIPv4;
-    public s_QS_DBInformation dbInfo;
-    public s_QS_DeviceAddress devAddr;
-    public s_QS_Time initTime;
-    public s_QS_DBPosition position;
-    public s_QS_FrameDetails frameDetails;
-    public int eState;
-    public int playStep;
-    public uint speedPercent;
-    public int getFrameData;
-    public int episodesOnly;
-    public CqxDatabase.Status eStatus;
+    [FieldOffset(28)] public s_QS_SiteAddress dbSite;
+    [FieldOffset(40)] public uint dbSiteIPv4;
+    [FieldOffset(44)] public s_QS_DBInformation dbInfo;
+    [FieldOffset(820)] public s_QS_DeviceAddress devAddr;
+    [FieldOffset(840)] public s_QS_Time initTime;
+    [FieldOffset(848)] public s_QS_DBPosition position;
+    [FieldOffset(864)] public s_QS_FrameDetails frameDetails;
+    [FieldOffset(1000)] public int eState;
+    [FieldOffset(1084)] public CqPlayback core;
 }

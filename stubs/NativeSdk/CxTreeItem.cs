@@ -2,9 +2,10 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Stand-in for the native SDK's tree item (Nucleus, site, device, database, drive): its unique ID,
-/// kind, data status, children, position block and, for devices, the device address and state.
+/// kind, data status, children, position block and, for devices, the device address (at +108) and
+/// state (connected +164, PTZ +168), where the code reads them.
 /// </summary>
-[StructLayout(LayoutKind.Sequential)]
+[StructLayout(LayoutKind.Explicit, Size = 576)]
 public unsafe struct CxTreeItem
 {
     public enum Request
@@ -38,17 +39,20 @@ public unsafe struct CxTreeItem
         public int x, y, z, width, height, angle;
     }
 
-    public uint m_uniqueID;
-    public ItemType m_eType;
-    public uint m_dataStatus;
-    public int m_numChildren;
-    public CxTreeItem** m_pChildren;
-    public CxTreeItem* m_pParent;
-    public s_Position m_position;
-    public s_QS_DeviceAddress m_deviceAddress;
-    public int m_isPtz, m_isViewing, m_isDeviceConnected, m_isActive;
-    public fixed sbyte m_name[256];
-    public fixed sbyte m_secondaryID[64];
+    [FieldOffset(0)] public uint m_uniqueID;
+    [FieldOffset(4)] public ItemType m_eType;
+    [FieldOffset(8)] public uint m_dataStatus;
+    [FieldOffset(12)] public int m_numChildren;
+    [FieldOffset(16)] public CxTreeItem** m_pChildren;
+    [FieldOffset(24)] public CxTreeItem* m_pParent;
+    [FieldOffset(32)] public s_Position m_position;
+    [FieldOffset(108)] public s_QS_DeviceAddress m_deviceAddress;
+    [FieldOffset(164)] public int m_isDeviceConnected;
+    [FieldOffset(168)] public int m_isPtz;
+    [FieldOffset(172)] public int m_isViewing;
+    [FieldOffset(176)] public int m_isActive;
+    [FieldOffset(256)] public fixed sbyte m_name[256];
+    [FieldOffset(512)] public fixed sbyte m_secondaryID[64];
 
     public static bool HasStatus(CxTreeItem* p, eDataStatusMask mask)
     {

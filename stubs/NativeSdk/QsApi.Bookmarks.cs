@@ -20,7 +20,7 @@ public static unsafe partial class QsApi
             if (!state.Recorder.LoggedIn) { reply(e_CQ_RESULT.eCQ_NOTAUTHORIZED); return; }
             QsSystem.Device d = FindDevice(dev);
             if (d == null || db == null) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
-            *(int*)p = StatusOn;
+            *Device_Status(p, state) = StatusOn;
             reply(e_CQ_RESULT.isS_OK);
             foreach (QsSystem.Bookmark b in db.Bookmarks.Where(x => x.Device == d).OrderBy(x => x.Time))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 // Stand-in for the native SDK's database requests (see QsApi.cs): a database is opened through
 // the site that holds it; its transmitters are the sites whose devices it recorded.
@@ -10,7 +11,7 @@ public static unsafe partial class QsApi
 
     public static CqxDatabase* Database_Create(void* pRecorder)
     {
-        return (CqxDatabase*)Device_Create(pRecorder, sizeof(CqxDatabase));
+        return (CqxDatabase*)Device_Create(pRecorder, sizeof(CqxDatabase), (int)Marshal.OffsetOf<CqxDatabase>("eStatus"));
     }
 
     /// <summary>An unknown site or database answers eCQ_NOT_FOUND.</summary>

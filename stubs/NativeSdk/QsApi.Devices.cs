@@ -5,7 +5,8 @@ using System.Linq;
 
 // Stand-in for the native SDK's requests on one device (live video and audio, PTZ) and on the
 // other objects that are activated (database, device groups, getting status): each native object
-// begins with its activation status (0 off, 2 on), as the stand-in's structs lay it out.
+// keeps its activation status (0 off, 2 on) as an int at the offset given when it is made (0
+// unless its struct places it elsewhere).
 public static unsafe partial class QsApi
 {
     public const int StatusOff = 0, StatusOn = 2;
@@ -19,11 +20,18 @@ public static unsafe partial class QsApi
         public QsSystem.Database Database;
         public QsSystem.Group Group;
         public QsSystem.QsSite Site;
+        public int StatusOffset;
     }
 
-    public static void* Device_Create(void* pRecorder, int size)
+    public static void* Device_Create(void* pRecorder, int size, int statusOffset = 0)
     {
-        return NativeObject.New(size, new DeviceState { Recorder = new RecorderCheck(pRecorder) });
+        return NativeObject.New(size, new DeviceState { Recorder = new RecorderCheck(pRecorder), StatusOffset = statusOffset });
+    }
+
+    /// <summary>The activation status of an object made by Device_Create.</summary>
+    public static int* Device_Status(void* p, DeviceState state)
+    {
+        return (int*)((byte*)p + state.StatusOffset);
     }
 
     public static DeviceState Device_GetState(void* p)
@@ -46,7 +54,7 @@ public static unsafe partial class QsApi
             QsSystem.Device d = QsSystem.FindDevice((int)dev.site.eSiteType, dev.site.SiteID.part1, dev.site.SiteID.part2, dev.eDeviceType, dev.nDeviceID);
             if (d == null || (deviceType != 0 && d.Type != deviceType)) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
             state.Device = d;
-            *(int*)p = StatusOn;
+            *Device_Status(p, state) = StatusOn;
             reply(e_CQ_RESULT.isS_OK);
         });
         return true;
@@ -60,7 +68,7 @@ public static unsafe partial class QsApi
         QsSystem.Post(() =>
         {
             if (!state.Recorder.LoggedIn) { reply(e_CQ_RESULT.eCQ_NOTAUTHORIZED); return; }
-            *(int*)p = StatusOn;
+            *Device_Status(p, state) = StatusOn;
             reply(e_CQ_RESULT.isS_OK);
         });
         return true;
@@ -73,8 +81,8 @@ public static unsafe partial class QsApi
         if (state == null) return false;
         QsSystem.Post(() =>
         {
-            e_CQ_RESULT r = *(int*)p == StatusOn ? e_CQ_RESULT.isS_OK : e_CQ_RESULT.eCQ_NOT_VALID;
-            *(int*)p = StatusOff;
+            e_CQ_RESULT r = *Device_Status(p, state) == StatusOn ? e_CQ_RESULT.isS_OK : e_CQ_RESULT.eCQ_NOT_VALID;
+            *Device_Status(p, state) = StatusOff;
             state.Device = null;
             state.Database = null;
             reply(r);
@@ -90,7 +98,7 @@ public static unsafe partial class QsApi
     {
         DeviceState state = Device_GetState(p);
         if (state == null) return false;
-        QsSystem.Post(() => reply(*(int*)p != StatusOn ? e_CQ_RESULT.eCQ_NOT_READY : check(state)));
+        QsSystem.Post(() => reply(*Device_Status(p, state) != StatusOn ? e_CQ_RESULT.eCQ_NOT_READY : check(state)));
         return true;
     }
 
@@ -106,7 +114,7 @@ public static unsafe partial class QsApi
         if (state == null) return false;
         QsSystem.Post(() =>
         {
-            if (*(int*)p != StatusOn) { reply(e_CQ_RESULT.eCQ_NOT_READY, null); return; }
+            if (*Device_Status(p, state) != StatusOn) { reply(e_CQ_RESULT.eCQ_NOT_READY, null); return; }
             if (!state.Device.Ptz) { reply(e_CQ_RESULT.eCQ_UNSUPPORTED, null); return; }
             s_QS_MoreInfoGetPtzInformation info;
             info.numOfPresets = 8;

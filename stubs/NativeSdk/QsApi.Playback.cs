@@ -56,7 +56,10 @@ public static unsafe partial class QsApi
             if (db != null && (db.Site.Type != (int)n->dbSite.eSiteType || db.Site.Part1 != n->dbSite.SiteID.part1 || db.Site.Part2 != n->dbSite.SiteID.part2))
                 db = null;
             QsSystem.Device dev = QsSystem.FindDevice((int)n->devAddr.site.eSiteType, n->devAddr.site.SiteID.part1, n->devAddr.site.SiteID.part2, n->devAddr.eDeviceType, n->devAddr.nDeviceID);
-            reply(pb.Open(db, dev, initTime));
+            e_CQ_RESULT r = pb.Open(db, dev, initTime);
+            if (r == e_CQ_RESULT.isS_OK)
+                QsVideoOutput.Start(pb);
+            reply(r);
         });
         return true;
     }
@@ -145,6 +148,15 @@ public static unsafe partial class QsApi
             reply(r, r == e_CQ_RESULT.isS_OK ? &t : null);
         });
         return true;
+    }
+
+    /// <summary>
+    /// The point map of an interval (which of its points are recorded): the stand-in's databases
+    /// keep none, so the request is refused (no query).
+    /// </summary>
+    public static s_QS_DBPointMapQuery* Playback_GetPointMap(CqxAVPlayback* p, uint numIntervalPoints, DateTime intervalStart, DateTime intervalEnd)
+    {
+        return null;
     }
 
     public static bool Playback_GetJpegSnapshot(CqxAVPlayback* p, string file, ResultReply reply)

@@ -25,7 +25,7 @@ public static unsafe partial class QsApi
             QsSystem.QsSite s = bHasSite ? QsSystem.FindSite((int)site.eSiteType, site.SiteID.part1, site.SiteID.part2) : null;
             if (bHasSite && (s == null || (!string.IsNullOrEmpty(ip) && ip != s.Ip))) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
             state.Site = s;
-            *(int*)p = StatusOn;
+            *Device_Status(p, state) = StatusOn;
             reply(e_CQ_RESULT.isS_OK);
         });
         return true;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 // Stand-in for the native SDK's site requests (see QsApi.cs): connect to a site, then read its
 // device map, its databases and its drives.
@@ -13,7 +14,7 @@ public static unsafe partial class QsApi
 
     public static CqSite* Site_Create(void* pRecorder)
     {
-        return (CqSite*)Device_Create(pRecorder, sizeof(CqSite));
+        return (CqSite*)Device_Create(pRecorder, sizeof(CqSite), (int)Marshal.OffsetOf<CqSite>("eStatus"));
     }
 
     /// <summary>

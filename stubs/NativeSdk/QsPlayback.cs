@@ -36,6 +36,8 @@ public sealed unsafe class QsPlayback
     {
         Recorder = new QsApi.RecorderCheck(pRecorder);
         Native = (CqxAVPlayback*)NativeObject.New(sizeof(CqxAVPlayback), this);
+        P->core.pPosition = (int)&P->position;
+        P->core.pFrameDetails = (int)&P->frameDetails;
     }
 
     private CqxPlayback* P { get { return &Native->playback; } }
@@ -77,18 +79,18 @@ public sealed unsafe class QsPlayback
         P->frameDetails.height = 240;
         Position = initTime == default(DateTime) ? First : initTime;
         P->eState = StatePaused;
-        P->eStatus = CqxDatabase.Status.On;
+        P->core.eStatus = CqPlayback.Status.Active;
         return e_CQ_RESULT.isS_OK;
     }
 
     public void Close()
     {
         Stop();
-        P->eStatus = CqxDatabase.Status.Off;
+        P->core.eStatus = CqPlayback.Status.Off;
         P->eState = StateEmpty;
     }
 
-    public bool IsOpen { get { return P->eStatus == CqxDatabase.Status.On; } }
+    public bool IsOpen { get { return P->core.eStatus == CqPlayback.Status.Active; } }
 
     public void Start(int step, uint speedPercent, bool frames, bool episodesOnly)
     {
@@ -97,10 +99,10 @@ public sealed unsafe class QsPlayback
         m_speed = speedPercent / 100.0;
         m_frames = frames;
         m_episodesOnly = episodesOnly;
-        P->playStep = step;
-        P->speedPercent = speedPercent;
-        P->getFrameData = frames ? 1 : 0;
-        P->episodesOnly = episodesOnly ? 1 : 0;
+        P->core._nPlaybackDir = step;
+        P->core._nPlaybackSpeedPercent = (int)speedPercent;
+        P->core._eGetFrameData = frames ? 1 : 0;
+        P->core._bEpisodesOnly = episodesOnly ? 1 : 0;
         P->eState = m_step > 0 ? StatePlay : StatePlayBackwards;
         m_timer = new Timer(_ => QsSystem.Post(Tick), null, TickMs, TickMs);
     }

@@ -1,7 +1,10 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's s_QS_MoreInfoPlaybackFrame: opaque, only pointers to it are passed or it is read by offset.
-[StructLayout(LayoutKind.Sequential, Size = 4)]
+// Stand-in for the native SDK's s_QS_MoreInfoPlaybackFrame: the frame's handle (a 32-bit address)
+// and, at +4, the frame's position in the database.
+[StructLayout(LayoutKind.Explicit, Size = 20)]
 public struct s_QS_MoreInfoPlaybackFrame
 {
+    [FieldOffset(0)] public int hFrame;
+    [FieldOffset(4)] public s_QS_DBPosition position;
 }
