@@ -23,6 +23,8 @@ namespace ArchivePlayer
 		private IPlaybackController m_PlaybackInterface;
 		private List<CapDeviceInfo> m_Devices = new List<CapDeviceInfo>();
 		private int m_nPendingTxs;
+		private MqsSite[] m_Sites;
+		private int m_nSite;
 
 		public CapDevicesList()
 		{
@@ -83,17 +85,30 @@ namespace ArchivePlayer
 				Complete(eResult != MqsResult.OK ? eResult : MqsResult.NotFound);
 				return;
 			}
-			AssistantSiteType = sites[0].info.siteType;
-			AssistantSiteId = sites[0].info.siteID;
+			m_Sites = sites;
+			m_nSite = 0;
 			AssistantSiteIp = m_Recorder.GetMySiteInfo().ipAddress;
-
 			m_Site = new CvnSiteRequester(m_Recorder);
+			ConnectToSite();
+		}
+
+		// The assistant site is the site at this workstation's address: each site is asked in turn
+		// to connect at that address, and the first that accepts is taken.
+		private void ConnectToSite()
+		{
+			AssistantSiteType = m_Sites[m_nSite].info.siteType;
+			AssistantSiteId = m_Sites[m_nSite].info.siteID;
 			if (!m_Site.RequestConnect(AssistantSiteType, AssistantSiteId, AssistantSiteIp, result => OnDispatcher(() => OnReplyConnect(result))))
 				Complete(MqsResult.Error);
 		}
 
 		private void OnReplyConnect(MqsResult eResult)
 		{
+			if (eResult == MqsResult.NotFound && ++m_nSite < m_Sites.Length)
+			{
+				ConnectToSite();
+				return;
+			}
 			if (eResult != MqsResult.OK)
 			{
 				Complete(eResult);

@@ -6,9 +6,10 @@ using System.Threading;
 namespace DalvaTo
 {
     /// <summary>
-    /// The bookmarks of one device's recording around a playback position (old style): activate,
-    /// follow the position and direction of the playback, and receive each bookmark record as XML
-    /// through NewRecordEvent, as the SDK sends them after the activation.
+    /// The bookmarks of one device's recording around a playback position (old style): activate
+    /// on the device of a database of the given site (with an XPath query over the bookmarks; empty:
+    /// all), tell it where the playback is and in which direction it plays, and receive each
+    /// bookmark record that the playback passes as XML through NewRecordEvent.
     /// </summary>
     public class CvnBookmarkRecordSet : IDisposable
     {
@@ -26,6 +27,9 @@ namespace DalvaTo
         private unsafe CqxiBookmarksRecordSet* m_pRecordSet;
         private readonly MqsDeviceAddress m_device;
         private readonly MqsDBInformation m_dbInfo;
+        private readonly MqsSiteAddress m_dbSite;
+        private readonly IPAddress m_dbSiteIP;
+        private readonly string m_query;
 
         public unsafe CvnBookmarkRecordSet(ICvnRecorder hRecorder, [MarshalAs(UnmanagedType.U1)] bool postCallbacks, ValueType initTime,
             MqsDeviceAddress devAddr, MqsSiteType dbSiteType, MqsSiteID dbSiteID, string query, IPAddress dbSiteIP, MqsDBInformation dbInfo)
@@ -36,6 +40,9 @@ namespace DalvaTo
             m_pRecordSet = (CqxiBookmarksRecordSet*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), 64);
             m_device = devAddr;
             m_dbInfo = dbInfo;
+            m_dbSite = new MqsSiteAddress(dbSiteType, dbSiteID);
+            m_dbSiteIP = dbSiteIP;
+            m_query = query;
             Position = initTime is DateTime ? (DateTime)initTime : default(DateTime);
         }
 
@@ -50,9 +57,10 @@ namespace DalvaTo
 
         public DateTime Position { get; private set; }
 
-        public void SetPositionByTime(DateTime time)
+        public unsafe void SetPositionByTime(DateTime time)
         {
             Position = time;
+            QsApi.Bookmarks_SetPosition(m_pRecordSet, time, (int)CurrentDirection);
         }
 
         public unsafe bool RequestActivate(ActionReplyCallbackEx callback)
@@ -60,24 +68,27 @@ namespace DalvaTo
             if (!m_hListener.PrepareReply(BookmarksRecordSetListener.ReplyKind.Activate, callback))
                 return false;
             s_QS_DeviceAddress dev;
+            s_QS_SiteAddress site;
             s_QS_DBInformation dbInfo;
             m_device.GetNative(&dev);
+            m_dbSite.GetNative(&site);
             m_dbInfo.GetNative(&dbInfo);
-            return QsApi.Bookmarks_Activate(m_pRecordSet, &dev, &dbInfo, m_hListener.OnActivateBookmarksRecordSetReply, m_hListener.OnNewBookmarkRecordEvent);
+            return QsApi.Bookmarks_Activate(m_pRecordSet, &dev, &site, m_dbSiteIP == null ? null : m_dbSiteIP.ToString(), &dbInfo, m_query, Position,
+                m_hListener.OnActivateBookmarksRecordSetReply, m_hListener.OnNewBookmarkRecordEvent);
         }
 
         public unsafe bool RequestDeactivate(ActionReplyCallbackEx callback)
         {
             if (!m_hListener.PrepareReply(BookmarksRecordSetListener.ReplyKind.Deactivate, callback))
                 return false;
-            return QsApi.Object_Deactivate(m_pRecordSet, m_hListener.OnDeactivateBookmarksRecordSetReply);
+            return QsApi.Bookmarks_Deactivate(m_pRecordSet, m_hListener.OnDeactivateBookmarksRecordSetReply);
         }
 
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (m_pRecordSet != null)
             {
-                QsApi.Release(m_pRecordSet);
+                QsApi.Bookmarks_Release(m_pRecordSet);
                 m_pRecordSet = null;
             }
         }

@@ -8,14 +8,15 @@ namespace DalvaTo
         private const int SettingsStateOffset = 1420;
 
         /// <summary>
-        /// Creates the SDK's settings object for the recorder's session and activates it.
+        /// Creates the SDK's settings object for the recorder's session, with the status events
+        /// that its owner wants; RequestActivate activates it.
         /// </summary>
         public unsafe CvnSettings(ICvnRecorder hRecorder, MqsStatusEventFlags statusEventFlags, bool postCallbacks)
         {
             m_hListener = new SettingsListener();
             m_hListener.InvokingTarget = postCallbacks ? SynchronizationContext.Current : null;
-            m_pSettings = (CqxiSettings*)QsApi.Device_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxSettings), SettingsStateOffset);
-            QsApi.Object_Activate(m_pSettings, result => { });
+            m_pSettings = (CqxiSettings*)QsApi.Settings_Create(hRecorder.GetRecorderPtr().ToPointer(), sizeof(CqxSettings), SettingsStateOffset,
+                StatusEventFlagsBuilder.ToNative(statusEventFlags));
         }
     }
 }

@@ -92,7 +92,10 @@ namespace DalvaTo
             m_terminateReplier.HandleReply(ResultBuilder.ToManaged(eResult));
         }
 
-        public virtual void OnUserNotifyEvent(s_QS_MoreInfoUserNotify* pNotification) { }
+        public virtual void OnUserNotifyEvent(s_QS_MoreInfoUserNotify* pNotification)
+        {
+            m_owner.FireEvent_UserNotify(UserNotificationBuilder.ToManaged(pNotification));
+        }
 
         public virtual void OnUserNotifyDuringInitializationEvent(s_QS_MoreInfoDuringInitialization* pMoreInfo)
         {

@@ -21,6 +21,7 @@ public static unsafe partial class QsApi
         public QsSystem.Group Group;
         public QsSystem.QsSite Site;
         public int StatusOffset;
+        public uint StatusEventFlags;
     }
 
     public static void* Device_Create(void* pRecorder, int size, int statusOffset = 0)

@@ -10,6 +10,18 @@ public static unsafe partial class QsApi
     public delegate void CameraMaskingReply(e_CQ_RESULT result, s_QS_MoreInfoGetCameraMaskingSettings* pMoreInfo);
 
     /// <summary>
+    /// The settings object of the recorder's session, which keeps its state at the given offset;
+    /// it is told which status events its owner wants (numbered as MqsStatusEventFlags; the
+    /// settings' listener has no status events, so the stand-in sends none).
+    /// </summary>
+    public static void* Settings_Create(void* pRecorder, int size, int stateOffset, uint statusEventFlags)
+    {
+        void* p = Device_Create(pRecorder, size, stateOffset);
+        Device_GetState(p).StatusEventFlags = statusEventFlags;
+        return p;
+    }
+
+    /// <summary>
     /// Activates the settings on a site (none: the system's settings); an unknown site, or an IP
     /// that is not the site's, answers eCQ_NOT_FOUND.
     /// </summary>

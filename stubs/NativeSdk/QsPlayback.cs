@@ -19,6 +19,8 @@ public sealed unsafe class QsPlayback
     private const int PosFirst = 2, PosMiddle = 3, PosLast = 4;
     private const int TickMs = 40;
     private const int EncodingMJpeg = 3;
+    // Frame flags, numbered as MqsFrameFlags: digitally signed, and the signature checks good or bad.
+    private const uint FlagHasAuthentication = 0x1000, FlagGoodAuthentication = 0x2000, FlagBadAuthentication = 0x4000;
 
     public readonly CqxAVPlayback* Native;
     public QsSystem.Device Device;
@@ -49,6 +51,9 @@ public sealed unsafe class QsPlayback
         {
             QsApi.PutTime(&P->position.time, value);
             QsApi.PutTime(&P->frameDetails.time, value);
+            QsSystem.Recording rec = Recordings.FirstOrDefault(r => r.Start <= value && value <= r.End);
+            P->frameDetails.flags = rec == null ? 0 : FlagHasAuthentication |
+                (rec.BadFrame.HasValue && rec.BadFrame.Value <= value && value < rec.BadFrame.Value.AddSeconds(1) ? FlagBadAuthentication : FlagGoodAuthentication);
             P->position.eStatus = value <= First ? PosFirst : value >= Last ? PosLast : PosMiddle;
             P->position.recordNumber = (uint)((value - First).Ticks / TimeSpan.TicksPerSecond);
         }

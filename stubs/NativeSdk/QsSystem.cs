@@ -20,7 +20,8 @@ public static class QsSystem
     {
         public QsSite Site; public int Type, Id; public string Name, AdditionalData, MaskingXml; public bool Ptz;
     }
-    public sealed class Recording { public Device Device; public DateTime Start, End; }
+    // A recording's frames are digitally signed; the frame of the second at BadFrame fails its check.
+    public sealed class Recording { public Device Device; public DateTime Start, End; public DateTime? BadFrame; }
     public sealed class Bookmark { public Device Device; public DateTime Time; public string Text; }
     public sealed class Database
     {
@@ -92,6 +93,7 @@ public static class QsSystem
                     Device = site.Devices.First(x => x.Type == I(r, "type") && x.Id == I(r, "id")),
                     Start = DateTime.Parse(A(r, "start"), CultureInfo.InvariantCulture),
                     End = DateTime.Parse(A(r, "end"), CultureInfo.InvariantCulture),
+                    BadFrame = r.Attribute("badFrame") == null ? (DateTime?)null : DateTime.Parse(A(r, "badFrame"), CultureInfo.InvariantCulture),
                 });
             foreach (XElement b in d.Elements("Bookmark"))
                 db.Bookmarks.Add(new Bookmark

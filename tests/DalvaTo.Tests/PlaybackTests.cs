@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Xml.Linq;
 using DalvaTo;
 using Xunit;
 
@@ -155,19 +157,33 @@ namespace DalvaTo.Tests
         }
     
         [Fact]
-        public void BookmarkRecordSetSendsTheDevicesBookmarks()
+        public void BookmarkRecordSetSendsTheBookmarksThatThePlaybackPasses()
         {
             using (var session = Session.LoggedIn())
             using (var bookmarks = new CvnBookmarkRecordSet(session.Recorder, false, Start, Camera(1), SiteType, North, string.Empty, IPAddress.Loopback, NorthDb))
             {
-                var records = new List<string>();
-                var two = new CountdownEvent(2);
-                bookmarks.NewRecordEvent += (sender, xml) => { Assert.Same(bookmarks, sender); lock (records) records.Add(xml); two.Signal(); };
+                var records = new BlockingCollection<string>();
+                bookmarks.NewRecordEvent += (sender, xml) => { Assert.Same(bookmarks, sender); records.Add(xml); };
                 Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => bookmarks.RequestActivate((sender, r) => cb(r))));
-                Assert.True(two.Wait(Session.WaitMs));
-                Assert.Equal(new[] { "<Bookmark time=\"2026-01-10T08:15:05\" text=\"Van at the gate\" />", "<Bookmark time=\"2026-01-10T11:02:00\" text=\"Delivery\" />" }, records);
+                string xml;
+                // Playing forward up to just before the bookmark at 08:15:05 sends nothing; passing it sends it.
+                bookmarks.CurrentDirection = CvnBookmarkRecordSet.Direction.BookmarkDirectionForward;
+                bookmarks.SetPositionByTime(new DateTime(2026, 1, 10, 8, 15, 4));
+                bookmarks.SetPositionByTime(new DateTime(2026, 1, 10, 8, 15, 5, 40));
+                Assert.True(records.TryTake(out xml, Session.WaitMs));
+                Assert.Equal("Van at the gate", XElement.Parse(xml).Element("Text").Value);
+                Assert.Equal("North gate", XElement.Parse(xml).Element("DeviceName").Value);
+                // A jump (no direction) sends the bookmark of the second it lands on.
+                bookmarks.CurrentDirection = CvnBookmarkRecordSet.Direction.BookmarkDirectionUnknown;
+                bookmarks.SetPositionByTime(new DateTime(2026, 1, 10, 11, 2, 0, 500));
+                Assert.True(records.TryTake(out xml, Session.WaitMs));
+                Assert.Equal("Delivery", XElement.Parse(xml).Element("Text").Value);
                 Assert.Equal(MqsResult.OK, Session.Wait<MqsResult>(cb => bookmarks.RequestDeactivate((sender, r) => cb(r))));
             }
+            // The database is not reached through another IP.
+            using (var session = Session.LoggedIn())
+            using (var bookmarks = new CvnBookmarkRecordSet(session.Recorder, false, Start, Camera(1), SiteType, North, string.Empty, IPAddress.Parse("10.0.0.1"), NorthDb))
+                Assert.Equal(MqsResult.NotFound, Session.Wait<MqsResult>(cb => bookmarks.RequestActivate((sender, r) => cb(r))));
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DalvaTo.Tests
                 // The range walks the base item first, then each child's range in turn.
                 string[] range = TreeUtil.GetTreeContentItems(root).Select(i => i.Name).ToArray();
                 Assert.Equal(new[] { "Nucleus", "Site North", "North gate", "North parking", "North lobby microphone", "NorthDB", "C:\\", "D:\\",
-                    "Site South", "South entrance", "SouthDB", "C:\\" }, range);
+                    "Site South", "South entrance", "South exit", "SouthDB", "C:\\" }, range);
 
                 CvnTreeItem south = root.Children.Last();
                 Assert.Equal(MqsResult.OK, tree.SetRootItem(south));

@@ -147,7 +147,7 @@ namespace DalvaToDemo.Tests
         {
             using (var w = DemoWindow.LoggedIn())
             {
-                w.Activate("Site South", 1, false, "South entrance");
+                w.Activate("Site South", 2, false, "South entrance");
                 // The playback reports the end in a message box first; a timer answers it.
                 var closer = new Timer { Interval = 50 };
                 closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != w.Form).ToList()) f.Close(); };
