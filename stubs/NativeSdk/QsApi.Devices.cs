@@ -134,6 +134,7 @@ public static unsafe partial class QsApi
             {
                 using (var bmp = new Bitmap(320, 240))
                 {
+                    lock (QsPlayback.TextDrawLock)
                     using (Graphics g = Graphics.FromImage(bmp))
                     using (var font = new Font(FontFamily.GenericSansSerif, 14))
                     {

@@ -204,9 +204,18 @@ public sealed unsafe class QsPlayback
         }
     }
 
+    /// <summary>
+    /// Taken while the stand-in draws text into its pictures: libgdiplus's text layout (pango) is
+    /// not safe on several threads at once (mono/libgdiplus#722), and the renderers of a playback
+    /// group draw on timer threads side by side; without it the process aborted in
+    /// pango_layout_get_pixel_extents now and then.
+    /// </summary>
+    public static readonly object TextDrawLock = new object();
+
     public Bitmap DrawFrame()
     {
         var bmp = new Bitmap(320, 240);
+        lock (TextDrawLock)
         using (Graphics g = Graphics.FromImage(bmp))
         using (var font = new Font(FontFamily.GenericSansSerif, 14))
         {
