@@ -415,6 +415,7 @@ namespace DalvaTo
 		private void dispose()
 		{
 			CvnHelperThunk.Perform_PlaybackPerformer_Destroy(m_performer);
+			m_performer = IntPtr.Zero;
 		}
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
