@@ -86,6 +86,7 @@ namespace ApiWinFormsBase
 			p->stream.lastFrameDetails.time.u_lo = (uint)nTime;
 			p->stream.lastFrameDetails.time.u_hi = (uint)(nTime >> 32);
 			Bitmap frame = new Bitmap(Math.Max(window.Width, 64), Math.Max(window.Height, 48));
+			lock (QsPlayback.TextDrawLock)
 			using (Graphics g = Graphics.FromImage(frame))
 			using (Font font = new Font(FontFamily.GenericSansSerif, 10))
 			{
