@@ -6,7 +6,7 @@ public delegate int AFX_PMSG(IntPtr pThis, uint wParam, int lParam);
 // Stand-in for MFC's message-map entry AFX_MSGMAP_ENTRY: the message, notification code and control-id range
 // it takes, and its handler, a delegate over the window block where MFC has a member-function pointer and a
 // signature number. The ON_* members build the entries of MFC's macros of those names.
-public sealed class AFX_MSGMAP_ENTRY
+public sealed partial class AFX_MSGMAP_ENTRY
 {
     public uint nMessage, nCode, nID, nLastID;
     public AFX_PMSG pfn;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 // Stand-in for MFC's device context CDC over a System.Drawing Graphics: m_hDC (+4, as 32-bit MFC lays it out)
 // holds the number of the Graphics in a table. Colours are COLORREFs (0x00BBGGRR).
 [StructLayout(LayoutKind.Explicit, Size = 16)]
-public unsafe struct CDC
+public unsafe partial struct CDC
 {
     [FieldOffset(4)] int m_hDC;
 

@@ -8,10 +8,11 @@ using System.Windows.Forms;
 // in NativeArena) is laid out as 32-bit MFC lays it out, 116 bytes: the vptr slot at +0 holds the number of
 // the block's Vtbl (the virtual functions its class overrides) and m_hWnd at +32 the handle of the WinForms
 // control tied to it. One table maps each handle to its control, its block and its dialog-control id.
-// Messages (SendMessage, PostMessage, control clicks, timers) go through the class's message map
-// (AFX_MSGMAP) as MFC's WindowProc sends them, and to the few defaults of DefWindowProc and CDialog.
+// Messages (SendMessage, PostMessage, control clicks, timers, left-button press and release, paint) go through
+// the class's message map (AFX_MSGMAP) as MFC's WindowProc sends them, and to the few defaults of DefWindowProc
+// and CDialog.
 [StructLayout(LayoutKind.Explicit, Size = 116)]
-public unsafe struct CWnd
+public unsafe partial struct CWnd
 {
     [FieldOffset(0)] int vptr;
     [FieldOffset(32)] int hWnd;
@@ -77,6 +78,12 @@ public unsafe struct CWnd
             if (e.Button == MouseButtons.Left)
                 Send(c, WM_LBUTTONUP, 0, (e.Y << 16) | (e.X & 0xFFFF));
         };
+        c.MouseDown += (s, e) =>
+        {
+            if (e.Button == MouseButtons.Left)
+                Send(c, WM_LBUTTONDOWN, 0, (e.Y << 16) | (e.X & 0xFFFF));
+        };
+        c.Paint += delegate { Send(c, WM_PAINT, 0, 0); };
         Rekey(win);
         return win;
     }

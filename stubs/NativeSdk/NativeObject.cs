@@ -23,6 +23,20 @@ public static unsafe class NativeObject
         return state as T;
     }
 
+    /// <summary>
+    /// An SDK object that the program builds inside its own memory (a class of its own that derives from the
+    /// SDK's class): its state is tied to that memory until Detach, which leaves the memory to its owner.
+    /// </summary>
+    public static void Attach(void* p, object state)
+    {
+        lock (s_states) s_states[(IntPtr)p] = state;
+    }
+
+    public static void Detach(void* p)
+    {
+        lock (s_states) s_states.Remove((IntPtr)p);
+    }
+
     public static void Delete(void* p)
     {
         if (p == null) return;

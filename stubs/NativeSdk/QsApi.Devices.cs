@@ -94,10 +94,16 @@ public static unsafe partial class QsApi
         return true;
     }
 
-    /// <summary>PTZ commands go to a PTZ camera only (else eCQ_UNSUPPORTED).</summary>
+    /// <summary>PTZ commands go to a PTZ camera only (else eCQ_UNSUPPORTED), which moves as they say (QsPtz).</summary>
     public static bool Ptz_Command(void* p, int command, ResultReply reply)
     {
-        return Object_Request(p, s => !s.Device.Ptz ? e_CQ_RESULT.eCQ_UNSUPPORTED : command < 0 ? e_CQ_RESULT.eCQ_PARAMERROR : e_CQ_RESULT.isS_OK, reply);
+        return Object_Request(p, s =>
+        {
+            if (!s.Device.Ptz) return e_CQ_RESULT.eCQ_UNSUPPORTED;
+            if (command < 0) return e_CQ_RESULT.eCQ_PARAMERROR;
+            QsPtz.Command(s.Device, command);
+            return e_CQ_RESULT.isS_OK;
+        }, reply);
     }
 
     public static bool Ptz_GetInformation(void* p, PtzInformationReply reply)

@@ -90,6 +90,7 @@ public sealed unsafe class QsPlayback
 
     public bool IsOpen { get { return P->eStatus == CqxDatabase.Status.On; } }
 
+    /// <summary>Plays at the speed given; a step of n plays every n-th frame, so n times as fast (backwards when negative).</summary>
     public void Start(int step, uint speedPercent, bool frames, bool episodesOnly)
     {
         Stop();
@@ -117,7 +118,7 @@ public sealed unsafe class QsPlayback
     private void Tick()
     {
         if (m_timer == null) return;
-        DateTime next = Position + TimeSpan.FromMilliseconds(TickMs * m_speed * Math.Sign(m_step));
+        DateTime next = Position + TimeSpan.FromMilliseconds(TickMs * m_speed * m_step);
         if (!IsRecorded(next))
         {
             // Between recordings play goes on at the next one; past the last one it stops at EOF.
