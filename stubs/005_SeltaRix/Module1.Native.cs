@@ -1,133 +1,94 @@
-// Stand-ins for the native functions of 005's Module1 (MFC, Win32, the C++ runtime and the demo's C++ half)
-// that the managed code calls and that are not in this tree. Each throws NotSupportedException: the MFC
-// program that would run them is missing.
+// Stand-ins for the native functions of 005's Module1 that are outside code: the C runtime, MFC (the WinForms-backed
+// stand-in of stubs/NativeSdk: CWnd, CDialog, CDC, CClientDC), Win32's message box, the SDK (CqRecorder's ping answer,
+// CqxStream's teardown) and the bases of the Cmx/Cqm control kits that 005's classes derive from (their shade button,
+// dialog box and string), which add nothing here to what MFC's bases do. STL and ATL: Module1.Stl.cs.
 using System;
+using System.Windows.Forms;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
-    static Exception Missing() { return new NotSupportedException("005: the MFC half of the demo is not in this tree"); }
+    // C runtime.
+    internal static unsafe sbyte* memcpy(sbyte* a0, sbyte* a1, uint a2) { Buffer.MemoryCopy(a1, a0, a2, a2); return a0; }
+    internal static unsafe sbyte* memmove(sbyte* a0, sbyte* a1, uint a2)
+    {
+        if (a0 < a1) for (uint i = 0; i < a2; i++) a0[i] = a1[i];
+        else for (uint i = a2; i > 0; i--) a0[i - 1] = a1[i - 1];
+        return a0;
+    }
+    internal static unsafe sbyte* utu(sbyte* a0, int a1) // strchr
+    {
+        for (; ; a0++) { if (*a0 == (sbyte)a1) return a0; if (*a0 == 0) return null; }
+    }
+    internal static unsafe sbyte* utv(sbyte* a0, int a1) // strrchr
+    {
+        sbyte* found = null;
+        for (; ; a0++) { if (*a0 == (sbyte)a1) found = a0; if (*a0 == 0) return found; }
+    }
+    internal static unsafe sbyte* utw(sbyte* a0, sbyte* a1) // strstr
+    {
+        for (; *a0 != 0 || *a1 == 0; a0++)
+        {
+            int i = 0;
+            while (a1[i] != 0 && a0[i] == a1[i]) i++;
+            if (a1[i] == 0) return a0;
+            if (*a0 == 0) break;
+        }
+        return null;
+    }
 
-    internal static unsafe void ugm(CButton* a0) { throw Missing(); } // Module1.cs:48
-    internal static unsafe void __ExceptionPtrCopy(std.exception_ptr* a0, std.exception_ptr* a1) { throw Missing(); } // Module1.cs:130
-    internal static unsafe sbyte* memcpy(sbyte* a0, sbyte* a1, uint a2) { throw Missing(); } // Module1.cs:144
-    internal static unsafe sbyte* memmove(sbyte* a0, sbyte* a1, uint a2) { throw Missing(); } // Module1.cs:151
-    internal static unsafe void ofo(std._Iterator_base12* a0, std._Iterator_base12* a1) { throw Missing(); } // Module1.cs:171
-    internal static unsafe void uhb(std.exception* a0) { throw Missing(); } // Module1.cs:185
-    internal static unsafe void ofz(std.error_category* a0) { throw Missing(); } // Module1.cs:258
-    internal static unsafe sbyte* ugw(int a0) { throw Missing(); } // Module1.cs:270
-    internal static unsafe std.error_category* ohc() { throw Missing(); } // Module1.cs:272
-    internal static unsafe std.error_category* ohd() { throw Missing(); } // Module1.cs:277
-    internal static unsafe void ugp(std._Container_base12* a0) { throw Missing(); } // Module1.cs:372
-    internal static unsafe void oim(std.hh* a0) { throw Missing(); } // Module1.cs:392
-    internal static unsafe void oil(std.hh* a0, uint a1) { throw Missing(); } // Module1.cs:416
-    internal static unsafe uint ojj(std.hh* a0) { throw Missing(); } // Module1.cs:430
-    internal static unsafe void oiu(std.hh* a0) { throw Missing(); } // Module1.cs:432
-    internal static unsafe void ojk(std.hh* a0, uint a1, uint a2) { throw Missing(); } // Module1.cs:439
-    internal static unsafe void oie(std.hh* a0, bool a1, uint a2) { throw Missing(); } // Module1.cs:444
-    internal static unsafe void ofp(std._Iterator_base12* a0) { throw Missing(); } // Module1.cs:523
-    internal static unsafe void oja(std.js* a0, std.js* a1) { throw Missing(); } // Module1.cs:601
-    internal static unsafe void ojc(std.ju* a0, std.ju* a1) { throw Missing(); } // Module1.cs:607
-    internal static unsafe void ugs() { throw Missing(); } // Module1.cs:663
-    internal static unsafe void okm(std.jc* a0, sbyte** a1, sbyte** a2) { throw Missing(); } // Module1.cs:703
-    internal static unsafe sbyte* utu(sbyte* a0, int a1) { throw Missing(); } // Module1.cs:824
-    internal static unsafe void ooo(SolvetorPlayback* a0) { throw Missing(); } // Module1.cs:983
-    internal static unsafe void ono(CqxStream* a0) { throw Missing(); } // Module1.cs:984
-    internal static unsafe void opc(SolvetorPlayback* a0, int a1) { throw Missing(); } // Module1.cs:994
-    internal static unsafe void uhc(CWnd* a0, uint a1, SolvetorPlayback* a2, uint a3) { throw Missing(); } // Module1.cs:1006
-    internal static unsafe void ord(SolvetorRecorder* a0, int a1) { throw Missing(); } // Module1.cs:43
-    internal static unsafe void sdm(CqRecorder* a0, s_QS_Session* a1, uint a2) { throw Missing(); } // Module1.cs:65
-    internal static unsafe void HandleNewPlaybackTime(int a0, s_QS_Time* a1, s_QS_Time* a2, CWnd* a3) { throw Missing(); } // Module1.cs:76
-    internal static unsafe AFX_MSGMAP* orw() { throw Missing(); } // Module1.cs:95
-    internal static unsafe int uhe(CWinApp* a0) { throw Missing(); } // Module1.cs:99
-    internal static unsafe int MessageBoxA(HWND__* a0, sbyte* a1, sbyte* a2, uint a3) { throw Missing(); } // Module1.cs:141
-    internal static unsafe void pna(CmxShadeButton* a0) { throw Missing(); } // Module1.cs:204
-    internal static unsafe void uir(CDialog* a0) { throw Missing(); } // Module1.cs:208
-    internal static unsafe void uiq(CWnd* a0, CDataExchange* a1) { throw Missing(); } // Module1.cs:212
-    internal static unsafe AFX_MSGMAP* otl() { throw Missing(); } // Module1.cs:216
-    internal static unsafe AFX_MSGMAP* otn() { throw Missing(); } // Module1.cs:220
-    internal static unsafe void poc(CmxShadeButton* a0, uint a1, CPoint a2) { throw Missing(); } // Module1.cs:229
-    internal static unsafe void pod(CmxShadeButton* a0, uint a1, CPoint a2) { throw Missing(); } // Module1.cs:236
-    internal static unsafe void owa(std.ov* a0) { throw Missing(); } // Module1.cs:243
-    internal static unsafe void oyr(int a0) { throw Missing(); } // Module1.cs:258
-    internal static unsafe void orp(SolvetorLogin* a0) { throw Missing(); } // Module1.cs:262
-    internal static unsafe void oys(SolvetorLogin* a0) { throw Missing(); } // Module1.cs:265
-    internal static unsafe void oyt(RunParams* a0) { throw Missing(); } // Module1.cs:269
-    internal static unsafe void tpv(CqmDialogBox* a0, CDataExchange* a1) { throw Missing(); } // Module1.cs:275
-    internal static unsafe void DDX_Control(CDataExchange* a0, int a1, CWnd* a2) { throw Missing(); } // Module1.cs:278
-    internal static unsafe AFX_MSGMAP* otz() { throw Missing(); } // Module1.cs:308
-    internal static unsafe void oui(CSeltaRixDlg* a0) { throw Missing(); } // Module1.cs:326
-    internal static unsafe void one(RunParams* a0, int a1, int a2) { throw Missing(); } // Module1.cs:338
-    internal static unsafe void phr(SolvetorVideoZone* a0) { throw Missing(); } // Module1.cs:361
-    internal static unsafe void ouq(CSeltaRixDlg* a0, int a1) { throw Missing(); } // Module1.cs:363
-    internal static unsafe bool php(SolvetorVideoZone* a0, RunParams* a1, uint a2) { throw Missing(); } // Module1.cs:364
-    internal static unsafe void uho(CWnd* a0, int a1) { throw Missing(); } // Module1.cs:399
-    internal static unsafe CWnd* uij(CWnd* a0, int a1) { throw Missing(); } // Module1.cs:399
-    internal static unsafe void phz(SolvetorVideoZone* a0) { throw Missing(); } // Module1.cs:425
-    internal static unsafe void pia(SolvetorVideoZone* a0, int a1, int a2) { throw Missing(); } // Module1.cs:437
-    internal static unsafe void oph(SolvetorPlayback* a0) { throw Missing(); } // Module1.cs:475
-    internal static unsafe void omm(SolvetorLiveVideo* a0) { throw Missing(); } // Module1.cs:480
-    internal static unsafe void ovo(std.ot* a0, std.ot* a1) { throw Missing(); } // Module1.cs:529
-    internal static unsafe void ovs(CSeltaRixDlg* a0, e_SolvetorDlgVolume a1) { throw Missing(); } // Module1.cs:555
-    internal static unsafe HBRUSH__* pqs(CmxDialogBox* a0, CDC* a1, CWnd* a2, uint a3) { throw Missing(); } // Module1.cs:579
-    internal static unsafe HBRUSH__* uit(CBrush* a0) { throw Missing(); } // Module1.cs:581
-    internal static unsafe void uhl(CWnd* a0, uint a1) { throw Missing(); } // Module1.cs:592
-    internal static unsafe void uhk(CDialog* a0) { throw Missing(); } // Module1.cs:596
-    internal static unsafe std.ow* oww(std.os* a0) { throw Missing(); } // Module1.cs:600
-    internal static unsafe bool owx(std.os* a0, std.os* a1) { throw Missing(); } // Module1.cs:604
-    internal static unsafe void owu(std.pb* a0) { throw Missing(); } // Module1.cs:622
-    internal static unsafe void ovo(std.ot* a0, std.pa* a1, std.pc* a2) { throw Missing(); } // Module1.cs:763
-    internal static unsafe void oyb(std.ov* a0, std.ov* a1, int a2) { throw Missing(); } // Module1.cs:780
-    internal static unsafe void oxx(std.ov* a0, std.pa* a1) { throw Missing(); } // Module1.cs:781
-    internal static unsafe void oyc(std.pb* a0, std.oz* a1) { throw Missing(); } // Module1.cs:793
-    internal static unsafe void ond(RunParams* a0) { throw Missing(); } // Module1.cs:980
-    internal static unsafe void ojz(std.jq* a0, std._Container_proxy* a1, std._Container_proxy* a2) { throw Missing(); } // Module1.2.cs:43
-    internal static unsafe void pap(std.pi* a0, std.pa** a1, std.pa** a2) { throw Missing(); } // Module1.2.cs:54
-    internal static unsafe void ovo(std.ot* a0) { throw Missing(); } // Module1.2.cs:76
-    internal static unsafe void pah(std.os* a0) { throw Missing(); } // Module1.2.cs:143
-    internal static unsafe void paz(std.pi* a0, std.ow* a1, std.pj* a2) { throw Missing(); } // Module1.2.cs:168
-    internal static unsafe sbyte* utv(sbyte* a0, int a1) { throw Missing(); } // Module1.2.cs:209
-    internal static unsafe sbyte* utw(sbyte* a0, sbyte* a1) { throw Missing(); } // Module1.2.cs:215
-    internal static unsafe void uje(CDC* a0, tagRECT* a1, int a2) { throw Missing(); } // Module1.2.cs:274
-    internal static unsafe void ugd(CDC* a0, sbyte* a1, int a2, tagRECT* a3, int a4) { throw Missing(); } // Module1.2.cs:276
-    internal static unsafe void ujd(CRect* a0, int a1, int a2) { throw Missing(); } // Module1.2.cs:279
-    internal static unsafe void ujc(CDC* a0, tagRECT* a1, int a2, int a3) { throw Missing(); } // Module1.2.cs:280
-    internal static unsafe tagRECT* ufv(CRect* a0) { throw Missing(); } // Module1.2.cs:280
-    internal static unsafe void pcc(SolvetorVideoModel* a0) { throw Missing(); } // Module1.2.cs:292
-    internal static unsafe void pce(SolvetorVideoModel* a0) { throw Missing(); } // Module1.2.cs:298
-    internal static unsafe SolvetorPlayback** pcr(std.qn* a0, uint a1) { throw Missing(); } // Module1.2.cs:317
-    internal static unsafe uint pds(std.qm* a0) { throw Missing(); } // Module1.2.cs:402
-    internal static unsafe void pdw(std.qm* a0) { throw Missing(); } // Module1.2.cs:404
-    internal static unsafe void pdv(std.qm* a0, uint a1) { throw Missing(); } // Module1.2.cs:407
-    internal static unsafe uint ped(std.qn* a0) { throw Missing(); } // Module1.2.cs:447
-    internal static unsafe void peh(std.qn* a0) { throw Missing(); } // Module1.2.cs:449
-    internal static unsafe void peg(std.qn* a0, uint a1) { throw Missing(); } // Module1.2.cs:452
-    internal static unsafe void pgl(std.qo* a0, SolvetorPlayback** a1, SolvetorPlayback** a2) { throw Missing(); } // Module1.2.cs:763
-    internal static unsafe void pgm(std.qu* a0, SolvetorLiveVideo** a1, SolvetorLiveVideo** a2) { throw Missing(); } // Module1.2.cs:785
-    internal static unsafe SolvetorPlayback** pgo(SolvetorPlayback** a0, SolvetorPlayback** a1, SolvetorPlayback** a2, std.qr* a3, SolvetorPlayback** a4, std._Scalar_ptr_iterator_tag a5) { throw Missing(); } // Module1.2.cs:813
-    internal static unsafe SolvetorLiveVideo** pgq(SolvetorLiveVideo** a0, SolvetorLiveVideo** a1, SolvetorLiveVideo** a2, std.qx* a3, SolvetorLiveVideo** a4, std._Scalar_ptr_iterator_tag a5) { throw Missing(); } // Module1.2.cs:831
-    internal static unsafe AFX_MSGMAP* phk() { throw Missing(); } // Module1.2.cs:903
-    internal static unsafe void pid(SolvetorVideoModel* a0) { throw Missing(); } // Module1.2.cs:915
-    internal static unsafe void ujl(CWnd* a0) { throw Missing(); } // Module1.2.cs:925
-    internal static unsafe void pby(SolvetorVideoModel* a0, CWnd* a1, int a2) { throw Missing(); } // Module1.2.cs:928
-    internal static unsafe void ujk(CWnd* a0, uint a1, CPoint a2) { throw Missing(); } // Module1.2.cs:937
-    internal static unsafe void pbz(SolvetorVideoModel* a0, CWnd* a1, CPoint a2) { throw Missing(); } // Module1.2.cs:940
-    internal static unsafe void pcd(SolvetorVideoModel* a0, e_QS_PtzCommand a1, uint a2, uint a3) { throw Missing(); } // Module1.2.cs:946
-    internal static unsafe void pbs(SolvetorVideoModel* a0, CSize* a1, e_SolvetorDlgVolume a2) { throw Missing(); } // Module1.2.cs:957
-    internal static unsafe void pci(SolvetorVideoModel* a0, RunParams* a1, CWnd* a2, bool a3, uint a4) { throw Missing(); } // Module1.2.cs:1041
-    internal static unsafe void pbx(SolvetorVideoModel* a0, CWnd* a1, uint a2) { throw Missing(); } // Module1.2.cs:1047
-    internal static unsafe void ujj(CWnd* a0, int a1, int a2, int a3) { throw Missing(); } // Module1.2.cs:1052
-    internal static unsafe void AtlTraceVA(uint a0, sbyte* a1, int a2, uint a3, uint a4, sbyte* a5, sbyte* a6) { throw Missing(); } // Module1.2.cs:1057
-    internal static unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* a0) { throw Missing(); } // Module1.2.cs:1075
-    internal static unsafe void pkk(ATL.sz* a0, IUnknown* a1) { throw Missing(); } // Module1.2.cs:1082
-    internal static unsafe void pkn(ATL.ta* a0) { throw Missing(); } // Module1.2.cs:1094
-    internal static unsafe void pih(int a0) { throw Missing(); } // Module1.2.cs:1106
-    internal static unsafe char* SysAllocStringByteLen(sbyte* a0, uint a1) { throw Missing(); } // Module1.2.cs:1127
-    internal static unsafe uint SysStringByteLen(char* a0) { throw Missing(); } // Module1.2.cs:1127
-    internal static unsafe int VariantCopy(tagVARIANT* a0, tagVARIANT* a1) { throw Missing(); } // Module1.2.cs:1166
-    internal static unsafe void pjz(ATL.CHandle* a0, void* a1) { throw Missing(); } // Module1.2.cs:1194
-    internal static unsafe void pki(ATL.CRegKey* a0, HKEY__* a1) { throw Missing(); } // Module1.2.cs:1225
-    internal static unsafe void pkp(ATL.ta* a0, IUnknown* a1) { throw Missing(); } // Module1.2.cs:1254
-    internal static unsafe void pkq(uh* a0) { throw Missing(); } // Module1.2.cs:1264
-    internal static unsafe void pkr(uh* a0) { throw Missing(); } // Module1.2.cs:1270
-    internal static unsafe void pwc(CmxString* a0, int a1, sbyte* a2) { throw Missing(); } // Module1.2.cs:1317
+    // MFC: windows and dialogs.
+    internal static unsafe void ugm(CButton* a0) { if (((CWnd*)a0)->m_hWnd != null) CWnd.DestroyWindow((CWnd*)a0); } // ~CButton
+    internal static unsafe void uir(CDialog* a0) { if (((CWnd*)a0)->m_hWnd != null) CWnd.DestroyWindow((CWnd*)a0); } // ~CDialog
+    internal static unsafe void uiq(CWnd* a0, CDataExchange* a1) { } // CWnd::DoDataExchange: no control of its own
+    internal static unsafe void DDX_Control(CDataExchange* a0, int a1, CWnd* a2) { CDataExchange.DDX_Control(a0, a1, a2); }
+    internal static unsafe int uhe(CWinApp* a0) { return 0; } // CWinApp::ExitInstance: the exit code
+    internal static unsafe void uho(CWnd* a0, int a1) { if (a0 != null) CWnd.EnableWindow(a0, a1); }
+    internal static unsafe CWnd* uij(CWnd* a0, int a1) { return CWnd.GetDlgItem(a0, a1); }
+    internal static unsafe void uhl(CWnd* a0, uint a1) { CWnd.KillTimer(a0, a1); }
+    internal static unsafe void uhk(CDialog* a0) { CDialog.EndDialog(a0, CDialog.IDCANCEL); } // CDialog::OnCancel
+    internal static unsafe void uhc(CWnd* a0, uint a1, SolvetorPlayback* a2, uint a3) { CWnd.PostMessage(a0->m_hWnd, a1, (uint)a2, (int)a3); }
+    internal static unsafe void ujl(CWnd* a0) { } // CWnd::OnPaint: the control has painted itself
+    internal static unsafe void ujk(CWnd* a0, uint a1, CPoint a2) { } // CWnd::OnLButtonUp: nothing more
+    internal static unsafe void ujj(CWnd* a0, int a1, int a2, int a3) { CWnd.RedrawWindow(a0, (tagRECT*)a1, (void*)a2, (uint)a3); }
+
+    // MFC: drawing.
+    internal static unsafe void uje(CDC* a0, tagRECT* a1, int a2) { CDC.FillSolidRect(a0, a1, (uint)a2); }
+    internal static unsafe void ugd(CDC* a0, sbyte* a1, int a2, tagRECT* a3, int a4) { CDC.DrawText(a0, a1, a2, a3, (uint)a4); }
+    internal static unsafe void ujc(CDC* a0, tagRECT* a1, int a2, int a3) { CDC.Draw3dRect(a0, a1, (uint)a2, (uint)a3); }
+    internal static unsafe void ujd(CRect* a0, int a1, int a2) { a0->left += a1; a0->top += a2; a0->right -= a1; a0->bottom -= a2; } // DeflateRect
+    internal static unsafe tagRECT* ufv(CRect* a0) { return (tagRECT*)a0; }
+    internal static unsafe HBRUSH__* uit(CBrush* a0) { return a0 == null ? null : (HBRUSH__*)*(int*)((byte*)a0 + 4); } // GetSafeHandle
+
+    // Win32: a modal message box; the type's low bits choose the buttons (MB_OK ... MB_RETRYCANCEL) and the icon
+    // (MB_ICONHAND ... MB_ICONASTERISK); the answer is the button's ID (IDOK 1 ... IDNO 7).
+    internal static unsafe int MessageBoxA(HWND__* a0, sbyte* a1, sbyte* a2, uint a3)
+    {
+        MessageBoxButtons[] buttons = { MessageBoxButtons.OK, MessageBoxButtons.OKCancel, MessageBoxButtons.AbortRetryIgnore,
+            MessageBoxButtons.YesNoCancel, MessageBoxButtons.YesNo, MessageBoxButtons.RetryCancel };
+        MessageBoxIcon[] icons = { MessageBoxIcon.None, MessageBoxIcon.Error, MessageBoxIcon.Question, MessageBoxIcon.Warning, MessageBoxIcon.Information };
+        Control owner = CWnd.GetControl(a0);
+        string text = a1 == null ? "" : new string(a1), caption = a2 == null ? "Error" : new string(a2);
+        MessageBoxButtons b = buttons[Math.Min(a3 & 0xF, 5u)];
+        MessageBoxIcon icon = icons[Math.Min((a3 >> 4) & 0xF, 4u)];
+        return (int)(owner != null && owner.Visible ? System.Windows.Forms.MessageBox.Show(owner, text, caption, b, icon) : System.Windows.Forms.MessageBox.Show(text, caption, b, icon));
+    }
+
+    // The SDK: the recorder answers the Nucleus's ping on its session; a stream's teardown leaves it off.
+    internal static unsafe void sdm(CqRecorder* a0, s_QS_Session* a1, uint a2) { a0->OnPingReport((uint)a1, a2); }
+    internal static unsafe void ono(CqxStream* a0) { a0->eStatus = CqxStream.e_Status.Status_Off; }
+
+    // The control kits' bases: the shade button is a push button, the dialog boxes are dialogs with the face brush
+    // (COLOR_BTNFACE + 1, as Windows numbers system-colour brushes), CmxString holds a copy of its text at +0.
+    internal static unsafe void pna(CmxShadeButton* a0) { }
+    internal static unsafe void poc(CmxShadeButton* a0, uint a1, CPoint a2) { }
+    internal static unsafe void pod(CmxShadeButton* a0, uint a1, CPoint a2) { }
+    internal static unsafe HBRUSH__* pqs(CmxDialogBox* a0, CDC* a1, CWnd* a2, uint a3) { return (HBRUSH__*)16; }
+    internal static unsafe void tpv(CqmDialogBox* a0, CDataExchange* a1) { uiq((CWnd*)a0, a1); }
+    internal static unsafe void pwc(CmxString* a0, int a1, sbyte* a2)
+    {
+        sbyte* copy = (sbyte*)NativeArena.Alloc(a1 + 1);
+        memcpy(copy, a2, (uint)a1);
+        NativeArena.Free((void*)*(int*)a0);
+        *(int*)a0 = (int)copy;
+    }
 }

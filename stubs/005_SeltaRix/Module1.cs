@@ -39,10 +39,10 @@ internal partial class Module1
         return c == ' ' || (c >= '\t' && c <= '\r') ? 1 : 0;
     }
 
-    // The path of the running program, as ANSI text cut to the buffer.
+    // The path of the running program, with Windows' backslashes, as ANSI text cut to the buffer.
     internal static unsafe void GetModuleFileNameA(int hModule, sbyte* buffer, uint size)
     {
-        byte[] path = System.Text.Encoding.Default.GetBytes(System.Reflection.Assembly.GetEntryAssembly()?.Location ?? "");
+        byte[] path = System.Text.Encoding.Default.GetBytes((System.Reflection.Assembly.GetEntryAssembly()?.Location ?? "").Replace('/', '\\'));
         uint n = Math.Min((uint)path.Length, size - 1);
         for (uint i = 0; i < n; i++)
             buffer[i] = (sbyte)path[i];

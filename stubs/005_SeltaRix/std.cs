@@ -1,5 +1,7 @@
 // Stand-ins for the C++ runtime and STL types that 005 names under its own obfuscated std.xx names (strings,
-// vectors, lists, error categories) and its obfuscated ATL holder types. Opaque blocks reached through pointers.
+// vectors, lists, error categories) and its obfuscated ATL holder types. Opaque blocks reached through pointers;
+// a tree node (pa: links at +0, +4, +8, colour +12, nil flag +13, value +16) and a tree iterator (os: node at +8)
+// keep their links in 32-bit slots, as the code reads them by offset too.
 using System.Runtime.InteropServices;
 
 namespace std
@@ -34,7 +36,12 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ol { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct op { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oq { }
-    internal unsafe struct os { public pa* _Ptr; }
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
+    internal unsafe struct os
+    {
+        [FieldOffset(8)] int ptr;
+        public pa* _Ptr { get { return (pa*)ptr; } set { ptr = (int)value; } }
+    }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ot { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ou { }
     internal struct ov { public uint _Minsize; }
@@ -42,7 +49,17 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ox { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oy { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct oz { }
-    internal unsafe struct pa { public pa* _Left; public pa* _Parent; public pa* _Right; public byte _Isnil; }
+    [StructLayout(LayoutKind.Explicit, Size = 16)]
+    internal unsafe struct pa
+    {
+        [FieldOffset(0)] int left;
+        [FieldOffset(4)] int parent;
+        [FieldOffset(8)] int right;
+        [FieldOffset(13)] public byte _Isnil;
+        public pa* _Left { get { return (pa*)left; } set { left = (int)value; } }
+        public pa* _Parent { get { return (pa*)parent; } set { parent = (int)value; } }
+        public pa* _Right { get { return (pa*)right; } set { right = (int)value; } }
+    }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pb { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pc { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct pf { }
@@ -73,3 +90,5 @@ namespace ATL
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ta { }
 }
 
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct sx { }
+internal unsafe struct uh { public IUnknown* p; }
