@@ -114,20 +114,22 @@ internal unsafe partial class Module1
     static SolvetorPlayback* PlaybackAt(SolvetorVideoModel* b, int i) { return (SolvetorPlayback*)*(int*)pcr(&b->_playbackZone, (uint)i); }
     static void* LiveAt(SolvetorVideoModel* b, int i) { return (void*)*(int*)(b->_liveZone._Myfirst + (uint)i * 4); }
 
-    /// <summary>The zone's stop: its playbacks pause.</summary>
+    /// <summary>The zone's stop: its open playbacks pause.</summary>
     internal static void phz(SolvetorVideoZone* b)
     {
         SolvetorVideoModel* m = b->_pVideoModel;
         if (m == null) return;
-        for (int i = 0; i < m->_nPlaybackZones; i++) SolvetorPlayback_Stop(PlaybackAt(m, i));
+        for (int i = 0; i < m->_nPlaybackZones; i++)
+            if ((int)ooi(PlaybackAt(m, i)) == 2) SolvetorPlayback_Stop(PlaybackAt(m, i));
     }
 
-    /// <summary>The zone's playbacks play on by nStep (negative: backwards) at nSpeedPercent.</summary>
+    /// <summary>The zone's open playbacks play on by nStep (negative: backwards) at nSpeedPercent.</summary>
     internal static void pia(SolvetorVideoZone* b, int nStep, int nSpeedPercent)
     {
         SolvetorVideoModel* m = b->_pVideoModel;
         if (m == null) return;
-        for (int i = 0; i < m->_nPlaybackZones; i++) SolvetorPlayback_Play(PlaybackAt(m, i), nStep, (uint)nSpeedPercent, m->_bEpisodesOnly != 0);
+        for (int i = 0; i < m->_nPlaybackZones; i++)
+            if ((int)ooi(PlaybackAt(m, i)) == 2) SolvetorPlayback_Play(PlaybackAt(m, i), nStep, (uint)nSpeedPercent, m->_bEpisodesOnly != 0);
     }
 
     // The sizer: rows of as many rectangles as the square root of their count, over the zone's client area.
@@ -180,7 +182,7 @@ internal unsafe partial class Module1
     {
         for (int i = 0; i < b->_nRects; i++)
         {
-            string text = "";
+            string text = "no camera";
             if (i < b->_nLiveZones)
             {
                 SolvetorLiveVideo* live = (SolvetorLiveVideo*)LiveAt(b, i);
@@ -198,7 +200,7 @@ internal unsafe partial class Module1
     {
         for (int i = 0; i < b->_nRects; i++)
         {
-            string text = "";
+            string text = "no camera";
             if (i < b->_nPlaybackZones)
             {
                 SolvetorPlayback* playback = PlaybackAt(b, i);

@@ -1,10 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
 // The part of the MFC stand-in's CDC that 005 adds: FillSolidRect, and DrawText in the device context's text
-// colour (SetTextColor; black until set) with the DT_* flags of its format.
+// colour (SetTextColor; black until set) with the DT_* flags of its format, clipped to its rectangle.
 public unsafe partial struct CDC
 {
     public const uint DT_CENTER = 0x1, DT_RIGHT = 0x2, DT_VCENTER = 0x4, DT_BOTTOM = 0x8, DT_SINGLELINE = 0x20, DT_END_ELLIPSIS = 0x8000;
@@ -40,13 +41,20 @@ public unsafe partial struct CDC
         string text = new string(lpszString, 0, nCount, Encoding.Default);
         uint color;
         lock (s_textColors) s_textColors.TryGetValue(dc->m_hDC, out color);
-        TextFormatFlags flags = TextFormatFlags.NoPrefix
-            | ((nFormat & DT_CENTER) != 0 ? TextFormatFlags.HorizontalCenter : (nFormat & DT_RIGHT) != 0 ? TextFormatFlags.Right : TextFormatFlags.Left)
-            | ((nFormat & DT_VCENTER) != 0 ? TextFormatFlags.VerticalCenter : (nFormat & DT_BOTTOM) != 0 ? TextFormatFlags.Bottom : TextFormatFlags.Top)
-            | ((nFormat & DT_SINGLELINE) != 0 ? TextFormatFlags.SingleLine : TextFormatFlags.WordBreak)
-            | ((nFormat & DT_END_ELLIPSIS) != 0 ? TextFormatFlags.EndEllipsis : 0);
-        Rectangle bounds = Rectangle.FromLTRB(r->left, r->top, r->right, r->bottom);
-        TextRenderer.DrawText(g, text, Control.DefaultFont, bounds, ToColor(color), flags);
-        return TextRenderer.MeasureText(g, text, Control.DefaultFont, bounds.Size, flags).Height;
+        using (SolidBrush brush = new SolidBrush(ToColor(color)))
+        using (StringFormat format = new StringFormat())
+        {
+            format.Alignment = (nFormat & DT_CENTER) != 0 ? StringAlignment.Center : (nFormat & DT_RIGHT) != 0 ? StringAlignment.Far : StringAlignment.Near;
+            format.LineAlignment = (nFormat & DT_VCENTER) != 0 ? StringAlignment.Center : (nFormat & DT_BOTTOM) != 0 ? StringAlignment.Far : StringAlignment.Near;
+            if ((nFormat & DT_SINGLELINE) != 0) format.FormatFlags |= StringFormatFlags.NoWrap;
+            format.Trimming = (nFormat & DT_END_ELLIPSIS) != 0 ? StringTrimming.EllipsisCharacter : StringTrimming.None;
+            RectangleF bounds = RectangleF.FromLTRB(r->left, r->top, r->right, r->bottom);
+            // Clipped to the rectangle, as DrawText clips without DT_NOCLIP.
+            Region clip = g.Clip;
+            g.SetClip(bounds, System.Drawing.Drawing2D.CombineMode.Intersect);
+            g.DrawString(text, Control.DefaultFont, brush, bounds, format);
+            g.Clip = clip;
+            return (int)Math.Ceiling(g.MeasureString(text, Control.DefaultFont, (int)bounds.Width, format).Height);
+        }
     }
 }

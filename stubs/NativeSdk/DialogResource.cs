@@ -47,6 +47,9 @@ public sealed class DialogResource
             Text = Caption, ClientSize = ClientSize, FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.Manual,
             MaximizeBox = false, MinimizeBox = false, ShowInTaskbar = false
         };
+        // The dialog's window comes before its controls', as Windows makes them (under Mono, a control whose window
+        // was made before its parent's shows no more once it is hidden).
+        IntPtr hWnd = form.Handle;
         foreach (Item item in Items)
         {
             Control control = item.Create();
