@@ -360,7 +360,7 @@ unsafe partial class Module1
         bool isPlaying;
         // The playback state object is embedded at byte 1084 of this object, so this reads its
         // status in place rather than through a pointer.
-        isPlaying = (attf((CqPlayback*)((byte*)_this + 1084)) == CqPlayback.Status.ePlay) ? true : false;
+        isPlaying = (attf((CqPlayback*)((byte*)_this + 1084)) == CqPlayback.Status.Active) ? true : false;
         return isPlaying;
     }
 
