@@ -50,7 +50,7 @@ public unsafe class DemoTests
             {
                 DateTime before = north.Position;
                 d.Click(step == 1 ? Plus1 : step == 10 ? Plus10 : step == -1 ? Minus1 : Minus10);
-                Demo.Until(() => Demo.Sdk(d.Playback(0))->playback.playStep == step, "step " + step + " did not reach the SDK");
+                Demo.Until(() => Demo.Sdk(d.Playback(0))->playback.core._nPlaybackDir == step, "step " + step + " did not reach the SDK");
                 Thread.Sleep(1000);
                 double moved = (north.Position - before).TotalSeconds;
                 Assert.True(Math.Sign(moved) == Math.Sign(step) && Math.Abs(moved) >= Math.Abs(step) * 0.5, "step " + step + " moved " + moved + " s");
