@@ -164,11 +164,6 @@ internal partial class Module1
     internal static unsafe void mmm(CqxDatabase* e, e_CQ_RESULT result, s_QS_MoreInfoDBListOfDevicesChanged* pMoreInfo) {}
 
     /// <summary>
-    /// The argument is ignored, and the shared kdp pointer is returned.
-    /// </summary>
-    internal static unsafe CqRecorder* mmn(global::LorraVel.VirtualMatrix.CqsRecorder* e) { var m = kdp; return m; }
-
-    /// <summary>
     /// mmv runs on the whole object before the stream part at offset 20 is handled by mmo.
     /// </summary>
     internal static unsafe void mmx(global::LorraVel.VirtualMatrix.CqsRxStream* e) { mmv(e); mmo((CqxStream*)((sbyte*)e + 20)); }
@@ -334,11 +329,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint mqp(PtrUserKey* e, byte* pcAllocatedBuffer, uint nAllocatedBufferSize) { if (pcAllocatedBuffer != null && nAllocatedBufferSize >= 4) { memcpy(pcAllocatedBuffer, (sbyte*)e + 4, 4); }; uint m = 4; return m; }
 
-    /// <summary>
-    /// The list at offset 4 is cleared before muc runs on the whole object.
-    /// </summary>
-    internal static unsafe void mqw(global::LorraVel.VirtualMatrix.CqsMonitorsLayoutSettingsData* e) { msk((global::std.je*)((sbyte*)e + 4)); muc(e); }
-
     internal static unsafe void mrc(global::std.km* e) { mrg((global::std.ko*)e); }
 
     internal static unsafe void mrd(global::std.kn* e) { mrc((global::std.km*)e); }
@@ -363,14 +353,6 @@ internal partial class Module1
 
     internal static unsafe uint msi(global::std.je* e) { var m = ((e)->_Mysize); return m; }
 
-    /// <summary>
-    /// The head is relinked to itself and _Mysize set to 0 before any node is freed, so the list is
-    /// already empty while the nodes are released. Each node's next link is read before msw frees
-    /// it, because the node cannot be read afterwards. The walk stops when it comes back to the
-    /// head sentinel.
-    /// </summary>
-    internal static unsafe void msk(global::std.je* e) { tiq((global::std._Container_base12*)(e)); var _Pnode = *(msz(((e)->_Myhead))); *(msz(((e)->_Myhead))) = ((e)->_Myhead); *(mta(((e)->_Myhead))) = ((e)->_Myhead); ((e)->_Mysize) = (0); while (_Pnode != (((e)->_Myhead))) { var _Pnodeu = *(msz(_Pnode)); msw((global::std.kq*)e, _Pnode); _Pnode = _Pnodeu ; } }
-
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool msn(global::std.km* e, global::std.km* _Right) { return ((((!mtc(e, _Right) ? true : false)) ? true : false)); }
 
@@ -389,14 +371,6 @@ internal partial class Module1
     internal static unsafe global::std.kq* msv(global::std.kq* e, global::std.ks* _Al) { mth((global::std.ku*)e, _Al); return e; }
 
     internal static unsafe global::std.ks* msx(global::std.ks* e) { return e; }
-
-    /// <summary>
-    /// Node layout: next link at offset 0, previous link at offset 4 (mta), value at offset 8
-    /// (mtb). These offsets must match the 568-byte node size used in mup.
-    /// </summary>
-    internal static unsafe global::std.kt** msz(global::std.kt* _Pnode) { var e = (global::std.kt**)(_Pnode); return e; }
-
-    internal static unsafe global::std.kt** mta(global::std.kt* _Pnode) { var e = ((global::std.kt**)((sbyte*)(_Pnode) + 4)); return e; }
 
     internal static unsafe s_QS_MonitorLayoutSettings* mtb(global::std.kt* _Pnode) { var e = (s_QS_MonitorLayoutSettings*)((sbyte*)(_Pnode) + 8); return e; }
 

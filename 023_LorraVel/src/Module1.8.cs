@@ -786,12 +786,6 @@ internal static unsafe bool qte(CqRecorder *e, sbyte *pszQsnetDllPath, e_QS_Site
     return calc_deref;
 }
 
-internal static unsafe s_QS_Session* qtq(CqRecorder *e)
-{
-    s_QS_Session* calc_deref = (e->hSn_mDelegate);
-    return calc_deref;
-}
-
 internal static unsafe int qtr(void *pItem, void *pKey)
 {
     int calc_deref;

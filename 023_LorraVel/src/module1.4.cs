@@ -51,19 +51,6 @@
             return (*((byte*) self + 0x5a9) != 0);
         }
 
-        internal static void* nra(std.qh* self, uint flags)
-        {
-            // The object is torn down first, and freed only when bit 0 of flags is set. The
-            // returned pointer is the same address even after @delete, so it must not be
-            // dereferenced when that bit was set.
-            nru(self);
-            if (((1 & flags) != 0))
-            {
-                @delete((void*) self);
-            }
-            return (void*) self;
-        }
-
         internal static void nrb(std.qq* self)
         {
             nrc((std.qr*) self);
@@ -1039,18 +1026,6 @@
             // The directory goes to the field at 0xcbc5, immediately after the channel-name
             // buffer.
             nea((a.lo*) ((byte*) self + 0xcbc5), ((sbyte*) Marshal.StringToHGlobalAnsi(dir).ToPointer()));
-        }
-
-        internal static void odd(CqsRecorder* self)
-        {
-            // The same handle chain, ocx then mmn then qtq, is used to stop the measurement in
-            // ode.
-            QSI_StartFps(qtq(mmn(ocx())));
-        }
-
-        internal static void ode(CqsRecorder* self)
-        {
-            QSI_StopFps(qtq(mmn(ocx())));
         }
 
         internal static void odi(CqsRecorder* self, e_QS_RESULT Result)

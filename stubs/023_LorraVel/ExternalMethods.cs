@@ -1,5 +1,5 @@
-// Stand-in for the native functions that the database settings manager calls (C++ new/delete and the
-// settings record's destructor), over the low native arena.
+// Stand-in for the native functions that the database settings manager calls (C++ new/delete, and the
+// settings record's deleting destructor, whose body is the part's own Module1.mqw), over the low native arena.
 namespace LorraVel.VirtualMatrix
 {
     internal static unsafe class ExternalMethods
@@ -16,6 +16,7 @@ namespace LorraVel.VirtualMatrix
 
         internal static void DeleteMonitorsLayoutSettingsData(CqsMonitorsLayoutSettingsData* p)
         {
+            Module1.mqw(p);
             Module1.delete(p);
         }
     }

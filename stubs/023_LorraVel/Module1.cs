@@ -22,15 +22,39 @@ internal unsafe partial class Module1
         return (uint)Environment.TickCount;
     }
 
-    // Scalar deleting destructor of the native monitors list: the list holds nothing of its own here, so
-    // tearing it down is freeing it when bit 0 of flags is set.
-    internal static void* nra(std.qh* self, uint flags)
+    // Destructor of the monitors list (std::list of CqsMonitor*): its nodes go; the monitors themselves
+    // are the monitors manager's, freed before.
+    internal static void nru(std.qh* self)
     {
-        if ((1 & flags) != 0)
-        {
-            delete((void*)self);
-        }
-        return (void*)self;
+        std.qh.Destroy(self);
+    }
+
+    // The C++ library's iterator debugging (orphaning a container's iterators): release builds keep none.
+    internal static void tiq(std._Container_base12* self)
+    {
+    }
+
+    // The list allocator's node release.
+    internal static void msw(std.kq* self, std.kt* pNode)
+    {
+        delete(pNode);
+    }
+
+    // The settings record's base destructor (LorraVel.Lib's CsdbData, not in the tree): it holds nothing
+    // of its own here.
+    internal static void muc(LorraVel.VirtualMatrix.CqsMonitorsLayoutSettingsData* self)
+    {
+    }
+
+    // The SDK session's frames-per-second measurement.
+    internal static e_QSI_RESULT QSI_StartFps(s_QS_Session* SessionID)
+    {
+        return QsApi.QSI_StartFps(SessionID);
+    }
+
+    internal static e_QSI_RESULT QSI_StopFps(s_QS_Session* SessionID)
+    {
+        return QsApi.QSI_StopFps(SessionID);
     }
 
     [DllImport("CrashReportMfc.Dll", ExactSpelling = true, EntryPoint = "GenerateErrorReportForManagedCode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, SetLastError = true)]

@@ -1,20 +1,8 @@
-// Stand-in for the native half of the VMC engine: the C++ objects that the managed classes hold only by
-// pointer (rectangles, monitors, the recording database, the login, stream interfaces, settings records).
-// They are created by the recorder's initialization, which is not in this build; opaque here.
+// Stand-in for the native half of the VMC engine that no built code reaches: the login, the stream
+// interface that the streams lists hold, and the settings records; opaque here. The monitors, rectangles,
+// recorder and recording database are the part's own (src/LorraVel/VirtualMatrix).
 namespace LorraVel.VirtualMatrix
 {
-    public struct CqsRect
-    {
-    }
-
-    public struct CqsMonitor
-    {
-    }
-
-    public struct CqsDatabase
-    {
-    }
-
     public struct CqsLogin
     {
     }

@@ -5,6 +5,9 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 public struct CqRecorder
 {
+    /// <summary>The recorder's session with the Nucleus, set once it is initialized.</summary>
+    public unsafe s_QS_Session* hSn_mDelegate;
+
     /// <summary>
     /// A copy of a message's more-info block in native memory, which the caller gives back through
     /// ReleaseMoreInfo; the block's size follows from the message.

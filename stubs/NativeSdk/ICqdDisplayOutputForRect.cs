@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 // Stand-in for the native renderer's display output of one rectangle of a monitor
 // (ICqdDisplayOutputForRect): it keeps what it was told to show (video on or off, text, mask)
-// and draws nothing.
+// and draws nothing. A text with a duration (seconds) is gone once the duration has passed.
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct ICqdDisplayOutputForRect
 {
@@ -10,8 +10,15 @@ public unsafe struct ICqdDisplayOutputForRect
     {
         public tagRECT Rect;
         public bool Started, Masked;
-        public string Text;
         public uint TextDuration;
+        private string m_Text;
+        internal System.DateTime m_TextUntil;
+
+        public string Text
+        {
+            get { return System.DateTime.Now < m_TextUntil ? m_Text : null; }
+            set { m_Text = value; m_TextUntil = System.DateTime.MaxValue; }
+        }
         public bool TextBackground;
     }
 
@@ -59,6 +66,7 @@ public unsafe struct ICqdDisplayOutputForRect
         Output output = State();
         output.Text = new string(szText);
         output.TextDuration = nDuration;
+        if (nDuration != 0) output.m_TextUntil = System.DateTime.Now.AddSeconds(nDuration);
         output.TextBackground = bShowBackground;
     }
 

@@ -35,6 +35,8 @@ public static unsafe partial class QsApi
                 state.Initialized = true;
                 state.AppName = appName;
                 state.MyIP = string.IsNullOrEmpty(ipMe) ? "127.0.0.1" : ipMe;
+                if (p->hSn_mDelegate == null)
+                    p->hSn_mDelegate = (s_QS_Session*)NativeObject.New(sizeof(s_QS_Session), state);
             }
             reply(ok ? e_QS_RESULT.QS_SUCCESS : e_QS_RESULT.QS_RESULT_FAILURE);
         });
@@ -50,6 +52,7 @@ public static unsafe partial class QsApi
             bool ok = state.Initialized;
             state.Initialized = false;
             state.User = null;
+            UnregisterRx(state);
             reply(ok ? e_QS_RESULT.QS_SUCCESS : e_QS_RESULT.QS_RESULT_FAILURE);
         });
         return true;
@@ -217,6 +220,8 @@ public static unsafe partial class QsApi
         pSite->eSiteType = 0;
         pSite->SiteID.part1 = 0;
         pSite->SiteID.part2 = 0;
+        if (state.RxSite != null)
+            PutSite(pSite, state.RxSite);
     }
 
     public static void CqRecorder_GetNucleus(CqRecorder* p, out string name, out string ip, out bool up)

@@ -8,4 +8,9 @@ public sealed class RecorderState
     public string AppName;
     public string MyIP;
     public QsSystem.User User;
+    /// <summary>The RX site this recorder receives for (see QsApi.Rx.cs), and where its messages go.</summary>
+    public QsSystem.QsSite RxSite;
+    public QsApi.RecorderMessage Listener;
+    /// <summary>Whether the session measures frames per second (QSI_StartFps).</summary>
+    public bool Fps;
 }

@@ -12,4 +12,6 @@ public enum e_QS
     QS_MSG_DISPLAY_TEXT_SETTINGS,
     QS_MSG_CHANGE_MASK_STATE_ON_RX_RECTANGLE,
     QS_MSG_DISPLAY_FRAME_ON_RX_RECTANGLE,
+    // The answer to a recorder's registration as the receiver (PC-RX) of its site.
+    QS_MSG_REGISTER_RX,
 }

@@ -1,9 +1,10 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native client SDK's struct s_QS_MonitorAndRect: an opaque block of the size that
-// LorraVel.ManagedUtil's MQS_*Buffer copies (24 bytes); no field is read by name.
-[StructLayout(LayoutKind.Sequential, Size = 24)]
+// Stand-in for the native client SDK's struct s_QS_MonitorAndRect, 24 bytes as LorraVel.ManagedUtil's
+// MQS_MonitorAndRectBuffer copies it: the monitor's device address, then the rectangle.
+[StructLayout(LayoutKind.Explicit, Size = 24)]
 public struct s_QS_MonitorAndRect
 {
-    public uint nRectIndex;
+    [FieldOffset(0)] public s_QS_DeviceAddress monitor;
+    [FieldOffset(20)] public uint nRectIndex;
 }

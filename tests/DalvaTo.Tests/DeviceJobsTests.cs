@@ -116,7 +116,7 @@ namespace DalvaTo.Tests
                 status.SiteStatusEvent += (what, site) => { lock (sites) sites.Add(what + " " + site.info.siteName); all.Signal(); };
                 Assert.Equal(MqsResult.OK, Session.Wait(status.SetGettingStatus(MqsStatusEventFlags.Site | MqsStatusEventFlags.Device)));
                 Assert.True(all.Wait(Session.WaitMs));
-                Assert.Equal(new[] { "Online Site North", "Online Site South" }, sites);
+                Assert.Equal(new[] { "Online Site North", "Online Site South", "Online Control room PC-RX" }, sites);
             }
         }
 

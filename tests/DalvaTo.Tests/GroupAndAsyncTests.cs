@@ -88,7 +88,7 @@ namespace DalvaTo.Tests
                     for (int i = 0; i < 50 && context.Posted.Count == 0; i++) Thread.Sleep(20);
                     lock (context.Posted) context.Posted.ForEach(a => a());
                     Assert.True(got.IsSet);
-                    Assert.Equal(2, sites.Data.Length);
+                    Assert.Equal(3, sites.Data.Length);
                 }
             }
         }

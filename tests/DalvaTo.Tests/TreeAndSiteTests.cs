@@ -14,7 +14,7 @@ namespace DalvaTo.Tests
                 CvnTreeItem root = tree.RootItem;
                 Assert.IsType<CvnNucleusTreeItem>(root);
                 Assert.Equal("Nucleus", root.Name);
-                Assert.Equal(new[] { "Site North", "Site South" }, root.Children.Select(c => c.Name).ToArray());
+                Assert.Equal(new[] { "Site North", "Site South", "Control room PC-RX" }, root.Children.Select(c => c.Name).ToArray());
 
                 var gate = new MqsDeviceAddress(new MqsSiteType(1014u), new MqsSiteID(100, 1), MqsDeviceType.Camera, 1);
                 CvnTreeItem found = TreeUtil.SearchTreeItem(root, item => gate.Equals(item.DeviceAddress));
@@ -28,9 +28,9 @@ namespace DalvaTo.Tests
                 // The range walks the base item first, then each child's range in turn.
                 string[] range = TreeUtil.GetTreeContentItems(root).Select(i => i.Name).ToArray();
                 Assert.Equal(new[] { "Nucleus", "Site North", "North gate", "North parking", "North lobby microphone", "NorthDB", "C:\\", "D:\\",
-                    "Site South", "South entrance", "SouthDB", "C:\\" }, range);
+                    "Site South", "South entrance", "SouthDB", "C:\\", "Control room PC-RX", "Wall left", "Wall right" }, range);
 
-                CvnTreeItem south = root.Children.Last();
+                CvnTreeItem south = root.Children.ElementAt(1);
                 Assert.Equal(MqsResult.OK, tree.SetRootItem(south));
                 Assert.Equal("Site South", tree.RootItem.Name);
                 Assert.Null(tree.SearchTreeItem(device.UniqueID));

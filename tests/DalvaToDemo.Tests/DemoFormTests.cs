@@ -40,11 +40,11 @@ namespace DalvaToDemo.Tests
             {
                 TreeNode root = Assert.Single(w.Form.treeDevices.Nodes.Cast<TreeNode>());
                 Assert.Equal("Nucleus", root.Text);
-                Assert.Equal(new[] { "Site North", "Site South" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Equal(new[] { "Site North", "Site South", "Control room PC-RX" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 Assert.Equal(new[] { "North gate", "North parking", "North lobby microphone", "NorthDB", "C:\\", "D:\\" },
                     root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-                DemoWindow.Until(() => w.Form.cmbSites.Items.Count == 2, "no sites");
-                Assert.Equal(new object[] { "Site North", "Site South" }, w.Form.cmbSites.Items.Cast<object>().ToArray());
+                DemoWindow.Until(() => w.Form.cmbSites.Items.Count == 3, "no sites");
+                Assert.Equal(new object[] { "Site North", "Site South", "Control room PC-RX" }, w.Form.cmbSites.Items.Cast<object>().ToArray());
             }
         }
 

@@ -56,10 +56,13 @@ namespace PcRXWinForms.Tests
                 Assert.Equal(0u, recorder.GetNumberOfRects(hWnd));
                 Assert.False(recorder.GetMonitorAddress(hWnd, &address));
 
+                // The recorder registered as the receiver of the PC-RX site and heard its VMC configuration.
+                Assert.True(Pump(() => client.Initialized != null));
+                Assert.Equal(e_QS_RESULT.QS_SUCCESS, client.Initialized);
+
                 Assert.True(recorder.Terminate());
                 Assert.True(Pump(() => client.TerminatedOnThread != 0));
                 Assert.Equal(Thread.CurrentThread.ManagedThreadId, client.TerminatedOnThread);
-                Assert.Null(client.Initialized);
                 recorder.Dispose();
             }
         }

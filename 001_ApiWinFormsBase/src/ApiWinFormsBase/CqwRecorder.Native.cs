@@ -11,7 +11,8 @@ namespace ApiWinFormsBase
 	public partial class CqwRecorder
 	{
 		/// <summary>
-		/// Creates the native recorder and starts it; OnRecorderInitialized tells the result.
+		/// Creates the native recorder and starts it; OnRecorderInitialized tells the result. The recorder
+		/// hands its messages (register-Rx, VMC configuration, the display requests) to this IRecorder.
 		/// </summary>
 		public unsafe bool Initialize(string strAppName)
 		{
@@ -20,7 +21,7 @@ namespace ApiWinFormsBase
 			if (!IsHandleCreated)
 				CreateHandle();
 			m_pRecorder = QsApi.CqRecorder_Create();
-			return QsApi.CqRecorder_Initialize(m_pRecorder, strAppName, null, null, new QsApi.QsResultReply(OnInitialize));
+			return QsApi.CqRecorder_Initialize(m_pRecorder, strAppName, null, null, new QsApi.QsResultReply(OnInitialize), new QsApi.RecorderMessage(OnRecorderMessage));
 		}
 
 		/// <summary>Ends the session; OnRecorderTerminated tells the result.</summary>
@@ -38,6 +39,27 @@ namespace ApiWinFormsBase
 			{
 				QsApi.Release(m_pRecorder);
 				m_pRecorder = null;
+			}
+		}
+
+		// The native recorder's listener: each message goes to its IRecorder handler, which posts it to
+		// the UI thread.
+		private unsafe void OnRecorderMessage(e_QS eMessage, e_QS_RESULT eResult, void* pMoreInfo)
+		{
+			switch (eMessage)
+			{
+				case e_QS.QS_MSG_START_DISPLAY_ON_RX_RECTANGLE: OnMsgStartDisplayOnRxRectangle((s_QS_MoreInfoStartDisplayOnRxRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_STOP_DISPLAY_ON_RX_RECTANGLE: OnMsgStopDisplayOnRxRectangle((s_QS_MoreInfoStopDisplayOnRxRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_CONNECT_TO_RECTANGLE: OnMsgConnectToRectangle((s_QS_MoreInfoConnectToRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_CLEAR_FRAME_FROM_RX_RECTANGLE: OnMsgClearFrameFromRxRectangle((s_QS_MoreInfoClearFrameFromRxRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_MONITOR_STOPPED: OnMsgMonitorStopped((s_QS_MoreInfoMonitorStopped*)pMoreInfo); break;
+				case e_QS.QS_MSG_DISPLAY_TEXT_ON_RX_RECTANGLE: OnMsgDisplayTextOnRxRectangle((s_QS_MoreInfoDisplayTextOnRxRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_PING: OnMsgPing((s_QS_MoreInfoPing*)pMoreInfo); break;
+				case e_QS.QS_MSG_REGISTER_RX: OnMsgRegisterRx(eResult); break;
+				case e_QS.QS_MSG_GET_VMC_CONFIGURATION: OnMsgGetVmcConfiguration(eResult, (s_QS_MoreInfoGetVmcConfiguration*)pMoreInfo); break;
+				case e_QS.QS_MSG_DISPLAY_TEXT_SETTINGS: OnMsgDisplayTextSettings((s_QS_MoreInfoDisplayTextSettings*)pMoreInfo); break;
+				case e_QS.QS_MSG_CHANGE_MASK_STATE_ON_RX_RECTANGLE: OnMsgChangeMaskStateOnRxRectangle((s_QS_MoreInfoChangeMaskStateOnRxRectangle*)pMoreInfo); break;
+				case e_QS.QS_MSG_DISPLAY_FRAME_ON_RX_RECTANGLE: OnMsgDisplayFrameOnRxRectangle((s_QS_MoreInfoDisplayFrameOnRxRectangle*)pMoreInfo); break;
 			}
 		}
 

@@ -25,6 +25,7 @@ namespace PcRXWinForms
             m_pRecorder.OnRecorderPing += OnPing;
             m_pRecorder.OnRecorderRegisterRx += OnRegisterRx;
             m_pRecorder.OnRecorderGetVmcConfiguration += OnGetVmcConfiguration;
+            m_pRecorder.OnRecorderStartDisplayOnRxRectangle += OnStartDisplayOnRxRectangle;
             m_pRecorder.OnRecorderStopDisplayOnRxRectangle += OnStopDisplayOnRxRectangle;
             m_pRecorder.OnRecorderConnectToRectangle += OnConnectToRectangle;
             m_pRecorder.OnRecorderClearFrameFromRxRectangle += OnClearFrameFromRxRectangle;
@@ -37,6 +38,25 @@ namespace PcRXWinForms
             m_hLoader = VelverioLoader.GetInstance(CqwRecorder.GetCqRecorder(), null);
             m_pMonitorManager = new CqxPcRxMonitorManager(CqwRecorder.GetCqRecorder());
             m_pMonitors = Module1.CreateMonitorManager();
+        }
+
+        /// <summary>
+        /// A display that starts on a monitor splits the monitor into the rectangles of its mode; the
+        /// stream reaches its rectangle with the connect message that follows.
+        /// </summary>
+        private unsafe void OnStartDisplayOnRxRectangle(s_QS_MoreInfoStartDisplayOnRxRectangle* pMoreInfo)
+        {
+            if (m_bTerminate)
+            {
+                return;
+            }
+
+            CqxPcRxMonitor cqxPcRxMonitor = m_pMonitorManager.FindMonitor(pMoreInfo->nMonitorDeviceID);
+            if (cqxPcRxMonitor != null && cqxPcRxMonitor.GetNumberOfRects() != pMoreInfo->nNumberOfRects)
+            {
+                cqxPcRxMonitor.SetNumberOfRects(pMoreInfo->nNumberOfRects);
+                cqxPcRxMonitor.WindowSizeChanged();
+            }
         }
     }
 }

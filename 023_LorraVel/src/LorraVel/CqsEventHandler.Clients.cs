@@ -21,6 +21,16 @@ namespace LorraVel
                 return clientContext;
             }
 
+            // The client leaves: no event is queued for it any more.
+            public bool UnRegisterClient(uint clientContext)
+            {
+                m_pLockWaitEvent.WaitOne();
+                bool bFound = m_pHashOfClients.ContainsKey(clientContext);
+                m_pHashOfClients.Remove(clientContext);
+                m_pLockWaitEvent.Set();
+                return bFound;
+            }
+
             public VmcEvent WaitForEvent(uint clientContext)
             {
                 m_pLockWaitEvent.WaitOne();
@@ -54,10 +64,6 @@ namespace LorraVel
 
             private unsafe void AddEvent(VmcEvent.Type eType, void* pMoreInfo, int nSize)
             {
-                if (m_Terminating)
-                {
-                    return;
-                }
                 VmcEvent pEvent = new VmcEvent();
                 pEvent.eType = eType;
                 if (pMoreInfo != null)
@@ -65,7 +71,15 @@ namespace LorraVel
                     pEvent.pMoreInfo = new byte[nSize];
                     Marshal.Copy((IntPtr)pMoreInfo, pEvent.pMoreInfo, 0, nSize);
                 }
+                AddEvent(pEvent);
+            }
 
+            private void AddEvent(VmcEvent pEvent)
+            {
+                if (m_Terminating)
+                {
+                    return;
+                }
                 m_pLockWaitEvent.WaitOne();
                 foreach (Client pClient in m_pHashOfClients.Values)
                 {
@@ -80,6 +94,15 @@ namespace LorraVel
             public unsafe void OnMsgAlarmAcked(CqsRect* pRect)
             {
                 AddEvent(VmcEvent.Type.AlarmAcked, null, 0);
+            }
+
+            public void OnMsgMonitorStateChanged(LorraVel.ManagedUtil.MQS_DeviceAddressBuffer pMonitorAddress, CwsMonitorState pMonitorState)
+            {
+                VmcEvent pEvent = new VmcEvent();
+                pEvent.eType = VmcEvent.Type.MonitorStateChanged;
+                pEvent.pMonitorAddress = pMonitorAddress;
+                pEvent.pMonitorState = pMonitorState;
+                AddEvent(pEvent);
             }
 
             public unsafe void OnMsgRecordingDown()

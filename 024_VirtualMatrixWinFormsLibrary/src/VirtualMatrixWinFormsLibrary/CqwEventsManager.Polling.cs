@@ -58,6 +58,9 @@ namespace VirtualMatrixWinFormsLibrary
                         pRestartApp.pManagedBuffer = pEvent.pMoreInfo;
                         raise_OnApplicationRestart(pRestartApp, IntPtr.Zero);
                         break;
+                    case VmcEvent.Type.MonitorStateChanged:
+                        raise_OnMonitorStateChanged(pEvent.pMonitorAddress, pEvent.pMonitorState);
+                        break;
                     case VmcEvent.Type.RestartComputer:
                         MQS_MoreInfoRestartComputer pRestartComputer = new MQS_MoreInfoRestartComputer();
                         pRestartComputer.pManagedBuffer = pEvent.pMoreInfo;

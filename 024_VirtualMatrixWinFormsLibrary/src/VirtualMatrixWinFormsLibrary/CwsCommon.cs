@@ -20,10 +20,18 @@ namespace VirtualMatrixWinFormsLibrary
             return CqsVmcManager.Instance().RegisterClient();
         }
 
-        // The VMC keeps no list to leave: a client that stops polling hears no more events.
+        // The client leaves the VMC's list: no more events are queued for it. An unknown client
+        // answers MQS_NOTFOUND.
         public MQS_RESULT UnRegisterForEvents(uint nClientContext)
         {
-            return MQS_RESULT.MQS_OK;
+            return CqsVmcManager.Instance().EventHandler.UnRegisterClient(nClientContext) ? MQS_RESULT.MQS_OK : MQS_RESULT.MQS_NOTFOUND;
+        }
+
+        // Starts the VMC on its own session with the Nucleus as the given user; the callback hears the
+        // result as a CqsResult.
+        public MQS_RESULT InitializeVmc(string strUserName, string strPassword, System.Threading.WaitCallback pCallback, object pUserObject)
+        {
+            return CqsVmcManager.Instance().Initialize(strUserName, strPassword, pCallback, pUserObject);
         }
     }
 }

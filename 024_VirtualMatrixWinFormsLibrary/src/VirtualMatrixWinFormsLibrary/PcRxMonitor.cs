@@ -16,6 +16,31 @@ namespace VirtualMatrixWinFormsLibrary
 		public event EventHandler OnRestartRequest;
 		public event EventHandler OnShutdownRequest;
 		public event EventHandler OnLoadVmcRequest;
+
+		/// <summary>
+		/// A black borderless window; its close button is a small owned window that shows while the
+		/// pointer is over the display and hides when the timer finds the pointer gone.
+		/// </summary>
+		public PcrxMonitor()
+		{
+			FormBorderStyle = FormBorderStyle.None;
+			ShowInTaskbar = false;
+			BackColor = Color.Black;
+			m_bEnablePcrxOptions = true;
+
+			m_CloseForm = new Form();
+			m_CloseForm.FormBorderStyle = FormBorderStyle.None;
+			m_CloseForm.ShowInTaskbar = false;
+			m_CloseForm.StartPosition = FormStartPosition.Manual;
+			m_CloseForm.MinimumSize = new Size(16, 16);
+			m_CloseForm.Size = new Size(16, 16);
+			m_CloseForm.Paint += OnClosePaint;
+			m_CloseForm.Click += OnCloseClick;
+
+			m_HideCloseTimer = new System.Windows.Forms.Timer();
+			m_HideCloseTimer.Interval = 3000;
+			m_HideCloseTimer.Tick += OnHideCloseTick;
+		}
 		
 		public bool EnablePcrxOptions
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 using PcRXWinForms;
 using LorraVel.ManagedUtil;
@@ -29,10 +30,37 @@ namespace VirtualMatrixWinFormsLibrary
 			return m_pRecorder.Terminate() ? MQS_RESULT.MQS_OK : MQS_RESULT.MQS_ERROR;
 		}
 
+		/// <summary>
+		/// Once the recorder is the PC-RX of its site, each screen gets a display window, registered
+		/// with the recorder as a monitor, before the host hears the result.
+		/// </summary>
 		public virtual void OnInitializeRecorder(e_QS_RESULT eResult)
 		{
+			if (eResult == e_QS_RESULT.QS_SUCCESS)
+				CreateMonitors();
 			if (OnRecorderInitalized != null)
 				OnRecorderInitalized(eResult, IntPtr.Zero);
+		}
+
+		private unsafe void CreateMonitors()
+		{
+			foreach (Screen screen in Screen.AllScreens)
+			{
+				PcrxMonitor pcrxMonitor = new PcrxMonitor();
+				pcrxMonitor.StartPosition = FormStartPosition.Manual;
+				pcrxMonitor.Bounds = screen.Bounds;
+				pcrxMonitor.Show();
+				if (!m_pRecorder.CreateMonitor(pcrxMonitor.Handle.ToPointer()))
+				{
+					pcrxMonitor.Close();
+					continue;
+				}
+				s_QS_DeviceAddress devAddr;
+				m_pRecorder.GetMonitorAddress(pcrxMonitor.Handle.ToPointer(), &devAddr);
+				pcrxMonitor.DeviceAddress = new MQS_DeviceAddressBuffer();
+				pcrxMonitor.DeviceAddress.Fill(&devAddr);
+				m_pcrxMonitors.Add(pcrxMonitor);
+			}
 		}
 	}
 }

@@ -8,6 +8,13 @@ namespace VirtualMatrixWinFormsLibrary
 
 	public partial class VmcOperations
 	{
+		// The engine starts on its own session as the given user; OnReplyInitialize raises
+		// InitializeCompleted with the result.
+		public MQS_RESULT RequestInitialize(string strUserName, string strPassword)
+		{
+			return m_pCommon.InitializeVmc(strUserName, strPassword, new WaitCallback(OnReplyInitialize), null);
+		}
+
 		// The engine is ended on a worker thread: OnReplyTerminate destroys it and raises
 		// TerminateCompleted with the result.
 		public MQS_RESULT RequestTerminate()

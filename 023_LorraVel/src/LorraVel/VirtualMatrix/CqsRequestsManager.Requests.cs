@@ -14,6 +14,34 @@ namespace LorraVel.VirtualMatrix
 		private const ulong StuckRequestTimeout = 60000;
 		private const int StuckRequestsCheckPeriod = 1000;
 
+		// Registers a request that waits for its reply under the next free context, which it returns.
+		public uint AddRequest(CqsRequest pRequest)
+		{
+			m_pLockWaitEvent.WaitOne();
+			uint nContext = NextFreeContext;
+			m_pLockWaitEvent.Set();
+			return AddRequest(pRequest, nContext);
+		}
+
+		// Registers a request under the context that its reply will name (a rectangle's or a monitor's).
+		public uint AddRequest(CqsRequest pRequest, uint nContext)
+		{
+			pRequest.nContext = nContext;
+			pRequest.nStartTime = Module1.QSR_GetTickCount();
+			m_pLockWaitEvent.WaitOne();
+			m_pListOfRequests.Add(pRequest);
+			m_pLockWaitEvent.Set();
+			return nContext;
+		}
+
+		// A request that could not be sent leaves without a reply.
+		public void RemoveRequest(uint nContext)
+		{
+			m_pLockWaitEvent.WaitOne();
+			m_pListOfRequests.RemoveAll(delegate(CqsRequest r) { return r.nContext == nContext; });
+			m_pLockWaitEvent.Set();
+		}
+
 		public void ReleaseRequest(uint nContext, MQS_RESULT result)
 		{
 			CqsRequest pRequest = null;

@@ -1,0 +1,114 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using LorraVel.ManagedUtil;
+using LorraVel.VirtualMatrix;
+using Xunit;
+
+namespace VirtualMatrixWinFormsLibrary.Tests
+{
+    // The workstation as it starts on the stand-ins: a UI thread, the PC-RX of the receiver site on it
+    // (PcrxOperations), a layout whose monitor M is the receiver's first monitor (split 1x2), and the VMC
+    // initialized as admin. One per test run: the VMC is the process's.
+    public sealed unsafe class VmcSession
+    {
+        public static readonly VmcSession Instance = new VmcSession();
+        public readonly Form Ui;
+
+        private VmcSession()
+        {
+            Form ui = null;
+            using (ManualResetEvent ready = new ManualResetEvent(false))
+            {
+                Thread thread = new Thread(() =>
+                {
+                    ui = new Form();
+                    IntPtr hWnd = ui.Handle;
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+            Ui = ui;
+
+            CqsDBSettingsManager settings = CqsVmcManager.Instance().DBSettingsManager;
+            CwsMonitorSettings[] aSettings = null;
+            int nKey = 0;
+            Assert.Equal(MQS_RESULT.MQS_OK, settings.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey));
+            CwsMonitorSettings monitor = new CwsMonitorSettings();
+            monitor.rxName = "Control room PC-RX";
+            monitor.monitorName = "Wall left";
+            monitor.devAddr = Device(300, 6, 1);
+            monitor.Mode = MQS_MonitorMode.MQS_MONITOR_MODE_1x2;
+            monitor.bLocalAccess = true;
+            Assert.Equal(MQS_RESULT.MQS_OK, settings.SetMonitorsSettings(new[] { monitor }, nKey));
+
+            MQS_RESULT? ePcrx = null;
+            Ui.Invoke((MethodInvoker)delegate
+            {
+                PcrxOperations.Instance().OnRecorderInitalized += (eResult, p) => ePcrx = eResult == e_QS_RESULT.QS_SUCCESS ? MQS_RESULT.MQS_OK : MQS_RESULT.MQS_ERROR;
+                PcrxOperations.Instance().InitializeRecorder();
+            });
+            Assert.True(Wait(() => ePcrx != null));
+            Assert.Equal(MQS_RESULT.MQS_OK, ePcrx);
+
+            MQS_RESULT? eVmc = null;
+            VmcOperations ops = new VmcOperations();
+            ops.InitializeCompleted += (eResult, p) => eVmc = eResult;
+            Assert.Equal(MQS_RESULT.MQS_OK, ops.RequestInitialize("admin", "admin"));
+            Assert.True(Wait(() => eVmc != null));
+            Assert.Equal(MQS_RESULT.MQS_OK, eVmc);
+        }
+
+        // A device of a site of SdkSystem.xml (site part1 100 north, 200 south, 300 the receivers).
+        public static MQS_DeviceAddressBuffer Device(int nSite, int nType, int nId)
+        {
+            s_QS_DeviceAddress addr = new s_QS_DeviceAddress();
+            addr.site.eSiteType = nSite == 300 ? e_QS_SiteType.QS_MONITOR : (e_QS_SiteType)1014;
+            addr.site.SiteID.part1 = nSite;
+            addr.site.SiteID.part2 = 1;
+            addr.eDeviceType = nType;
+            addr.nDeviceID = nId;
+            MQS_DeviceAddressBuffer buffer = new MQS_DeviceAddressBuffer();
+            buffer.Fill(&addr);
+            return buffer;
+        }
+
+        public static MQS_MonitorAndRectBuffer MonitorAndRect(MQS_DeviceAddressBuffer monitor, uint nRect)
+        {
+            s_QS_MonitorAndRect monitorAndRect = new s_QS_MonitorAndRect();
+            monitor.Extract(&monitorAndRect.monitor);
+            monitorAndRect.nRectIndex = nRect;
+            MQS_MonitorAndRectBuffer buffer = new MQS_MonitorAndRectBuffer();
+            buffer.Fill(&monitorAndRect);
+            return buffer;
+        }
+
+        public static bool Wait(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        // A VMC command: its answer when it was refused, else its reply.
+        public static MQS_RESULT Run(Func<CqsRequest, MQS_RESULT> command)
+        {
+            CqsResult pReply = null;
+            CqsRequest pRequest = new CqsRequest();
+            pRequest.pUserCallback = o => pReply = (CqsResult)o;
+            MQS_RESULT eResult = command(pRequest);
+            if (eResult != MQS_RESULT.MQS_OK)
+                return eResult;
+            Assert.True(Wait(() => pReply != null));
+            return pReply.eReturnValue;
+        }
+    }
+}
