@@ -17,6 +17,12 @@ internal unsafe partial class Module1
 		DmcgFree(pRecorder, nMessage, pMoreInfo);
 	}
 
+	/// <summary>The SDK's debug output (OdsLogger writes through it).</summary>
+	internal static void ODS_BASIC(uint nLevel, string sMessage, int nTimeStamp, uint nSequence, int nContext, sbyte* pszComponent)
+	{
+		QsLog.Write(nLevel, sMessage, nSequence, (uint)nContext, nTimeStamp, pszComponent == null ? null : new string(pszComponent));
+	}
+
 	/// <summary>C's strcmp over two zero-ended byte strings.</summary>
 	internal static int strcmp(void* pA, void* pB)
 	{

@@ -16,14 +16,14 @@ public static unsafe partial class QsApi
         NativeObject.Delete(p);
     }
 
-    internal static void PutTime(s_QS_Time* p, DateTime time)
+    public static void PutTime(s_QS_Time* p, DateTime time)
     {
         long v = time.Ticks - 504911232000000000L;
         p->u_lo = (uint)v;
         p->u_hi = (uint)(v >> 32);
     }
 
-    internal static DateTime GetTime(s_QS_Time* p)
+    public static DateTime GetTime(s_QS_Time* p)
     {
         return new DateTime((((long)p->u_hi << 32) | p->u_lo) + 504911232000000000L);
     }

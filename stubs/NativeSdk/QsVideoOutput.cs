@@ -10,6 +10,7 @@ using System.Windows.Forms;
 /// current frame (QsPlayback.DrawFrame) into the given rectangle of the target window, each time
 /// the position moves. The window's picture is kept in its background image, so that the window
 /// repaints it by itself; several playbacks can share one window, each in its own rectangle.
+/// A masked playback's rectangle is drawn black.
 /// </summary>
 public sealed unsafe class QsVideoOutput
 {
@@ -21,6 +22,7 @@ public sealed unsafe class QsVideoOutput
     private readonly Rectangle m_rect;
     private Timer m_timer;
     private DateTime m_drawn;
+    private bool m_masked;
 
     private QsVideoOutput(QsPlayback playback, IntPtr window, Rectangle rect)
     {
@@ -46,6 +48,31 @@ public sealed unsafe class QsVideoOutput
             if (hWnd != IntPtr.Zero)
                 s_outputs[pb] = new QsVideoOutput(pb, hWnd, Rectangle.FromLTRB(left, top, right, bottom));
         }
+    }
+
+    /// <summary>Masks (or unmasks) the playback's picture, and draws it again.</summary>
+    public static void SetMask(void* pPlayback, bool bMask)
+    {
+        QsVideoOutput output = Find(pPlayback);
+        if (output == null) return;
+        output.m_masked = bMask;
+        output.m_drawn = default(DateTime);
+    }
+
+    /// <summary>Draws the playback's current frame again.</summary>
+    public static void Refresh(void* pPlayback)
+    {
+        QsVideoOutput output = Find(pPlayback);
+        if (output != null) output.m_drawn = default(DateTime);
+    }
+
+    private static QsVideoOutput Find(void* pPlayback)
+    {
+        QsPlayback pb = QsApi.Playback_Get(pPlayback);
+        QsVideoOutput output = null;
+        lock (s_outputs)
+            if (pb != null) s_outputs.TryGetValue(pb, out output);
+        return output;
     }
 
     private void Stop()
@@ -91,8 +118,10 @@ public sealed unsafe class QsVideoOutput
                 target.BackgroundImageLayout = ImageLayout.None;
                 target.BackgroundImage = surface;
             }
+            Rectangle rect = m_rect.Width > 0 && m_rect.Height > 0 ? m_rect : new Rectangle(Point.Empty, surface.Size);
             using (Graphics g = Graphics.FromImage(surface))
-                g.DrawImage(frame, m_rect.Width > 0 && m_rect.Height > 0 ? m_rect : new Rectangle(Point.Empty, surface.Size));
+                if (m_masked) g.FillRectangle(Brushes.Black, rect);
+                else g.DrawImage(frame, rect);
             target.Invalidate();
         }
     }

@@ -136,7 +136,7 @@ namespace LorraVel
                     pMonitor->eMode = eMode;
                     for (uint i = 0; i < CqsMonitor.NumberOfRects; i++)
                     {
-                        pMonitor->pRects[i].Clear();
+                        ClearRect(pMonitor->pRects + i);
                     }
                     RaiseMonitorStateChanged(pMonitor);
                 });
@@ -190,9 +190,16 @@ namespace LorraVel
                 CqsMonitor* pMonitor = pRect->pMonitor;
                 return Send(pRequest, reply => QsApi.Rx_StopDisplay(m_pRecorder->pRecorder, &pMonitor->devAddr, PackRect(pMonitor->eMode, pRect->nIndex), reply), delegate
                 {
-                    pRect->Clear();
+                    ClearRect(pRect);
                     RaiseMonitorStateChanged(pMonitor);
                 });
+            }
+
+            // The rectangle shows nothing any more; a playback it showed is closed.
+            private unsafe void ClearRect(CqsRect* pRect)
+            {
+                ClosePlayback(pRect->nStreamContext);
+                pRect->Clear();
             }
 
             // Stops every showing rectangle of every monitor; the request is answered once all have
@@ -230,7 +237,7 @@ namespace LorraVel
                     {
                         if (eResult == e_CQ_RESULT.isS_OK)
                         {
-                            pRect->Clear();
+                            ClearRect(pRect);
                             RaiseMonitorStateChanged(pMonitor);
                         }
                         else

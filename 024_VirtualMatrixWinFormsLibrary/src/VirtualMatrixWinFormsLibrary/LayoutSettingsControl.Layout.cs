@@ -93,7 +93,7 @@ namespace VirtualMatrixWinFormsLibrary
             raise_OnReplyGetMonitorSettings(e_CQ_RESULT.CQ_SUCCESS);
         }
 
-        private static VirtualMatrixMonitor.MonitorData ToData(CwsMonitorSettings settings)
+        internal static VirtualMatrixMonitor.MonitorData ToData(CwsMonitorSettings settings)
         {
             VirtualMatrixMonitor.MonitorData data = new VirtualMatrixMonitor.MonitorData();
             data.rxName = settings.rxName;

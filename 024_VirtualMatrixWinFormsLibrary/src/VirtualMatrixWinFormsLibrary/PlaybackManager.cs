@@ -526,7 +526,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // Failed replies, and replies for another playback, leave the selection and the host
             // notification unchanged.
-            if (eResult != MQS_RESULT.MQS_R_OK)
+            if (eResult != MQS_RESULT.MQS_OK)
                 return;
 
             if (nPlaybackHandle != m_nPlaybackHandle)
@@ -561,7 +561,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         private void OnPostReplyPause(MQS_RESULT eResult, uint nPlaybackHandle)
         {
-            if (eResult != MQS_RESULT.MQS_R_OK)
+            if (eResult != MQS_RESULT.MQS_OK)
                 return;
 
             if (m_nPlaybackHandle != nPlaybackHandle)

@@ -210,7 +210,7 @@ namespace VirtualMatrixWinFormsLibrary
                 {
                     // Only macro and connection streams need a check; any other stream type lets
                     // the text through without asking.
-                    if (pCurrentStream.eStreamType == MQS_StreamType.MQS_ST_MACRO ||
+                    if (pCurrentStream.eStreamType == MQS_StreamType.LIVEVIDEO_BY_MACRO ||
                         pCurrentStream.eStreamType == MQS_StreamType.MQS_ST_CONNECTION_RX)
                     {
                         // This monitor forbids going over a macro, so a warning box is shown and

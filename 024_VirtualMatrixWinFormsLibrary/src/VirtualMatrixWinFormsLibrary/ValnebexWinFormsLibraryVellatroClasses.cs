@@ -238,7 +238,7 @@ namespace VirtualMatrixWinFormsLibrary
             }
             else
             {
-                raise_OnReplyPlay(MQS_RESULT.MQS_RET_FAIL, nPlaybackHandle, nPlayStep, nSpeedPercent);
+                raise_OnReplyPlay(MQS_RESULT.MQS_ERROR, nPlaybackHandle, nPlayStep, nSpeedPercent);
             }
         }
 
@@ -260,7 +260,7 @@ namespace VirtualMatrixWinFormsLibrary
             }
             else
             {
-                raise_OnReplyPause(MQS_RESULT.MQS_RET_FAIL, nPlaybackHandle);
+                raise_OnReplyPause(MQS_RESULT.MQS_ERROR, nPlaybackHandle);
             }
         }
 
@@ -270,7 +270,7 @@ namespace VirtualMatrixWinFormsLibrary
             CqsResult pRes = null;
             // Forward is also what gets reported when the user object is missing or not two items
             // long, and on a null result.
-            MQS_MoveType eMove = MQS_MoveType._eMove_Forward;
+            MQS_MoveType eMove = MQS_MoveType.MOVETYPE_NEXT;
             UInt32 nPlaybackHandle = 0;
             pRes = (CqsResult)obj;
             if (pRes != null)
@@ -286,7 +286,7 @@ namespace VirtualMatrixWinFormsLibrary
             }
             else
             {
-                raise_OnReplyNextFrame(MQS_RESULT.MQS_RET_FAIL, nPlaybackHandle, eMove);
+                raise_OnReplyNextFrame(MQS_RESULT.MQS_ERROR, nPlaybackHandle, eMove);
             }
         }
         private CqwRequestsManager m_pRequestsManager;

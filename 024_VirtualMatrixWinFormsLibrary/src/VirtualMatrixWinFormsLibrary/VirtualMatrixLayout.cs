@@ -190,11 +190,11 @@ namespace VirtualMatrixWinFormsLibrary
         public bool SetMode(MQS_MonitorMode eMode, [MarshalAs(UnmanagedType.U1)] bool bCSynchronizedCall, [MarshalAs(UnmanagedType.U1)] bool bIsRequestFromControl)
         {
           // Mode changes from these overloads always pass the single rect.
-          return SetMode(SelectedMonitor, eMode, bCSynchronizedCall, bIsRequestFromControl, false, MQS_MonitorRect.MQS_MR_SINGLE);
+          return SetMode(SelectedMonitor, eMode, bCSynchronizedCall, bIsRequestFromControl, false, MQS_MonitorRect.MONITORRECT_ALL);
         }
         public bool SetMode(MQS_MonitorMode eMode)
 		{
-          return SetMode(SelectedMonitor, eMode, false, false, false, MQS_MonitorRect.MQS_MR_SINGLE);
+          return SetMode(SelectedMonitor, eMode, false, false, false, MQS_MonitorRect.MONITORRECT_ALL);
         } // public bool SetMode(MQS_MonitorMode eMode)
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace VirtualMatrixWinFormsLibrary
             // The return value says only whether the request was accepted for sending. The reply
             // handler ignores the switch result.
             MQS_RESULT eResult = m_pRequestsManager.RequestSwitchLive(cameraDeviceAddress, monitorAndRect, nQuality, nMode, replyCallback, null);
-            bResult = (eResult == MQS_RESULT.MQS_RESULT_OK);
+            bResult = (eResult == MQS_RESULT.MQS_OK);
             return bResult;
         } // public bool RequestSwitchLiveCamera(MQS_DeviceAddressBuffer cameraDeviceAddress, MQS_MonitorAndRectBuffer monitorAndRect, uint nQuality, uint nMode)
 
@@ -492,7 +492,7 @@ namespace VirtualMatrixWinFormsLibrary
                 for (nRectIndex = 0; nRectIndex < aStreams.Length; nRectIndex += 1)
                 {
                     pStream = aStreams[nRectIndex];
-                    if (pStream != null && pStream.eStreamType == MQS_StreamType.MQS_ST_LIVE_MANUAL)
+                    if (pStream != null && pStream.eStreamType == MQS_StreamType.LIVEVIDEO)
                     {
                         return (true);
                     }
@@ -544,10 +544,10 @@ namespace VirtualMatrixWinFormsLibrary
 			string strReturnedValue;
 			switch (eRect)
 			{
-				case MQS_MonitorRect.MQS_MR_SINGLE:
+				case MQS_MonitorRect.MONITORRECT_ALL:
 					strReturnedValue = "Single";
 					break;
-				case MQS_MonitorRect.MQS_MR_QUAD_TOP_LEFT:
+				case MQS_MonitorRect.MONITOR_RECT_1:
 					strReturnedValue = "Top Left";
 					break;
 				case MQS_MonitorRect.MQS_MR_QUAD_TOP_RIGHT:
@@ -678,7 +678,7 @@ namespace VirtualMatrixWinFormsLibrary
                     pStream = itemTemp;
                     // Only normal and setup playback streams qualify. Device, assistant site and
                     // DB information must all match, and the first such stream is returned.
-                    if (pStream.eStreamType != MQS_StreamType.MQS_ST_PLAYBACK_NORMAL && pStream.eStreamType != MQS_StreamType.MQS_ST_PLAYBACK_SETUP)
+                    if (pStream.eStreamType != MQS_StreamType.PLAYBACK && pStream.eStreamType != MQS_StreamType.MQS_ST_PLAYBACK_SETUP)
 					{
 						continue;
 					}
@@ -715,11 +715,11 @@ namespace VirtualMatrixWinFormsLibrary
 			MQS_RESULT eResult;
             VirtualMatrixMonitor pItr = null;
             pMonitorTemp = null;
-			eResult = MQS_RESULT.MQS_RESULT_INVALID;
+			eResult = MQS_RESULT.MQS_NOTVALID;
 			pDevAddr = null;
             bFound = false;
             bool bResult;
-            MQS_MonitorRect eRectTemp = MQS_MonitorRect.MQS_MR_SINGLE;
+            MQS_MonitorRect eRectTemp = MQS_MonitorRect.MONITORRECT_ALL;
             // The first pass only looks for a free rect in each monitor's current mode and changes
             // nothing. Monitors are taken in list order and the first hit wins.
             foreach (VirtualMatrixMonitor item in m_aMonitorsList)
@@ -755,8 +755,8 @@ namespace VirtualMatrixWinFormsLibrary
 					// managed buffer.
 					pDevAddr = new MQS_DeviceAddressBuffer();
 					pDevAddr.pManagedBuffer = pItr.Data.devAddr.pManagedBuffer;
-					eResult = m_hCommandService.ChangeMode(pDevAddr, MQS_MonitorMode.MQS_MM_QUAD, MQS_MonitorRect.MQS_MR_SINGLE);
-					if (eResult != MQS_RESULT.MQS_RESULT_OK && eResult != MQS_RESULT.MQS_RESULT_MONITOR_SETTINGS_WERE_NOT_CHANGED)
+					eResult = m_hCommandService.ChangeMode(pDevAddr, MQS_MonitorMode.MQS_MONITOR_MODE_2x2, MQS_MonitorRect.MONITORRECT_ALL);
+					if (eResult != MQS_RESULT.MQS_OK && eResult != MQS_RESULT.MQS_RESULT_MONITOR_SETTINGS_WERE_NOT_CHANGED)
 					{
 						continue;
 					}
@@ -797,10 +797,10 @@ namespace VirtualMatrixWinFormsLibrary
 				{
 					if (pMonitor.Data.bAllowAutoQuadSwitch)
 					{
-						if (pMonitor.GetStreamAt(MQS_MonitorRect.MQS_MR_SINGLE) != null)
+						if (pMonitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null)
 						{
-							eResult = m_hCommandService.ChangeMode(pMonitor.Data.devAddr, MQS_MonitorMode.MQS_MM_QUAD, MQS_MonitorRect.MQS_MR_SINGLE);
-							if (eResult != MQS_RESULT.MQS_RESULT_OK && eResult != MQS_RESULT.MQS_RESULT_MONITOR_SETTINGS_WERE_NOT_CHANGED)
+							eResult = m_hCommandService.ChangeMode(pMonitor.Data.devAddr, MQS_MonitorMode.MQS_MONITOR_MODE_2x2, MQS_MonitorRect.MONITORRECT_ALL);
+							if (eResult != MQS_RESULT.MQS_OK && eResult != MQS_RESULT.MQS_RESULT_MONITOR_SETTINGS_WERE_NOT_CHANGED)
 							{
 								continue;
 							}
@@ -809,9 +809,9 @@ namespace VirtualMatrixWinFormsLibrary
 					}
 					else
 					{
-						if (pMonitor.GetStreamAt(MQS_MonitorRect.MQS_MR_SINGLE) == null)
+						if (pMonitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) == null)
 						{
-							FillMonitorAndRectStructure(pMonitor, MQS_MonitorRect.MQS_MR_SINGLE, ref pMonitorAndRect);
+							FillMonitorAndRectStructure(pMonitor, MQS_MonitorRect.MONITORRECT_ALL, ref pMonitorAndRect);
 							pList.Add(pMonitorAndRect);
 							// The count is compared for equality only. With nNumberOfNeededSpots
 							// of zero it never matches, so every free rect found is collected.
@@ -825,7 +825,7 @@ namespace VirtualMatrixWinFormsLibrary
 				}
 				// Free rects are gathered in ascending rect order from top-left on. Reaching the
 				// needed count stops both this loop and the monitor loop.
-				for (int nRect = (int) MQS_MonitorRect.MQS_MR_QUAD_TOP_LEFT; nRect < 65; nRect += 1)
+				for (int nRect = (int) MQS_MonitorRect.MONITOR_RECT_1; nRect < 65; nRect += 1)
 				{
                     if (pMonitor.GetStreamAt((MQS_MonitorRect)nRect) == null)
 					{
@@ -1204,7 +1204,7 @@ namespace VirtualMatrixWinFormsLibrary
 				{
 					IntPtr lParam = m.LParam;
 					IntPtr wParam = m.WParam;
-					int nReturnValue = Win32Util.SendMessage(hParent, CwmMsgToMyParent, wParam, lParam);
+					int nReturnValue = (int)Win32Util.SendMessage(hParent, CwmMsgToMyParent, wParam, lParam);
 					IntPtr retValue = new IntPtr(nReturnValue);
 					m.Result = retValue;
 				}
@@ -1373,7 +1373,7 @@ namespace VirtualMatrixWinFormsLibrary
 		[return: MarshalAs(UnmanagedType.U1)]
 		private bool PerformSwitch(VirtualMatrixMonitor monitor, VirtualMatrixMonitor.MonitorStream pStream, bool bIsRequestFromControl)
 		{
-			bool bResult = PerformSwitch(monitor, pStream, false, MQS_MonitorRect.MQS_MR_SINGLE, bIsRequestFromControl);
+			bool bResult = PerformSwitch(monitor, pStream, false, MQS_MonitorRect.MONITORRECT_ALL, bIsRequestFromControl);
 			return bResult;
 		} // private bool PerformSwitch(VirtualMatrixMonitor monitor, VirtualMatrixMonitor.MonitorStream pStream, bool bIsRequestFromControl)
 
@@ -1718,15 +1718,15 @@ namespace VirtualMatrixWinFormsLibrary
 			// bottom-right. eRect is left unchanged when nothing is free.
 			if (pMonitor.IsInSingleMode())
 			{
-				if (pMonitor.GetStreamAt(MQS_MonitorRect.MQS_MR_SINGLE) == null)
+				if (pMonitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) == null)
 				{
-					eRect = MQS_MonitorRect.MQS_MR_SINGLE;
+					eRect = MQS_MonitorRect.MONITORRECT_ALL;
                     bSucceeded = true;
 				}
 			}
-			else if (pMonitor.GetStreamAt(MQS_MonitorRect.MQS_MR_QUAD_TOP_LEFT) == null)
+			else if (pMonitor.GetStreamAt(MQS_MonitorRect.MONITOR_RECT_1) == null)
 			{
-				eRect = MQS_MonitorRect.MQS_MR_QUAD_TOP_LEFT;
+				eRect = MQS_MonitorRect.MONITOR_RECT_1;
                 bSucceeded = true;
 			}
 			else if (pMonitor.GetStreamAt(MQS_MonitorRect.MQS_MR_QUAD_TOP_RIGHT) == null)

@@ -39,4 +39,15 @@ namespace LorraVel.VirtualMatrix
         public bool bUnlimited;
         public uint nDurationSeconds;
     }
+
+    // A recording to show on a monitor rectangle: the camera, the site (assistant) whose database holds
+    // it, that database, and the monitor and rectangle.
+    [Serializable]
+    public class CwsPlaybackItem
+    {
+        public LorraVel.ManagedUtil.MQS_DeviceAddressBuffer devAddr;
+        public LorraVel.ManagedUtil.MQS_SiteAddressBuffer pAssistant;
+        public LorraVel.ManagedUtil.MQS_DBInformationBuffer pDbInfo;
+        public LorraVel.ManagedUtil.MQS_MonitorAndRectBuffer pMonitorAndRect;
+    }
 }
