@@ -12,6 +12,7 @@ using System.Windows.Forms;
 /// rectangle means the whole client area), each time the position or the target changes; digital
 /// zoom shows a part of the frame. The window's picture is kept in its background image, so that
 /// the window repaints it by itself; several playbacks can share one window, each in its own rectangle.
+/// A masked playback's rectangle is drawn black.
 /// </summary>
 public sealed unsafe class QsVideoOutput
 {
@@ -24,6 +25,7 @@ public sealed unsafe class QsVideoOutput
     private IntPtr m_drawnWindow;
     private Rectangle m_drawnRect;
     private RectangleF m_zoom = new RectangleF(0, 0, 1, 1);
+    private bool m_masked;
 
     private QsVideoOutput(QsPlayback playback)
     {
@@ -85,6 +87,29 @@ public sealed unsafe class QsVideoOutput
         return true;
     }
 
+    /// <summary>
+    /// Sends the playback's video to the window (a zero handle sends it nowhere); an empty
+    /// rectangle means the whole client area.
+    /// </summary>
+    public static void Set(void* pPlayback, IntPtr hWnd, int left, int top, int right, int bottom)
+    {
+        QsPlayback pb = QsApi.Playback_Get(pPlayback);
+        if (pb == null) return;
+        pb.Native->hTargetWnd = (int)hWnd;
+        pb.Native->targetRect = new s_QS_WinRect { left = left, top = top, right = right, bottom = bottom };
+        Start(pb);
+        Refresh(pPlayback);
+    }
+
+    /// <summary>Masks (or unmasks) the playback's picture, and draws it again.</summary>
+    public static void SetMask(void* pPlayback, bool bMask)
+    {
+        QsVideoOutput output = Find(pPlayback);
+        if (output == null) return;
+        output.m_masked = bMask;
+        output.m_drawn = default(DateTime);
+    }
+
     private Rectangle TargetRect()
     {
         s_QS_WinRect r = m_playback.Native->targetRect;
@@ -115,13 +140,14 @@ public sealed unsafe class QsVideoOutput
         m_drawnRect = rect;
         Bitmap frame = m_playback.DrawFrame();
         RectangleF zoom = m_zoom;
+        bool masked = m_masked;
         try
         {
             target.BeginInvoke((Action)(() =>
             {
                 using (frame)
-                    Paint(target, rect, g => g.DrawImage(frame, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize),
-                        new RectangleF(zoom.X * frame.Width, zoom.Y * frame.Height, zoom.Width * frame.Width, zoom.Height * frame.Height), GraphicsUnit.Pixel));
+                    Paint(target, rect, g => { if (masked) g.FillRectangle(Brushes.Black, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize)); else g.DrawImage(frame, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize),
+                        new RectangleF(zoom.X * frame.Width, zoom.Y * frame.Height, zoom.Width * frame.Width, zoom.Height * frame.Height), GraphicsUnit.Pixel); });
             }));
         }
         catch (InvalidOperationException)
