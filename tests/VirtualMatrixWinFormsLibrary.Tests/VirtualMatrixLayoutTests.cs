@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
-using WinFormEx;
 using Xunit;
 
 namespace VirtualMatrixWinFormsLibrary.Tests
@@ -20,19 +19,17 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 
         private T OnUi<T>(Func<T> work)
         {
-            return (T)m_Session.Ui.Invoke(work);
+            return m_Session.OnUi(work);
         }
 
         private void OpenLayout()
         {
+            VmcSession.SetLayout();
             OnUi(() =>
             {
                 m_Host = new Form();
                 m_Host.ClientSize = new Size(640, 400);
-                VelverioAttributes attributes = new VelverioAttributes();
-                attributes.m_pButtonProp.m_strFontName = "Arial";
-                attributes.m_pButtonProp.m_nFontSize = 8;
-                m_Layout = new VirtualMatrixLayout(attributes, null);
+                m_Layout = new VirtualMatrixLayout(VmcSession.Attributes(), null);
                 m_Layout.Dock = DockStyle.Fill;
                 m_Layout.OperationCompleted += (eType, pInfo) => { lock (m_Completed) m_Completed.Add(new KeyValuePair<VirtualMatrixLayout.OperationType, MQS_RESULT>(eType, pInfo == null ? MQS_RESULT.MQS_OK : pInfo.eOperationResult)); };
                 m_Host.Controls.Add(m_Layout);
@@ -92,7 +89,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             VmcSession.Run(r => CqsVmcManager.Instance().ChangeMode(VmcSession.Device(300, 6, 1), MQS_MonitorMode.MQS_MONITOR_MODE_1x2, MQS_MonitorRect.MONITORRECT_ALL, r));
             OpenLayout();
             Assert.Equal(1, m_Layout.GetMonitorsCount());
-            VirtualMatrixMonitor monitor = m_Layout.FindMonitor(VmcSession.Device(300, 6, 1));
+            VirtualMatrixMonitor monitor = OnUi(() => m_Layout.FindMonitor(VmcSession.Device(300, 6, 1)));
             Assert.Equal(MQS_MonitorMode.MQS_MONITOR_MODE_1x2, monitor.Data.Mode);
 
             Drop(monitor, 1, MQS_MonitorRect.MONITOR_RECT_1);
@@ -132,7 +129,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         public void ADropOnAMonitorWhereAMacroRunsIsRefusedWithoutStreamOverMacro()
         {
             OpenLayout();
-            VirtualMatrixMonitor monitor = m_Layout.FindMonitor(VmcSession.Device(300, 6, 1));
+            VirtualMatrixMonitor monitor = OnUi(() => m_Layout.FindMonitor(VmcSession.Device(300, 6, 1)));
             VirtualMatrixMonitor.MonitorStream macro = new VirtualMatrixMonitor.MonitorStream();
             macro.devAddr = VmcSession.Device(100, 1, 2);
             macro.eStreamType = MQS_StreamType.LIVEVIDEO_BY_MACRO;

@@ -22,6 +22,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             {
                 Thread thread = new Thread(() =>
                 {
+                    Application.ThreadException += (s, e) => Console.Error.WriteLine("UI thread: " + e.Exception);
                     ui = new Form();
                     IntPtr hWnd = ui.Handle;
                     ready.Set();
@@ -34,17 +35,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             }
             Ui = ui;
 
-            CqsDBSettingsManager settings = CqsVmcManager.Instance().DBSettingsManager;
-            CwsMonitorSettings[] aSettings = null;
-            int nKey = 0;
-            Assert.Equal(MQS_RESULT.MQS_OK, settings.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey));
-            CwsMonitorSettings monitor = new CwsMonitorSettings();
-            monitor.rxName = "Control room PC-RX";
-            monitor.monitorName = "Wall left";
-            monitor.devAddr = Device(300, 6, 1);
-            monitor.Mode = MQS_MonitorMode.MQS_MONITOR_MODE_1x2;
-            monitor.bLocalAccess = true;
-            Assert.Equal(MQS_RESULT.MQS_OK, settings.SetMonitorsSettings(new[] { monitor }, nKey));
+            SetLayout();
 
             MQS_RESULT? ePcrx = null;
             Ui.Invoke((MethodInvoker)delegate
@@ -61,6 +52,36 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.Equal(MQS_RESULT.MQS_OK, ops.RequestInitialize("admin", "admin"));
             Assert.True(Wait(() => eVmc != null));
             Assert.Equal(MQS_RESULT.MQS_OK, eVmc);
+        }
+
+        public T OnUi<T>(Func<T> work)
+        {
+            return (T)Ui.Invoke(work);
+        }
+
+        // The workstation's attributes (its buttons' font).
+        public static WinFormEx.VelverioAttributes Attributes()
+        {
+            WinFormEx.VelverioAttributes attributes = new WinFormEx.VelverioAttributes();
+            attributes.m_pButtonProp.m_strFontName = "Arial";
+            attributes.m_pButtonProp.m_nFontSize = 8;
+            return attributes;
+        }
+
+        // The layout settings: monitor M, the receiver's first monitor, split 1x2, with local access.
+        public static void SetLayout()
+        {
+            CqsDBSettingsManager settings = CqsVmcManager.Instance().DBSettingsManager;
+            CwsMonitorSettings[] aSettings = null;
+            int nKey = 0;
+            Assert.Equal(MQS_RESULT.MQS_OK, settings.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey));
+            CwsMonitorSettings monitor = new CwsMonitorSettings();
+            monitor.rxName = "Control room PC-RX";
+            monitor.monitorName = "Wall left";
+            monitor.devAddr = Device(300, 6, 1);
+            monitor.Mode = MQS_MonitorMode.MQS_MONITOR_MODE_1x2;
+            monitor.bLocalAccess = true;
+            Assert.Equal(MQS_RESULT.MQS_OK, settings.SetMonitorsSettings(new[] { monitor }, nKey));
         }
 
         // A device of a site of SdkSystem.xml (site part1 100 north, 200 south, 300 the receivers).

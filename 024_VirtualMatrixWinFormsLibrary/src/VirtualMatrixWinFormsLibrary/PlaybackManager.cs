@@ -474,10 +474,10 @@ namespace VirtualMatrixWinFormsLibrary
         {
             switch (eMoveType)
             {
-                case e_QS_MoveType.QS_MT_NextFrame:
+                case e_QS_MoveType.e_QS_MoveNext:
                     Win32Util.SendMessage(m_btnNext.Handle, BM_CLICK, IntPtr.Zero, IntPtr.Zero);
                     break;
-                case e_QS_MoveType.QS_MT_PrevFrame:
+                case e_QS_MoveType.e_QS_MovePrevious:
                     Win32Util.SendMessage(m_btnPrevious.Handle, BM_CLICK, IntPtr.Zero, IntPtr.Zero);
                     break;
             }
