@@ -725,7 +725,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe MIVAFEN.PreviewControl GetPreviewControl(CPreview* preview)
     {
-        Control control = avk((Microsoft.VisualC.MFC.CWinFormsView*)preview);
+        Control control = WinFormsViewGetControl((Microsoft.VisualC.MFC.CWinFormsView*)preview);
         return (MIVAFEN.PreviewControl)control;
     }
 
@@ -737,7 +737,7 @@ internal partial class Module1
     internal static unsafe void OnSizePreview(CPreview* preview, uint nType, int cx, int cy)
     {
         // Base-class sizing runs first, before the stored size is compared.
-        aib((CWnd*)preview, nType, cx, cy);
+        MIVAFEN.Module1.aib((CWnd*)preview, nType, cx, cy);
         // Stores the new size and recalculates only when the width or height really changed.
         // Repeated WM_SIZE messages with the same size therefore cost nothing.
         if (*(int*)((byte*)preview + 180) != cy || *(int*)((byte*)preview + 184) != cx)
@@ -778,7 +778,7 @@ internal partial class Module1
         {
             return null;
         }
-        return alc(document, first, second);
+        return MIVAFEN.Module1.alc(document, first, second);
     }
 
     /// <summary>
@@ -789,7 +789,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void OnDestroyPreviewDialog(CPreview.CPreviewDlg* dialog)
     {
-        uint imageCount = (uint)aif((CPtrArray*)((byte*)dialog + 128));
+        uint imageCount = (uint)MIVAFEN.Module1.aif((CPtrArray*)((byte*)dialog + 128));
         void** images = GetPtrArrayData((CPtrArray*)((byte*)dialog + 128));
         // The count and the data pointer are read once before the loop. Nothing may add to the
         // array while this runs.
@@ -920,7 +920,7 @@ internal partial class Module1
         bgn((CDialog*)dialog);
         if (*(int*)((byte*)dialog + 148) != 0)
         {
-            CDC* dc = aii((CWnd*)dialog);
+            CDC* dc = MIVAFEN.Module1.aii((CWnd*)dialog);
             bgp(*(int*)((byte*)dialog + 148), dc);
         }
     }
@@ -928,7 +928,7 @@ internal partial class Module1
     internal static unsafe int OnInitPreviewDialog(CPreview.CPreviewDlg* dialog)
     {
         bgm((CDialog*)dialog);
-        uint imageCount = (uint)aif((CPtrArray*)((byte*)dialog + 128));
+        uint imageCount = (uint)MIVAFEN.Module1.aif((CPtrArray*)((byte*)dialog + 128));
         void** images = GetPtrArrayData((CPtrArray*)((byte*)dialog + 128));
         CWnd* control = auw((CWnd*)dialog, GW_CHILD);
         uint imageIndex = 0u;

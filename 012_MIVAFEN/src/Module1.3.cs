@@ -47,32 +47,32 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each root slot holds a GCHandle stored as an IntPtr, so the managed object it points to
-    /// stays reachable while native code holds only the slot.
+    /// Each root slot holds a GCHandle in a 32-bit slot, as the native class lays it out, so the
+    /// managed object it points to stays reachable while native code holds only the slot.
     /// </summary>
     private static unsafe void AllocRoot(void* root, object target)
     {
-        *(IntPtr*)root = GCHandle.ToIntPtr(GCHandle.Alloc(target));
+        *(int*)root = GCHandle.ToIntPtr(GCHandle.Alloc(target)).ToInt32();
     }
 
     private static unsafe void FreeRoot(void* root)
     {
         // After Free the slot is zeroed, so a root must be allocated again before it is read or
         // assigned.
-        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)root);
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         handle.Free();
-        *(IntPtr*)root = IntPtr.Zero;
+        *(int*)root = 0;
     }
 
     private static unsafe object RootTarget(void* root)
     {
-        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)root);
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         return handle.Target;
     }
 
     private static unsafe void SetRootTarget(void* root, object target)
     {
-        GCHandle handle = GCHandle.FromIntPtr(*(IntPtr*)root);
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)root));
         handle.Target = target;
     }
 

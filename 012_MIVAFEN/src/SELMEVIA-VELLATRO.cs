@@ -43,7 +43,7 @@ internal partial struct CPreview
 	        if (m_p_native_target == null)
 		        throw new ArgumentNullException("Delegate call failed: Native sink was not attached or has already detached from the managed proxy (m_p_native_target == NULL). Hint: see if native sink was destructed or not constructed properly");
 	        // The returned text is passed through unchanged, null included.
-	        string originalText = Module1.asz(m_p_native_target, arg0, arg1);
+	        string originalText = Module1.GetDocumentString(m_p_native_target, arg0, arg1);
 	        return originalText;
         }
     }

@@ -41,7 +41,6 @@ internal partial class Module1
     internal static unsafe void* CreateRectRgn(int a0, int a1, int a2, int a3) { throw Missing(); } // Module1.3.cs:956
     internal static unsafe CBitmap* bhn(HDC__* a0, void* a1) { throw Missing(); } // Module1.3.cs:980
     internal static unsafe void ata(CPreview* a0, object a1, System.EventArgs a2) { throw Missing(); } // SELMEVIA-VELLATRO.cs:38
-    internal static unsafe string asz(CPreview* a0, string a1, string a2) { throw Missing(); } // SELMEVIA-VELLATRO.cs:46
     internal static unsafe int GetObjectW(void* a0, int a1, void* a2) { throw Missing(); } // Module1.2.cs:134
     internal static unsafe void beo(CPtrArray* a0, int a1, void* a2) { throw Missing(); } // Module1.2.cs:159
     internal static unsafe void bex(CPtrArray* a0, int a1, int a2) { throw Missing(); } // Module1.2.cs:189
@@ -71,11 +70,7 @@ internal partial class Module1
     internal static unsafe void bft(CControlBar* a0, int a1, int a2, int a3, int a4) { throw Missing(); } // Module1.2.cs:667
     internal static unsafe int ary(CToolBar* a0, char* a1) { throw Missing(); } // Module1.2.cs:678
     internal static unsafe AFX_MSGMAP* asi() { throw Missing(); } // Module1.2.cs:710
-    internal static unsafe System.Windows.Forms.Control avk(Microsoft.VisualC.MFC.CWinFormsView* a0) { throw Missing(); } // Module1.2.cs:728
-    internal static unsafe void aib(CWnd* a0, uint a1, int a2, int a3) { throw Missing(); } // Module1.2.cs:740
     internal static unsafe void ass(CPreview* a0) { throw Missing(); } // Module1.2.cs:747
-    internal static unsafe string alc(CLTUVMWDoc* a0, string a1, string a2) { throw Missing(); } // Module1.2.cs:781
-    internal static unsafe uint aif(CPtrArray* a0) { throw Missing(); } // Module1.2.cs:792
     internal static unsafe void DestroyIcon(HICON__* a0) { throw Missing(); } // Module1.2.cs:805
     internal static unsafe void DeleteObject(void* a0) { throw Missing(); } // Module1.2.cs:809
     internal static unsafe void @delete(void* a0) { throw Missing(); } // Module1.2.cs:812
@@ -85,7 +80,6 @@ internal partial class Module1
     internal static unsafe void atp(CPreview.CPreviewDlg* a0, CPreview.CPreviewDlg.ControlType a1) { throw Missing(); } // Module1.2.cs:908
     internal static unsafe AFX_MSGMAP* atr() { throw Missing(); } // Module1.2.cs:915
     internal static unsafe void bgn(CDialog* a0) { throw Missing(); } // Module1.2.cs:920
-    internal static unsafe CDC* aii(CWnd* a0) { throw Missing(); } // Module1.2.cs:923
     internal static unsafe void bgp(int a0, CDC* a1) { throw Missing(); } // Module1.2.cs:924
     internal static unsafe void bgm(CDialog* a0) { throw Missing(); } // Module1.2.cs:930
     internal static unsafe CWnd* auw(CWnd* a0, uint a1) { throw Missing(); } // Module1.2.cs:933

@@ -1096,7 +1096,7 @@ namespace MIVAFEN
             resource1 = null;
 
             resource1 = "VirtualMatrixWinFormsLibrary.StringTable.resources";
-            resource2 = "ApiWinFormsBase.CqwStringTable.resources";
+            resource2 = "ApiWinFormsBase.StringTable.resources";
             resource3 = "WinFormEx.VelverioStringTable.resources";
 
             // Only these three exact names, compared with case, count as string tables.
@@ -1455,7 +1455,7 @@ namespace MIVAFEN
                         _sortedList = amn((ek*)((byte*)b + 1024))[key];
                         if (!_sortedList.ContainsKey(strName))
                         {
-                            key = "ApiWinFormsBase.CqwStringTable.resources";
+                            key = "ApiWinFormsBase.StringTable.resources";
                             if (amn((ek*)((byte*)b + 1024)).ContainsKey(key))
                             {
                                 _sortedList = amn((ek*)((byte*)b + 1024))[key];
