@@ -310,7 +310,7 @@ internal partial class Module1
 
     internal static unsafe void InvokeMainFrameCallback(CMainFrame* frame, object sender, EventArgs e)
     {
-        ayh(*(int*)((byte*)frame + 1776), sender);
+        ResourceViewDisplayResourceProperties((CResourceView*)*(int*)((byte*)frame + 1776), sender);
     }
 
     internal static unsafe int PreCreateMainFrame(CMainFrame* frame, tagCREATESTRUCTW* cs)
@@ -599,7 +599,7 @@ internal partial class Module1
     internal static unsafe CWinApp* AfxGetApp()
     {
         // The current application is read from the module state. There is no null check.
-        return *(CWinApp**)((byte*)AfxGetModuleState() + 4);
+        return (CWinApp*)*(int*)((byte*)AfxGetModuleState() + 4);
     }
 
     internal static unsafe int PostThreadMessage(CWinThread* thread, uint message, uint wParam, int lParam)
@@ -697,7 +697,7 @@ internal partial class Module1
 
     internal static unsafe CLTUVMWDoc* GetDocument(CPreview* preview)
     {
-        return *(CLTUVMWDoc**)((byte*)preview + 84);
+        return (CLTUVMWDoc*)*(int*)((byte*)preview + 84);
     }
 
     internal static unsafe CRuntimeClass* GetViewRuntimeClass()

@@ -316,7 +316,7 @@ internal partial class Module1
 
     internal static unsafe CLTUVMWDoc* ResourceListGetDocument(CResourceList* list)
     {
-        return *(CLTUVMWDoc**)((byte*)list + DocumentOffset);
+        return (CLTUVMWDoc*)*(int*)((byte*)list + DocumentOffset);
     }
 
     internal static unsafe CRuntimeClass* ResourceListGetBaseClass()

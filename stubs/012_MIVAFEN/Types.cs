@@ -1,46 +1,15 @@
-// Stand-ins for 012's own native C++ classes (the MFC application, frame, document, views and resource
-// records) and its obfuscated gcroot/holder types, which are not in this tree: opaque blocks reached through
-// pointers and read by offset; enums hold the members that the code names.
+// Stand-ins for 012's own native C++ classes that no job here runs through (the find view, the MFC resource
+// records and dialogs of the Win32 resource DLL) and its obfuscated gcroot/holder types: opaque blocks reached
+// through pointers and read by offset; enums hold the members that the code names. The classes that the tool's
+// jobs run through are in src/Classes.cs.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CLTUVMWApp { }
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct CMainFrame
-{
-    // The managed proxy that holds the native owner for the events it sinks (none are wired in this tree).
-    public class delegate_proxy_type
-    {
-        private unsafe CMainFrame* m_p_native_target;
-
-        public unsafe delegate_proxy_type(CMainFrame* pNativeTarget) { m_p_native_target = pNativeTarget; }
-
-        public unsafe void detach() { m_p_native_target = null; }
-    }
-}
-[StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct CResourceList
-{
-    // The managed proxy that holds the native owner for the events it sinks (none are wired in this tree).
-    public class delegate_proxy_type
-    {
-        private unsafe CResourceList* m_p_native_target;
-
-        public unsafe delegate_proxy_type(CResourceList* pNativeTarget) { m_p_native_target = pNativeTarget; }
-
-        public unsafe void detach() { m_p_native_target = null; }
-    }
-}
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CResourceView { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CFindView { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CAboutDlg { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CLTUVMWDoc { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct StringTable { } }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CResource { internal enum SetTranslationResult { TranslationOriginal, TranslationModified } }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CStringResource { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CControlResource { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct CDialogInfo { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct DialogItem { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct FindOutcome { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct s_FindSpecification { }
 
 internal partial struct CPreview
 {

@@ -616,6 +616,13 @@ namespace MIVAFEN
 				}
 			}
 
+			// Mono's Control.Name does not fall back to the site's name as .NET's does: the name that the designer
+			// took is given to the control too, for the names asked below.
+			if (clone.Site != null && clone.Name.Length == 0)
+			{
+				clone.Name = clone.Site.Name;
+			}
+
 			// The dialog name comes from the designer root; when the root itself is being cloned
 			// its Name was just copied, so the root asks with its own name.
 			if (m_hControlOriginalTextRequester != null && m_hHost != null && m_hHost.RootComponent != null)
