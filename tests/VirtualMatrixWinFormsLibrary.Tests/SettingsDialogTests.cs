@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
@@ -113,6 +114,37 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             control.ShowGrid = !bShowGrid;
             control.ReadDisplayFlags();
             Assert.Equal(bShowGrid, control.ShowGrid);
+        }
+
+        // The dialogs' resources place every control: each visible one lies inside its form or group,
+        // apart from the others there, and each button, check box and group shows its text.
+        [Fact]
+        public void SettingsDialogsLayTheirControlsApartInsideTheirParentsWithTheirTexts()
+        {
+            CqRecorder* p = LoggedIn();
+            VelverioAttributes attributes = new VelverioAttributes();
+            Form[] dialogs = { new TimeSettings(p, false, attributes, "Time"), new NetWorkSettings(p, false, attributes, "Network"),
+                new TextSettings(p, false, attributes), new Registration(p, false, attributes), new ClusterSettings(p, false, attributes, false),
+                new SiteName(p, attributes), new LayoutLocalMonitors(p, false, attributes), new LayoutSettingsForm(p, false, attributes) };
+            foreach (Form dialog in dialogs)
+                using (dialog)
+                {
+                    dialog.Show();
+                    AssertLaidOut(dialog);
+                }
+        }
+
+        static void AssertLaidOut(Control parent)
+        {
+            Control[] controls = parent.Controls.Cast<Control>().Where(c => c.Visible).ToArray();
+            foreach (Control c in controls)
+            {
+                Assert.True(parent.ClientRectangle.Contains(c.Bounds), c.Name + " " + c.Bounds + " lies outside " + parent.Name);
+                Assert.False((c is ButtonBase || c is GroupBox) && string.IsNullOrEmpty(c.Text), c.Name + " has no text");
+                Assert.DoesNotContain(controls, other => other != c && other.Bounds.IntersectsWith(c.Bounds));
+                if (c is GroupBox || c is Panel)
+                    AssertLaidOut(c);
+            }
         }
     }
 }
