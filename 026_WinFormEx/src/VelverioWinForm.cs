@@ -61,11 +61,15 @@ namespace WinFormEx
 		}
 
 		/// <summary>
-		/// The title goes to the caption, followed by the description when there is one.
+		/// The title goes to the caption, followed by the description when there is one. The client
+		/// area keeps its size: a caption that appears (a form without control box and text has none)
+		/// grows the window instead of covering what was laid out below it.
 		/// </summary>
 		public void SetDialogHeader( string strTitle, string strDescription )
 		{
+			Size client = this.ClientSize;
 			this.Text = string.IsNullOrEmpty( strDescription ) ? strTitle : strTitle + " - " + strDescription;
+			this.ClientSize = client;
 		}
 
 		/// <summary>
