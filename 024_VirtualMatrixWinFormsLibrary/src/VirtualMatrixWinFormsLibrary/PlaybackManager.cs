@@ -474,10 +474,10 @@ namespace VirtualMatrixWinFormsLibrary
         {
             switch (eMoveType)
             {
-                case e_QS_MoveType.QS_MT_NextFrame:
+                case e_QS_MoveType.e_QS_MoveNext:
                     Win32Util.SendMessage(m_btnNext.Handle, BM_CLICK, IntPtr.Zero, IntPtr.Zero);
                     break;
-                case e_QS_MoveType.QS_MT_PrevFrame:
+                case e_QS_MoveType.e_QS_MovePrevious:
                     Win32Util.SendMessage(m_btnPrevious.Handle, BM_CLICK, IntPtr.Zero, IntPtr.Zero);
                     break;
             }
@@ -526,7 +526,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // Failed replies, and replies for another playback, leave the selection and the host
             // notification unchanged.
-            if (eResult != MQS_RESULT.MQS_R_OK)
+            if (eResult != MQS_RESULT.MQS_OK)
                 return;
 
             if (nPlaybackHandle != m_nPlaybackHandle)
@@ -561,7 +561,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         private void OnPostReplyPause(MQS_RESULT eResult, uint nPlaybackHandle)
         {
-            if (eResult != MQS_RESULT.MQS_R_OK)
+            if (eResult != MQS_RESULT.MQS_OK)
                 return;
 
             if (m_nPlaybackHandle != nPlaybackHandle)
