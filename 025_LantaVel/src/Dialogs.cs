@@ -21,8 +21,9 @@ internal struct CQualityDialog { }
 internal struct CqwPlaybackTimeSelection { }
 
 /// <summary>The settings hub: twenty-two buttons from +1528 (796 bytes apart), two flags (+1510, +1511), its delegate
-/// map (+0 of the sub-object at +436, the proxy's gcroot at its +4) and the open settings dialog (+19040).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 19048)]
+/// map (+1512, the proxy's gcroot at +1516), the open Cqm dialog (+19040), the gcroots of the open settings dialog
+/// (+19044) and of the backup and restore (+19048).</summary>
+[StructLayout(LayoutKind.Sequential, Size = 19052)]
 internal struct CqwSettingsMainScreen
 {
     internal sealed class delegate_proxy_type

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using VirtualMatrixWinFormsLibrary;
 using LorraVel;
 using LorraVel.ManagedUtil;
-using VirtualMatrixControl;
 using msclr.delegate_map.@internal;
 
 internal partial class Module1
@@ -83,7 +82,7 @@ internal partial class Module1
         // Monitors are destroyed before the recorder is terminated. Only the recorder's result
         // decides the return value, so a failed termination still leaves the monitors gone.
         ops.DestroyMonitors();
-        if (ops.TerminateRecorder() == MQS_RESULT.MQS_RESULT_OK)
+        if (ops.TerminateRecorder() == MQS_RESULT.MQS_OK)
         {
             return true;
         }
@@ -109,7 +108,7 @@ internal partial class Module1
         // instead of waiting for OnVmcTerminated.
         if (!aumw(pThis))
         {
-            aumx(pThis, MQS_RESULT.MQS_RESULT_FAILURE, global::System.IntPtr.Zero);
+            aumx(pThis, MQS_RESULT.MQS_ERROR, global::System.IntPtr.Zero);
         }
     }
 
@@ -122,7 +121,7 @@ internal partial class Module1
         // raised at once is not missed. The ops object is kept alive only by this subscription and
         // whatever the control library holds.
         ops.TerminateCompleted += new VmcOperations.VmcOperationEventHandler(aunz((ie*)((nint)pThis + unchecked((nint)204)), pThis).OnVmcTerminated);
-        if (ops.RequestTerminate() == MQS_RESULT.MQS_RESULT_OK)
+        if (ops.RequestTerminate() == MQS_RESULT.MQS_OK)
         {
             return true;
         }

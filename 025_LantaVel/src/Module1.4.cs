@@ -183,7 +183,7 @@ auuf(b);
 		bHasPlaying = b->m_cqLiveVideoArea.AreAnyManualLiveStream();
 
 		stream = b->m_cqLiveVideoArea.GetSelectedStream();
-		if (stream != null && stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.eQS_LIVE_STREAM)
+		if (stream != null && stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.LIVEVIDEO)
 			bSelectedIsPlaying = true;
 		else
 			bSelectedIsPlaying = false;
@@ -628,7 +628,7 @@ auyv(b, false);
 		stream = b->m_cqLiveVideoArea.GetSelectedStream();
 		if (stream != null)
 		{
-			if (stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.eQS_PLAYBACK_STREAM || stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.eQS_LIVE_SEQUENCE)
+			if (stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.PLAYBACK || stream.eStreamType == LorraVel.ManagedUtil.MQS_StreamType.LIVEVIDEO_BY_MACRO)
 			{
 				if (auix(b->m_nLiveDispCamArea) != 0)
 					avdw(b, CmxDialogBox.e_WaitBoxKind.eWaitBoxDefault, 1);
@@ -722,7 +722,7 @@ auyv(b, false);
 
      internal static unsafe void avbc(CVirtualMatrixWorkstationDlg *b, uint nPlaybackHandle, LorraVel.ManagedUtil.MQS_MoveType eMoveType, bool *bHandled, nint ptrNotUsed)
     {
-    if (b->m_bWallIsLongCqArea != 0 && (int)b->m_cqLongLiveVideoArea.RequestMovePlaybackVideo(b->m_cqLongLiveVideoArea.SelectedRectangle, eMoveType) != 255)
+    if (b->m_bWallIsLongCqArea != 0 && (int)b->m_cqLongLiveVideoArea.RequestMovePlaybackVideo(b->m_cqLongLiveVideoArea.SelectedRectangle, ToQsMoveType(eMoveType)) != 255)
 		*bHandled = true;
     
     }
@@ -877,7 +877,7 @@ avcv(b);
 	{
 		stream = new VirtualMatrixMonitor.MonitorStream();
 
-		stream.eStreamType = LorraVel.ManagedUtil.MQS_StreamType.eQS_PLAYBACK_STREAM;
+		stream.eStreamType = LorraVel.ManagedUtil.MQS_StreamType.PLAYBACK;
 		stream.devAddr = args.deviceAddress;
 		stream.pAssistant = args.assistantSiteAddress;
 		stream.pDbInfo = args.dbInformation;
@@ -901,7 +901,7 @@ avcv(b);
 		{
 			stream = new VirtualMatrixMonitor.MonitorStream();
 
-			stream.eStreamType = LorraVel.ManagedUtil.MQS_StreamType.eQS_PLAYBACK_STREAM;
+			stream.eStreamType = LorraVel.ManagedUtil.MQS_StreamType.PLAYBACK;
 	stream.devAddr = args.deviceAddress;
 	stream.pAssistant = args.assistantSiteAddress;
 	stream.pDbInfo = args.dbInformation;

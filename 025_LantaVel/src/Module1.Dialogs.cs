@@ -7,7 +7,7 @@ using System.Windows.Forms;
 // delegate proxy.
 internal unsafe partial class Module1
 {
-    private static AFX_MSGMAP* s_rectsMap, s_qualityMap, s_fullScreenMap, s_timeSelectionMap, s_ptzContainerMap, s_settingsMap;
+    private static AFX_MSGMAP* s_rectsMap, s_qualityMap, s_fullScreenMap, s_timeSelectionMap, s_ptzContainerMap;
 
     // The layouts dialog: each layout button (ids as its data exchange binds them) sends its layout to the parent.
     internal static AFX_MSGMAP* atzk()
@@ -49,7 +49,8 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* atui()
     {
         if (s_timeSelectionMap == null)
-            s_timeSelectionMap = AFX_MSGMAP.Create(CmxDialogBox_GetThisMessageMap());
+            s_timeSelectionMap = AFX_MSGMAP.Create(CmxDialogBox_GetThisMessageMap(),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_PT_PLAY, p => PlaybackTime_OnPlay((CqwPlaybackTimeSelection*)p)));
         return s_timeSelectionMap;
     }
 
@@ -58,13 +59,6 @@ internal unsafe partial class Module1
         if (s_ptzContainerMap == null)
             s_ptzContainerMap = AFX_MSGMAP.Create(null);
         return s_ptzContainerMap;
-    }
-
-    internal static AFX_MSGMAP* avsk()
-    {
-        if (s_settingsMap == null)
-            s_settingsMap = AFX_MSGMAP.Create(CmxDialogBox_GetThisMessageMap());
-        return s_settingsMap;
     }
 
     /// <summary>The full-screen dialog's layout: the hosted window (+1236) fills its client area.</summary>

@@ -391,7 +391,7 @@ using VirtualMatrixWinFormsLibrary;
                     // The layout is reached by following the dialog pointer stored at offset 4 of
                     // this object and then the layout handle at offset 31008 inside the dialog, so
                     // the dialog must still be alive when a restore runs.
-                    return avfr(((afe *)((((sbyte *)(*((((sbyte **)((((sbyte *)(b)) + 4))))))) + 31008)))).RestoreMonitorState(info);
+                    return avfr(((afe *)((((sbyte *)(*((((int *)((((sbyte *)(b)) + 4))))))) + 31008)))).RestoreMonitorState(info);
                 }
                 else {
                     return false;

@@ -35,10 +35,10 @@ namespace LantaVel.ATL
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct apf { }   // CComPtr<IOpenRowset>
 
     [StructLayout(LayoutKind.Sequential)]
-    internal unsafe struct aqx { public IDBInitialize* m_p; }                  // CComPtrBase<IDBInitialize>
+    internal unsafe struct aqx { int p; public IDBInitialize* m_p { get { return (IDBInitialize*)p; } set { p = (int)value; } } }   // CComPtrBase<IDBInitialize>
 
     [StructLayout(LayoutKind.Sequential)]
-    internal unsafe struct ari { public IOpenRowset* m_p; }                    // CComPtrBase<IOpenRowset>
+    internal unsafe struct ari { int p; public IOpenRowset* m_p { get { return (IOpenRowset*)p; } set { p = (int)value; } } }     // CComPtrBase<IOpenRowset>
 }
 
 namespace LantaVel
@@ -47,7 +47,8 @@ namespace LantaVel
     [StructLayout(LayoutKind.Explicit, Size = 28)]
     internal unsafe struct mi
     {
-        [FieldOffset(4)] public __POSITION* m_pHead;
+        [FieldOffset(4)] int pHead;
+        public __POSITION* m_pHead { get { return (__POSITION*)pHead; } }
         [FieldOffset(24)] public int m_nStep;
     }
 }

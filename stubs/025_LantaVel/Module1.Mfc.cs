@@ -119,3 +119,15 @@ internal unsafe partial class Module1
     internal static void bkqz(CmxDialogBox* b, uint nFlags, CPoint point) { }
     internal static void bkqy(CmxDialogBox* b, uint nFlags, CPoint point) { }
 }
+
+internal unsafe partial class Module1
+{
+    internal static int bkmb(int w, uint message, uint wParam, int lParam) { return CWnd.PostMessage((CWnd*)w, message, wParam, lParam); }
+
+    // Handles kept in ints (the application's quit event): the Win32 handle is closed.
+    internal static int CloseHandle(int h) { return CloseHandle((void*)h); }
+
+    // The crash reporter (VnCrashReport, not on this machine): its wrapper's teardown and its handler's report.
+    internal static void bhtz(VnCrashReportWrapper* w) { }
+    internal static void bhqs(VnCrashReportHandler* h, _EXCEPTION_POINTERS* exp) { }
+}

@@ -91,10 +91,10 @@ internal unsafe partial class Module1
     internal static int VariantCopy(tagVARIANT* dst, tagVARIANT* src)
     {
         Buffer.MemoryCopy(src, dst, 16, 16);
-        if (*(short*)src == 8 && *(char**)((byte*)src + 8) != null)
+        if (*(short*)src == 8 && *(int*)((byte*)src + 8) != 0)
         {
-            char* b = *(char**)((byte*)src + 8);
-            *(char**)((byte*)dst + 8) = SysAllocStringByteLen((sbyte*)b, SysStringByteLen(b));
+            char* b = (char*)*(int*)((byte*)src + 8);
+            *(int*)((byte*)dst + 8) = (int)SysAllocStringByteLen((sbyte*)b, SysStringByteLen(b));
         }
         return 0;
     }

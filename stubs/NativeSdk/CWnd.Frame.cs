@@ -91,6 +91,16 @@ public unsafe partial struct CWnd
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty });
     }
 
+    /// <summary>A modeless dialog that EndDialog hid comes up again, to be ended again (MFC's ShowWindow(SW_SHOW) on it).</summary>
+    public static void ShowModeless(CWnd* w)
+    {
+        Window win = Find(w->m_hWnd);
+        if (win == null) return;
+        win.Ended = false;
+        win.Control.Show();
+        win.Control.BringToFront();
+    }
+
     /// <summary>The window's text as a managed string.</summary>
     public static string GetText(CWnd* w) { Control c = GetControl(w); return c == null ? "" : c.Text; }
 }

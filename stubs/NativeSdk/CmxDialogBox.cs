@@ -9,6 +9,8 @@ public unsafe struct CmxDialogBox
     // The kind of wait box the dialog shows while a request runs (025).
     public enum e_WaitBoxKind { eWaitBoxDefault }
 
-    [FieldOffset(148)] public CmxAttributes* m_pAttributes;
-    [FieldOffset(148)] public CmxAttributes* _p_attr_;
+    [FieldOffset(148)] int pAttributes;
+
+    public CmxAttributes* m_pAttributes { get { return (CmxAttributes*)pAttributes; } set { pAttributes = (int)value; } }
+    public CmxAttributes* _p_attr_ { get { return (CmxAttributes*)pAttributes; } set { pAttributes = (int)value; } }
 }

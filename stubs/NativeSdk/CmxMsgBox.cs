@@ -8,7 +8,8 @@ using System.Runtime.InteropServices;
 public unsafe struct CmxMsgBox
 {
     [FieldOffset(196)] public int m_nStyle;
-    [FieldOffset(3252)] public __POSITION* m_MsgBoxFactoryPos;
+    [FieldOffset(3252)] int msgBoxFactoryPos;
+    public __POSITION* m_MsgBoxFactoryPos { get { return (__POSITION*)msgBoxFactoryPos; } set { msgBoxFactoryPos = (int)value; } }
 
     [StructLayout(LayoutKind.Explicit, Size = 104)]
     public struct CMsgBoxFactory

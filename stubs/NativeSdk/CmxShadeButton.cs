@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Explicit, Size = 784)]
 public unsafe struct CmxShadeButton
 {
-    [FieldOffset(124)] public tagLOGFONTA* m_pDampedFont;
+    [FieldOffset(124)] int pDampedFont;
     [FieldOffset(136)] public bool m_bHilited;
     [FieldOffset(137)] public bool m_bDamped;
     [FieldOffset(140)] public bool m_bChecked;
@@ -24,5 +24,9 @@ public unsafe struct CmxShadeButton
     [FieldOffset(680)] public int m_nDampleType;
     [FieldOffset(716)] public int m_nTextAlign;
     [FieldOffset(724)] public bool m_bFlat;
-    [FieldOffset(780)] public CmxAttributes* m_pAttributes;
+    [FieldOffset(780)] int pAttributes;
+
+    // Pointers are kept in 32-bit slots, as the 32-bit layout that 004 reads keeps them.
+    public tagLOGFONTA* m_pDampedFont { get { return (tagLOGFONTA*)pDampedFont; } set { pDampedFont = (int)value; } }
+    public CmxAttributes* m_pAttributes { get { return (CmxAttributes*)pAttributes; } set { pAttributes = (int)value; } }
 }

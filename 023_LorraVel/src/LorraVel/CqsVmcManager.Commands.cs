@@ -30,6 +30,8 @@ namespace LorraVel
                         return 4;
                     case MQS_MonitorMode.MONITOR_MODE_1_PLUS_5:
                         return 6;
+                    case MQS_MonitorMode.MQS_MONITOR_MODE_3x3:
+                        return 9;
                     case MQS_MonitorMode.MONITOR_MODE_2_PLUS_8:
                         return 10;
                     case MQS_MonitorMode.MQS_MONITOR_MODE_4x4:

@@ -50,6 +50,8 @@ namespace LorraVel.ManagedUtil
 		MQS_MONITOR_MODE_6x6 = 8,
 		MQS_MONITOR_MODE_8x8 = 9,
 		MQS_MONITOR_MODE_1xFULL = 10,
+		// The 3x3 grid, which 025's layouts dialog offers (nine rects).
+		MQS_MONITOR_MODE_3x3 = 11,
 		QSMM_CONTROL = 16,
 		QSMM_QS_PLAYBACK = 17,
 		QSMM_LIVE = 18,
