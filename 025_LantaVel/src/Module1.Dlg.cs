@@ -148,7 +148,7 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LOCALDISPLAY, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLocalDisplayTVWall)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LIVEDISPCAMS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLiveDispCams)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_PLAYBACK, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall)),
-                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabClientSettings)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_ShowSettingsHub((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_EXIT, p => App_OnExitRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_RESTART, p => App_OnRestartRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LAYOUTS, p => Dlg_ShowRectsDialog((CVirtualMatrixWorkstationDlg*)p)),
@@ -336,7 +336,9 @@ internal unsafe partial class Module1
             if (streams[i] != null && streams[i].eStreamType == MQS_StreamType.LIVEVIDEO)
             {
                 VirtualMatrixLayout.MonitorLiveStream live = new VirtualMatrixLayout.MonitorLiveStream();
-                live.CameraAddress = streams[i].devAddr;
+                // A copy: the monitor's stream takes the next camera's address in the same buffer.
+                live.CameraAddress = new MQS_DeviceAddressBuffer();
+                live.CameraAddress.pManagedBuffer = (byte[])streams[i].devAddr.pManagedBuffer.Clone();
                 live.Quality = streams[i].nStreamQuality;
                 live.Rect = i;
                 info.LiveStream[i] = live;

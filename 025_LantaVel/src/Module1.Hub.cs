@@ -5,14 +5,15 @@ using LorraVel.ManagedUtil;
 using VirtualMatrixWinFormsLibrary;
 using WinFormEx;
 
-// The settings hub (CqwSettingsMainScreen), which the Settings tab shows: each of its buttons opens a settings
-// dialog of 024 for the site selected in the TV wall's site tree (the first site when none is), kept in the hub's
-// gcroot (+19044) while it is open; the backup and restore of the workstation's settings (gcroot +19048); Close.
+// The settings hub (CqwSettingsMainScreen), which the Settings button brings up (and the settings page shows when
+// the user has no other page): each of its buttons opens a settings dialog of 024 for the site selected in the TV
+// wall's site tree (the first site when none is), kept in the hub's gcroot (+19044) while it is open; the backup and
+// restore of the workstation's settings (gcroot +19048); Close.
 internal unsafe partial class Module1
 {
     internal const uint IDC_HUB_CLOSE = 5524, IDC_HUB_BACKUP = 48036;
     private static CWnd.Vtbl s_hubVtbl;
-    private static CqwSettingsMainScreen* s_pHub;
+    internal static CqwSettingsMainScreen* s_pHub;
 
     // The hub's buttons and the 024 dialogs they open (a dialog of the workstation's settings, for the site).
     private static readonly uint[] s_hubButtons = { 48020, 48021, 48022, 48023, 48024, 48025, 48026, 48027, 48028, 48029, 48030 };
@@ -36,7 +37,7 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>The Settings tab: the hub comes up (made once), its buttons enabled for the site.</summary>
+    /// <summary>The Settings button (or page): the hub comes up (made once), its buttons enabled for the site.</summary>
     internal static void Dlg_ShowSettingsHub(CVirtualMatrixWorkstationDlg* b)
     {
         if (s_hubVtbl == null)
@@ -98,30 +99,32 @@ internal unsafe partial class Module1
         dialog.Activate();
     }
 
-    // The site that the TV wall's site tree has selected (its device's site), else the tree's first site.
+    // The site of the item that the TV wall's site tree has selected (a device's site), else the tree's first site.
     private static s_QS_DeviceAddress Dlg_SelectedSite(CVirtualMatrixWorkstationDlg* b)
     {
-        TreeNode node = Dlg_SelectedNode(b);
-        CxTreeItem* pItem = node == null ? null : (CxTreeItem*)((IntPtr)node.Tag).ToPointer();
+        CxTreeItem* pItem = Dlg_SelectedItem(b, true);
         return pItem == null ? new s_QS_DeviceAddress() : pItem->m_deviceAddress;
     }
 
     private static string Dlg_SelectedSiteName(CVirtualMatrixWorkstationDlg* b)
     {
-        TreeNode node = Dlg_SelectedNode(b);
-        while (node != null && node.Parent != null && node.Parent.Parent != null) node = node.Parent;
-        return node == null ? "" : node.Text;
+        CxTreeItem* pItem = Dlg_SelectedItem(b, true);
+        while (pItem != null && pItem->m_eType != CxTreeItem.ItemType.eSITE) pItem = pItem->m_pParent;
+        return pItem == null ? "" : new string(pItem->m_name);
     }
 
-    private static TreeNode Dlg_SelectedNode(CVirtualMatrixWorkstationDlg* b)
+    // The tree's selected item (the tree keeps it; its view's selection is cleared), or with bFirstSite the first site.
+    private static CxTreeItem* Dlg_SelectedItem(CVirtualMatrixWorkstationDlg* b, bool bFirstSite)
     {
-        TreeView tree = null;
+        CxTreeItem* pItem = b->m_liveTVWallWidget.GetSelectedItem();
+        if (pItem != null || !bFirstSite) return pItem;
         foreach (Control c in b->m_liveTVWallWidget.Controls)
-            if (c is TreeView) tree = (TreeView)c;
-        if (tree == null || tree.Nodes.Count == 0) return null;
-        TreeNode node = tree.SelectedNode;
-        if (node == null || node.Parent == null) node = tree.Nodes[0].Nodes.Count > 0 ? tree.Nodes[0].Nodes[0] : tree.Nodes[0];
-        return node;
+        {
+            TreeView tree = c as TreeView;
+            if (tree != null && tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0)
+                return (CxTreeItem*)((IntPtr)tree.Nodes[0].Nodes[0].Tag).ToPointer();
+        }
+        return null;
     }
 
     // The hub's map: its buttons, and the dialog-closed notice of a Cqm dialog it opened.

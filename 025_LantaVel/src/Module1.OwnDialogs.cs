@@ -9,7 +9,7 @@ using VirtualMatrixWinFormsLibrary;
 internal unsafe partial class Module1
 {
     private static CWnd.Vtbl s_rectsVtbl, s_qualityVtbl;
-    private static CRectsDialog* s_pRectsDialog;
+    internal static CRectsDialog* s_pRectsDialog;
 
     /// <summary>The quality dialog's data exchange: its eight quality buttons (quality 1 to 8) and "apply to all".</summary>
     internal static void CQualityDialog_DoDataExchange(CQualityDialog* self, CDataExchange* pDX)

@@ -9,7 +9,7 @@ internal unsafe partial class Module1
 {
     internal const uint IDC_PT_PLAY = 48207, IDC_PT_DATE = 48208, IDC_PT_TIME = 48209, IDC_PT_DEVICE = 48212;
     private static CWnd.Vtbl s_timeVtbl;
-    private static CqwPlaybackTimeSelection* s_pTimeSelection;
+    internal static CqwPlaybackTimeSelection* s_pTimeSelection;
 
     private const long TimeEpoch = 504911232000000000L;   // s_QS_Time counts 100 ns from 1601-01-01 (as the SDK stand-in)
 
@@ -34,11 +34,10 @@ internal unsafe partial class Module1
         }
         else
         {
-            TreeNode node = Dlg_SelectedNode(b);
-            CxTreeItem* pItem = node == null ? null : (CxTreeItem*)((IntPtr)node.Tag).ToPointer();
+            CxTreeItem* pItem = Dlg_SelectedItem(b, false);
             if (pItem == null || pItem->m_eType != CxTreeItem.ItemType.eDEVICE) return;
             device = pItem->m_deviceAddress;
-            name = node.Text;
+            name = new string(pItem->m_name);
         }
         if (s_timeVtbl == null)
             s_timeVtbl = new CWnd.Vtbl
@@ -118,6 +117,7 @@ internal unsafe partial class Module1
         CqwActivatePlaybackVideoRequest play = new CqwActivatePlaybackVideoRequest();
         play.RectIndex = 0;
         play.SetDeviceAddress(&device);
+        play.SetDeviceName(CqwPlaybackTimeSelection_GetDeviceName(self));
         play.SiteType = CqwPlaybackTimeSelection_GetSiteType(self);
         play.SetSiteId(CqwPlaybackTimeSelection_GetSiteID(self));
         play.SetInitTime(&t);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,60 +11,86 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 24: the workstation's start, its main dialog and its monitors.
+    // Issue 24: the workstation's start, its main dialog and its monitors, its shutdown, a refused login.
     public unsafe class StartTests
     {
-        private readonly Workstation m_Ws = Workstation.Instance;
-
-        private static void XDoTool(string arguments)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-                p.WaitForExit();
-        }
-
-        private static TreeView Tree(Control tree)
-        {
-            return (TreeView)tree.Controls.Cast<Control>().First(c => c is TreeView);
-        }
-
-        private static TreeNode Find(TreeNodeCollection nodes, string text)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                if (node.Text == text) return node;
-                TreeNode found = Find(node.Nodes, text);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
         [Fact]
         public void ACameraDraggedFromTheSiteTreeOntoAMonitorIsSwitchedLive()
         {
-            CVirtualMatrixWorkstationDlg* dlg = m_Ws.Dlg;
+            Workstation ws = Workstation.Instance;
+            CVirtualMatrixWorkstationDlg* dlg = ws.Dlg;
             VirtualMatrixMonitor monitor = null;
             Point from = Point.Empty, to = Point.Empty;
-            m_Ws.OnUi(() =>
+            ws.OnUi(() =>
             {
                 Form form = (Form)CWnd.GetControl((CWnd*)dlg);
                 form.Activate();
-                TreeView tree = Tree(dlg->m_liveTVWallWidget);
-                TreeNode node = Find(tree.Nodes, "North parking");
-                from = tree.PointToScreen(new Point(node.Bounds.Left + 10, node.Bounds.Top + node.Bounds.Height / 2));
+                TreeNode node = Workstation.Find(dlg->m_liveTVWallWidget, "North parking");
+                from = node.TreeView.PointToScreen(new Point(node.Bounds.Left + 10, node.Bounds.Top + node.Bounds.Height / 2));
                 monitor = dlg->m_cqLiveVideoArea.FindMonitor(Workstation.Device(300, 6, 2));
                 to = monitor.PointToScreen(new Point(monitor.Width / 2, monitor.Height / 2));
             });
-            XDoTool("mousemove " + from.X + " " + from.Y);
-            XDoTool("mousedown 1");
+            Workstation.XDoTool("mousemove " + from.X + " " + from.Y);
+            Workstation.XDoTool("mousedown 1");
             for (int i = 1; i <= 10; i++)
             {
-                XDoTool("mousemove " + (from.X + (to.X - from.X) * i / 10) + " " + (from.Y + (to.Y - from.Y) * i / 10));
+                Workstation.XDoTool("mousemove " + (from.X + (to.X - from.X) * i / 10) + " " + (from.Y + (to.Y - from.Y) * i / 10));
                 Thread.Sleep(100);
             }
-            XDoTool("mouseup 1");
+            Workstation.XDoTool("mouseup 1");
 
             Assert.True(Workstation.Wait(() => Workstation.State(Workstation.Device(300, 6, 2)).aStreamTypes[0] == MQS_StreamType.LIVEVIDEO), "the VMC's monitor shows no live camera");
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(Workstation.Device(100, 1, 2)))));
+            Assert.True(Workstation.Wait(() => ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(Workstation.Device(100, 1, 2)))));
+        }
+
+        private static string[] Windows()
+        {
+            return Workstation.XDoTool("search --onlyvisible --name \"^Virtual Matrix Workstation$\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        // The program run as a user runs it, and its window (the main dialog, or the message box of a refused start:
+        // both bear its name), told from this process's windows of that name.
+        private static Process Run(string arguments, string log, out string window)
+        {
+            Workstation.Instance.ToString();
+            string[] mine = Windows();
+            Process p = Workstation.Start(arguments, log);
+            string found = null;
+            Assert.True(Workstation.Wait(() => (found = Windows().FirstOrDefault(w => !mine.Contains(w))) != null, 60), "no window came");
+            Thread.Sleep(2000);
+            window = found;
+            return p;
+        }
+
+        [Fact]
+        public void TheExitButtonEndsTheVmcAndTheProgram()
+        {
+            string log = Path.GetTempFileName();
+            string window;
+            using (Process p = Run("/user:admin /password:admin", log, out window))
+            {
+                // The Exit button (1002, 8, 90 x 28 in the dialog's template).
+                Workstation.XDoTool("mousemove --window " + window + " 1047 22 click 1");
+                Assert.True(p.WaitForExit(30000), "the program is still running");
+                // 0: the VMC's terminate answered OK (a failed or timed-out shutdown ends with 2).
+                Assert.Equal(0, p.ExitCode);
+            }
+            File.Delete(log);
+        }
+
+        [Fact]
+        public void ALoginThatTheStandInRefusesIsReportedAndTheProgramEnds()
+        {
+            string log = Path.GetTempFileName();
+            string window;
+            using (Process p = Run("/user:admin /password:wrong", log, out window))
+            {
+                Workstation.XDoTool("windowfocus " + window + " key Return");
+                Assert.True(p.WaitForExit(30000), "the program is still running");
+                Assert.Equal(1, p.ExitCode);
+            }
+            Assert.Contains("The login was refused: the user name or the password is wrong.", File.ReadAllText(log));
+            File.Delete(log);
         }
     }
 }
