@@ -367,17 +367,39 @@ internal unsafe partial class Module1
             avew(hRestore, monitor, -1, 0);
     }
 
-    /// <summary>Save layout: every monitor's mode and live streams are kept (ausd), and the status line says so.</summary>
+    // The layout that Save layout kept: each monitor's mode and live streams as the restore record had them then
+    // (the record itself follows every change of the monitors).
+    private static System.Collections.Generic.List<VirtualMatrixLayout.MonitorRestoreInfo> s_savedLayout;
+
+    private static VirtualMatrixLayout.MonitorRestoreInfo CopyRestoreInfo(VirtualMatrixLayout.MonitorRestoreInfo info)
+    {
+        VirtualMatrixLayout.MonitorRestoreInfo copy = new VirtualMatrixLayout.MonitorRestoreInfo();
+        copy.DeviceAddress = info.DeviceAddress;
+        copy.Mode = info.Mode;
+        copy.nLastRestoreCountWhenOnline = info.nLastRestoreCountWhenOnline;
+        foreach (System.Collections.Generic.KeyValuePair<int, VirtualMatrixLayout.MonitorLiveStream> live in info.LiveStream)
+            copy.LiveStream[live.Key] = live.Value;
+        return copy;
+    }
+
+    /// <summary>Save layout: every monitor's mode and live streams are taken (ausd) and kept; the status line says so.</summary>
     internal static void Dlg_OnSaveLayout(CVirtualMatrixWorkstationDlg* b)
     {
         ausd(b);
+        s_savedLayout = new System.Collections.Generic.List<VirtualMatrixLayout.MonitorRestoreInfo>();
+        foreach (VirtualMatrixLayout.MonitorRestoreInfo info in avhh((afn*)((byte*)b->m_nBwManager + 8)).Values)
+            s_savedLayout.Add(CopyRestoreInfo(info));
         CWnd.GetControl(CWnd.GetDlgItem((CWnd*)b, 43001)).Text = LoadString(43018);
     }
 
-    /// <summary>Reset layout: each monitor goes back to its saved mode and live streams (avey).</summary>
+    /// <summary>Reset layout: the kept layout goes into the restore record and each monitor is restored from it (avey).</summary>
     internal static void Dlg_OnResetLayout(CVirtualMatrixWorkstationDlg* b)
     {
+        if (s_savedLayout == null) return;
         CVirtualMatrixWorkstationDlg.VMDCRestoreLive* restore = (CVirtualMatrixWorkstationDlg.VMDCRestoreLive*)b->m_nBwManager;
+        System.Collections.Generic.SortedDictionary<MQS_DeviceAddressBuffer, VirtualMatrixLayout.MonitorRestoreInfo> record = avhh((afn*)((byte*)restore + 8));
+        foreach (VirtualMatrixLayout.MonitorRestoreInfo info in s_savedLayout)
+            record[info.DeviceAddress] = CopyRestoreInfo(info);
         foreach (VirtualMatrixMonitor monitor in Monitors(b->m_cqLiveVideoArea))
             avey(restore, monitor);
         CWnd.GetControl(CWnd.GetDlgItem((CWnd*)b, 43001)).Text = LoadString(43019);

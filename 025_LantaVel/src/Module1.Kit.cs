@@ -9,6 +9,10 @@ using Cmx = CmxControls::Module1;
 // once, in 004), and the Cmx file dialog, report edit and selection frame members over the MFC stand-in.
 internal unsafe partial class Module1
 {
+    // CmxDialogBox's data exchange and button release, whose bodies (src/CmxDialogBox.cs) 004 builds.
+    internal static void CmxDialogBox_DoDataExchange(CmxDialogBox* b, CDataExchange* pDX) { Cmx.CmxDialogBox_DoDataExchange(b, pDX); }
+    internal static void CmxDialogBox_OnLButtonUp(CmxDialogBox* b, uint nFlags, CPoint point) { Cmx.CmxDialogBox_OnLButtonUp(b, nFlags, point); }
+
     // CqmDialogBox: its data exchange is the Cmx dialog's; closing it is its Cancel.
     internal static void bdeu(CqmDialogBox* b, CDataExchange* pDX) { CmxDialogBox_DoDataExchange((CmxDialogBox*)b, pDX); }
     internal static void bdfl(CqmDialogBox* b) { CWnd.SendMessage((CWnd*)b, CWnd.WM_COMMAND, CDialog.IDCANCEL, 0); }

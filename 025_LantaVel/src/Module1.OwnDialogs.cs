@@ -38,10 +38,18 @@ internal unsafe partial class Module1
         return q;
     }
 
-    /// <summary>The quality button: the quality dialog shows the quality of the selected stream (auuf) and comes up.</summary>
+    /// <summary>
+    /// The quality button: the quality dialog shows the quality of the selected stream (auuf) and comes up; pressed
+    /// again it goes (auuf disables the whole dialog, its Close too, while no live stream is selected).
+    /// </summary>
     internal static void Dlg_ShowQualityDialog(CVirtualMatrixWorkstationDlg* b)
     {
         CQualityDialog* q = (CQualityDialog*)b->m_nShuttlerQuality;
+        if (CWnd.GetControl((CWnd*)q).Visible)
+        {
+            CWnd.ShowWindow((CWnd*)q, 0);
+            return;
+        }
         CQualityDialog_SetQuality(q, (uint)b->m_nRequestLiveVideoQuality);
         *((byte*)q + 6920) = 1;
         CWnd.ShowModeless((CWnd*)q);
