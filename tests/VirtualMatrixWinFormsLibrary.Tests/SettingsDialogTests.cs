@@ -131,7 +131,26 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 {
                     dialog.Show();
                     AssertLaidOut(dialog);
+                    CloseWithCancel(dialog);
                 }
+        }
+
+        // Closes the dialog as its user does, once the record it gets for update has come (or not within
+        // 2 s), so that a lock it took (the VMC's layout or text settings) is given back for the other tests.
+        static void CloseWithCancel(Form dialog)
+        {
+            System.Reflection.FieldInfo locked = typeof(ApiWinFormsBase.CqwSettings).GetField("m_bRecordLocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            DateTime end = DateTime.Now.AddSeconds(2);
+            while (!(bool)locked.GetValue(dialog) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Control cancel = dialog.Controls.Find("btnCancel", true).Concat(dialog.Controls.Find("m_btnCancel", true)).FirstOrDefault();
+            if (cancel != null)
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(cancel, new object[] { EventArgs.Empty });
+            for (end = DateTime.Now.AddSeconds(2); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
         }
 
         static void AssertLaidOut(Control parent)

@@ -114,7 +114,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         {
             ManualRecord dialog = Open(new ManualRecord(Recorder, false, Attributes(), "Manual record"));
             ComboBox sites = Field<ComboBox>(dialog, "m_comboSiteName");
-            Assert.Equal(new[] { "Nucleus", "Site North", "Site South" }, sites.Items.Cast<object>().Select(o => o.ToString()));
+            Assert.Equal(new[] { "Nucleus", "Site North", "Site South", "Control room PC-RX" }, sites.Items.Cast<object>().Select(o => o.ToString()));
             sites.SelectedIndex = 0;
             Assert.Equal(1, DismissMessageBoxes(dialog, () => Click(Field<Control>(dialog, "m_btnOK"))));
             Assert.True(dialog.Visible);
