@@ -27,6 +27,8 @@ namespace VirtualMatrixWorkstation.Tests
             CVirtualMatrixWorkstationDlg* dlg = Dlg;
             m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_TVWALL);
             VirtualMatrixMonitor monitor = m_Ws.OnUi(() => dlg->m_cqLiveVideoArea.FindMonitor(WallLeft));
+            // The layout shows the VMC's mode of the monitor (its update comes after the VMC's change).
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.Data.Mode) == Workstation.State(WallLeft).eMode));
             m_Ws.ClickAt(monitor, m_Ws.OnUi(() => new Point(monitor.Width / 2, monitor.Height / 2)));
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => dlg->m_cqLiveVideoArea.SelectedMonitor == monitor)));
             return monitor;
@@ -68,11 +70,12 @@ namespace VirtualMatrixWorkstation.Tests
         [Fact]
         public void TheLayoutsDialogChangesTheSelectedMonitorsRects()
         {
-            SelectWallLeft();
+            VirtualMatrixMonitor monitor = SelectWallLeft();
             m_Ws.Click((CWnd*)Dlg, Module1.IDC_LAYOUTS);
             CWnd* rects = (CWnd*)Module1.s_pRectsDialog;
             m_Ws.Click(rects, 5537);
             Assert.True(Workstation.Wait(() => Workstation.State(WallLeft).eMode == MQS_MonitorMode.MQS_MONITOR_MODE_2x2), "the VMC's monitor is not in four rects");
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.Data.Mode == MQS_MonitorMode.MQS_MONITOR_MODE_2x2)), "the layout does not show four rects");
             m_Ws.Click(rects, 5536);
             Assert.True(Workstation.Wait(() => Workstation.State(WallLeft).eMode == MQS_MonitorMode.SINGLE), "the VMC's monitor is not back in one rect");
             m_Ws.OnUi(() => CWnd.ShowWindow(rects, 0));
