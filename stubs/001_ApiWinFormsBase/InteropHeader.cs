@@ -1,6 +1,6 @@
 // Stand-in for 001's native glue that the alarm and macro triggers dialog names (InteropHeader,
-// CqxServerSettings): a settings list request and the release of a reply buffer. The bookmark
-// settings dialogs read no list (their settings are one record), so the request is answered at once.
+// CqxServerSettings): a settings list request and the release of a reply buffer. The triggers'
+// list is the macros of the settings' site (OnReplyGetListOfMacros answers it).
 internal enum CqxServerSettings : uint
 {
 	eCQX_BOOKMARK_MACROS = 1
@@ -10,7 +10,7 @@ internal static unsafe class InteropHeader
 {
 	internal static e_CQ_RESULT RequestSettingsList(CqxSettings* p, uint eKind)
 	{
-		return p == null ? e_CQ_RESULT.E_CQ_INVALID_PARAM : e_CQ_RESULT.eCQ_SUCCEED;
+		return p == null ? e_CQ_RESULT.E_CQ_INVALID_PARAM : Module1.RequestListOfMacros(p);
 	}
 
 	internal static void FreeMoreInfo(CqRecorder* pRecorder, uint nMoreInfoType, void* pMoreInfo)

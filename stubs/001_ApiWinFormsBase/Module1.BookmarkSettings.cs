@@ -7,9 +7,14 @@ using System;
 /// </summary>
 internal static unsafe partial class Module1
 {
-	/// <summary>Releases a reply buffer that the SDK handed over (8050: bookmark settings, 8060: database configuration).</summary>
+	/// <summary>Releases a reply buffer that the SDK handed over (8050: bookmark settings, 8060: database configuration, 8070: list of macros).</summary>
 	internal static void ReleaseBookmarkMoreInfo(uint nMoreInfoType, void* pMoreInfo)
 	{
+		if (nMoreInfoType == (uint)QS_INFO_TYPE.QS_MORE_INFO_GET_ALARM_MACRO_LIST)
+		{
+			QsApi.Macros_FreeList((s_QS_MoreInfoGetListOfMacros*)pMoreInfo);
+			return;
+		}
 		if (nMoreInfoType == 8050u)
 			NativeArena.Free(((s_QS_MoreInfoGetBookmarkSettings*)pMoreInfo)->pszXml);
 		else if (nMoreInfoType == 8060u)

@@ -53,6 +53,7 @@ internal static unsafe partial class Module1
 		public CqxSettings.ISettings Listener;
 		public QsApi.RecorderCheck Recorder;
 		public bool Active;
+		public s_QS_SiteAddress Site;
 	}
 
 	internal static CqxSettings* CreateSettings(CqRecorder* pRecorder, CqxSettings.ISettings listener)
@@ -71,6 +72,9 @@ internal static unsafe partial class Module1
 			e_CQ_RESULT eResult = !state.Recorder.LoggedIn ? e_CQ_RESULT.eCQ_NOTAUTHORIZED
 				: QsSystem.FindSite(eSiteType, nPart1, nPart2) == null ? e_CQ_RESULT.eCQ_NOT_FOUND : e_CQ_RESULT.eCQ_SUCCEED;
 			state.Active = eResult == e_CQ_RESULT.eCQ_SUCCEED;
+			state.Site.eSiteType = (e_QS_SiteType)eSiteType;
+			state.Site.SiteID.part1 = nPart1;
+			state.Site.SiteID.part2 = nPart2;
 			state.Listener.OnActivate(eResult);
 		});
 		return true;

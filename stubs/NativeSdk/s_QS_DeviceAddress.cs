@@ -18,4 +18,6 @@ public struct s_QS_DeviceAddress
     [FieldOffset(4)] public s_QS_SiteID SiteID;
     [FieldOffset(12)] public e_QS_DeviceType eDeviceTypeID;
     [FieldOffset(0)] public e_QS_NetworkAddressType eNetworkAddressType;
+    // 024's macro text editor reads the device type's low byte (a monitor of type 5 has the single modes only).
+    [FieldOffset(12)] public byte byType;
 }

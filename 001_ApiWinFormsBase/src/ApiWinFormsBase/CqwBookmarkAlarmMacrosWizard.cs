@@ -152,6 +152,7 @@ namespace ApiWinFormsBase
             SetDialogHeader(CqwStringTable.LoadString("IDS_ALARM_MACRO_TRIGGERS"), m_strDescription);
 
             // macro selection
+            FillMacrosCombo();
             m_comboMacros.SelectedIndex = 0;
 
             // dialog designers

@@ -82,6 +82,9 @@ namespace ApiWinFormsBase
                 AddItemToList(xItemNode);
             }
 
+            // The site's macros, which the wizard offers, come with OnReplyGetListOfMacros.
+            RequestGetList();
+
             // Button states and the clean modified flag are set only after the list is filled, so
             // loading the stored rules does not count as a change.
             SetReadyMode();

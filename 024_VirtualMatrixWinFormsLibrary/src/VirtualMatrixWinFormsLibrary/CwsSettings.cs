@@ -4,7 +4,7 @@ namespace VirtualMatrixWinFormsLibrary
     /// The VMC's settings service. The built callers (LayoutSettingsControl) only create it; the
     /// layout itself goes through the VMC's settings face (CqsRemoteDBSettingsManager).
     /// </summary>
-    public class CwsSettings
+    public partial class CwsSettings
     {
     }
 }

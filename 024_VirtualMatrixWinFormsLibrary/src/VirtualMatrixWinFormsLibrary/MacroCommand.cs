@@ -435,7 +435,7 @@ namespace VirtualMatrixWinFormsLibrary
 		    this.m_cboPriority.SelectedIndex = iSelectedIndex;
 			// Replaces the whole command list with the one converted from the native array. Any
 			// earlier list and tree state are dropped by ShowMacroData.
-			this.m_commandArray = MacroConversion.CommandsFromNative (*(s_QS_MacroCmd**) (pMacroBytes + MacroCommandsOffset), (uint) (*(int*) (pMacroBytes + MacroCommandCountOffset)));
+			this.m_commandArray = Module1.PLAYLIST_FromLorraVelNative (*(s_QS_MacroCmd**) (pMacroBytes + MacroCommandsOffset), (uint) (*(int*) (pMacroBytes + MacroCommandCountOffset)));
 			this.ShowMacroData ();
 			// No node is selected after loading, so the per-selection buttons start disabled.
 			this.m_btnAddDevice.Enabled = false;
@@ -578,9 +578,9 @@ namespace VirtualMatrixWinFormsLibrary
 				bool bHasDisplayCommand = false;
 				foreach (MacroCmd cmd1 in this.m_commandArray)
 				{
-					if ((cmd1.eType == e_QS_MacroCmdType.eMC_DisplayOnMonitor) ||
-					    (cmd1.eType == e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor) ||
-					    (cmd1.eType == e_QS_MacroCmdType.eMC_DisplayTextOnMonitor))
+					if ((cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR) ||
+					    (cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_RECORD) ||
+					    (cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR))
 					{
 						bHasDisplayCommand = true;
 					}
@@ -597,8 +597,8 @@ namespace VirtualMatrixWinFormsLibrary
 					for (int iCommand = 0; iCommand < (this.m_commandArray.Count - 1); iCommand++)
 					{
 						MacroCmd cmd2 = this.m_commandArray[iCommand] as MacroCmd;
-						if ((cmd2.eType == e_QS_MacroCmdType.eMC_DisplayTextOnMonitor) &&
-						    ((this.m_commandArray[iCommand + 1] as MacroCmd).eType == e_QS_MacroCmdType.eMC_DisplayTextOnMonitor))
+						if ((cmd2.eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR) &&
+						    ((this.m_commandArray[iCommand + 1] as MacroCmd).eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR))
 						{
 							bConsecutiveTexts = true;
 						}
@@ -655,8 +655,8 @@ namespace VirtualMatrixWinFormsLibrary
 				node.Text = this.CommandToString (cmd1);
 				node.Tag = cmd1;
 				this.m_commandView.Nodes.Add (node);
-				if ((cmd1.eType == e_QS_MacroCmdType.eMC_DisplayOnMonitor) || 
-				    (cmd1.eType == e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor))
+				if ((cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR) || 
+				    (cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_RECORD))
 				{
 					MacroCmdRecordDisplayOnMonitor monitor1 = cmd1 as MacroCmdRecordDisplayOnMonitor;
 					if (monitor1 == null)
@@ -678,7 +678,7 @@ namespace VirtualMatrixWinFormsLibrary
 						}
 					}
 				}
-				else if (cmd1.eType == e_QS_MacroCmdType.eMC_DisplayTextOnMonitor)
+				else if (cmd1.eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR)
 				{
 					MacroCmdDisplayTextOnMonitor monitor3 = cmd1 as MacroCmdDisplayTextOnMonitor;
 					if (monitor3 == null)
@@ -699,7 +699,7 @@ namespace VirtualMatrixWinFormsLibrary
 		{
 			switch (command.eType)
 			{
-			case e_QS_MacroCmdType.eMC_Pause:
+			case e_QS_MacroCmdType.QS_MACROCMD_PAUSE:
 			{
 				MacroCmdPause macroCmd1 = command as MacroCmdPause;
 				if (macroCmd1 == null)
@@ -708,26 +708,26 @@ namespace VirtualMatrixWinFormsLibrary
 				}
 				// Pause durations are kept in milliseconds and shown in seconds. For example, 5000
 				// is shown as 5. Display durations are passed through unchanged.
-				return MacroConversion.CommandTypeToString (command.eType) + " (" + MacroConversion.DurationToString (macroCmd1.nDuration / 1000) + ")";
+				return Module1.GetCmdSubTypeString (command.eType) + " (" + Module1.GetDurationString (macroCmd1.nDuration / 1000) + ")";
 			}
-			case e_QS_MacroCmdType.eMC_DisplayOnMonitor:
-			case e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor:
+			case e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR:
+			case e_QS_MacroCmdType.QS_MACROCMD_RECORD:
 			{
 				MacroCmdRecordDisplayOnMonitor recordDisplayMacroCmd = command as MacroCmdRecordDisplayOnMonitor;
 				if (recordDisplayMacroCmd == null)
 				{
 					return null;
 				}
-				return MacroConversion.CommandTypeToString (command.eType) + " (" + MacroConversion.DurationToString (recordDisplayMacroCmd.nDuration) + ")";
+				return Module1.GetCmdSubTypeString (command.eType) + " (" + Module1.GetDurationString (recordDisplayMacroCmd.nDuration) + ")";
 			}
-			case e_QS_MacroCmdType.eMC_DisplayTextOnMonitor:
+			case e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR:
 			{
 				MacroCmdDisplayTextOnMonitor displayTextMacroCmd = command as MacroCmdDisplayTextOnMonitor;
 				if (displayTextMacroCmd == null)
 				{
 					return null;
 				}
-				return MacroConversion.CommandTypeToString (command.eType) + " (" + MacroConversion.DurationToString (displayTextMacroCmd.nDuration) + ")";
+				return Module1.GetCmdSubTypeString (command.eType) + " (" + Module1.GetDurationString (displayTextMacroCmd.nDuration) + ")";
 			}
 			}
 			return null;
@@ -746,8 +746,8 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 switch ((m_commandArray[m_iCurrentCommand] as MacroCmd).eType)
                 {
-                    case e_QS_MacroCmdType.eMC_DisplayOnMonitor:
-                    case e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor:
+                    case e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR:
+                    case e_QS_MacroCmdType.QS_MACROCMD_RECORD:
                         if (m_iCurrentSubCommand == -1)
                         {
                             flag = false;
@@ -847,15 +847,15 @@ namespace VirtualMatrixWinFormsLibrary
 		        {
 		            switch (previousCommand.eType)
 		            {
-		                case e_QS_MacroCmdType.eMC_DisplayOnMonitor:
-		                case e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor:
+		                case e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR:
+		                case e_QS_MacroCmdType.QS_MACROCMD_RECORD:
 		                    MacroCmdRecordDisplayOnMonitor display1 = previousCommand as MacroCmdRecordDisplayOnMonitor;
 		                    if (display1 != null && display1.nDuration == 0U)
 		                    {
 		                        return true;
 		                    }
 		                    return false;
-		                case e_QS_MacroCmdType.eMC_DisplayTextOnMonitor:
+		                case e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR:
 		                    MacroCmdDisplayTextOnMonitor display2 = previousCommand as MacroCmdDisplayTextOnMonitor;
 		                    if (display2 != null && display2.nDuration == 0U)
 		                    {
@@ -894,7 +894,7 @@ namespace VirtualMatrixWinFormsLibrary
 				// children can be edited.
 				switch (cmd2.eType)
 				{
-				case e_QS_MacroCmdType.eMC_Pause:
+				case e_QS_MacroCmdType.QS_MACROCMD_PAUSE:
 					MacroCmdPause pause = cmd2 as MacroCmdPause;
 					if (pause == null)
 					{
@@ -905,8 +905,8 @@ namespace VirtualMatrixWinFormsLibrary
 					this.m_btnDelete.Enabled = true;
 					this.m_btnEdit.Enabled = true;
 					return;
-				case e_QS_MacroCmdType.eMC_DisplayOnMonitor:
-				case e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor:
+				case e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR:
+				case e_QS_MacroCmdType.QS_MACROCMD_RECORD:
 					MacroCmdRecordDisplayOnMonitor display = cmd2 as MacroCmdRecordDisplayOnMonitor;
 					if (display == null)
 					{
@@ -916,7 +916,7 @@ namespace VirtualMatrixWinFormsLibrary
 					this.m_btnDelete.Enabled = true;
 					this.m_btnEdit.Enabled = false;
 					return;
-				case e_QS_MacroCmdType.eMC_DisplayTextOnMonitor:
+				case e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR:
 					MacroCmdDisplayTextOnMonitor monitor4 = cmd2 as MacroCmdDisplayTextOnMonitor;
 					if (monitor4 == null)
 					{
@@ -934,8 +934,8 @@ namespace VirtualMatrixWinFormsLibrary
 				MacroCmd cmd1 = node.Tag as MacroCmd;
 				switch (cmd1.eType)
 				{
-				case e_QS_MacroCmdType.eMC_DisplayOnMonitor:
-				case e_QS_MacroCmdType.eMC_RecordDisplayOnMonitor:
+				case e_QS_MacroCmdType.QS_MACROCMD_DISPLAY_ON_MONITOR:
+				case e_QS_MacroCmdType.QS_MACROCMD_RECORD:
 					MacroCmdRecordDisplayOnMonitor display2 = cmd1 as MacroCmdRecordDisplayOnMonitor;
 					if (display2 == null)
 					{
@@ -953,7 +953,7 @@ namespace VirtualMatrixWinFormsLibrary
 						this.m_btnEdit.Enabled = true;
 					}
 					return;
-				case e_QS_MacroCmdType.eMC_DisplayTextOnMonitor:
+				case e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR:
 					MacroCmdDisplayTextOnMonitor monitor5 = cmd1 as MacroCmdDisplayTextOnMonitor;
 					if (monitor5 == null)
 					{

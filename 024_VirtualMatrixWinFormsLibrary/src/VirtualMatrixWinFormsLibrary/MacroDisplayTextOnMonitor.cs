@@ -70,6 +70,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             m_chkUnlimited.Checked = false;
             m_chkRelatedMonitors.Checked = false;
+            m_bHasMonitor = false;
 			m_eCmdType = (e_QS_MacroCmdType)(-1);
             m_txtControl.Text = "";
             // ResetSelection is only called once the tree has a window handle.
@@ -89,7 +90,7 @@ namespace VirtualMatrixWinFormsLibrary
         {
             m_eCmdType = eCmdType;
 
-            if( m_eCmdType == e_QS_MacroCmdType.e_QMC_TextOnMonitor )
+            if( m_eCmdType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR )
             {
                 m_txtControl.Visible = true;
 
@@ -139,8 +140,8 @@ namespace VirtualMatrixWinFormsLibrary
             bool	bSelectionCleanOk = true;
             bool    bTerminateOk;
             
-            // Succeeds only when the site tree reports that its selection was cleared.
-            if( m_siteTreeMonitors.Terminate() == bSelectionCleanOk )
+            // True when the site tree was loaded, so its OnSiteTreeTerminated follows.
+            if( m_siteTreeMonitors.TerminateStarted() == bSelectionCleanOk )
                 bTerminateOk = true;
             else
                 bTerminateOk = false;
@@ -190,7 +191,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // For 1x1 and 1xFULL the result is the tile number alone; other modes put the mode in
             // the upper 16 bits, e.g. mode 3 with tile 2 gives 0x00030002.
-            if( item.eMode == MQS_MonitorMode.MQS_MONITOR_MODE_1x1 ||
+            if( item.eMode == MQS_MonitorMode.SINGLE ||
                 item.eMode == MQS_MonitorMode.MQS_MONITOR_MODE_1xFULL)
                 nRet = nRectIndex;
             else
@@ -233,7 +234,7 @@ namespace VirtualMatrixWinFormsLibrary
             }
 
             item = new MacroMonitorMode();
-            item.eMode = MQS_MonitorMode.MQS_MONITOR_MODE_1x1;
+            item.eMode = MQS_MonitorMode.SINGLE;
             m_comboMode.Items.Add(item);
 
             item = new MacroMonitorMode();

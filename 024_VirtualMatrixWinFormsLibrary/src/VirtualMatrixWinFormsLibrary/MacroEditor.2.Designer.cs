@@ -1,16 +1,12 @@
 namespace VirtualMatrixWinFormsLibrary
 {
     using System;
-    using CqxPtz;
     using System.ComponentModel;
     using LorraVel;
     using LorraVel.ManagedUtil;
-    using VirtualMatrix;
     using WinFormEx;
     using System.Windows.Forms;
     using System.Drawing;
-    using CIPL;
-    using CqViewController;
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
@@ -19,12 +15,12 @@ namespace VirtualMatrixWinFormsLibrary
     public partial class MacroEditor : global::ApiWinFormsBase.CqwSettings, global::CqxPtz.IPtzInformation
     {
         
-        public virtual unsafe void OnReplyGetPtzInformation(global::LorraVel.e_CQ_RESULT Result, s_QS_MoreInfoGetPtzInformation* pMoreInfoGetPtzInformation)
+        public virtual unsafe void OnReplyGetPtzInformation(e_CQ_RESULT Result, s_QS_MoreInfoGetPtzInformation* pMoreInfoGetPtzInformation)
         {
             object[] objArray;
             uint NumOfPresets = 0;
             uint NumOfAux = 0;
-            if ((Result == e_CQ_RESULT.CQ_RESULT_OK))
+            if ((Result == e_CQ_RESULT.eCQ_SUCCEED))
             {
                 if ((pMoreInfoGetPtzInformation != null))
                 {
@@ -64,38 +60,6 @@ namespace VirtualMatrixWinFormsLibrary
             }
             base.ForceCloseDialog();
             
-        }
-        
-        private void ReleaseManaged()
-        {
-            this.lxh();
-        }
-        
-        [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
-        {
-            if (disposing)
-            {
-                try
-                {
-                    this.ReleaseManaged();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                try
-                {
-                    this.lxh();
-                }
-                finally
-                {
-                    base.Dispose(false);
-                }
-            }
         }
         
         /// <summary>
@@ -223,46 +187,6 @@ namespace VirtualMatrixWinFormsLibrary
             this.ResumeLayout(false);
         }
         
-        /// <summary>
-        /// Saves the macro
-        /// </summary>
-        private unsafe void SaveMacro()
-        {
-            e_CQ_RESULT Result;
-            e_CQ_RESULT Res;
-            byte bAfterAskingUser;
-            if (this.IsValidData())
-            {
-                if (((this.m_macroCommand.IsHaveRelatetedDevices() == false) 
-                            || (WinFormEx.VelverioMsgBox.Show(StringTable.LoadString("IDS_ME_NEEDRELDEV"), StringTable.LoadString("IDS_MACRO_EDITOR"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, this) 
-                            != System.Windows.Forms.DialogResult.None)))
-                {
-                    bAfterAskingUser = (byte)((this.m_eDialogState == global::VirtualMatrixWinFormsLibrary.MacroEditor.DialogState.eAdding) ? 1 : 0);
-                    base.DataHasBeenModified((bAfterAskingUser != 0));
-                    switch (this.m_eDialogState)
-                    {
-                        case global::VirtualMatrixWinFormsLibrary.MacroEditor.DialogState.eAdding:
-                            Res = this.AddRecord(false);
-                            if ((Res != e_CQ_RESULT.CQ_RESULT_OK))
-                            {
-                                base.DropModification();
-                                this.MessageBoxForError(Res);
-                            }
-                            break;
-                        
-                        case global::VirtualMatrixWinFormsLibrary.MacroEditor.DialogState.eModifying:
-                            Result = this.ModifyCurrentRecord(false);
-                            if ((Result != e_CQ_RESULT.CQ_RESULT_OK))
-                            {
-                                base.DropModification();
-                                this.MessageBoxForError(Result);
-                            }
-                            break;
-                    }
-                }
-            }
-        }
-        
         private void OnListSelectionChanged(object sender, System.EventArgs e)
         {
             if ((this.m_macroListView.SelectedItems.Count != 0))
@@ -277,23 +201,6 @@ namespace VirtualMatrixWinFormsLibrary
                 this.m_btnDeleteMacro.Enabled = false;
                 this.m_btnCopyMacro.Enabled = false;
             }
-        }
-        
-        /// <summary>
-        /// method is making use of function gotten from CqxPtz which checks for Get PTZ information and
-        /// returns True\false.
-        /// </summary>
-        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-        private unsafe bool RequestPtzInformation(s_QS_DeviceAddress* pDevAddr)
-        {
-            CqxPtz* pPtzRequester = this.m_pPtzRequester;
-            if ((((pPtzRequester != null) 
-                        && (pDevAddr != null)) 
-                        && (CqPTZ.QXPtz_GetPtzInformation(((CqPTZ*)(pPtzRequester)), pDevAddr) == e_CQ_RESULT.CQ_RESULT_OK)))
-            {
-                return true;
-            }
-            return false;
         }
     }
 }

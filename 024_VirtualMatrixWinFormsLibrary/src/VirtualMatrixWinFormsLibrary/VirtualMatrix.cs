@@ -171,7 +171,7 @@ namespace VirtualMatrixWinFormsLibrary
 		/// <summary>
 		/// The pause type is fixed here; nDuration starts at zero milliseconds.
 		/// </summary>
-		public MacroCmdPause() : base(e_QS_MacroCmdType.QS_CMD_MACRO_PAUSE) {
+		public MacroCmdPause() : base(e_QS_MacroCmdType.QS_MACROCMD_PAUSE) {
 		}
 	}
 
