@@ -250,9 +250,16 @@ namespace VirtualMatrixWinFormsLibrary
 					return false;
 				}
 			}
+			TreeNode node = FindTreeNode(cmd);
 			foreach (DisplayOnMonitor other in OtherDevices(cmd))
-				if (SameAddress(other.monitorDevice.devAddr, display.monitorDevice.devAddr))
-					other.eRect = Module1.MonitorRect_MonitorMode_Bitwise(eMode, Module1.QSR_GetRectPN(other.eRect));
+			{
+				if (!SameAddress(other.monitorDevice.devAddr, display.monitorDevice.devAddr))
+					continue;
+				other.eRect = Module1.MonitorRect_MonitorMode_Bitwise(eMode, Module1.QSR_GetRectPN(other.eRect));
+				TreeNode deviceNode = FindTreeNode(node, other);
+				if (deviceNode != null)
+					deviceNode.Text = SubCommandToString(other);
+			}
 			return true;
 		}
 
