@@ -9,6 +9,11 @@ namespace ApiWinFormsBase
         {
             if (eResult != e_CQ_RESULT.eCQ_SUCCEED || pMoreInfo == null)
                 return;
+            if (!IsHandleCreated || IsDisposed)
+            {
+                InteropHeader.FreeMoreInfo(m_pRecorder, (uint)QS_INFO_TYPE.QS_MORE_INFO_GET_ALARM_MACRO_LIST, pMoreInfo);
+                return;
+            }
             BeginInvoke(new MethodInvoker(() =>
             {
                 if (m_pMoreInfoGetListOfMacros != null)

@@ -258,8 +258,10 @@ namespace VirtualMatrixWinFormsLibrary
 				return;
 			m_btnEditMacro.Checked = false;
 			e_CQ_RESULT eResult = GetRecord();
-			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
-				MessageBoxForError(eResult);
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				return;
+			m_bCopyAfterGet = false;
+			MessageBoxForError(eResult);
 		}
 
 		private void OnListDoubleClick(object sender, EventArgs e)
