@@ -203,6 +203,51 @@ public static unsafe partial class QsApi
         });
     }
 
+    /// <summary>
+    /// The site's macros as the scheduler lists them: name, description, and whether the macro asks
+    /// before it runs (it shows on the related monitors, which the site must name).
+    /// </summary>
+    internal static List<s_QS_MacroInformation> MacroInformation(QsSystem.QsSite site)
+    {
+        var list = new List<s_QS_MacroInformation>();
+        List<IntPtr> macros = SiteMacros(site);
+        lock (macros)
+            foreach (IntPtr p in macros)
+            {
+                s_QS_Macro* pMacro = (s_QS_Macro*)p.ToPointer();
+                s_QS_MacroInformation info = default(s_QS_MacroInformation);
+                NativeArena.PutString(info.szName, new string(pMacro->szName), 64);
+                NativeArena.PutString(info.szDescription, new string(pMacro->szDescription), 256);
+                info.bAskLaunch = UsesRelatedMonitors(pMacro) ? 1 : 0;
+                list.Add(info);
+            }
+        return list;
+    }
+
+    internal static bool HasMacro(QsSystem.QsSite site, string name)
+    {
+        List<IntPtr> macros = SiteMacros(site);
+        lock (macros) return FindMacro(macros, name) >= 0;
+    }
+
+    /// <summary>A display device or a text with no monitor (device ID 0) shows on the related monitors.</summary>
+    private static bool UsesRelatedMonitors(s_QS_Macro* pMacro)
+    {
+        for (int i = 0; i < pMacro->nCommands; i++)
+        {
+            byte* pData = (byte*)pMacro->pCommands[i].pData;
+            if (pData == null)
+                continue;
+            int nSize = DataSize(pMacro->pCommands[i].eType);
+            if (nSize == 836 && *(int*)(pData + 288 + 16) == 0)
+                return true;
+            for (int d = 0; nSize == 32 && d < *(int*)(pData + 4); d++)
+                if (*(int*)((byte*)*(int*)(pData + 8) + d * DisplayOnMonitorSize + 1128 + 16) == 0)
+                    return true;
+        }
+        return false;
+    }
+
     #region the macros of SdkSystem.xml
     private static void PutSiteBlock(byte* p, QsSystem.QsSite site)
     {
@@ -226,7 +271,10 @@ public static unsafe partial class QsApi
         return QsSystem.Sites.First(s => s.Part1 == part1).Devices.First(d => d.Type == type && d.Id == (int)e.Attribute(idAttribute));
     }
 
-    /// <summary>A native macro record from a <Macro> element: Pause (duration in ms), Display (camera, monitor, rect, duration in s), Text (monitor, rect, text, duration in s).</summary>
+    /// <summary>
+    /// A native macro record from a <Macro> element: Pause (duration in ms), Display (camera, monitor
+    /// or none for the related monitors, rect, duration in s), Text (monitor, rect, text, duration in s).
+    /// </summary>
     private static s_QS_Macro* ReadMacro(QsSystem.QsSite site, XElement e)
     {
         var pMacro = (s_QS_Macro*)NativeArena.Alloc(sizeof(s_QS_Macro));
@@ -249,7 +297,7 @@ public static unsafe partial class QsApi
             *(int*)pData = (int)c.Attribute("duration");
             if (pCmd->eType == e_QS_MacroCmdType.QS_MACROCMD_PAUSE)
                 continue;
-            QsSystem.Device monitor = XmlDevice(site, c, "monitorSite", "monitor", (int)e_QS_DeviceType.QS_DEVICE_MONITOR);
+            QsSystem.Device monitor = c.Attribute("monitor") == null ? null : XmlDevice(site, c, "monitorSite", "monitor", (int)e_QS_DeviceType.QS_DEVICE_MONITOR);
             if (pCmd->eType == e_QS_MacroCmdType.QS_MACROCMD_DISPLAYTEXT_ON_MONITOR)
             {
                 PutSiteBlock(pData + 4, monitor.Site);
@@ -264,8 +312,11 @@ public static unsafe partial class QsApi
             *(int*)(pData + 8) = (int)pDisplay;
             PutSiteBlock(pDisplay, camera.Site);
             PutDeviceAndName(pDisplay + 284, camera);
-            PutSiteBlock(pDisplay + 844, monitor.Site);
-            PutDeviceAndName(pDisplay + 1128, monitor);
+            if (monitor != null)
+            {
+                PutSiteBlock(pDisplay + 844, monitor.Site);
+                PutDeviceAndName(pDisplay + 1128, monitor);
+            }
             *(int*)(pDisplay + 1404) = (int)c.Attribute("rect");
         }
         return pMacro;

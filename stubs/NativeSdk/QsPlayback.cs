@@ -19,6 +19,8 @@ public sealed unsafe class QsPlayback
     private const int PosFirst = 2, PosMiddle = 3, PosLast = 4;
     private const int TickMs = 40;
     private const int EncodingMJpeg = 3;
+    // Frame flags, numbered as MqsFrameFlags: digitally signed, and the signature checks good or bad.
+    private const uint FlagHasAuthentication = 0x1000, FlagGoodAuthentication = 0x2000, FlagBadAuthentication = 0x4000;
 
     public readonly CqxAVPlayback* Native;
     public QsSystem.Device Device;
@@ -36,6 +38,8 @@ public sealed unsafe class QsPlayback
     {
         Recorder = new QsApi.RecorderCheck(pRecorder);
         Native = (CqxAVPlayback*)NativeObject.New(sizeof(CqxAVPlayback), this);
+        P->core.pPosition = (int)&P->position;
+        P->core.pFrameDetails = (int)&P->frameDetails;
     }
 
     private CqxPlayback* P { get { return &Native->playback; } }
@@ -47,6 +51,9 @@ public sealed unsafe class QsPlayback
         {
             QsApi.PutTime(&P->position.time, value);
             QsApi.PutTime(&P->frameDetails.time, value);
+            QsSystem.Recording rec = Recordings.FirstOrDefault(r => r.Start <= value && value <= r.End);
+            P->frameDetails.flags = rec == null ? 0 : FlagHasAuthentication |
+                (rec.BadFrame.HasValue && rec.BadFrame.Value <= value && value < rec.BadFrame.Value.AddSeconds(1) ? FlagBadAuthentication : FlagGoodAuthentication);
             P->position.eStatus = value <= First ? PosFirst : value >= Last ? PosLast : PosMiddle;
             P->position.recordNumber = (uint)((value - First).Ticks / TimeSpan.TicksPerSecond);
         }
@@ -77,18 +84,18 @@ public sealed unsafe class QsPlayback
         P->frameDetails.height = 240;
         Position = initTime == default(DateTime) ? First : initTime;
         P->eState = StatePaused;
-        P->eStatus = CqxDatabase.Status.On;
+        P->core.eStatus = CqPlayback.Status.Active;
         return e_CQ_RESULT.isS_OK;
     }
 
     public void Close()
     {
         Stop();
-        P->eStatus = CqxDatabase.Status.Off;
+        P->core.eStatus = CqPlayback.Status.Off;
         P->eState = StateEmpty;
     }
 
-    public bool IsOpen { get { return P->eStatus == CqxDatabase.Status.On; } }
+    public bool IsOpen { get { return P->core.eStatus == CqPlayback.Status.Active; } }
 
     public void Start(int step, uint speedPercent, bool frames, bool episodesOnly)
     {
@@ -97,10 +104,10 @@ public sealed unsafe class QsPlayback
         m_speed = speedPercent / 100.0;
         m_frames = frames;
         m_episodesOnly = episodesOnly;
-        P->playStep = step;
-        P->speedPercent = speedPercent;
-        P->getFrameData = frames ? 1 : 0;
-        P->episodesOnly = episodesOnly ? 1 : 0;
+        P->core._nPlaybackDir = step;
+        P->core._nPlaybackSpeedPercent = (int)speedPercent;
+        P->core._eGetFrameData = frames ? 1 : 0;
+        P->core._bEpisodesOnly = episodesOnly ? 1 : 0;
         P->eState = m_step > 0 ? StatePlay : StatePlayBackwards;
         m_timer = new Timer(_ => QsSystem.Post(Tick), null, TickMs, TickMs);
     }
@@ -197,9 +204,18 @@ public sealed unsafe class QsPlayback
         }
     }
 
+    /// <summary>
+    /// Taken while the stand-in draws text into its pictures: libgdiplus's text layout (pango) is
+    /// not safe on several threads at once (mono/libgdiplus#722), and the renderers of a playback
+    /// group draw on timer threads side by side; without it the process aborted in
+    /// pango_layout_get_pixel_extents now and then.
+    /// </summary>
+    public static readonly object TextDrawLock = new object();
+
     public Bitmap DrawFrame()
     {
         var bmp = new Bitmap(320, 240);
+        lock (TextDrawLock)
         using (Graphics g = Graphics.FromImage(bmp))
         using (var font = new Font(FontFamily.GenericSansSerif, 14))
         {

@@ -187,15 +187,15 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         {
             LayoutWithWallLeft();
             MacroEditor editor = OpenEditor();
-            Assert.Contains("Gate round", MacroNames(editor));
-            Assert.Contains("Parking watch", MacroNames(editor));
+            Assert.Contains("Gate tour", MacroNames(editor));
+            Assert.Contains("Parking sweep", MacroNames(editor));
             MacroCommand command = Find<MacroCommand>(editor, "m_macroCommand");
 
             // A name the site has is refused; a new one opens the macro for adding.
             WithNameDialog(dialog =>
             {
-                Find<TextBox>(dialog, "m_edName").Text = "Gate round";
-                Assert.Equal(new[] { "The site has a macro named Gate round already." }, Messages(() => Click(Find<Button>(dialog, "m_btnOk"))));
+                Find<TextBox>(dialog, "m_edName").Text = "Gate tour";
+                Assert.Equal(new[] { "The site has a macro named Gate tour already." }, Messages(() => Click(Find<Button>(dialog, "m_btnOk"))));
                 Assert.True(dialog.Visible);
                 Find<TextBox>(dialog, "m_edName").Text = "Lobby check";
                 Click(Find<Button>(dialog, "m_btnOk"));

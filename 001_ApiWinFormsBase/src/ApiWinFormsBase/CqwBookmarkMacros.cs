@@ -82,9 +82,6 @@ namespace ApiWinFormsBase
                 AddItemToList(xItemNode);
             }
 
-            // The site's macros, which the wizard offers, come with OnReplyGetListOfMacros.
-            RequestGetList();
-
             // Button states and the clean modified flag are set only after the list is filled, so
             // loading the stored rules does not count as a change.
             SetReadyMode();
@@ -103,6 +100,20 @@ namespace ApiWinFormsBase
         protected unsafe override e_CQ_RESULT RequestGetList()
         {
             return InteropHeader.RequestSettingsList(this.m_pCqxSettings, (uint)CqxServerSettings.eCQX_BOOKMARK_MACROS);
+        }
+
+        /// <summary>The alarm macros (the wizard's choices) have come: the dialog keeps them, and the record follows.</summary>
+        public override unsafe void OnReplyGetListOfMacros(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfMacros* pMoreInfo)
+        {
+            if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
+            {
+                if (m_pMoreInfoGetListOfMacros != null)
+                {
+                    InteropHeader.FreeMoreInfo(m_pRecorder, (uint)QS_INFO_TYPE.QS_MORE_INFO_GET_ALARM_MACRO_LIST, m_pMoreInfoGetListOfMacros);
+                }
+                m_pMoreInfoGetListOfMacros = pMoreInfo;
+            }
+            OnGetList(eResult);
         }
 
         private unsafe void ReleaseNativeResources()

@@ -7,9 +7,10 @@ using WinFormEx;
 namespace VirtualMatrixWinFormsLibrary
 {
 	/// <summary>
-	/// The macro editor's state, constructor, buttons and CqwSettings requests. Its list is the
-	/// site's macros and its record one macro (s_QS_Macro), got, added, changed and deleted through
-	/// the SDK's macro requests; the replies come on the SDK's thread and are handed to the UI thread.
+	/// The macro editor's state, constructor, buttons and CqwSettings requests. Its list (asked once the
+	/// settings are open) is the site's macros and its record one macro (s_QS_Macro), got, added,
+	/// changed and deleted through the SDK's macro requests; the replies come on the SDK's thread and
+	/// are handed to the UI thread.
 	/// Add and Copy ask a new name (InputMacroName); MacroCommand edits the commands; its Save
 	/// saves the macro (SaveMacro) and its Cancel drops the change.
 	/// </summary>
@@ -72,15 +73,11 @@ namespace VirtualMatrixWinFormsLibrary
 			ActivateEx();
 		}
 
-		/// <summary>With the site's settings open, the user's details (name, priority) and the list of macros are asked for.</summary>
+		/// <summary>With the site's settings open, the user's details (name, priority) are asked for; the list of macros follows.</summary>
 		protected override unsafe void OnActivateEx(e_CQ_RESULT eResult)
 		{
-			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
-				return;
-			QsApi.CqLogin_GetCurrentUserDetails(m_pRecorder, new QsApi.CurrentUserDetailsReply(OnReplyGetCurrentUserDetails));
-			e_CQ_RESULT eListResult = RequestGetList();
-			if (eListResult != e_CQ_RESULT.eCQ_SUCCEED)
-				MessageBoxForError(eListResult);
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
+				QsApi.CqLogin_GetCurrentUserDetails(m_pRecorder, new QsApi.CurrentUserDetailsReply(OnReplyGetCurrentUserDetails));
 		}
 
 		public override unsafe void OnReplyGetCurrentUserDetails(e_CQ_RESULT eResult, s_QS_MoreInfoGetCurrentUserDetails* pMoreInfo)
@@ -170,7 +167,7 @@ namespace VirtualMatrixWinFormsLibrary
 			s_QS_MoreInfoGetListOfMacros* pMoreInfo = (s_QS_MoreInfoGetListOfMacros*)pReply;
 			if (eResult != e_CQ_RESULT.eCQ_SUCCEED || pMoreInfo == null)
 			{
-				MessageBoxForError(eResult);
+				OnGetList(eResult);
 				return;
 			}
 			m_macroListView.BeginUpdate();
@@ -185,6 +182,7 @@ namespace VirtualMatrixWinFormsLibrary
 			m_macroListView.EndUpdate();
 			QsApi.Macros_FreeList(pMoreInfo);
 			SetDialogState(m_eDialogState);
+			OnGetList(eResult);
 		}
 
 		/// <summary>The macro got: shown for editing, or, for Copy, under a new name as a macro to add.</summary>
@@ -219,7 +217,7 @@ namespace VirtualMatrixWinFormsLibrary
 			SetDialogState(DialogState.eNone);
 			if (eResult != e_CQ_RESULT.eCQ_SUCCEED)
 				MessageBoxForError(eResult);
-			RequestGetList();
+			GetList();
 		}
 
 		/// <summary>A macro saved: the editor empties and the list is asked for again.</summary>
@@ -227,7 +225,7 @@ namespace VirtualMatrixWinFormsLibrary
 		{
 			m_macroCommand.ClearMacroData();
 			SetDialogState(DialogState.eNone);
-			RequestGetList();
+			GetList();
 		}
 
 		protected override void OnDeactivateEx(e_CQ_RESULT eResult)
