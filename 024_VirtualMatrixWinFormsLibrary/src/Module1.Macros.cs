@@ -670,22 +670,6 @@ internal partial class Module1
         NativeArena.Free(p);
     }
 
-    /// <summary>The tiles of a monitor mode (its rects are 1 to that number); a single mode has one, the whole monitor.</summary>
-    internal static int GetNumberOfMonitorRects(MQS_MonitorMode eMode)
-    {
-        switch (eMode)
-        {
-            case MQS_MonitorMode.MQS_MONITOR_MODE_1x2:
-            case MQS_MonitorMode.MQS_MONITOR_MODE_2x1: return 2;
-            case MQS_MonitorMode.MQS_MONITOR_MODE_2x2: return 4;
-            case MQS_MonitorMode.MQS_MONITOR_MODE_4x4: return 16;
-            case MQS_MonitorMode.MQS_MONITOR_MODE_5x5: return 25;
-            case MQS_MonitorMode.MQS_MONITOR_MODE_6x6: return 36;
-            case MQS_MonitorMode.MQS_MONITOR_MODE_8x8: return 64;
-            default: return 1;
-        }
-    }
-
     private static readonly System.Collections.Generic.Dictionary<IntPtr, CqxPtz.IPtzInformation> s_ptzListeners = new System.Collections.Generic.Dictionary<IntPtr, CqxPtz.IPtzInformation>();
 
     /// <summary>The macro editor's PTZ requester: an SDK PTZ object that answers a camera's presets and auxiliaries to its listener.</summary>

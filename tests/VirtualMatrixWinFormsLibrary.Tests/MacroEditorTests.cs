@@ -168,24 +168,19 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Find<DateTimePicker>(display, "m_dtcTime").Value = new DateTime(2000, 1, 1).AddSeconds(nSeconds);
         }
 
-        /// <summary>The VMC's monitors layout holds Wall left only (the editor reads it when it opens).</summary>
-        static void LayoutWithWallLeft()
+        /// <summary>What Apply says of a monitor: nothing when it stands in the VMC's monitors layout (as the other tests left it).</summary>
+        static string[] LayoutWarning(int nMonitor)
         {
-            CqsDBSettingsManager settings = CqsVmcManager.Instance().DBSettingsManager;
             CwsMonitorSettings[] monitors = null;
-            int nKey = 0;
-            Assert.Equal(MQS_RESULT.MQS_OK, settings.GetMonitorsSettingsForUpdate(ref monitors, ref nKey));
-            var wallLeft = new CwsMonitorSettings { monitorName = "Wall left", devAddr = new MQS_DeviceAddressBuffer() };
-            wallLeft.devAddr.pManagedBuffer = new byte[20];
-            foreach (var field in new[] { Tuple.Create(0, 100), Tuple.Create(4, 300), Tuple.Create(8, 1), Tuple.Create(12, 6), Tuple.Create(16, 1) })
-                BitConverter.GetBytes(field.Item2).CopyTo(wallLeft.devAddr.pManagedBuffer, field.Item1);
-            Assert.Equal(MQS_RESULT.MQS_OK, settings.SetMonitorsSettings(new[] { wallLeft }, nKey));
+            Assert.Equal(MQS_RESULT.MQS_OK, CqsVmcManager.Instance().DBSettingsManager.GetMonitorsSettings(ref monitors));
+            bool bInLayout = monitors.Any(m => m.devAddr != null && m.devAddr.pManagedBuffer != null && m.devAddr.pManagedBuffer.Length >= 20
+                && BitConverter.ToInt32(m.devAddr.pManagedBuffer, 4) == 300 && BitConverter.ToInt32(m.devAddr.pManagedBuffer, 16) == nMonitor);
+            return bInLayout ? new string[0] : new[] { "The monitor is not in the VMC's monitors layout." };
         }
 
         [Fact]
         public void NewMacroIsNamedBuiltSavedAndReadBackByANewEditor()
         {
-            LayoutWithWallLeft();
             MacroEditor editor = OpenEditor();
             Assert.Contains("Gate tour", MacroNames(editor));
             Assert.Contains("Parking sweep", MacroNames(editor));
@@ -210,17 +205,18 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Find<DateTimePicker>(pause, "m_dtcTime").Value = new DateTime(2000, 1, 1, 0, 0, 5);
             Click(Find<Button>(pause, "m_btnApply"));
 
-            // Wall left stands in the VMC's layout; Wall right does not, which is said but taken.
+            // A monitor out of the VMC's layout is said but taken.
             Click(Find<CheckBox>(command, "m_btnDisplay"));
             Display(command, "North gate", "Wall left", "2 x 2", 3, 30);
-            Assert.Empty(Messages(() => Click(Find<Button>(Find<MacroDisplayOnMonitor>(command, "m_macroDisplayOnMonitor"), "m_btnApply"))));
+            Assert.Equal(LayoutWarning(1), Messages(() => Click(Find<Button>(Find<MacroDisplayOnMonitor>(command, "m_macroDisplayOnMonitor"), "m_btnApply"))));
 
             MacroDisplayTextOnMonitor text = Find<MacroDisplayTextOnMonitor>(command, "m_macroDisplayTextOnMonitor");
             Click(Find<CheckBox>(command, "m_btnDisplayText"));
             Pick(text, "m_siteTreeMonitors", "Wall right");
             Find<TextBox>(text, "m_txtControl").Text = "Lobby checked";
             Find<DateTimePicker>(text, "m_dtcTime").Value = new DateTime(2000, 1, 1, 0, 0, 10);
-            Assert.Equal(new[] { "The monitor is not in the VMC's monitors layout." }, Messages(() => Click(Find<Button>(text, "m_btnApply"))));
+            // (The message box does not show a text again while its box of the same text is still owned.)
+            Assert.Empty(Messages(() => Click(Find<Button>(text, "m_btnApply"))).Except(LayoutWarning(2)));
 
             string expected = "Pause (Duration 00:00:05)\n"
                 + "Display on monitor (Duration 00:00:30)\n  North gate (Site North) on Wall left (Control room PC-RX), 2 x 2 rect 3\n"

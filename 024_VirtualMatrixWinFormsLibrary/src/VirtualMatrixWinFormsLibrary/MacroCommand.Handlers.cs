@@ -237,7 +237,7 @@ namespace VirtualMatrixWinFormsLibrary
 			if (display.monitorDevice.devAddr.deviceID == 0)
 				return true;
 			MQS_MonitorMode eMode = Module1.QSR_GetModeIndex(display.eRect);
-			int nRects = Module1.GetNumberOfMonitorRects(eMode);
+			int nRects = (int)LorraVel.VirtualMatrix.CqsVmcManager.GetNumberOfRects(eMode);
 			foreach (DisplayOnMonitor other in OtherDevices(cmd))
 			{
 				if (!SameAddress(other.monitorDevice.devAddr, display.monitorDevice.devAddr))

@@ -216,7 +216,7 @@ namespace VirtualMatrixWinFormsLibrary
         /// <summary>The rects of a mode: 1 to its tiles for a grid, 0 (the whole monitor) for a single mode.</summary>
         internal static void SetRectRange(NumericUpDown rect, MQS_MonitorMode eMode)
         {
-            int nRects = Module1.GetNumberOfMonitorRects(eMode);
+            int nRects = (int)LorraVel.VirtualMatrix.CqsVmcManager.GetNumberOfRects(eMode);
             rect.Minimum = 0;
             rect.Maximum = nRects > 1 ? nRects : 0;
             rect.Minimum = nRects > 1 ? 1 : 0;
