@@ -125,7 +125,8 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             VelverioAttributes attributes = new VelverioAttributes();
             Form[] dialogs = { new TimeSettings(p, false, attributes, "Time"), new NetWorkSettings(p, false, attributes, "Network"),
                 new TextSettings(p, false, attributes), new Registration(p, false, attributes), new ClusterSettings(p, false, attributes, false),
-                new SiteName(p, attributes), new LayoutLocalMonitors(p, false, attributes), new LayoutSettingsForm(p, false, attributes) };
+                new SiteName(p, attributes), new LayoutLocalMonitors(p, false, attributes), new LayoutSettingsForm(p, false, attributes),
+                new MacroEditor(p, false, attributes) };
             foreach (Form dialog in dialogs)
                 using (dialog)
                 {
