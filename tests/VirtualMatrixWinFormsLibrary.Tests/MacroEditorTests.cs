@@ -14,42 +14,13 @@ namespace VirtualMatrixWinFormsLibrary.Tests
     /// <summary>The macro editor on Site North of the SDK stand-in, as a user drives it.</summary>
     public unsafe class MacroEditorTests
     {
-        static CqRecorder* s_pRecorder;
-
-        static CqRecorder* Recorder()
-        {
-            if (s_pRecorder == null)
-            {
-                CqRecorder* p = QsApi.CqRecorder_Create();
-                var done = new ManualResetEvent(false);
-                QsApi.CqRecorder_Initialize(p, "MacroEditorTests", null, null, r => QsApi.CqLogin_Login(p, "admin", "admin", (l, info) => done.Set()));
-                Assert.True(done.WaitOne(5000));
-                s_pRecorder = p;
-            }
-            return s_pRecorder;
-        }
-
-        static bool Pump(Func<bool> condition, int nTimeoutMs = 5000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(nTimeoutMs);
-            while (!condition())
-            {
-                if (DateTime.Now > end)
-                    return false;
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
+        static CqRecorder* Recorder() { return SiteSettingsDialogTests.Recorder; }
+        static bool Pump(Func<bool> condition, int nTimeoutMs = 5000) { return SiteSettingsDialogTests.Pump(condition, nTimeoutMs); }
+        static void Click(Control control) { SiteSettingsDialogTests.Click(control); }
 
         static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         /// <summary>A mouse click on the node, as the tree view takes it.</summary>
@@ -103,10 +74,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 
         static MacroEditor OpenEditor()
         {
-            var attributes = new VelverioAttributes();
-            attributes.m_pButtonProp.m_strFontName = "DejaVu Sans";
-            attributes.m_pButtonProp.m_nFontSize = 8;
-            var editor = new MacroEditor(Recorder(), false, attributes);
+            var editor = new MacroEditor(Recorder(), false, SiteSettingsDialogTests.Attributes());
             MQS_SiteIDBuffer id = new MQS_SiteIDBuffer();
             id.pManagedBuffer = new byte[8];
             id.pManagedBuffer[0] = 100; id.pManagedBuffer[4] = 1;

@@ -19,7 +19,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
     {
         static CqRecorder* s_pRecorder;
 
-        static CqRecorder* Recorder
+        internal static CqRecorder* Recorder
         {
             get
             {
@@ -35,7 +35,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             }
         }
 
-        static VelverioAttributes Attributes()
+        internal static VelverioAttributes Attributes()
         {
             VelverioAttributes hAttributes = new VelverioAttributes();
             hAttributes.m_pButtonProp.m_strFontName = "DejaVu Sans";
@@ -43,7 +43,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return hAttributes;
         }
 
-        static bool Pump(Func<bool> condition, int timeoutMs = 5000)
+        internal static bool Pump(Func<bool> condition, int timeoutMs = 5000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!condition())
@@ -104,7 +104,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return nBoxes;
         }
 
-        static void Click(Control c)
+        internal static void Click(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
