@@ -1,7 +1,8 @@
 /// <summary>
-/// Stand-in for 001's native settings object asking its lists: the alarm macros of the system, for
-/// the triggers dialog, answered through the listener's OnReplyGetListOfMacros on the SDK's thread.
-/// The block is the caller's (released with QS_MORE_INFO_GET_ALARM_MACRO_LIST).
+/// Stand-in for 001's native settings object asking its lists: the alarm macros (the macros of the
+/// site the settings are open on), for the triggers dialog, answered through the listener's
+/// OnReplyGetListOfMacros on the SDK's thread. The block is the caller's (released with
+/// QS_MORE_INFO_GET_ALARM_MACRO_LIST).
 /// </summary>
 internal static unsafe partial class Module1
 {
@@ -10,11 +11,11 @@ internal static unsafe partial class Module1
 		SettingsState state = NativeObject.State<SettingsState>(p);
 		if (state == null || !state.Active)
 			return e_CQ_RESULT.eCQ_NOT_VALID;
-		QsSystem.Post(() =>
-		{
-			s_QS_MoreInfoGetListOfMacros* pInfo = (s_QS_MoreInfoGetListOfMacros*)NativeArena.Alloc(sizeof(s_QS_MoreInfoGetListOfMacros));
-			state.Listener.OnReplyGetListOfMacros(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
-		});
-		return e_CQ_RESULT.eCQ_SUCCEED;
+		s_QS_SiteAddress site;
+		site.eSiteType = (e_QS_SiteType)state.Site.Type;
+		site.SiteID.part1 = state.Site.Part1;
+		site.SiteID.part2 = state.Site.Part2;
+		return QsApi.Macros_GetList(state.Recorder.Pointer.ToPointer(), &site, (eResult, pInfo) => state.Listener.OnReplyGetListOfMacros(eResult, pInfo))
+			? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_ERROR;
 	}
 }

@@ -427,12 +427,9 @@ public static unsafe partial class QsApi
                 for (int i = 0; i < schedule.nDates; i++) schedule.aDates[i] = x.Dates[i].Ticks;
                 QsList.Add(pInfo->pSchedules, &schedule, sizeof(s_QS_Schedule));
             }
-            foreach (QsSiteSettings.Macro m in QsSiteSettings.Macros)
+            foreach (s_QS_MacroInformation m in MacroInformation(s.Site))
             {
-                s_QS_MacroInformation macro = default(s_QS_MacroInformation);
-                NativeArena.PutString(macro.szName, m.Name, 64);
-                NativeArena.PutString(macro.szDescription, m.Description, 256);
-                macro.bAskLaunch = m.AskLaunch ? 1 : 0;
+                s_QS_MacroInformation macro = m;
                 QsList.Add(pInfo->pMacros, &macro, sizeof(s_QS_MacroInformation));
             }
             reply(e_CQ_RESULT.eCQ_SUCCEED, pInfo);
@@ -440,7 +437,7 @@ public static unsafe partial class QsApi
     }
 
     /// <summary>
-    /// Adds (a new ID), changes or deletes (by ID) a schedule: a macro the system lacks, or neither weekdays nor
+    /// Adds (a new ID), changes or deletes (by ID) a schedule: a macro the site lacks, or neither weekdays nor
     /// dates, answers eCQ_PARAMERROR; an unknown ID eCQ_NOT_FOUND.
     /// </summary>
     public static bool Settings_SetSchedule(void* p, s_QS_Schedule* pSchedule, e_QS_SetRequest eRequest, ResultReply reply)
@@ -459,7 +456,7 @@ public static unsafe partial class QsApi
                 reply(e_CQ_RESULT.eCQ_SUCCEED);
                 return;
             }
-            if (QsSiteSettings.Macros.All(m => m.Name != macro) || (schedule.activationTime.wWeek == 0 && schedule.nDates == 0))
+            if (!HasMacro(s.Site, macro) || (schedule.activationTime.wWeek == 0 && schedule.nDates == 0))
             {
                 reply(e_CQ_RESULT.eCQ_PARAMERROR);
                 return;

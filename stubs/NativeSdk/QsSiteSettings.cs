@@ -7,7 +7,8 @@ using System.Xml.Linq;
 /// Stand-in for the settings records that a site serves (time, network, language file, cluster sets,
 /// authorization groups and their actions, VMC configuration, controls, schedules): each site starts from the Settings
 /// element of the system's data file (SdkSystem.xml, or the file NATIVESDK_SYSTEM names) and keeps its
-/// changes in memory. The time zones, language files, actions, control drivers and macros are the system's.
+/// changes in memory. The time zones, language files, actions and control drivers are the system's; the
+/// macros are the site's (QsApi.Macros.cs).
 /// </summary>
 public sealed class QsSiteSettings
 {
@@ -17,13 +18,11 @@ public sealed class QsSiteSettings
     public sealed class AuthorizationGroup { public int Nr; public string Name; public HashSet<int> Actions; }
     public sealed class ControlDriver { public string Name; public int Type; public uint Capabilities, Version; }
     public sealed class Control { public string Name, Ip; public uint Interface, BaudRate, ComPort, Address, Port; public bool AutoStart; }
-    public sealed class Macro { public string Name, Description; public bool AskLaunch; }
     public sealed class Schedule { public uint Id; public string Macro; public int Type, Data, Week; public TimeSpan From, To; public List<DateTime> Dates = new List<DateTime>(); }
 
     public static readonly List<TimeZoneEntry> TimeZones = new List<TimeZoneEntry>();
     public static readonly List<string> LanguageFiles = new List<string>();
     public static readonly List<ControlDriver> Drivers = new List<ControlDriver>();
-    public static readonly List<Macro> Macros = new List<Macro>();
     public static readonly SortedDictionary<int, string> Actions = new SortedDictionary<int, string>();
 
     public TimeSpan ClockOffset;
@@ -58,8 +57,6 @@ public sealed class QsSiteSettings
             Drivers.Add(new ControlDriver { Name = A(e, "name"), Type = I(e, "type"), Capabilities = (uint)I(e, "capabilities"), Version = (uint)I(e, "version") });
         foreach (XElement e in s_settings.Elements("Action"))
             Actions[I(e, "type")] = A(e, "name");
-        foreach (XElement e in s_settings.Elements("Macro"))
-            Macros.Add(new Macro { Name = A(e, "name"), Description = A(e, "description"), AskLaunch = B(e, "askLaunch") });
     }
 
     private static string A(XElement e, string name, string def = "") { return (string)e.Attribute(name) ?? def; }
