@@ -18,7 +18,7 @@ internal unsafe partial class Module1
     // The main dialog's buttons (see Templates.cs).
     internal const uint IDC_TAB_TVWALL = 48001, IDC_TAB_LOCALDISPLAY = 48002, IDC_TAB_LIVEDISPCAMS = 48003, IDC_TAB_PLAYBACK = 48007, IDC_TAB_SETTINGS = 48008;
     internal const uint IDC_EXIT = 48009, IDC_LAYOUTS = 48010, IDC_QUALITY = 48011, IDC_SAVE_LAYOUT = 48012, IDC_RESET_LAYOUT = 48013;
-    internal const uint IDC_STOP = 48014, IDC_STOP_ALL = 48015, IDC_PLAYBACK_TIME = 48017, IDC_RESTART = 48018;
+    internal const uint IDC_STOP = 48014, IDC_STOP_ALL = 48015, IDC_RESTART = 48018;
     internal const uint IDC_SEARCH_PREV = 48205, IDC_SEARCH_NEXT = 48206, IDC_LONG_WALL = 49510;
 
     private static CWnd.Vtbl s_dlgVtbl;
@@ -148,7 +148,7 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LOCALDISPLAY, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLocalDisplayTVWall)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LIVEDISPCAMS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLiveDispCams)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_PLAYBACK, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall)),
-                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_ShowSettingsHub((CVirtualMatrixWorkstationDlg*)p)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabClientSettings)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_EXIT, p => App_OnExitRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_RESTART, p => App_OnRestartRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LAYOUTS, p => Dlg_ShowRectsDialog((CVirtualMatrixWorkstationDlg*)p)),
@@ -156,7 +156,6 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_STOP, p => ((CVirtualMatrixWorkstationDlg*)p)->m_cqLiveVideoArea.StopSelectedRectangleStream()),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SAVE_LAYOUT, p => Dlg_OnSaveLayout((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_RESET_LAYOUT, p => Dlg_OnResetLayout((CVirtualMatrixWorkstationDlg*)p)),
-                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_PLAYBACK_TIME, p => Dlg_ShowPlaybackTime((CVirtualMatrixWorkstationDlg*)p, null)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_STOP_ALL, p => ((CVirtualMatrixWorkstationDlg*)p)->m_cqLiveVideoArea.StopAllStreams()),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_PREV, p => auyx((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LONG_WALL, p => avag((CVirtualMatrixWorkstationDlg*)p)),
@@ -206,15 +205,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The enabled state of the dialog's buttons for the page shown: the monitor commands on the TV wall, the
-    /// quality where live streams play, the playback time on the playback page.
+    /// The enabled state of the dialog's buttons for the page shown: the monitor commands on the TV wall.
     /// </summary>
     internal static void avco(CVirtualMatrixWorkstationDlg* b)
     {
         bool tvWall = b->m_eSelectedTab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabTVWall;
         foreach (uint id in new[] { IDC_LAYOUTS, IDC_STOP, IDC_STOP_ALL, IDC_SAVE_LAYOUT, IDC_RESET_LAYOUT })
             CWnd.EnableWindow(CWnd.GetDlgItem((CWnd*)b, (int)id), tvWall ? 1 : 0);
-        CWnd.EnableWindow(CWnd.GetDlgItem((CWnd*)b, (int)IDC_PLAYBACK_TIME), b->m_eSelectedTab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall ? 1 : 0);
     }
 
     /// <summary>Whether the logged-in user may do the action (the login's list of actions).</summary>

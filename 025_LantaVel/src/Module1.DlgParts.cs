@@ -57,12 +57,12 @@ internal unsafe partial class Module1
         b->m_cqLiveVideoArea.IsInPlaybackMode = true;
     }
 
-    /// <summary>A recording reached from the layout (edge playback): the playback page with its time selection.</summary>
+    /// <summary>A recording asked from the layout (a monitor's edge playback): the playback page with its time selection.</summary>
     internal static void auxx(CVirtualMatrixWorkstationDlg* b, s_QS_DeviceAddress* pDevAddr, string strSiteName)
     {
         b->m_eSelectedTab = CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall;
         autc(b);
-        Dlg_ShowPlaybackTime(b, pDevAddr);
+        Dlg_ShowPlaybackTime(b, pDevAddr, strSiteName);
     }
 
     /// <summary>A video area's reply: picture settings and quality follow the rectangle's.</summary>

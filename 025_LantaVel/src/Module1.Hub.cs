@@ -5,8 +5,8 @@ using LorraVel.ManagedUtil;
 using VirtualMatrixWinFormsLibrary;
 using WinFormEx;
 
-// The settings hub (CqwSettingsMainScreen), which the Settings button brings up (and the settings page shows when
-// the user has no other page): each of its buttons opens a settings dialog of 024 for the site selected in the TV
+// The settings hub (CqwSettingsMainScreen), which the settings page shows (the page that autc settles on when the
+// user has none of the wall pages): each of its buttons opens a settings dialog of 024 for the site selected in the TV
 // wall's site tree (the first site when none is), kept in the hub's gcroot (+19044) while it is open; the backup and
 // restore of the workstation's settings (gcroot +19048); Close.
 internal unsafe partial class Module1
@@ -37,7 +37,7 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>The Settings button (or page): the hub comes up (made once), its buttons enabled for the site.</summary>
+    /// <summary>The settings page: the hub comes up (made once), its buttons enabled for the site.</summary>
     internal static void Dlg_ShowSettingsHub(CVirtualMatrixWorkstationDlg* b)
     {
         if (s_hubVtbl == null)
@@ -102,22 +102,22 @@ internal unsafe partial class Module1
     // The site of the item that the TV wall's site tree has selected (a device's site), else the tree's first site.
     private static s_QS_DeviceAddress Dlg_SelectedSite(CVirtualMatrixWorkstationDlg* b)
     {
-        CxTreeItem* pItem = Dlg_SelectedItem(b, true);
+        CxTreeItem* pItem = Dlg_SelectedItem(b);
         return pItem == null ? new s_QS_DeviceAddress() : pItem->m_deviceAddress;
     }
 
     private static string Dlg_SelectedSiteName(CVirtualMatrixWorkstationDlg* b)
     {
-        CxTreeItem* pItem = Dlg_SelectedItem(b, true);
+        CxTreeItem* pItem = Dlg_SelectedItem(b);
         while (pItem != null && pItem->m_eType != CxTreeItem.ItemType.eSITE) pItem = pItem->m_pParent;
         return pItem == null ? "" : new string(pItem->m_name);
     }
 
-    // The tree's selected item (the tree keeps it; its view's selection is cleared), or with bFirstSite the first site.
-    private static CxTreeItem* Dlg_SelectedItem(CVirtualMatrixWorkstationDlg* b, bool bFirstSite)
+    // The tree's selected item (the tree keeps it; its view's selection is cleared), else the first site.
+    private static CxTreeItem* Dlg_SelectedItem(CVirtualMatrixWorkstationDlg* b)
     {
         CxTreeItem* pItem = b->m_liveTVWallWidget.GetSelectedItem();
-        if (pItem != null || !bFirstSite) return pItem;
+        if (pItem != null) return pItem;
         foreach (Control c in b->m_liveTVWallWidget.Controls)
         {
             TreeView tree = c as TreeView;

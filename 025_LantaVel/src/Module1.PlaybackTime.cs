@@ -2,8 +2,8 @@ using System;
 using System.Windows.Forms;
 using ApiWinFormsBase;
 
-// The playback time selection (CqwPlaybackTimeSelection): for the camera selected in the site tree (or the one the
-// layout asks for), a date and a time; Play asks the Nucleus which site records that camera at that time: a time
+// The playback time selection (CqwPlaybackTimeSelection): for the camera of a monitor's rect that the layout asks a
+// recording of (its edge playback), a date and a time; Play asks the Nucleus which site records that camera at that time: a time
 // outside its recordings is refused with a message, else the recording plays in the playback page's video area.
 internal unsafe partial class Module1
 {
@@ -22,23 +22,12 @@ internal unsafe partial class Module1
         t->u_hi = (uint)(n >> 32);
     }
 
-    /// <summary>The playback time button (or the layout's request for a camera's recording): the selection comes up for the camera.</summary>
-    internal static void Dlg_ShowPlaybackTime(CVirtualMatrixWorkstationDlg* b, s_QS_DeviceAddress* pDevAddr)
+    /// <summary>A monitor's edge playback (the layout's request): the selection comes up for its camera and site.</summary>
+    internal static void Dlg_ShowPlaybackTime(CVirtualMatrixWorkstationDlg* b, s_QS_DeviceAddress* pDevAddr, string strSiteName)
     {
-        s_QS_DeviceAddress device;
-        string name;
-        if (pDevAddr != null)
-        {
-            device = *pDevAddr;
-            name = "";
-        }
-        else
-        {
-            CxTreeItem* pItem = Dlg_SelectedItem(b, false);
-            if (pItem == null || pItem->m_eType != CxTreeItem.ItemType.eDEVICE) return;
-            device = pItem->m_deviceAddress;
-            name = new string(pItem->m_name);
-        }
+        s_QS_DeviceAddress device = *pDevAddr;
+        CxTreeItem* pItem = Dlg_FindItem(b->m_liveTVWallWidget, pDevAddr);
+        string name = pItem == null ? "" : new string(pItem->m_name);
         if (s_timeVtbl == null)
             s_timeVtbl = new CWnd.Vtbl
             {
@@ -57,9 +46,35 @@ internal unsafe partial class Module1
         sbyte* pName = NewAnsi(name);
         CqwPlaybackTimeSelection_SetDeviceName(self, pName);
         NativeArena.Free(pName);
+        pName = NewAnsi(strSiteName ?? "");
+        CqwPlaybackTimeSelection_SetTxName(self, pName);
+        NativeArena.Free(pName);
         CWnd.SetWindowText((CWnd*)((byte*)self + 2552), CqwPlaybackTimeSelection_GetDeviceName(self));
         CqwPlaybackTimeSelection_EnableControls(self, 1);
         CWnd.ShowModeless((CWnd*)self);
+    }
+
+    // The camera's item in the site tree (its nodes keep their items), or null where the tree does not show it.
+    private static CxTreeItem* Dlg_FindItem(CqwSiteTree tree, s_QS_DeviceAddress* pDevAddr)
+    {
+        foreach (Control c in tree.Controls)
+            if (c is TreeView) return Dlg_FindItem(((TreeView)c).Nodes, pDevAddr);
+        return null;
+    }
+
+    private static CxTreeItem* Dlg_FindItem(TreeNodeCollection nodes, s_QS_DeviceAddress* pDevAddr)
+    {
+        foreach (TreeNode node in nodes)
+        {
+            CxTreeItem* pItem = node.Tag is IntPtr ? (CxTreeItem*)((IntPtr)node.Tag).ToPointer() : null;
+            if (pItem != null && pItem->m_eType == CxTreeItem.ItemType.eDEVICE && pItem->m_deviceAddress.nDeviceID == pDevAddr->nDeviceID
+                && pItem->m_deviceAddress.eDeviceType == pDevAddr->eDeviceType && pItem->m_deviceAddress.site.SiteID.part1 == pDevAddr->site.SiteID.part1
+                && pItem->m_deviceAddress.site.SiteID.part2 == pDevAddr->site.SiteID.part2)
+                return pItem;
+            pItem = Dlg_FindItem(node.Nodes, pDevAddr);
+            if (pItem != null) return pItem;
+        }
+        return null;
     }
 
     /// <summary>The selection's controls: Play (bound by its data exchange), the date and time pickers, the camera's name.</summary>

@@ -41,7 +41,6 @@ internal unsafe partial class Module1
             .Add((int)IDC_STOP_ALL, Push(), 560, 638, 80, 28, "Stop all")
             .Add((int)IDC_SAVE_LAYOUT, Push(), 644, 638, 96, 28, "Save layout")
             .Add((int)IDC_RESET_LAYOUT, Push(), 744, 638, 96, 28, "Reset layout")
-            .Add((int)IDC_PLAYBACK_TIME, Push(), 844, 638, 148, 28, "Playback time...")
             .Add((int)IDC_LONG_WALL, Check(), 276, 672, 110, 22, "Long wall")
             .Add(49005, Check(), 390, 672, 150, 22, "Refresh after reset")
             .Add(49505, Check(), 544, 672, 120, 22, "Matrix monitor")

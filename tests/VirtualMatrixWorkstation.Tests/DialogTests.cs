@@ -94,23 +94,23 @@ namespace VirtualMatrixWorkstation.Tests
             m_Ws.OnUi(() => CWnd.ShowWindow(quality, 0));
         }
 
-        // The playback tab, the camera selected in its site tree, and its playback time dialog with a date and time.
+        // A live camera on the left wall monitor, its rect right-clicked, the menu's edge playback, and in the time
+        // selection that comes up for that camera a date and a time, then Play.
         private CWnd* ChoosePlaybackTime(DateTime time)
         {
-            CVirtualMatrixWorkstationDlg* dlg = Dlg;
-            m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_PLAYBACK);
-            // The camera clicked in the site tree (which keeps the selection), then the button.
-            TreeView tree = null;
-            Point at = m_Ws.OnUi(() =>
-            {
-                TreeNode node = Workstation.Find(dlg->m_liveTVWallWidget, "North gate");
-                tree = node.TreeView;
-                return new Point(node.Bounds.Left + 10, node.Bounds.Top + node.Bounds.Height / 2);
-            });
-            m_Ws.ClickAt(tree, at);
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => dlg->m_liveTVWallWidget.GetSelectedItem() != null && new string(dlg->m_liveTVWallWidget.GetSelectedItem()->m_name) == "North gate")));
-            m_Ws.Click((CWnd*)dlg, Module1.IDC_PLAYBACK_TIME);
+            Workstation.SwitchLive(NorthGate, WallLeft, 4);
+            VirtualMatrixMonitor monitor = SelectWallLeft();
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(NorthGate))));
+            Point at = m_Ws.OnUi(() => monitor.PointToScreen(new Point(monitor.Width / 2, monitor.Height / 2)));
+            Workstation.XDoTool("mousemove " + at.X + " " + at.Y + " click 3");
+            ContextMenuStrip menu = null;
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => (menu = monitor.ContextMenuStrip) != null && menu.Visible)), "the rect's menu did not open");
+            ToolStripItem edge = m_Ws.OnUi(() => menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => "EDGE".Equals(i.Tag)));
+            Assert.NotNull(edge);
+            m_Ws.ClickAt(menu, m_Ws.OnUi(() => new Point(edge.Bounds.Left + edge.Bounds.Width / 2, edge.Bounds.Top + edge.Bounds.Height / 2)));
+            Assert.True(Workstation.Wait(() => Module1.s_pTimeSelection != null && m_Ws.OnUi(() => CWnd.GetControl((CWnd*)Module1.s_pTimeSelection).Visible)), "the playback time selection did not come");
             CWnd* dialog = (CWnd*)Module1.s_pTimeSelection;
+            Assert.Equal("North gate", m_Ws.OnUi(() => CWnd.GetControl(CWnd.GetDlgItem(dialog, (int)Module1.IDC_PT_DEVICE)).Text));
             m_Ws.OnUi(() =>
             {
                 ((DateTimePicker)CWnd.GetControl(CWnd.GetDlgItem(dialog, (int)Module1.IDC_PT_DATE))).Value = time.Date;
@@ -143,8 +143,14 @@ namespace VirtualMatrixWorkstation.Tests
         [Fact]
         public void TheSettingsHubOpensTheTextSettingsAndTheSavedSettingIsReadBack()
         {
-            m_Ws.Click((CWnd*)Dlg, Module1.IDC_TAB_SETTINGS);
+            // The settings page (the hub) is the one autc settles on for a user with none of the wall pages; the
+            // workstation gives every user all four, so the pages are taken away here.
+            CVirtualMatrixWorkstationDlg* dlg = Dlg;
+            m_Ws.OnUi(() => { dlg->m_bHasLiveTVWall = dlg->m_bHasLocalDisplayTVWall = dlg->m_bHasLiveDispCams = dlg->m_bHasPlaybackTVWall = 0; });
+            m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_SETTINGS);
+            m_Ws.OnUi(() => { dlg->m_bHasLiveTVWall = dlg->m_bHasLocalDisplayTVWall = dlg->m_bHasLiveDispCams = dlg->m_bHasPlaybackTVWall = 1; });
             CWnd* hub = (CWnd*)Module1.s_pHub;
+            Assert.True(hub != null && m_Ws.OnUi(() => CWnd.GetControl(hub).Visible), "the settings page did not show the hub");
             m_Ws.Click(hub, 48027);
             TextSettings dialog = OpenForm<TextSettings>();
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => Field<object>(dialog, "m_eCurrentRequest").ToString() == "eReady" && Field<bool>(dialog, "m_bRecordLocked"))));
@@ -163,6 +169,7 @@ namespace VirtualMatrixWorkstation.Tests
             Assert.Equal(37, m_Ws.OnUi(() => Field<DateTimePicker>(dialog, "m_pickerAlarm").Value.TimeOfDay.TotalSeconds));
             m_Ws.OnUi(() => ClickControl(Field<Control>(dialog, "m_btnCancel")));
             m_Ws.Click(hub, Module1.IDC_HUB_CLOSE);
+            m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_TVWALL);
         }
 
         [Fact]

@@ -94,6 +94,7 @@ namespace VirtualMatrixWinFormsLibrary
                 pMonitor.DeviceDropped += OnMonitorDeviceDropped;
                 pMonitor.StopVideoRequest += OnMonitorStopVideoRequest;
                 pMonitor.ToggleMaskingRequest += OnMonitorToggleMaskingRequest;
+                pMonitor.EdgePlaybackRequest += OnMonitorEdgePlaybackRequest;
                 pMonitor.DisplayOwnerInfoRequest += OnMonitorDisplayOwnerInfoRequest;
                 pMonitor.QueryActionAllowed += OnMonitorQueryActionAllowed;
                 pMonitor.DragEnter += OnMonitorDragEnter;
@@ -136,6 +137,19 @@ namespace VirtualMatrixWinFormsLibrary
         private void OnMonitorToggleMaskingRequest(VirtualMatrixMonitor pMonitor, MQS_MonitorRect eRect)
         {
             ChangeMaskingState(pMonitor, eRect);
+        }
+
+        // The recording of the live camera on a monitor's rect: its address and site name go on to the host.
+        private unsafe void OnMonitorEdgePlaybackRequest(VirtualMatrixMonitor pMonitor, MQS_MonitorRect eRect)
+        {
+            VirtualMatrixMonitor.MonitorStream pStream = pMonitor.GetStreamAt(eRect);
+            if (pStream == null || !IsLiveStream(pStream))
+            {
+                return;
+            }
+            s_QS_DeviceAddress devAddr;
+            pStream.devAddr.Extract(&devAddr);
+            raise_EdgePlaybackRequest(&devAddr, pStream.siteName);
         }
 
         private void SelectMonitorAndRect(VirtualMatrixMonitor pMonitor, MQS_MonitorRect eRect, bool bNotify)
@@ -448,7 +462,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         #region Helpers
 
-        private static bool IsLiveStream(VirtualMatrixMonitor.MonitorStream pStream)
+        internal static bool IsLiveStream(VirtualMatrixMonitor.MonitorStream pStream)
         {
             return pStream.eStreamType == MQS_StreamType.LIVEVIDEO || pStream.eStreamType == MQS_StreamType.LIVEVIDEO_BY_ALARM || pStream.eStreamType == MQS_StreamType.LIVEVIDEO_BY_MACRO || pStream.eStreamType == MQS_StreamType.STREAM_TYPE_REMOTE_MACRO;
         }

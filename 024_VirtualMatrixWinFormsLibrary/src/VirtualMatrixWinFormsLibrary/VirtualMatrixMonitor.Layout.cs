@@ -113,9 +113,7 @@ namespace VirtualMatrixWinFormsLibrary
             if (e.Button != MouseButtons.Right || m_data == null)
                 return;
             m_selectedRectForMenu = MQS_MonitorRect.MONITORRECT_ALL;
-            if (IsInSingleMode())
-                return;
-            int nRects = GetNumberOfRects(m_data.Mode);
+            int nRects = IsInSingleMode() ? 0 : GetNumberOfRects(m_data.Mode);
             for (int i = 1; i <= nRects; i++)
             {
                 if (GetTotalRect((MQS_MonitorRect)i).Contains(e.X, e.Y))
@@ -124,6 +122,39 @@ namespace VirtualMatrixWinFormsLibrary
                     break;
                 }
             }
+            if (ContextMenuStrip == null)
+            {
+                ContextMenuStrip = new ContextMenuStrip(components);
+                ContextMenuStrip.Opening += OnRectMenuOpening;
+            }
+        }
+
+        // The menu of the rect's stream (OnMenuItemClicked tells its items by their tags), none where no stream
+        // plays: stop, masking, and for a live camera its recording (edge playback); the owner VMC's name where
+        // the monitor names one.
+        private void OnRectMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ContextMenuStrip menu = (ContextMenuStrip)sender;
+            MonitorStream pStream = GetStreamAt(m_selectedRectForMenu);
+            menu.Items.Clear();
+            e.Cancel = pStream == null;
+            if (e.Cancel)
+                return;
+            AddMenuItem(menu, StringTable.LoadString("IDS_STOP_VIDEO"), "STOP");
+            AddMenuItem(menu, StringTable.LoadString("IDS_MASKING"), "TOGGLE_MASKING").Checked = pStream.bIsMasked;
+            if (VirtualMatrixLayout.IsLiveStream(pStream))
+                AddMenuItem(menu, WinFormEx.VelverioStringTable.LoadString("IDS_EDGE_PLAYBACK"), "EDGE");
+            if (!string.IsNullOrEmpty(m_data.strOwnerVmcName))
+                AddMenuItem(menu, StringTable.LoadString("IDS_OWNER_INFO"), "OwnerInfo");
+        }
+
+        private ToolStripMenuItem AddMenuItem(ContextMenuStrip menu, string strText, object tag)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(strText);
+            item.Tag = tag;
+            item.Click += OnMenuItemClicked;
+            menu.Items.Add(item);
+            return item;
         }
             // The stream goes into the selected tile (the whole monitor in single mode), or into the
         // given rectangle when bUseRect is set; it becomes the current stream.
