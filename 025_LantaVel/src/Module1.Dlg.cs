@@ -148,7 +148,7 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LOCALDISPLAY, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLocalDisplayTVWall)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_LIVEDISPCAMS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabLiveDispCams)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_PLAYBACK, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall)),
-                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_OnTab((CVirtualMatrixWorkstationDlg*)p, CVirtualMatrixWorkstationDlg.eTabPageType.eTabClientSettings)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_TAB_SETTINGS, p => Dlg_OnSettingsTab((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_EXIT, p => App_OnExitRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_RESTART, p => App_OnRestartRequested((CVirtualMatrixWorkstationApp*)((CVirtualMatrixWorkstationDlg*)p)->m_pApp, null, EventArgs.Empty)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LAYOUTS, p => Dlg_ShowRectsDialog((CVirtualMatrixWorkstationDlg*)p)),
@@ -173,6 +173,16 @@ internal unsafe partial class Module1
     {
         b->m_eSelectedTab = eTab;
         autc(b);
+    }
+
+    /// <summary>
+    /// The Settings button: the settings page is forced, as auzz forces the TV wall (autc would settle a user who
+    /// has a wall page on that page instead).
+    /// </summary>
+    internal static void Dlg_OnSettingsTab(CVirtualMatrixWorkstationDlg* b)
+    {
+        b->m_eSelectedTab = CVirtualMatrixWorkstationDlg.eTabPageType.eTabClientSettings;
+        autd(b);
     }
 
     /// <summary>

@@ -5,8 +5,8 @@ using LorraVel.ManagedUtil;
 using VirtualMatrixWinFormsLibrary;
 using WinFormEx;
 
-// The settings hub (CqwSettingsMainScreen), which the settings page shows (the page that autc settles on when the
-// user has none of the wall pages): each of its buttons opens a settings dialog of 024 for the site selected in the TV
+// The settings hub (CqwSettingsMainScreen), which the settings page shows (the Settings button forces that page;
+// autc settles on it by itself when the user has none of the wall pages): each of its buttons opens a settings dialog of 024 for the site selected in the TV
 // wall's site tree (the first site when none is), kept in the hub's gcroot (+19044) while it is open; the backup and
 // restore of the workstation's settings (gcroot +19048); Close.
 internal unsafe partial class Module1

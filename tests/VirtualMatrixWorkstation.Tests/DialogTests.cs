@@ -143,12 +143,7 @@ namespace VirtualMatrixWorkstation.Tests
         [Fact]
         public void TheSettingsHubOpensTheTextSettingsAndTheSavedSettingIsReadBack()
         {
-            // The settings page (the hub) is the one autc settles on for a user with none of the wall pages; the
-            // workstation gives every user all four, so the pages are taken away here.
-            CVirtualMatrixWorkstationDlg* dlg = Dlg;
-            m_Ws.OnUi(() => { dlg->m_bHasLiveTVWall = dlg->m_bHasLocalDisplayTVWall = dlg->m_bHasLiveDispCams = dlg->m_bHasPlaybackTVWall = 0; });
-            m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_SETTINGS);
-            m_Ws.OnUi(() => { dlg->m_bHasLiveTVWall = dlg->m_bHasLocalDisplayTVWall = dlg->m_bHasLiveDispCams = dlg->m_bHasPlaybackTVWall = 1; });
+            m_Ws.Click((CWnd*)Dlg, Module1.IDC_TAB_SETTINGS);
             CWnd* hub = (CWnd*)Module1.s_pHub;
             Assert.True(hub != null && m_Ws.OnUi(() => CWnd.GetControl(hub).Visible), "the settings page did not show the hub");
             m_Ws.Click(hub, 48027);
@@ -169,7 +164,7 @@ namespace VirtualMatrixWorkstation.Tests
             Assert.Equal(37, m_Ws.OnUi(() => Field<DateTimePicker>(dialog, "m_pickerAlarm").Value.TimeOfDay.TotalSeconds));
             m_Ws.OnUi(() => ClickControl(Field<Control>(dialog, "m_btnCancel")));
             m_Ws.Click(hub, Module1.IDC_HUB_CLOSE);
-            m_Ws.Click((CWnd*)dlg, Module1.IDC_TAB_TVWALL);
+            m_Ws.Click((CWnd*)Dlg, Module1.IDC_TAB_TVWALL);
         }
 
         [Fact]
