@@ -11,7 +11,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 {
     public class JobTests
     {
-        [Fact]
+        [UiFact]
         public void MacroPauseEditorKeepsTheDurationAndRefusesAZeroPause()
         {
             VelverioAttributes attributes = new VelverioAttributes();
@@ -35,7 +35,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void SettingsSummaryExportFolderIsKeptInTheRegistry()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

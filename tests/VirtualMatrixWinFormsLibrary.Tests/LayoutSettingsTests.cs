@@ -46,7 +46,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return settings;
         }
 
-        [Fact]
+        [UiFact]
         public void TheLayoutIsReadAndSavedThroughTheRemoteSettingsServer()
         {
             Assert.NotNull(CqsVmcManager.Instance());

@@ -146,7 +146,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return bInLayout ? new string[0] : new[] { "The monitor is not in the VMC's monitors layout." };
         }
 
-        [Fact]
+        [UiFact]
         public void NewMacroIsNamedBuiltSavedAndReadBackByANewEditor()
         {
             MacroEditor editor = OpenEditor();
@@ -214,7 +214,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void DisplayTakesEachCameraOnceAndEachRectOnceAndItsMonitorFollowsTheNewMode()
         {
             MacroEditor editor = OpenEditor();

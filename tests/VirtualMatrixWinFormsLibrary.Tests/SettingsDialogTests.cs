@@ -16,7 +16,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return parent.Controls.Find(name, true)[0];
         }
 
-        [Fact]
+        [UiFact]
         public void TimeSettingsTakesTheDateFromTheCalendarAndTheTimeFromThePicker()
         {
             using (TimeSettings dialog = new TimeSettings(QsApi.CqRecorder_Create(), false, new VelverioAttributes(), "Time"))
@@ -29,7 +29,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void NetworkSettingsOpensTheAddressFieldsOnlyForAnAddressGivenByHand()
         {
             using (NetWorkSettings dialog = new NetWorkSettings(QsApi.CqRecorder_Create(), false, new VelverioAttributes(), "Network"))
@@ -52,7 +52,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return p;
         }
 
-        [Fact]
+        [UiFact]
         public void TextSettingsSavesTheVmcTextSettingsUnderItsLockAndGivesTheLockBack()
         {
             using (TextSettings dialog = new TextSettings(LoggedIn(), false, new VelverioAttributes()))
@@ -82,7 +82,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.Equal(MQS_RESULT.MQS_OK, pSettings.CancelTextSettingsUpdate(nKey));
         }
 
-        [Fact]
+        [UiFact]
         public void LayoutSettingsSavesTheLayoutAndTheDisplayFlagsAndCloses()
         {
             bool bShowGrid;
@@ -118,7 +118,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 
         // The dialogs' resources place every control: each visible one lies inside its form or group,
         // apart from the others there, and each button, check box and group shows its text.
-        [Fact]
+        [UiFact]
         public void SettingsDialogsLayTheirControlsApartInsideTheirParentsWithTheirTexts()
         {
             CqRecorder* p = LoggedIn();

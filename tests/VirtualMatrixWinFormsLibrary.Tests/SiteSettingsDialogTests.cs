@@ -109,7 +109,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        [Fact]
+        [UiFact]
         public void ManualRecordListsTheSitesRefusesTheNucleusAndSavesTheChosenSite()
         {
             ManualRecord dialog = Open(new ManualRecord(Recorder, false, Attributes(), "Manual record"));
@@ -128,7 +128,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Click(Field<Control>(dialog, "m_btnCancel"));
         }
 
-        [Fact]
+        [UiFact]
         public void TextSettingsShowsTheSavedChoicesAndRefusesAZeroDuration()
         {
             TextSettings dialog = Open(new TextSettings(Recorder, false, Attributes()));
@@ -147,7 +147,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Click(Field<Control>(dialog, "m_btnCancel"));
         }
 
-        [Fact]
+        [UiFact]
         public void TimeSettingsShowsTheSiteTimeZonesAndSavesThePickedOne()
         {
             TimeSettings dialog = Open(new TimeSettings(Recorder, false, Attributes(), "Time"));
@@ -162,7 +162,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void SelmeviaSettingsListsTheLanguageFilesAndSavesThePickedOne()
         {
             SelmeviaSettings dialog = Open(new SelmeviaSettings(Recorder, false, Attributes(), "Language"));
@@ -177,7 +177,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void NetworkSettingsShowTheSiteAndRefuseAnEmptyDnsNameAndSiteNameIsSaved()
         {
             NetWorkSettings dialog = Open(new NetWorkSettings(Recorder, false, Attributes(), "Network"));
@@ -208,7 +208,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void ClusterSettingsListsTheSetsRenamesOneAndRefusesATakenName()
         {
             ClusterSettings dialog = Open(new ClusterSettings(Recorder, false, Attributes(), false));
@@ -227,7 +227,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void AuthorizationFormShowsEachGroupsActionsAndSavesAClickedOne()
         {
             AuthorizationForm dialog = Open(new AuthorizationForm(Recorder, false, Attributes(), "Authorization"));
@@ -245,7 +245,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void VmcConfigurationShowsTheMonitorsAndSavesAMonitorsTarget()
         {
             VmcConfiguration dialog = Open(new VmcConfiguration(Recorder, false, Attributes()));
@@ -262,7 +262,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Click(Field<Control>(dialog, "m_btnCancel"));
         }
 
-        [Fact]
+        [UiFact]
         public void ControlSettingsListsTheControlsAddsOneAndRefusesASecondKeypad()
         {
             ControlSettings dialog = Open(new ControlSettings(Recorder, false, Attributes()));
@@ -284,7 +284,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void SchedulerSettingsListsTheSchedulesAddsOneAndRefusesOneWithoutDays()
         {
             SchedulerSettings dialog = Open(new SchedulerSettings(Recorder, false, Attributes()));
@@ -306,7 +306,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void SiteGroupRelabelsItsDevicesInTheStylePickedOnItsPanel()
         {
             CqwRecorder recorder = new CqwRecorder();
@@ -338,7 +338,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             form.Close();
         }
 
-        [Fact]
+        [UiFact]
         public void LayoutCancelGivesTheLayoutLockBack()
         {
             LayoutSettingsForm dialog = Open(new LayoutSettingsForm(Recorder, false, Attributes()));

@@ -9,10 +9,22 @@ namespace VirtualMatrixWinFormsLibrary.Tests
 {
     // The workstation as it starts on the stand-ins: a UI thread, the PC-RX of the receiver site on it
     // (PcrxOperations), a layout whose monitor M is the receiver's first monitor (split 1x2), and the VMC
-    // initialized as admin. One per test run: the VMC is the process's.
+    // initialized as admin. One per test run: the VMC is the process's. The UI tests ([UiFact]) run on its UI thread.
     public sealed unsafe class VmcSession
     {
-        public static readonly VmcSession Instance = new VmcSession();
+        private static readonly object s_lock = new object();
+        private static VmcSession s_instance;
+        private static Thread s_uiThread;
+
+        // Made on first use outside a type initializer: the UI thread calls into this class while it starts.
+        public static VmcSession Instance
+        {
+            get
+            {
+                lock (s_lock)
+                    return s_instance ?? (s_instance = new VmcSession());
+            }
+        }
         public readonly Form Ui;
 
         private VmcSession()
@@ -20,7 +32,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Form ui = null;
             using (ManualResetEvent ready = new ManualResetEvent(false))
             {
-                Thread thread = new Thread(() =>
+                Thread thread = s_uiThread = new Thread(() =>
                 {
                     Application.ThreadException += (s, e) => Console.Error.WriteLine("UI thread: " + e.Exception);
                     ui = new Form();
@@ -34,15 +46,17 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 ready.WaitOne();
             }
             Ui = ui;
+            // The waits pump the UI thread's messages: no other thread pumps.
+            OnUi(Start);
+        }
 
+        private int Start()
+        {
             SetLayout();
 
             MQS_RESULT? ePcrx = null;
-            Ui.Invoke((MethodInvoker)delegate
-            {
-                PcrxOperations.Instance().OnRecorderInitalized += (eResult, p) => ePcrx = eResult == e_QS_RESULT.QS_SUCCESS ? MQS_RESULT.MQS_OK : MQS_RESULT.MQS_ERROR;
-                PcrxOperations.Instance().InitializeRecorder();
-            });
+            PcrxOperations.Instance().OnRecorderInitalized += (eResult, p) => ePcrx = eResult == e_QS_RESULT.QS_SUCCESS ? MQS_RESULT.MQS_OK : MQS_RESULT.MQS_ERROR;
+            PcrxOperations.Instance().InitializeRecorder();
             Assert.True(Wait(() => ePcrx != null));
             Assert.Equal(MQS_RESULT.MQS_OK, ePcrx);
 
@@ -52,6 +66,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.Equal(MQS_RESULT.MQS_OK, ops.RequestInitialize("admin", "admin"));
             Assert.True(Wait(() => eVmc != null));
             Assert.Equal(MQS_RESULT.MQS_OK, eVmc);
+            return 0;
         }
 
         public T OnUi<T>(Func<T> work)
@@ -108,12 +123,15 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return buffer;
         }
 
+        // Waits 10 s at most for the condition; on the UI thread it pumps the messages meanwhile (no other thread may:
+        // Mono's X11 driver has one X connection, and two threads reading it take each other's events).
         public static bool Wait(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)
             {
-                Application.DoEvents();
+                if (Thread.CurrentThread == s_uiThread)
+                    Application.DoEvents();
                 Thread.Sleep(10);
             }
             return condition();
