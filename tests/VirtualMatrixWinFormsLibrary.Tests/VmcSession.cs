@@ -38,7 +38,10 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                     ui = new Form();
                     IntPtr hWnd = ui.Handle;
                     ready.Set();
-                    Application.Run();
+                    // A test failing inside a modal dialog leaves the dialog's loop context behind, and closing that
+                    // dialog later ends Application.Run: the thread pumps again, so the other tests' invokes are served.
+                    while (true)
+                        Application.Run();
                 });
                 thread.IsBackground = true;
                 thread.SetApartmentState(ApartmentState.STA);
