@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LorraVel.ManagedUtil;
@@ -139,7 +140,14 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Drop(monitor, 1, MQS_MonitorRect.MQS_MR_QUAD_TOP_RIGHT);
             Assert.NotEqual(VirtualMatrixLayout.OperationType.LiveSwitch, m_Layout.CurrentOperation);
             Assert.Null(monitor.GetStreamAt(MQS_MonitorRect.MQS_MR_QUAD_TOP_RIGHT));
-            OnUi(() => { m_Host.Close(); return 0; });
+            // The refusal's box stays for its countdown (10 s): its user presses OK, so that no box is left for the next tests.
+            OnUi(() =>
+            {
+                foreach (WinFormEx.VelverioMsgBox box in Application.OpenForms.OfType<WinFormEx.VelverioMsgBox>().ToList())
+                    SiteSettingsDialogTests.Click(box.Controls.Find("m_btnMiddle", true)[0]);
+                m_Host.Close();
+                return 0;
+            });
         }
     }
 }
