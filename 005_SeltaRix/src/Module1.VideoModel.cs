@@ -262,7 +262,7 @@ internal unsafe partial class Module1
         {
             ReleaseDevice(&b->_pPtz, &b->_nPtzIndex);
             b->_ptzResult = 0;
-            b->_pPtz = ActivateDevice(b, address, 64, &b->_ptzResult);
+            ActivateDevice(b, address, 64, &b->_pPtz, &b->_ptzResult);
             b->_nPtzIndex = i;
         }
         if (b->_mode == (int)SolvetorVideoModel.Mode.talkback && b->_nAudioIndex != i)
@@ -270,16 +270,18 @@ internal unsafe partial class Module1
             ReleaseDevice(&b->_pAudio, &b->_nAudioIndex);
             address.eDeviceType = 2;
             b->_audioResult = -1;
-            b->_pAudio = ActivateDevice(b, address, sizeof(CqxLiveAudio), &b->_audioResult);
+            ActivateDevice(b, address, sizeof(CqxLiveAudio), &b->_pAudio, &b->_audioResult);
             ((CqxLiveAudio*)b->_pAudio)->devAddr = address;
             b->_nAudioIndex = i;
         }
     }
 
-    // An SDK object on the device: the reply's error (0 when it is active) goes to *result and the zone repaints.
-    static int ActivateDevice(SolvetorVideoModel* b, s_QS_DeviceAddress address, int size, int* result)
+    // An SDK object on the device, kept in *device before it is activated (the reply may come first): the reply's
+    // error (0 when it is active) goes to *result and the zone repaints.
+    static void ActivateDevice(SolvetorVideoModel* b, s_QS_DeviceAddress address, int size, int* device, int* result)
     {
         void* p = QsApi.Device_Create(ohs((SolvetorRecorder*)b->_pRecorder), size);
+        lock (s_alive) *device = (int)p;
         QsApi.Device_Activate(p, &address, address.eDeviceType, r =>
         {
             lock (s_alive)
@@ -289,7 +291,6 @@ internal unsafe partial class Module1
             }
             PostNotice(b, WM_SELTARIX_REFRESH, null);
         });
-        return (int)p;
     }
 
     static void ReleaseDevice(int* p, int* index)
