@@ -130,8 +130,8 @@ namespace DalvaToDemo.Tests
             {
                 w.Activate("Site North", 3, true, "North gate", "North parking");
                 Assert.Equal("Time limits: 2026-01-10 08:00:00 - 2026-01-10 12:00:00", w.Form.lblLimits.Text);
-                DemoWindow.Until(() => w.Video() != null && w.Video().GetPixel(325, 5).ToArgb() == FrameBackground.ToArgb(), "the second camera is not shown");
-                Assert.Equal(FrameBackground.ToArgb(), w.Video().GetPixel(5, 5).ToArgb());
+                DemoWindow.Until(() => w.Video() != null && w.Video().GetPixel(5, 5).ToArgb() == FrameBackground.ToArgb(), "the first camera is not shown");
+                DemoWindow.Until(() => w.Video().GetPixel(325, 5).ToArgb() == FrameBackground.ToArgb(), "the second camera is not shown");
                 Assert.Equal("Play: OK (Play, 100%)", w.Click(w.Form.btnPlay));
                 Assert.Equal("Stop: OK (Paused, 100%)", w.Click(w.Form.btnStop));
                 // A single playback takes one device only.
