@@ -12,6 +12,14 @@ internal unsafe partial class Module1
         return hClassPointer == 0 ? null : GCHandle.FromIntPtr((IntPtr)hClassPointer).Target;
     }
 
+    // The reply's owner when it takes replies of type T; else the reply is logged as unheard and null is returned.
+    private static T Heard<T>(int hClassPointer, string reply, int result) where T : class
+    {
+        T owner = Owner(hClassPointer) as T;
+        if (owner == null) Unheard(hClassPointer, reply, result);
+        return owner;
+    }
+
     private static void Unheard(int hClassPointer, string reply, int result)
     {
         object owner = Owner(hClassPointer);
@@ -85,9 +93,7 @@ internal unsafe partial class Module1
 
     internal static void CgwSettings_OnGetListOfNetworkAdapters(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetListOfNetworkAdapters* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetListOfNetworkAdapters(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwSettings_OnGetListOfNetworkAdapters", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetListOfNetworkAdapters", (int)result)?.OnReplyGetListOfNetworkAdapters(result, pMoreInfo);
     }
 
     internal static void CgwSettings_OnSetNetworkAdapter(int hClassPointer, e_CQ_RESULT result)
@@ -97,9 +103,7 @@ internal unsafe partial class Module1
 
     internal static void CgwSettings_OnGetListOfSites(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetListOfSites* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetListOfSites(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwSettings_OnGetListOfSites", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetListOfSites", (int)result)?.OnReplyGetListOfSites(result, pMoreInfo);
     }
 
     internal static void CgwSettings_OnGetCentralNotificationSettings(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetCentralNotificationSettings* pMoreInfo)
@@ -144,65 +148,47 @@ internal unsafe partial class Module1
 
     internal static void CgwSettings_OnGetListOfMacros(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetListOfMacros* pMoreInfoListOfMacro)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetListOfMacros(result, pMoreInfoListOfMacro);
-        else Unheard(hClassPointer, "CgwSettings_OnGetListOfMacros", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetListOfMacros", (int)result)?.OnReplyGetListOfMacros(result, pMoreInfoListOfMacro);
     }
 
     internal static void CgwSettings_OnGetMacro(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetMacro* pMoreInfoMacro)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetMacro(result, pMoreInfoMacro);
-        else Unheard(hClassPointer, "CgwSettings_OnGetMacro", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetMacro", (int)result)?.OnReplyGetMacro(result, pMoreInfoMacro);
     }
 
     internal static void CgwSettings_OnSetMacro(int hClassPointer, e_CQ_RESULT result)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplySetMacro(result);
-        else Unheard(hClassPointer, "CgwSettings_OnSetMacro", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnSetMacro", (int)result)?.OnReplySetMacro(result);
     }
 
     internal static void CgwSettings_OnGetCurrentUserDetails(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetCurrentUserDetails* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetCurrentUserDetails(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwSettings_OnGetCurrentUserDetails", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetCurrentUserDetails", (int)result)?.OnReplyGetCurrentUserDetails(result, pMoreInfo);
     }
 
     internal static void CgwSettings_OnGetListOfSchedules(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetListOfSchedules* pMoreInfoListOfSchedules)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetListOfSchedules(result, pMoreInfoListOfSchedules);
-        else Unheard(hClassPointer, "CgwSettings_OnGetListOfSchedules", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetListOfSchedules", (int)result)?.OnReplyGetListOfSchedules(result, pMoreInfoListOfSchedules);
     }
 
     internal static void CgwSettings_OnGetSchedule(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetSchedule* pMoreInfoSchedule)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetSchedule(result, pMoreInfoSchedule);
-        else Unheard(hClassPointer, "CgwSettings_OnGetSchedule", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetSchedule", (int)result)?.OnReplyGetSchedule(result, pMoreInfoSchedule);
     }
 
     internal static void CgwSettings_OnSetSchedule(int hClassPointer, e_CQ_RESULT result)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplySetSchedule(result);
-        else Unheard(hClassPointer, "CgwSettings_OnSetSchedule", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnSetSchedule", (int)result)?.OnReplySetSchedule(result);
     }
 
     internal static void CgwSettings_OnGetSchedulerState(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetSchedulerState* pMoreInfoSchedulerState)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetSchedulerState(result, pMoreInfoSchedulerState);
-        else Unheard(hClassPointer, "CgwSettings_OnGetSchedulerState", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnGetSchedulerState", (int)result)?.OnReplyGetSchedulerState(result, pMoreInfoSchedulerState);
     }
 
     internal static void CgwSettings_OnSetSchedulerState(int hClassPointer, e_CQ_RESULT result)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplySetSchedulerState(result);
-        else Unheard(hClassPointer, "CgwSettings_OnSetSchedulerState", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwSettings_OnSetSchedulerState", (int)result)?.OnReplySetSchedulerState(result);
     }
 
     internal static void CgwSettings_OnGetSoundCardSpeakerVolume(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetSoundCardSpeakerVolume* pMoreInfoVolume)
@@ -217,79 +203,57 @@ internal unsafe partial class Module1
 
     internal static void CgwGetStatus_OnGettingStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGettingStatus* pMoreInfoGettingStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnGettingStatusReply((e_CQ_RESULT)result, pMoreInfoGettingStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnGettingStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnGettingStatus", (int)result)?.OnGettingStatusReply((e_CQ_RESULT)result, pMoreInfoGettingStatus);
     }
 
     internal static void CgwGetStatus_OnRecordingStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoRecordingStatus* pMoreInfoRecordingStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnRecordingStatusEvent((e_CQ_RESULT)result, pMoreInfoRecordingStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnRecordingStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnRecordingStatus", (int)result)?.OnRecordingStatusEvent((e_CQ_RESULT)result, pMoreInfoRecordingStatus);
     }
 
     internal static void CgwGetStatus_OnSchedulerStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoSchedulerStatus* pMoreInfoSchedulerStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnSchedulerStatusEvent((e_CQ_RESULT)result, pMoreInfoSchedulerStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnSchedulerStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnSchedulerStatus", (int)result)?.OnSchedulerStatusEvent((e_CQ_RESULT)result, pMoreInfoSchedulerStatus);
     }
 
     internal static void CgwGetStatus_OnThirdPartyStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoThirdPartyStatus* pMoreInfoThirdPartyStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnThirdPartyStatusEvent((e_CQ_RESULT)result, pMoreInfoThirdPartyStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnThirdPartyStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnThirdPartyStatus", (int)result)?.OnThirdPartyStatusEvent((e_CQ_RESULT)result, pMoreInfoThirdPartyStatus);
     }
 
     internal static void CgwGetStatus_OnDeviceStatus(int hClassPointer, e_QS_RESULT result, s_QS_DeviceAddress* pDeviceAddress, s_QS_MoreInfoDeviceStatus* pMoreInfoDeviceStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnDeviceStatusEvent((e_CQ_RESULT)result, pDeviceAddress, pMoreInfoDeviceStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnDeviceStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnDeviceStatus", (int)result)?.OnDeviceStatusEvent((e_CQ_RESULT)result, pDeviceAddress, pMoreInfoDeviceStatus);
     }
 
     internal static void CgwGetStatus_OnClusterStatus(int hClassPointer, e_QS_RESULT eResult, s_QS_MoreInfoClusterStatus* pMoreInfo)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnClusterStatusEvent((e_CQ_RESULT)eResult, pMoreInfo);
-        else Unheard(hClassPointer, "CgwGetStatus_OnClusterStatus", (int)eResult);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnClusterStatus", (int)eResult)?.OnClusterStatusEvent((e_CQ_RESULT)eResult, pMoreInfo);
     }
 
     internal static void CgwGetStatus_OnClusterCollectionStatus(int hClassPointer, e_QS_RESULT eResult, s_QS_MoreInfoClusterCollectionStatus* pMoreInfo)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnClusterCollectionStatusEvent((e_CQ_RESULT)eResult, pMoreInfo);
-        else Unheard(hClassPointer, "CgwGetStatus_OnClusterCollectionStatus", (int)eResult);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnClusterCollectionStatus", (int)eResult)?.OnClusterCollectionStatusEvent((e_CQ_RESULT)eResult, pMoreInfo);
     }
 
     internal static void CgwGetStatus_OnSiteStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoSiteStatus* pMoreInfoSiteStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnSiteStatusEvent((e_CQ_RESULT)result, pMoreInfoSiteStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnSiteStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnSiteStatus", (int)result)?.OnSiteStatusEvent((e_CQ_RESULT)result, pMoreInfoSiteStatus);
     }
 
     internal static void CgwGetStatus_OnControlStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoControlStatus* pMoreInfoControlStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnControlStatusEvent((e_CQ_RESULT)result, pMoreInfoControlStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnControlStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnControlStatus", (int)result)?.OnControlStatusEvent((e_CQ_RESULT)result, pMoreInfoControlStatus);
     }
 
     internal static void CgwGetStatus_OnAlarmStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoAlarmStatus* pMoreInfo)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnAlarmStatusEvent((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwGetStatus_OnAlarmStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnAlarmStatus", (int)result)?.OnAlarmStatusEvent((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwGetStatus_OnSwitcherStatus(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoSwitcherStatus* pMoreInfoStatus)
     {
-        CqiGettingStatus.IGettingStatusListener owner = Owner(hClassPointer) as CqiGettingStatus.IGettingStatusListener;
-        if (owner != null) owner.OnRearPanelSwitcherStatusEvent((e_CQ_RESULT)result, pMoreInfoStatus);
-        else Unheard(hClassPointer, "CgwGetStatus_OnSwitcherStatus", (int)result);
+        Heard<CqiGettingStatus.IGettingStatusListener>(hClassPointer, "CgwGetStatus_OnSwitcherStatus", (int)result)?.OnRearPanelSwitcherStatusEvent((e_CQ_RESULT)result, pMoreInfoStatus);
     }
 
     internal static void CgwGetStatus_HandleMessage(int hClassPointer, void* hMessagingClass)
@@ -299,37 +263,27 @@ internal unsafe partial class Module1
 
     internal static void CgwCluster_OnGetClusterSettings(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetClusterSettings* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetClusterSettings(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwCluster_OnGetClusterSettings", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwCluster_OnGetClusterSettings", (int)result)?.OnReplyGetClusterSettings(result, pMoreInfo);
     }
 
     internal static void CgwCluster_OnSetClusterSettings(int hClassPointer, e_CQ_RESULT result)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplySetClusterSettings(result);
-        else Unheard(hClassPointer, "CgwCluster_OnSetClusterSettings", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwCluster_OnSetClusterSettings", (int)result)?.OnReplySetClusterSettings(result);
     }
 
     internal static void CgwCluster_OnCreateClusterCollection(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetClusterCollection* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetClusterCollection(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwCluster_OnCreateClusterCollection", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwCluster_OnCreateClusterCollection", (int)result)?.OnReplyGetClusterCollection(result, pMoreInfo);
     }
 
     internal static void CgwCluster_OnSetClusterCollection(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoSetClusterCollection* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplySetClusterCollection(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwCluster_OnSetClusterCollection", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwCluster_OnSetClusterCollection", (int)result)?.OnReplySetClusterCollection(result, pMoreInfo);
     }
 
     internal static void CgwCluster_OnGetListOfClustersInCollection(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetListOfClustersInCollection* pMoreInfo)
     {
-        CqxSettings.ISettings owner = Owner(hClassPointer) as CqxSettings.ISettings;
-        if (owner != null) owner.OnReplyGetListOfClustersInCollection(result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwCluster_OnGetListOfClustersInCollection", (int)result);
+        Heard<CqxSettings.ISettings>(hClassPointer, "CgwCluster_OnGetListOfClustersInCollection", (int)result)?.OnReplyGetListOfClustersInCollection(result, pMoreInfo);
     }
 
     internal static void CgwCluster_OnGetClusterInCollection(int hClassPointer, e_CQ_RESULT result, s_QS_MoreInfoGetClusterInCollection* pMoreInfo)
@@ -369,44 +323,32 @@ internal unsafe partial class Module1
 
     internal static void CgwNucleus_OnGetListOfSites(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetListOfSites* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetListOfSitesReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetListOfSites", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetListOfSites", (int)result)?.OnGetListOfSitesReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetListOfConductors(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetListOfConductors* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetListOfConductorsReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetListOfConductors", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetListOfConductors", (int)result)?.OnGetListOfConductorsReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetListOfAssistants(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetListOfAssistants* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetListOfAssistantsReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetListOfAssistants", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetListOfAssistants", (int)result)?.OnGetListOfAssistantsReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetListOfWorkstations(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetListOfWorkstations* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetListOfWorkstationsReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetListOfWorkstations", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetListOfWorkstations", (int)result)?.OnGetListOfWorkstationsReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetListOfTxs(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetListOfTxs* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetListOfTxsReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetListOfTxs", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetListOfTxs", (int)result)?.OnGetListOfTxsReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetConductorPortsForTx(int hClassPointer, e_QS_RESULT result, s_QS_MoreInfoGetConductorPortsForTx* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetConductorPortsForTxReply((e_CQ_RESULT)result, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetConductorPortsForTx", (int)result);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetConductorPortsForTx", (int)result)?.OnGetConductorPortsForTxReply((e_CQ_RESULT)result, pMoreInfo);
     }
 
     internal static void CgwNucleus_HandleMessage(int hClassPointer, e_QS_RESULT result, void* hMessagingClass)
@@ -416,15 +358,11 @@ internal unsafe partial class Module1
 
     internal static void CgwNucleus_OnGetRecordingSite(int hClassPointer, e_QS_RESULT eResult, s_QS_MoreInfoGetRecordingSite* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetRecordingSiteReply((e_CQ_RESULT)eResult, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetRecordingSite", (int)eResult);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetRecordingSite", (int)eResult)?.OnGetRecordingSiteReply((e_CQ_RESULT)eResult, pMoreInfo);
     }
 
     internal static void CgwNucleus_OnGetDeviceAdditionalData(int hClassPointer, e_QS_RESULT eResult, s_QSI_MoreInfoGetDeviceAdditionalData* pMoreInfo)
     {
-        CqiNucleus.INucleusListener owner = Owner(hClassPointer) as CqiNucleus.INucleusListener;
-        if (owner != null) owner.OnGetDeviceAdditionalDataReply((e_CQ_RESULT)eResult, pMoreInfo);
-        else Unheard(hClassPointer, "CgwNucleus_OnGetDeviceAdditionalData", (int)eResult);
+        Heard<CqiNucleus.INucleusListener>(hClassPointer, "CgwNucleus_OnGetDeviceAdditionalData", (int)eResult)?.OnGetDeviceAdditionalDataReply((e_CQ_RESULT)eResult, pMoreInfo);
     }
 }
