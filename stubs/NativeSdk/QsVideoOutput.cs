@@ -77,14 +77,33 @@ public sealed unsafe class QsVideoOutput
     public static bool Zoom(void* pPlayback, int x, int y, int percent)
     {
         QsVideoOutput output = Find(pPlayback);
-        if (output == null || percent < 100) return false;
-        Rectangle rect = output.TargetRect();
-        if (rect.Width <= 0 || rect.Height <= 0) return false;
-        float size = 100f / percent;
-        float cx = (x - rect.Left) / (float)rect.Width, cy = (y - rect.Top) / (float)rect.Height;
-        output.m_zoom = new RectangleF(Math.Max(0, Math.Min(1 - size, cx - size / 2)), Math.Max(0, Math.Min(1 - size, cy - size / 2)), size, size);
+        RectangleF? zoom = output == null ? null : ZoomPart(output.TargetRect(), x, y, percent);
+        if (zoom == null) return false;
+        output.m_zoom = zoom.Value;
         output.m_drawn = default(DateTime);
         return true;
+    }
+
+    /// <summary>
+    /// The part of the frame (as fractions of it) that a zoom by the percent factor around the point shows in
+    /// the rectangle; null for an empty rectangle or a factor below 100.
+    /// </summary>
+    public static RectangleF? ZoomPart(Rectangle rect, int x, int y, int percent)
+    {
+        if (percent < 100 || rect.Width <= 0 || rect.Height <= 0) return null;
+        float size = 100f / percent;
+        float cx = (x - rect.Left) / (float)rect.Width, cy = (y - rect.Top) / (float)rect.Height;
+        return new RectangleF(Math.Max(0, Math.Min(1 - size, cx - size / 2)), Math.Max(0, Math.Min(1 - size, cy - size / 2)), size, size);
+    }
+
+    /// <summary>
+    /// Draws the part of the frame scaled to fill the rectangle. The part is cut out first: libgdiplus draws a
+    /// source rectangle unscaled when the destination's aspect ratio differs.
+    /// </summary>
+    public static void DrawPart(Graphics g, Bitmap frame, Rectangle dest, RectangleF part)
+    {
+        using (Bitmap cut = frame.Clone(new RectangleF(part.X * frame.Width, part.Y * frame.Height, part.Width * frame.Width, part.Height * frame.Height), frame.PixelFormat))
+            g.DrawImage(cut, dest);
     }
 
     /// <summary>
@@ -146,8 +165,7 @@ public sealed unsafe class QsVideoOutput
             target.BeginInvoke((Action)(() =>
             {
                 using (frame)
-                    Paint(target, rect, g => { if (masked) g.FillRectangle(Brushes.Black, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize)); else g.DrawImage(frame, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize),
-                        new RectangleF(zoom.X * frame.Width, zoom.Y * frame.Height, zoom.Width * frame.Width, zoom.Height * frame.Height), GraphicsUnit.Pixel); });
+                    Paint(target, rect, g => { if (masked) g.FillRectangle(Brushes.Black, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize)); else DrawPart(g, frame, rect.Width > 0 && rect.Height > 0 ? rect : new Rectangle(Point.Empty, target.ClientSize), zoom); });
             }));
         }
         catch (InvalidOperationException)

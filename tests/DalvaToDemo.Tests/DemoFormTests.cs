@@ -101,6 +101,8 @@ namespace DalvaToDemo.Tests
                 DemoWindow.Until(() => w.Video() != null, "no video shown");
                 Bitmap first = w.Video();
                 Assert.Equal(FrameBackground.ToArgb(), first.GetPixel(5, 5).ToArgb());
+                // The frame fills the whole panel, however its width and height compare with the frame's.
+                Assert.Equal(FrameBackground.ToArgb(), first.GetPixel(first.Width - 5, first.Height - 5).ToArgb());
                 w.Form.numSpeed.Value = 1000;
                 Assert.Equal("Play: OK (Play, 1000%)", w.Click(w.Form.btnPlay));
                 DemoWindow.Until(() => !DemoWindow.SamePicture(first, w.Video()), "the video did not move");
