@@ -35,6 +35,8 @@ namespace DalvaTo
             CqxiLiveVideo* pVideo = m_pLiveVideo;
             ((CqxLiveVideo*)m_pLiveVideo)->devAddr = dev;
             SetAuxilliaryParams(videoFormat, fpsRequest);
+            m_targetWinHandle = targetWinHandle;
+            AskResizeVideoOutput(targetRectangle);
             m_activateReplier.Register(callback);
             return Sent(m_activateReplier, QsApi.Device_Activate(m_pLiveVideo, &dev, (int)MqsDeviceType.Camera,
                 r => OnActivateLiveVideoReply(pVideo, r, null)));
@@ -43,6 +45,7 @@ namespace DalvaTo
         public unsafe bool RequestDeactivate(ReplyCbk<MqsResult> callback)
         {
             CqxiLiveVideo* pVideo = m_pLiveVideo;
+            QsWindowVideo.SetLive(m_pLiveVideo, IntPtr.Zero, 0, 0, 0, 0);
             m_deactivateReplier.Register(callback);
             return Sent(m_deactivateReplier, QsApi.Object_Deactivate(m_pLiveVideo, r => OnDeactivateLiveVideoReply(pVideo, r)));
         }
@@ -296,11 +299,20 @@ namespace DalvaTo
 {
     internal partial class LiveVideoPerformer
     {
-        // The stand-in SDK renders no video window: output requests are accepted while the live
-        // video is on.
-        public bool AskRefreshVideoOutput() { return GetActivationStatus() == Status.On; }
-        public bool AskClearVideoOutput() { return GetActivationStatus() == Status.On; }
-        public bool AskResizeVideoOutput(MqsWinRect targetRectangle) { return GetActivationStatus() == Status.On; }
-        public bool AskZoomDigitally(int xMouse, int yMouse, int nZoomPercentFactor) { return GetActivationStatus() == Status.On; }
+        // The video output: the camera is drawn into the target rectangle of the window given at
+        // activation (none for a zero handle), drawn again, moved to a new rectangle, blanked or
+        // zoomed; each answers whether the live video is on and shown.
+        private IntPtr m_targetWinHandle;
+
+        public unsafe bool AskRefreshVideoOutput() { return QsWindowVideo.RefreshLive(m_pLiveVideo); }
+        public unsafe bool AskClearVideoOutput() { return QsWindowVideo.ClearLive(m_pLiveVideo); }
+        public unsafe bool AskZoomDigitally(int xMouse, int yMouse, int nZoomPercentFactor) { return QsWindowVideo.ZoomLive(m_pLiveVideo, xMouse, yMouse, nZoomPercentFactor); }
+
+        public unsafe bool AskResizeVideoOutput(MqsWinRect targetRectangle)
+        {
+            MqsWinRect r = targetRectangle ?? new MqsWinRect(0, 0, 0, 0);
+            QsWindowVideo.SetLive(m_pLiveVideo, m_targetWinHandle, r.left, r.top, r.right, r.bottom);
+            return QsWindowVideo.RefreshLive(m_pLiveVideo);
+        }
     }
 }

@@ -4,7 +4,7 @@ internal static unsafe class NativeBridge
 {
     public static void CqiLogin_CleanUp(CqiLogin* p) { QsApi.Release(p); }
     public static void CqiNucleus_CleanUp(CqiNucleus* p) { QsApi.Release(p); }
-    public static void CqxiLiveVideo_CleanUp(CqxiLiveVideo* p) { QsApi.Release(p); }
+    public static void CqxiLiveVideo_CleanUp(CqxiLiveVideo* p) { QsWindowVideo.SetLive(p, System.IntPtr.Zero, 0, 0, 0, 0); QsApi.Release(p); }
     public static void CqxiPtz_CleanUp(CqxiPtz* p) { QsApi.Release(p); }
 
     public static s_QS_VideoFormat* CqxLiveVideo_GetActualVideoFormat(CqxLiveVideo* p) { return &p->videoFormat; }

@@ -9,7 +9,8 @@ using Timer = System.Threading.Timer;
 /// the source's current picture is drawn into its rectangle of the window four times a second and again each
 /// time the window has painted itself, so the window's own painting stays around the rectangle. A live picture
 /// shows the camera, the time now, where a PTZ camera points (QsPtz) and whether it records; a playback's is
-/// QsPlayback.DrawFrame. The live video must be active (its status On), the playback open.
+/// QsPlayback.DrawFrame. The live video must be active (its status On), the playback open. A digital zoom shows a
+/// part of the picture; a clear blanks the rectangle until the next picture.
 /// </summary>
 public sealed unsafe class QsWindowVideo
 {
@@ -22,6 +23,8 @@ public sealed unsafe class QsWindowVideo
     private readonly Rectangle m_rect;
     private readonly PaintEventHandler m_paint;
     private Timer m_timer;
+    private RectangleF m_zoom = new RectangleF(0, 0, 1, 1);
+    private bool m_cleared;
 
     private QsWindowVideo(IntPtr source, bool live, Control target, Rectangle rect)
     {
@@ -55,8 +58,46 @@ public sealed unsafe class QsWindowVideo
             s_outputs.Remove(source);
             Control target = hWnd == IntPtr.Zero ? null : Control.FromHandle(hWnd);
             if (target != null && !target.IsDisposed)
-                s_outputs[source] = new QsWindowVideo(source, live, target, rect);
+                s_outputs[source] = new QsWindowVideo(source, live, target, rect) { m_zoom = old != null ? old.m_zoom : new RectangleF(0, 0, 1, 1) };
         }
+    }
+
+    /// <summary>The live video shown on a window while it is active, or null.</summary>
+    private static QsWindowVideo FindLive(void* pLiveVideo)
+    {
+        QsWindowVideo output;
+        lock (s_outputs) s_outputs.TryGetValue((IntPtr)pLiveVideo, out output);
+        QsApi.DeviceState state = QsApi.Device_GetState(pLiveVideo);
+        return output != null && state != null && *QsApi.Device_Status(pLiveVideo, state) == QsApi.StatusOn ? output : null;
+    }
+
+    /// <summary>Draws the live picture again now; false when the live video is not shown.</summary>
+    public static bool RefreshLive(void* pLiveVideo)
+    {
+        QsWindowVideo output = FindLive(pLiveVideo);
+        if (output != null) output.Tick();
+        return output != null;
+    }
+
+    /// <summary>Blanks the live video's rectangle until its next picture; false when it is not shown.</summary>
+    public static bool ClearLive(void* pLiveVideo)
+    {
+        QsWindowVideo output = FindLive(pLiveVideo);
+        if (output == null) return false;
+        output.m_cleared = true;
+        output.m_target.BeginInvoke((Action)(() => output.m_target.Invalidate(output.m_rect)));
+        return true;
+    }
+
+    /// <summary>Zooms the live picture around the point by the percent factor (as QsVideoOutput.Zoom).</summary>
+    public static bool ZoomLive(void* pLiveVideo, int x, int y, int percent)
+    {
+        QsWindowVideo output = FindLive(pLiveVideo);
+        RectangleF? zoom = output == null ? null : QsVideoOutput.ZoomPart(output.m_rect, x, y, percent);
+        if (zoom == null) return false;
+        output.m_zoom = zoom.Value;
+        output.Tick();
+        return true;
     }
 
     private void Stop()
@@ -76,6 +117,7 @@ public sealed unsafe class QsWindowVideo
             m_target.BeginInvoke((Action)(() =>
             {
                 if (m_timer == null || m_target.IsDisposed) return;
+                m_cleared = false;
                 using (Graphics g = m_target.CreateGraphics()) Draw(g);
             }));
         }
@@ -89,9 +131,10 @@ public sealed unsafe class QsWindowVideo
     private void Draw(Graphics g)
     {
         if (m_timer == null || m_rect.Width <= 0 || m_rect.Height <= 0) return;
+        if (m_cleared) { g.FillRectangle(Brushes.Black, m_rect); return; }
         Bitmap frame = m_live ? DrawLive((void*)m_source) : DrawPlayback((void*)m_source);
         if (frame == null) return;
-        using (frame) g.DrawImage(frame, m_rect);
+        using (frame) QsVideoOutput.DrawPart(g, frame, m_rect, m_zoom);
     }
 
     private static Bitmap DrawPlayback(void* p)
@@ -105,7 +148,7 @@ public sealed unsafe class QsWindowVideo
     {
         QsApi.DeviceState state = QsApi.Device_GetState(pLiveVideo);
         QsSystem.Device device = state == null ? null : state.Device;
-        if (device == null || *(int*)pLiveVideo != QsApi.StatusOn) return null;
+        if (device == null || *QsApi.Device_Status(pLiveVideo, state) != QsApi.StatusOn) return null;
         var bmp = new Bitmap(320, 240);
         using (Graphics g = Graphics.FromImage(bmp))
         using (var font = new Font(FontFamily.GenericSansSerif, 14))

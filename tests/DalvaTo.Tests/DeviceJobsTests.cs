@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DalvaTo;
 using Xunit;
 
@@ -73,6 +75,58 @@ namespace DalvaTo.Tests
                 Assert.Equal(MqsResult.OK, Session.Wait(audio.Deactivate()));
                 // A camera gives no live audio.
                 Assert.Equal(MqsResult.NotFound, Session.Wait(audio.Activate(NorthGate)));
+            }
+        }
+
+        // The caller's window, as it paints itself with the video drawn over it.
+        private static Bitmap Picture(Control window)
+        {
+            var picture = new Bitmap(window.Width, window.Height);
+            window.DrawToBitmap(picture, new Rectangle(Point.Empty, window.Size));
+            return picture;
+        }
+
+        private static int Count(Bitmap picture, Rectangle part, Func<Color, bool> which)
+        {
+            int n = 0;
+            for (int y = part.Top; y < part.Bottom; y++)
+                for (int x = part.Left; x < part.Right; x++)
+                    if (which(picture.GetPixel(x, y))) n++;
+            return n;
+        }
+
+        [Fact]
+        public void LiveVideoIsShownInTheCallersWindowResizedZoomedAndCleared()
+        {
+            Func<Color, bool> camera = c => c.ToArgb() == Color.MidnightBlue.ToArgb(), text = c => c.R > 200 && c.G > 200 && c.B > 200;
+            Rectangle left = new Rectangle(0, 0, 200, 150), right = new Rectangle(200, 150, 200, 150);
+            using (var session = Session.LoggedIn())
+            using (var video = new CvnLiveVideoRequester(session.Recorder))
+            using (var form = new Form { ClientSize = new Size(400, 300) })
+            {
+                var window = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
+                form.Controls.Add(window);
+                form.Show();
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Activate(NorthGate, window.Handle, new MqsWinRect(0, 0, 200, 150), null, null, null)));
+                Assert.True(Count(Picture(window), left, camera) > 20000);
+                Assert.Equal(0, Count(Picture(window), right, camera));
+
+                Assert.True(video.AskResizeVideoOutput(new MqsWinRect(200, 150, 400, 300)));
+                Application.DoEvents();
+                Bitmap resized = Picture(window);
+                Assert.Equal(0, Count(resized, left, camera));
+                Assert.True(Count(resized, right, camera) > 20000 && Count(resized, right, text) > 0);
+                // Four times around the top left corner: the frame's corner, above the camera's name.
+                Assert.True(video.AskZoomDigitally(200, 150, 400));
+                Assert.Equal(0, Count(Picture(window), right, text));
+                Assert.False(video.AskZoomDigitally(200, 150, 50));
+                Assert.True(video.AskClearVideoOutput());
+                Assert.Equal(200 * 150, Count(Picture(window), right, c => c.ToArgb() == Color.Black.ToArgb()));
+
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Deactivate()));
+                Assert.False(video.AskRefreshVideoOutput());
+                Application.DoEvents();
+                Assert.Equal(0, Count(Picture(window), right, camera));
             }
         }
 
