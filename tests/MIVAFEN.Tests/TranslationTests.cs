@@ -154,6 +154,21 @@ public unsafe class TranslationTests : IDisposable
     }
 
     [Fact]
+    public void TheFileSelectionShowsAllItsControlsAndBrowseKeepsTheTypedPath()
+    {
+        using (MIVAFEN.FileSelection selection = new MIVAFEN.FileSelection(false))
+        {
+            selection.Show();
+            foreach (string name in new[] { "m_panel", "m_btnCloseOK", "m_btnCancel" })
+                Assert.True(selection.ClientRectangle.Contains(Find<Control>(selection, name).Bounds), name + " is cut off");
+            Find<TextBox>(selection, "m_edPath").Text = m_path;
+            Find<Button>(selection, "m_btnBrowse").PerformClick();
+            Assert.Equal(m_path, selection.GetPathToCurrentVN());
+            Assert.Equal("0.0.0.0", Find<Label>(selection, "m_txtCurrentVersion").Text);
+        }
+    }
+
+    [Fact]
     public void TheFileSelectionOpensOnlyATranslationOfTheWorkstationsVersion()
     {
         using (MIVAFEN.FileSelection selection = new MIVAFEN.FileSelection(true))
