@@ -503,6 +503,8 @@ namespace MIVAFEN {
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // The caption before the client size: Mono keeps the window's size when a caption is added later, cutting off the buttons.
+            this.Text = "Open resources VirtualMatrixWorkstation";
             this.ClientSize = new System.Drawing.Size(401, 215);
             this.ControlBox = false;
             this.Controls.Add(this.m_panel);
@@ -513,7 +515,6 @@ namespace MIVAFEN {
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Open resources VirtualMatrixWorkstation";
             this.UseWaitCursor = true;
             this.Load += new System.EventHandler(this.OnFormLoad);
             this.m_panel.ResumeLayout(false);
