@@ -1,6 +1,7 @@
 // Stand-in for VideoControl and AudioControl of the missing Valnebex.Web.Silverlight.Controls assembly:
 // the members that 009 calls, done through 019 (login, device search, streams, PTZ, playback speed).
 using System;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Valnebex.Web.Silverlight.Controls.Video.Playback;
@@ -8,6 +9,7 @@ using Valnebex.Web.Silverlight.Controls.Video.PTZ;
 using Valnebex.Web.Silverlight.Core.DomainModel.LiveTree;
 using Valnebex.Web.Silverlight.Core.DomainModel.Playback;
 using Valnebex.Web.Silverlight.Core.DomainModel.PTZ;
+using Valnebex.Web.Silverlight.Core.Services;
 using Valnebex.Web.Silverlight.Core.Services.PtzCameraManagement;
 using Valnebex.Web.Silverlight.Core.Streams;
 using Valnebex.Web.Silverlight.Core.Utilities.Activators;
@@ -39,6 +41,9 @@ namespace Valnebex.Web.Silverlight.Controls
                 search();
                 return;
             }
+            // The web API is at the page's own origin, as 007's App.BasicUrl takes it: the .xap's
+            // address less its ClientBin/<name>.xap.
+            SourceHost.BasicUrl = new Uri(Application.Current.Host.Source, "..").AbsoluteUri;
             LoginActivator login = new LoginActivator() { UserName = UserName, Password = string.Empty };
             login.Activated += bResult =>
             {

@@ -41,7 +41,9 @@ namespace Valnebex.Web.Silverlight.Core.Tests
             ServicePointManager.DefaultConnectionLimit = 50;
             Server = new WebApiServer(port);
             Server.Start();
-            SourceHost.BasicUrl = "http://127.0.0.1:" + port;
+            // The web API's address as 009's controls take it: the origin of the page's .xap, which the host gives.
+            Environment.SetEnvironmentVariable("SilverlightHostSource", "http://127.0.0.1:" + port + "/ClientBin/ElleTor.Controls.Tester.xap");
+            SourceHost.BasicUrl = new Uri(new global::System.Windows.SilverlightHost().Source, "..").AbsoluteUri;
             LogService.SetStreamForLogs(global::System.IO.Stream.Synchronized(Log));
         }
 
