@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Threading;
 using Timer = System.Threading.Timer;
 using System.Windows.Forms;
@@ -98,12 +99,16 @@ public sealed unsafe class QsVideoOutput
 
     /// <summary>
     /// Draws the part of the frame scaled to fill the rectangle. The part is cut out first: libgdiplus draws a
-    /// source rectangle unscaled when the destination's aspect ratio differs.
+    /// source rectangle unscaled when the destination's aspect ratio differs. The scaling's blended edge is kept
+    /// inside the rectangle.
     /// </summary>
     public static void DrawPart(Graphics g, Bitmap frame, Rectangle dest, RectangleF part)
     {
+        GraphicsState state = g.Save();
+        g.IntersectClip(dest);
         using (Bitmap cut = frame.Clone(new RectangleF(part.X * frame.Width, part.Y * frame.Height, part.Width * frame.Width, part.Height * frame.Height), frame.PixelFormat))
             g.DrawImage(cut, dest);
+        g.Restore(state);
     }
 
     /// <summary>
