@@ -58,6 +58,10 @@ internal unsafe partial class Module1
         VelverioAttributes attributes = new VelverioAttributes();
         attributes.m_pButtonProp.m_strFontName = "Arial";
         attributes.m_pButtonProp.m_nFontSize = 8;
+        attributes.m_listHeaderTextColor = System.Drawing.SystemColors.ControlText;
+        attributes.m_listHeaderTextShadowColor = System.Drawing.SystemColors.ControlLightLight;
+        attributes.m_listHeaderBorderTopLeftColor = System.Drawing.SystemColors.ControlLightLight;
+        attributes.m_listHeaderBorderBottomRightColor = System.Drawing.SystemColors.ControlDark;
         return attributes;
     }
 

@@ -224,17 +224,31 @@ public static unsafe partial class QsApi
         }, r => reply(r, null));
     }
 
-    /// <summary>Renames a cluster set (UpdateMask 2): an unknown set answers eCQ_NOT_FOUND, an empty or taken name eCQ_PARAMERROR.</summary>
-    public static bool Settings_SetClusterCollection(void* p, s_QS_UpdateClusterCollection* pUpdate, ResultReply reply)
+    /// <summary>
+    /// Adds a cluster set (a new number, after the highest), deletes one, or changes it: its name (UpdateMask 2) or
+    /// makes it the working set (UpdateMask 1). An unknown set answers eCQ_NOT_FOUND, an empty or taken name
+    /// eCQ_PARAMERROR.
+    /// </summary>
+    public static bool Settings_SetClusterCollection(void* p, s_QS_UpdateClusterCollection* pUpdate, e_QS_SetRequest eRequest, ResultReply reply)
     {
         string name = new string(pUpdate->Name).Trim();
-        uint nId = pUpdate->Identifier.nId;
+        uint nId = pUpdate->Identifier.nId, nMask = pUpdate->UpdateMask;
         return SiteSettingsRequest(p, (s, site) =>
         {
             QsSiteSettings.ClusterCollection c = site.Collections.FirstOrDefault(x => x.Id == nId);
-            if (c == null) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
-            if (name.Length == 0 || site.Collections.Any(x => x != c && x.Name == name)) { reply(e_CQ_RESULT.eCQ_PARAMERROR); return; }
-            c.Name = name;
+            if (eRequest == e_QS_SetRequest.eQS_SetRequest_Add)
+                c = new QsSiteSettings.ClusterCollection { Id = site.Collections.Select(x => x.Id).DefaultIfEmpty(0u).Max() + 1 };
+            else if (c == null) { reply(e_CQ_RESULT.eCQ_NOT_FOUND); return; }
+            if ((nMask & 2) != 0 && eRequest != e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord
+                && (name.Length == 0 || site.Collections.Any(x => x != c && x.Name == name))) { reply(e_CQ_RESULT.eCQ_PARAMERROR); return; }
+            if (eRequest == e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord)
+                site.Collections.Remove(c);
+            else if (eRequest == e_QS_SetRequest.eQS_SetRequest_Add)
+                site.Collections.Add(c);
+            if ((nMask & 2) != 0)
+                c.Name = name;
+            if ((nMask & 1) != 0)
+                site.Collections.ForEach(x => x.Working = x == c);
             reply(e_CQ_RESULT.eCQ_SUCCEED);
         }, r => reply(r));
     }

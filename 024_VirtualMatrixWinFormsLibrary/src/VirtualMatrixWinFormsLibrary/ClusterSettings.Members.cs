@@ -10,12 +10,13 @@ namespace VirtualMatrixWinFormsLibrary
 	/// The fields, constructor, handlers and request state machine of the cluster sets dialog. An operation
 	/// (Status) runs its states (eOperationState) one after another; each state's request answers with an
 	/// event (eOperationEvent) that picks the next state, until the operation ends. The list of collections is the
-	/// settings' list (asked right after the activation); a set is renamed in place in the list.
+	/// settings' list (asked right after the activation); a set is added or renamed in place in the list, deleted or
+	/// made the working set (shown in bold), each change followed by the list again.
 	/// </summary>
 	public partial class ClusterSettings
 	{
-		private enum Status { statusReady, statusActivate, statusForceClosing }
-		private enum eOperationState { stReady, stActivateBaseSettings, stGetListOfCollections, stDeactivateBaseSettings, stOperationEnd, stOperationEndError }
+		private enum Status { statusReady, statusActivate, statusForceClosing, statusSetCollection }
+		private enum eOperationState { stReady, stActivateBaseSettings, stGetListOfCollections, stSetCollection, stDeactivateBaseSettings, stOperationEnd, stOperationEndError }
 		private enum eOperationEvent { evSucceeded, evFailed }
 		private enum RecordStatus { UndefinedRecordStatus, ListOfCollections }
 
@@ -39,6 +40,7 @@ namespace VirtualMatrixWinFormsLibrary
 		private RecordStatus m_RecordStatus;
 		private Status m_Status;
 		private eOperationState m_eCurrentState;
+		private e_QS_SetRequest m_eSetRequest;
 
 		public unsafe ClusterSettings(CqRecorder* pRecorder, bool bReadOnly, VelverioAttributes hAttributes, bool bIsNucleus)
 			: base(pRecorder, false, bReadOnly, hAttributes, StringTable.LoadString("IDS_CLUSTER_SETS"))
@@ -93,7 +95,15 @@ namespace VirtualMatrixWinFormsLibrary
 						OnNextEvent(eOperationEvent.evFailed);
 					break;
 				case eOperationState.stGetListOfCollections:
-					// The settings ask their list right after the activation (RequestGetList); its reply ends this state.
+					// The settings ask their list right after the activation (RequestGetList); after a change it is asked
+					// again. Its reply ends this state.
+					if (m_Status == Status.statusSetCollection && GetList() != e_CQ_RESULT.eCQ_SUCCEED)
+						OnNextEvent(eOperationEvent.evFailed);
+					break;
+				case eOperationState.stSetCollection:
+					DataHasBeenModified(m_eSetRequest == e_QS_SetRequest.eQS_SetRequest_Add);
+					if (ModifyCurrentRecord(true) != e_CQ_RESULT.eCQ_SUCCEED)
+						OnNextEvent(eOperationEvent.evFailed);
 					break;
 				case eOperationState.stDeactivateBaseSettings:
 					if (DeactivateEx() != e_CQ_RESULT.eCQ_SUCCEED)
@@ -121,6 +131,13 @@ namespace VirtualMatrixWinFormsLibrary
 					break;
 				case Status.statusForceClosing:
 					eNextState = eOperationState.stOperationEnd;
+					break;
+				case Status.statusSetCollection:
+					// Whatever the site answered, the list is got again.
+					if (m_eCurrentState == eOperationState.stSetCollection)
+						eNextState = eOperationState.stGetListOfCollections;
+					else
+						eNextState = bOk ? eOperationState.stOperationEnd : eOperationState.stOperationEndError;
 					break;
 				default:
 					eNextState = GetNextReadyState(m_eCurrentState, eEvent);
@@ -166,11 +183,28 @@ namespace VirtualMatrixWinFormsLibrary
 			OnOperationEndForceClosing();
 		}
 
-		// Adding, renaming, deleting, editing and choosing the working set change the site's cluster
-		// collections, which the SDK stand-in does not serve.
+		/// <summary>Starts a change of the site's collections (m_pEditClusterCollection): the set request, then the list again.</summary>
+		private void StartSetCollection(e_QS_SetRequest eSetRequest)
+		{
+			m_eSetRequest = eSetRequest;
+			CreateNewStatus(Status.statusSetCollection, eOperationState.stSetCollection);
+		}
+
+		/// <summary>The selected set's identifier in m_pEditClusterCollection, without a name.</summary>
+		private unsafe bool InitializeSelectedCollection()
+		{
+			s_QS_MoreInfoGetClusterSettings* pSettings = (s_QS_MoreInfoGetClusterSettings*)m_pMoreInfoGetClusterSettings;
+			if (m_ListOfSets.SelectedIndices.Count != 1 || pSettings == null || m_ListOfSets.SelectedIndices[0] >= pSettings->nCollections)
+				return false;
+			InitializeEditCollection(null, &pSettings->pCollections[m_ListOfSets.SelectedIndices[0]].Identifier);
+			return true;
+		}
+
+		/// <summary>A new row whose name is edited in place; OnAfterLabelEdit adds it.</summary>
 		private void OnAddClusterClick(object sender, EventArgs e)
 		{
-			ShowUnsupported();
+			m_ListOfSets.Items.Add("");
+			m_ListOfSets.EditItem(m_ListOfSets.Items.Count - 1);
 		}
 
 		/// <summary>Opens the selected set's name for editing; OnAfterLabelEdit saves it.</summary>
@@ -182,17 +216,23 @@ namespace VirtualMatrixWinFormsLibrary
 
 		private void OnDeleteClusterClick(object sender, EventArgs e)
 		{
-			ShowUnsupported();
+			if (InitializeSelectedCollection())
+				StartSetCollection(e_QS_SetRequest.CQ_QS_SetRequest_DeletionOfCurrentRecord);
 		}
 
+		// A set's contents have no editor here.
 		private void OnEditClusterClick(object sender, EventArgs e)
 		{
 			ShowUnsupported();
 		}
 
-		private void OnSetWorkingClusterClick(object sender, EventArgs e)
+		/// <summary>The selected set becomes the working set (UpdateMask 1).</summary>
+		private unsafe void OnSetWorkingClusterClick(object sender, EventArgs e)
 		{
-			ShowUnsupported();
+			if (!InitializeSelectedCollection())
+				return;
+			((s_QS_UpdateClusterCollection*)m_pEditClusterCollection)->UpdateMask = 1;
+			StartSetCollection(e_QS_SetRequest.eQS_SetRequest_Modify);
 		}
 
 		private void OnGroupListDoubleClick(object sender, EventArgs e)
@@ -201,24 +241,22 @@ namespace VirtualMatrixWinFormsLibrary
 				ShowUnsupported();
 		}
 
-		/// <summary>A set's new name is saved (the list keeps the old one if the site refuses it).</summary>
+		/// <summary>A set's new name is saved, or the new row's name added (the list comes again, with the old
+		/// names if the site refuses it).</summary>
 		private unsafe void OnAfterLabelEdit(object sender, LabelEditEventArgs e)
 		{
 			s_QS_MoreInfoGetClusterSettings* pSettings = (s_QS_MoreInfoGetClusterSettings*)m_pMoreInfoGetClusterSettings;
-			if (e.Label == null || pSettings == null || e.Item < 0 || e.Item >= pSettings->nCollections)
+			if (e.Label == null || pSettings == null || e.Item < 0 || e.Item > pSettings->nCollections)
 				return;
+			bool bAdding = e.Item == pSettings->nCollections;
 			s_QS_ClusterCollection* pCollection = pSettings->pCollections + e.Item;
-			if (e.Label == new string(pCollection->Name))
+			if (!bAdding && e.Label == new string(pCollection->Name))
 				return;
 			sbyte* szName = NativeArena.NewString(e.Label);
-			InitializeEditCollection(szName, &pCollection->Identifier);
+			InitializeEditCollection(szName, bAdding ? null : &pCollection->Identifier);
 			NativeArena.Free(szName);
-			m_nRenamedSet = e.Item;
-			DataHasBeenModified(false);
-			ModifyCurrentRecord(true);
+			StartSetCollection(bAdding ? e_QS_SetRequest.eQS_SetRequest_Add : e_QS_SetRequest.eQS_SetRequest_Modify);
 		}
-
-		private int m_nRenamedSet = -1;
 
 		protected override unsafe e_CQ_RESULT RequestGetList()
 		{
@@ -237,7 +275,11 @@ namespace VirtualMatrixWinFormsLibrary
 					m_pMoreInfoGetClusterSettings = pMoreInfo;
 					m_ListOfSets.Items.Clear();
 					for (uint i = 0; i < pMoreInfo->nCollections; i++)
-						m_ListOfSets.Items.Add(new string(pMoreInfo->pCollections[i].Name));
+					{
+						ListViewItem item = m_ListOfSets.Items.Add(new string(pMoreInfo->pCollections[i].Name));
+						if (pMoreInfo->pCollections[i].bWorking != 0)
+							item.Font = new System.Drawing.Font(m_ListOfSets.Font, System.Drawing.FontStyle.Bold);
+					}
 				}
 				else
 					SetErrorResult(MQS_RESULT.MQS_ERROR, RecordStatus.ListOfCollections);
@@ -254,23 +296,19 @@ namespace VirtualMatrixWinFormsLibrary
 			return e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
-		/// <summary>Saves the set being renamed (m_pEditClusterCollection).</summary>
+		/// <summary>Adds, changes or deletes the set in m_pEditClusterCollection.</summary>
 		protected override unsafe e_CQ_RESULT RequestSetRecord(bool bPreviousRecord, e_QS_SetRequest eSetRequest)
 		{
-			return QsApi.Settings_SetClusterCollection(m_pCqxSettings, (s_QS_UpdateClusterCollection*)m_pEditClusterCollection, OnReplyRenameCollection) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
+			return QsApi.Settings_SetClusterCollection(m_pCqxSettings, (s_QS_UpdateClusterCollection*)m_pEditClusterCollection, m_eSetRequest, OnReplySetCollection) ? e_CQ_RESULT.eCQ_SUCCEED : e_CQ_RESULT.eCQ_NOT_VALID;
 		}
 
-		/// <summary>A renamed set keeps its new name; a refused one gets its old name back.</summary>
-		private unsafe void OnReplyRenameCollection(e_CQ_RESULT eResult)
+		/// <summary>The change's answer (a refusal is said) ends the set state.</summary>
+		private void OnReplySetCollection(e_CQ_RESULT eResult)
 		{
 			BeginInvoke(new MethodInvoker(() =>
 			{
-				s_QS_ClusterCollection* pCollection = ((s_QS_MoreInfoGetClusterSettings*)m_pMoreInfoGetClusterSettings)->pCollections + m_nRenamedSet;
-				if (eResult == e_CQ_RESULT.eCQ_SUCCEED)
-					Module1.strncpy(pCollection->Name, ((s_QS_UpdateClusterCollection*)m_pEditClusterCollection)->Name, 255);
-				else
-					m_ListOfSets.Items[m_nRenamedSet].Text = new string(pCollection->Name);
 				OnSetRecord(eResult);
+				OnNextEvent(eResult == e_CQ_RESULT.eCQ_SUCCEED ? eOperationEvent.evSucceeded : eOperationEvent.evFailed);
 			}));
 		}
 	}

@@ -30,7 +30,7 @@ namespace VirtualMatrixWinFormsLibrary
 		private VelverioShadeButton btnCancel;
 
 		public unsafe LayoutLocalMonitors(CqRecorder* pRecorder, bool bReadOnly, VelverioAttributes hAttributes)
-			: base(pRecorder, false, bReadOnly, hAttributes, StringTable.LoadString("IDS_LAYOUT_SETTINGS"))
+			: base(pRecorder, false, bReadOnly, hAttributes, new ComponentResourceManager(typeof(LayoutLocalMonitors)).GetString("$this.Text"))
 		{
 			InitializeComponent();
 			settingsControl.AssignDelegateForMonitorWasDropped(MonitorWasDropped);

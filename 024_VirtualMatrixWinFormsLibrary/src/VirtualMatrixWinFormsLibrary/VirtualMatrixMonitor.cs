@@ -652,14 +652,15 @@ namespace VirtualMatrixWinFormsLibrary
             Point clientPoint = PointToClient(Control.MousePosition);
             int nRects = GetNumberOfRects(m_data.Mode);
 
-            // Only the tiles 1..n are hit-tested, never slot 0. If the click falls on a separator,
-            // m_currentStream keeps its previous value.
+            // Only the tiles 1..n are hit-tested, never slot 0. The clicked tile becomes the selected
+            // one; if the click falls on a separator, the selection keeps its previous value.
             for (int i = 1; i <= nRects; i++)
             {
                 RectangleF rect = GetTotalRect((MQS_MonitorRect)i);
                 if (rect.Contains(clientPoint.X, clientPoint.Y))
                 {
                     m_currentStream = m_aStreams[i];
+                    m_currentSelectedRect = (MQS_MonitorRect)i;
                     break;
                 }
             }
