@@ -56,7 +56,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             return true;
         }
 
-        static T Field<T>(object o, string name)
+        internal static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {
@@ -67,13 +67,13 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             throw new MissingFieldException(name);
         }
 
-        static bool Ready(CqwSettings dialog)
+        internal static bool Ready(CqwSettings dialog)
         {
             return Field<object>(dialog, "m_eCurrentRequest").ToString() == "eReady";
         }
 
         /// <summary>Shows the dialog on Site North and waits until its list and record have come.</summary>
-        static T Open<T>(T dialog) where T : CqwSettings
+        internal static T Open<T>(T dialog) where T : CqwSettings
         {
             MQS_SiteIDBuffer id = new MQS_SiteIDBuffer();
             id.pManagedBuffer = new byte[8];

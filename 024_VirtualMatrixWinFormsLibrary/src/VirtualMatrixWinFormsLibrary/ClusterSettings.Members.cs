@@ -274,6 +274,7 @@ namespace VirtualMatrixWinFormsLibrary
 						Module1.nij(m_pRecorder, 0x906, m_pMoreInfoGetClusterSettings);
 					m_pMoreInfoGetClusterSettings = pMoreInfo;
 					m_ListOfSets.Items.Clear();
+					m_ListOfSets.Unselect();
 					for (uint i = 0; i < pMoreInfo->nCollections; i++)
 					{
 						ListViewItem item = m_ListOfSets.Items.Add(new string(pMoreInfo->pCollections[i].Name));
