@@ -438,11 +438,9 @@ namespace WinFormEx
 			}
 			else if((IntPtr)Win32Util.TRUE == msg.WParam)
 			{
-				// When wParam is TRUE the default handling is used and msg.Result is left as the
-				// base set it.
+				// When wParam is TRUE the default handling is used (WndProc hands the message on to
+				// the base once) and msg.Result is left as the base sets it.
 				rect = (Win32Util.NCCALCSIZE_PARAMS)msg.GetLParam(typeof(Win32Util.NCCALCSIZE_PARAMS));
-
-				base.WndProc(ref msg);
 
 				return;
 			}
