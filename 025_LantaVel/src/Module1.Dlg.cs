@@ -163,6 +163,7 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5011, (p, w, l) => Dlg_OnRectsLayout((CVirtualMatrixWorkstationDlg*)p, w, l)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5012, (p, w, l) => Dlg_OnCustomLayout((CVirtualMatrixWorkstationDlg*)p, w, l)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(4991, (p, w, l) => auuo((CVirtualMatrixWorkstationDlg*)p, w, l)),
+                AFX_MSGMAP_ENTRY.ON_MESSAGE(4994, (p, w, l) => { ((CVirtualMatrixWorkstationDlg*)p)->m_cqLiveVideoArea.LoadMonitors(); return 0; }),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(3429, (p, w, l) => avci((CVirtualMatrixWorkstationDlg*)p, w, l)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(WM_TREE_ITEM_BEGIN_DRAG, (p, w, l) => auzq((CVirtualMatrixWorkstationDlg*)p, w, l)));
         return s_dlgMap;

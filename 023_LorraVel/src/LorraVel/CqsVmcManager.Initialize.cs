@@ -101,11 +101,16 @@ namespace LorraVel
                 OnReplyGetListOfConnections((MQS_RESULT)eResult);
                 foreach (System.IntPtr p in m_pMonitorsManager.GetMonitors())
                 {
-                    CqsMonitor* pMonitor = (CqsMonitor*)p;
-                    QsApi.Rx_SetMode(m_pRecorder->pRecorder, &pMonitor->devAddr, PackRect(pMonitor->eMode, 0), GetNumberOfRects(pMonitor->eMode), delegate(e_CQ_RESULT r) { });
+                    SetReceiverMode((CqsMonitor*)p);
                 }
                 VmcStatus = Status.Initialized;
                 EndInitialize(MQS_RESULT.MQS_OK);
+            }
+
+            // The monitor's receiver is put in the monitor's mode.
+            private unsafe void SetReceiverMode(CqsMonitor* pMonitor)
+            {
+                QsApi.Rx_SetMode(m_pRecorder->pRecorder, &pMonitor->devAddr, PackRect(pMonitor->eMode, 0), GetNumberOfRects(pMonitor->eMode), delegate(e_CQ_RESULT r) { });
             }
 
             private void EndInitialize(MQS_RESULT eResult)

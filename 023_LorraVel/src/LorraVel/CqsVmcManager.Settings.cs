@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using LorraVel.ManagedUtil;
 
@@ -20,7 +21,34 @@ namespace LorraVel
 
             internal MQS_RESULT GetMonitorsSettings(ref CwsMonitorSettings[] aSettings) { return m_pDBSettingManager.GetMonitorsSettings(ref aSettings); }
             internal MQS_RESULT GetMonitorsSettingsForUpdate(ref CwsMonitorSettings[] aSettings, ref int nKey) { return m_pDBSettingManager.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey); }
-            internal MQS_RESULT SetMonitorsSettings(CwsMonitorSettings[] aSettings, int nKey) { return m_pDBSettingManager.SetMonitorsSettings(aSettings, nKey); }
+            internal MQS_RESULT SetMonitorsSettings(CwsMonitorSettings[] aSettings, int nKey)
+            {
+                MQS_RESULT eResult = m_pDBSettingManager.SetMonitorsSettings(aSettings, nKey);
+                if (eResult == MQS_RESULT.MQS_OK)
+                {
+                    OnMonitorsLayoutSet(aSettings);
+                }
+                return eResult;
+            }
+
+            // A layout stored while the VMC runs: its new monitors are made and their receivers put in the
+            // monitors' modes (as Initialize does), then the clients hear that the layout changed.
+            private unsafe void OnMonitorsLayoutSet(CwsMonitorSettings[] aSettings)
+            {
+                if (VmcStatus == Status.Initialized && aSettings != null)
+                {
+                    List<IntPtr> aOld = m_pMonitorsManager.GetMonitors();
+                    m_pMonitorsManager.CreateMonitors(aSettings);
+                    foreach (IntPtr p in m_pMonitorsManager.GetMonitors())
+                    {
+                        if (!aOld.Contains(p))
+                        {
+                            SetReceiverMode((CqsMonitor*)p);
+                        }
+                    }
+                }
+                OnMsgMonitorsLayoutChanged();
+            }
             internal MQS_RESULT CancelMonitorsSettingsUpdate(int nKey) { return m_pDBSettingManager.CancelMonitorsSettingsUpdate(nKey); }
 
             internal MQS_RESULT GetRecordingSiteSettings(ref CwsRecordingSiteSettings pSettings) { return m_pDBSettingManager.GetRecordingSiteSettings(ref pSettings); }

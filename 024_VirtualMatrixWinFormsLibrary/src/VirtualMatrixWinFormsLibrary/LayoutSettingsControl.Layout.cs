@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
 
@@ -88,17 +90,66 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 foreach (CwsMonitorSettings settings in dbSettings.aMonitorsSettings)
                 {
-                    VirtualMatrixMonitor monitor = new VirtualMatrixMonitor(ToData(settings), VirtualMatrixMonitor.MonitorType.Settings, m_eMonitorsSize, m_bDisplayMonitorName, m_bDisplayMonitor2ndId);
-                    monitor.MouseDown += OnMonitorMouseDown;
-                    monitor.MouseMove += OnMonitorMouseMove;
-                    monitor.MouseUp += OnMonitorMouseUp;
-                    monitor.KeyDown += OnMonitorKeyDown;
-                    monitor.Location = settings.layoutLocation;
+                    VirtualMatrixMonitor monitor = NewMonitor(ToData(settings));
                     m_aMonitorsList.Add(monitor);
                     Controls.Add(monitor);
                 }
             }
             raise_OnReplyGetMonitorSettings(e_CQ_RESULT.CQ_SUCCESS);
+        }
+
+        // A monitor of the layout at its place, moved and deleted by the user.
+        private VirtualMatrixMonitor NewMonitor(VirtualMatrixMonitor.MonitorData data)
+        {
+            VirtualMatrixMonitor monitor = new VirtualMatrixMonitor(data, VirtualMatrixMonitor.MonitorType.Settings, m_eMonitorsSize, m_bDisplayMonitorName, m_bDisplayMonitor2ndId);
+            monitor.MouseDown += OnMonitorMouseDown;
+            monitor.MouseMove += OnMonitorMouseMove;
+            monitor.MouseUp += OnMonitorMouseUp;
+            monitor.KeyDown += OnMonitorKeyDown;
+            monitor.Location = data.layoutLocation;
+            return monitor;
+        }
+
+        /// <summary>
+        /// A monitor of a PC-RX site dragged from a site tree (the tree item, as an IntPtr) lands where it is
+        /// dropped, in the grid's cell under the pointer when the grid shows, in single mode. A
+        /// monitor already in the layout, or a place taken by another monitor, takes no drop.
+        /// </summary>
+        protected override unsafe void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            CxTreeItem* pItem = (CxTreeItem*)((IntPtr)e.Data.GetData(typeof(IntPtr))).ToPointer();
+            if (pItem == null || pItem->m_eType != CxTreeItem.ItemType.eDEVICE || pItem->m_deviceAddress.eDeviceType != (int)e_QS_DeviceType.QS_DEVICE_MONITOR)
+                return;
+            VirtualMatrixMonitor.MonitorData data = new VirtualMatrixMonitor.MonitorData();
+            data.devAddr = new MQS_DeviceAddressBuffer();
+            data.devAddr.Fill(&pItem->m_deviceAddress);
+            if (ScanForMonitor(data.devAddr) != null)
+                return;
+            data.monitorName = new string(pItem->m_name);
+            data.rxName = pItem->m_pParent == null ? null : new string(pItem->m_pParent->m_name);
+            data.Mode = MQS_MonitorMode.SINGLE;
+            Point point = PointToClient(new Point(e.X, e.Y));
+            if (m_bShowGrid)
+            {
+                int nCellWidth = 0, nCellHeight = 0;
+                GetMatchingCellsSize(ref nCellWidth, ref nCellHeight);
+                point.X = DisplayRectangle.X + 3 + (point.X - DisplayRectangle.X) / (nCellWidth + 2) * (nCellWidth + 2) + 1;
+                point.Y = DisplayRectangle.Y + 3 + (point.Y - DisplayRectangle.Y) / (nCellHeight + 2) * (nCellHeight + 2) + 1;
+            }
+            data.layoutLocation = point;
+            VirtualMatrixMonitor monitor = NewMonitor(data);
+            data.layoutLocation = new Point(point.X - DisplayRectangle.X, point.Y - DisplayRectangle.Y);
+            foreach (VirtualMatrixMonitor other in m_aMonitorsList)
+            {
+                if (!monitor.IsMovePossible(other, monitor.Bounds))
+                {
+                    monitor.Dispose();
+                    return;
+                }
+            }
+            if (!AddMonitor(monitor))
+                monitor.Dispose();
         }
 
         internal static VirtualMatrixMonitor.MonitorData ToData(CwsMonitorSettings settings)

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ApiWinFormsBase;
 using LorraVel;
 using WinFormEx;
 
@@ -27,16 +28,34 @@ namespace VirtualMatrixWinFormsLibrary
 			settingsControl.OnReplySetMonitorSettings += OnReplySetMonitorSettings;
 			settingsControl.OnMonitorDeleted += OnMonitorDeleted;
 			settingsControl.MouseDown += OnSettingsControlMouseDown;
+			settingsControl.SetNumOfRestrictedMonitors(QsApi.CqNucleus_GetNumberOfLicensedMonitors(pRecorder));
+			settingsControl.AssignDelegateForMonitorWasDropped(OnMonitorWasDropped);
+			siteTree.OnSiteTreeInitialized += OnTreeInitialized;
+			siteTree.OnSiteTreeTerminated += OnTreeTerminated;
+			siteTree.OnItemBeginDrag += OnTreeItemBeginDrag;
 			ResetGroupBox();
 		}
 
+		// A monitor dragged from the PC-RX sites travels as its tree item (an IntPtr) to the layout.
+		private unsafe void OnTreeItemBeginDrag(CqwSiteTree pSiteTree, CxTreeItem* pItem)
+		{
+			siteTree.DoDragDrop(new IntPtr(pItem), DragDropEffects.Link);
+		}
+
+		// A monitor dropped on the layout (or placed there again) becomes the selected one.
+		private void OnMonitorWasDropped(VirtualMatrixMonitor pMonitor, System.Drawing.Point point)
+		{
+			SelectMonitor(pMonitor);
+		}
+
 		/// <summary>The display flags are shown, then the settings of the site are opened (the layout follows).</summary>
-		private void LayoutSettingsForm_Load(object sender, EventArgs e)
+		private unsafe void LayoutSettingsForm_Load(object sender, EventArgs e)
 		{
 			settingsControl.ReadDisplayFlags();
 			AdjustButtonsToDisplayFlags();
 			comboMonitorsSize.SelectedIndex = (int)settingsControl.MonitorsSize;
 			btnApplyDisplay.Enabled = false;
+			siteTree.Initialize(m_pRecorder, false, "Monitors");
 			ActivateEx();
 		}
 
@@ -75,12 +94,19 @@ namespace VirtualMatrixWinFormsLibrary
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			settingsControl.CancelLayout();
-			Close();
+			CloseAfterTree();
 		}
 
 		protected override void OnModifyCurrentRecord()
 		{
-			Close();
+			CloseAfterTree();
+		}
+
+		// The PC-RX sites' tree is ended first; its end closes the dialog (OnTreeTerminated).
+		private void CloseAfterTree()
+		{
+			if (!siteTree.TerminateStarted())
+				Close();
 		}
 
 		/// <summary>Deletes the selected monitor once the VMC says it is not in use (OnMonitorDeleted follows).</summary>

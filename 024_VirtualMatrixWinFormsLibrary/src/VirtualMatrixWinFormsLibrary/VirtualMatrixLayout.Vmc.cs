@@ -70,6 +70,12 @@ namespace VirtualMatrixWinFormsLibrary
 
             // The replies come back through BeginInvoke, which needs the window.
             IntPtr hWnd = Handle;
+            LoadMonitors();
+        }
+
+        /// <summary>The VMC's layout settings are asked for; the monitors follow them (at the start, and when the layout changed).</summary>
+        public void LoadMonitors()
+        {
             CqsVmcManager.CqsVMCRequestToQueue pLoad = new CqsVmcManager.CqsVMCRequestToQueue();
             pLoad.eType = CqsVmcManager.CqsVMCRequestType.GetDBMonitorsLayoutSettings;
             pLoad.pRequest = new CqsRequest();
@@ -77,7 +83,8 @@ namespace VirtualMatrixWinFormsLibrary
             CqsVmcManager.Instance().QueueRequest(pLoad);
         }
 
-        // One monitor for each monitor of the layout settings, at its place, showing the VMC's state of it.
+        // One monitor for each monitor of the layout settings, at its place, showing the VMC's state of it: a
+        // monitor already shown takes the settings' data and place, one no longer in the settings goes.
         private void OnPostGetMonitorSettings(object pSettings)
         {
             CwsMonitorSettings[] aSettings = pSettings as CwsMonitorSettings[];
@@ -85,10 +92,31 @@ namespace VirtualMatrixWinFormsLibrary
             {
                 aSettings = new CwsMonitorSettings[0];
             }
+            foreach (VirtualMatrixMonitor pOld in m_aMonitorsList.ToArray())
+            {
+                if (!Array.Exists(aSettings, s => pOld.Data.devAddr.Equals(s.devAddr)))
+                {
+                    if (pOld == SelectedMonitor)
+                    {
+                        SelectedMonitor = null;
+                    }
+                    m_aMonitorsList.Remove(pOld);
+                    m_pMonitorsPanel.Controls.Remove(pOld);
+                    pOld.Dispose();
+                }
+            }
             Rectangle totalRect = Rectangle.Empty;
             foreach (CwsMonitorSettings settings in aSettings)
             {
-                VirtualMatrixMonitor pMonitor = new VirtualMatrixMonitor(LayoutSettingsControl.ToData(settings), VirtualMatrixMonitor.MonitorType.General, m_eMonitorsSize, m_bDisplayMonitorName, m_bDisplayMonitor2ndId);
+                VirtualMatrixMonitor pMonitor = FindMonitor(settings.devAddr);
+                if (pMonitor != null)
+                {
+                    pMonitor.Data = LayoutSettingsControl.ToData(settings);
+                    pMonitor.Location = settings.layoutLocation;
+                    totalRect = totalRect.IsEmpty ? pMonitor.Bounds : Rectangle.Union(totalRect, pMonitor.Bounds);
+                    continue;
+                }
+                pMonitor = new VirtualMatrixMonitor(LayoutSettingsControl.ToData(settings), VirtualMatrixMonitor.MonitorType.General, m_eMonitorsSize, m_bDisplayMonitorName, m_bDisplayMonitor2ndId);
                 pMonitor.Location = settings.layoutLocation;
                 pMonitor.MonitorSelected += OnMonitorSelected;
                 pMonitor.DeviceDropped += OnMonitorDeviceDropped;
