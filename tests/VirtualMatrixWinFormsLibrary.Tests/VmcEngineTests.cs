@@ -32,19 +32,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         // The PC-RX's rectangle of the receiver's monitor 1, and what its display output shows.
         private static ICqdDisplayOutputForRect.Output PcRxRect(uint nRect)
         {
-            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            object recorder = typeof(PcrxOperations).GetField("m_pRecorder", flags).GetValue(PcrxOperations.Instance());
-            CqxPcRxMonitorManager manager = (CqxPcRxMonitorManager)typeof(CqxPcRxRecorder).GetField("m_pMonitorManager", flags).GetValue(recorder);
-            CqxPcRxRectangle rect = manager.FindMonitor(1u).FindRectangle(nRect);
-            if (rect == null)
-                return null;
-            // Mono boxes a pointer field as 0: the field is read by a small method instead.
-            System.Reflection.Emit.DynamicMethod read = new System.Reflection.Emit.DynamicMethod("read", typeof(IntPtr), new[] { typeof(CqxPcRxRectangle) }, typeof(CqxPcRxRectangle), true);
-            System.Reflection.Emit.ILGenerator il = read.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
-            il.Emit(System.Reflection.Emit.OpCodes.Ldfld, typeof(CqxPcRxRectangle).GetField("m_pDisplayOutputForRect", flags));
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            return ((ICqdDisplayOutputForRect*)(IntPtr)read.Invoke(null, new object[] { rect }))->State();
+            return PcRxState.Rect(1u, nRect);
         }
 
         [Fact]

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using LorraVel.ManagedUtil;
-using PcRXWinForms;
 using VirtualMatrixWinFormsLibrary;
+using VirtualMatrixWinFormsLibrary.Tests;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -51,25 +50,6 @@ namespace VirtualMatrixWorkstation.Tests
                 to = target.PointToScreen(at);
             });
             Workstation.Drag(from, to);
-        }
-
-        // Whether the PC-RX's rectangle of the receiver's monitor shows a stream.
-        private static bool PcRxShows(uint nMonitor, uint nRect)
-        {
-            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            object recorder = typeof(PcrxOperations).GetField("m_pRecorder", flags).GetValue(PcrxOperations.Instance());
-            CqxPcRxMonitorManager manager = (CqxPcRxMonitorManager)typeof(CqxPcRxRecorder).GetField("m_pMonitorManager", flags).GetValue(recorder);
-            CqxPcRxMonitor monitor = manager.FindMonitor(nMonitor);
-            CqxPcRxRectangle rect = monitor == null ? null : monitor.FindRectangle(nRect);
-            if (rect == null)
-                return false;
-            // Mono boxes a pointer field as 0: the field is read by a small method instead.
-            System.Reflection.Emit.DynamicMethod read = new System.Reflection.Emit.DynamicMethod("read", typeof(IntPtr), new[] { typeof(CqxPcRxRectangle) }, typeof(CqxPcRxRectangle), true);
-            System.Reflection.Emit.ILGenerator il = read.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
-            il.Emit(System.Reflection.Emit.OpCodes.Ldfld, typeof(CqxPcRxRectangle).GetField("m_pDisplayOutputForRect", flags));
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            return ((ICqdDisplayOutputForRect*)(IntPtr)read.Invoke(null, new object[] { rect }))->State().Started;
         }
 
         [Fact]
@@ -122,7 +102,7 @@ namespace VirtualMatrixWorkstation.Tests
                 Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(camera))), names[i] + " on the TV wall does not show " + cameras[i]);
             }
             // The PC-RX here has one screen: it shows the receiver's first monitor.
-            Assert.True(Workstation.Wait(() => PcRxShows(1, 0)), "the PC-RX's rectangle shows nothing");
+            Assert.True(Workstation.Wait(() => PcRxState.Rect(1, 0) != null && PcRxState.Rect(1, 0).Started), "the PC-RX's rectangle shows nothing");
         }
     }
 }
