@@ -49,6 +49,7 @@ namespace LorraVel
                 }
                 OnMsgMonitorsLayoutChanged();
             }
+
             internal MQS_RESULT CancelMonitorsSettingsUpdate(int nKey) { return m_pDBSettingManager.CancelMonitorsSettingsUpdate(nKey); }
 
             internal MQS_RESULT GetRecordingSiteSettings(ref CwsRecordingSiteSettings pSettings) { return m_pDBSettingManager.GetRecordingSiteSettings(ref pSettings); }
