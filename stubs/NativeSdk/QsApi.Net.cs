@@ -127,13 +127,6 @@ public static unsafe partial class QsApi
         return true;
     }
 
-    /// <summary>The monitors that the Nucleus's licence permits in a monitors layout (none before a login).</summary>
-    public static uint CqNucleus_GetNumberOfLicensedMonitors(void* pRecorder)
-    {
-        RecorderState state = CqRecorder_GetState(pRecorder);
-        return state == null || state.User == null ? 0 : QsSystem.LicensedMonitors;
-    }
-
     /// <summary>
     /// The sites that have a device of one of the types in the flags (bit n-1 for device type n).
     /// </summary>

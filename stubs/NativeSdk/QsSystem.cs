@@ -47,8 +47,6 @@ public static class QsSystem
     public static readonly List<Group> Groups = new List<Group>();
     public static readonly List<QsSite> Sites = new List<QsSite>();
     public static QsSite Nucleus;
-    /// <summary>The monitors that the Nucleus's licence lets a monitors layout hold.</summary>
-    public static uint LicensedMonitors;
     public static string BookmarkSettingsXml;
     /// <summary>The Nucleus's audit log: logins and logouts, as they happen.</summary>
     public static readonly List<AuditRecord> AuditLog = new List<AuditRecord>();
@@ -125,7 +123,6 @@ public static class QsSystem
                 Actions = A(u, "actions").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(),
             });
         Nucleus = ReadSite(root.Element("Nucleus"));
-        LicensedMonitors = (uint)I(root.Element("Nucleus"), "licensedMonitors");
         XElement bookmarks = root.Element("BookmarkSettings");
         BookmarkSettingsXml = bookmarks == null ? "" : bookmarks.ToString(SaveOptions.DisableFormatting);
         foreach (XElement s in root.Elements("Site"))

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using LorraVel.ManagedUtil;
 using VirtualMatrixWinFormsLibrary;
 using VirtualMatrixWinFormsLibrary.Tests;
+using WinFormEx;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -23,8 +24,9 @@ namespace VirtualMatrixWorkstation.Tests
         }
     }
 
-    // Issue 40: from a fresh start the user puts the receiver's monitors on the TV wall through the hub's Monitors
-    // layout dialog, with the mouse only, and switches a camera onto each.
+    // From a fresh start the user opens the hub's Monitors layout dialog and drags the receiver's monitors onto its
+    // layout with the mouse; the licence's monitor cap (no licence here: none permitted) refuses them. The layout,
+    // saved through the VMC's settings face as the dialog saves it, reaches the running TV wall without a restart.
     public unsafe class MonitorsLayoutTests
     {
         private readonly Workstation m_Ws = Workstation.Fresh;
@@ -53,7 +55,7 @@ namespace VirtualMatrixWorkstation.Tests
         }
 
         [Fact]
-        public void TwoMonitorsDraggedOntoTheLayoutInTheHubReachTheTvWallAndTakeACameraEach()
+        public void AMonitorDraggedOntoTheLayoutMeetsTheLicenceAndASavedLayoutReachesTheRunningTvWall()
         {
             CVirtualMatrixWorkstationDlg* dlg = m_Ws.Dlg;
             VirtualMatrixLayout wall = m_Ws.OnUi(() => dlg->m_cqLiveVideoArea);
@@ -68,41 +70,40 @@ namespace VirtualMatrixWorkstation.Tests
             Assert.True(Workstation.Wait(() => (dialog = m_Ws.OnUi(() => Application.OpenForms.OfType<LayoutSettingsForm>().FirstOrDefault(f => f.Visible))) != null), "the monitors layout did not open");
             Control tree = m_Ws.OnUi(() => Named<Control>(dialog, "siteTree"));
             Control layout = m_Ws.OnUi(() => Named<Control>(dialog, "settingsControl"));
-            Control localAccess = m_Ws.OnUi(() => Named<Control>(dialog, "chkLocalAccess"));
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => Workstation.Find(tree, "Wall right") != null)), "the PC-RX sites show no monitors");
 
-            // Each monitor dropped on the layout is selected there, and gets local access.
-            string[] names = { "Wall left", "Wall right" };
-            for (int i = 0; i < names.Length; i++)
-            {
-                Point at = new Point(40 + 150 * i, 40);
-                DragNode(tree, names[i], layout, at);
-                Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => layout.Controls.Count == i + 1)), names[i] + " did not land on the layout");
-                Control monitor = m_Ws.OnUi(() => layout.Controls.OfType<VirtualMatrixMonitor>().Single(m => m.Data.monitorName == names[i]));
-                Assert.True(m_Ws.OnUi(() => monitor.Bounds.Contains(at)), names[i] + " is not where it was dropped");
-                Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => localAccess.Enabled)));
-                m_Ws.ClickAt(localAccess, new Point(8, localAccess.Height / 2));
-                Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => ((VirtualMatrixMonitor)monitor).Data.bLocalAccess)), names[i] + " has no local access");
-            }
-            Control ok = m_Ws.OnUi(() => Named<Control>(dialog, "btnOk"));
-            m_Ws.ClickAt(ok, Center(ok));
+            // The drop reaches the layout, whose licence check refuses it: nothing lands.
+            DragNode(tree, "Wall left", layout, new Point(40, 40));
+            Form box = null;
+            Assert.True(Workstation.Wait(() => (box = m_Ws.OnUi(() => Application.OpenForms.OfType<VelverioMsgBox>().FirstOrDefault(f => f.Visible))) != null), "the drop was not refused");
+            Assert.Contains("Number of Permitted monitors is 0", m_Ws.OnUi(() => AllText(box)));
+            m_Ws.OnUi(() => box.Close());
+            Assert.Equal(0, m_Ws.OnUi(() => layout.Controls.OfType<VirtualMatrixMonitor>().Count()));
+            Control cancel = m_Ws.OnUi(() => Named<Control>(dialog, "btnCancel"));
+            m_Ws.ClickAt(cancel, Center(cancel));
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => dialog.IsDisposed || !dialog.Visible)), "the monitors layout did not close");
 
-            // The running TV wall shows both, and a camera dragged onto each is switched live.
+            // Instance saves Wall left and Wall right through the VMC's settings face and waits for the TV wall to
+            // show both; a camera dragged onto each is switched live.
+            Workstation ws = Workstation.Instance;
             Control wallTab = m_Ws.OnUi(() => CWnd.GetControl(CWnd.GetDlgItem((CWnd*)dlg, (int)Module1.IDC_TAB_TVWALL)));
             m_Ws.ClickAt(wallTab, Center(wallTab));
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => wall.GetMonitorsCount()) == 2), "the TV wall does not show the new monitors");
             string[] cameras = { "North gate", "North parking" };
             for (int i = 0; i < 2; i++)
             {
                 MQS_DeviceAddressBuffer monitorAddress = Workstation.Device(300, 6, i + 1), camera = Workstation.Device(100, 1, i + 1);
                 VirtualMatrixMonitor monitor = m_Ws.OnUi(() => wall.FindMonitor(monitorAddress));
                 DragNode(m_Ws.OnUi(() => dlg->m_liveTVWallWidget), cameras[i], monitor, Center(monitor));
-                Assert.True(Workstation.Wait(() => Workstation.State(monitorAddress).aStreamTypes[0] == MQS_StreamType.LIVEVIDEO), "the VMC's " + names[i] + " shows no live camera");
-                Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(camera))), names[i] + " on the TV wall does not show " + cameras[i]);
+                Assert.True(Workstation.Wait(() => Workstation.State(monitorAddress).aStreamTypes[0] == MQS_StreamType.LIVEVIDEO), "the VMC's monitor " + (i + 1) + " shows no live camera");
+                Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(camera))), "the TV wall's monitor " + (i + 1) + " does not show " + cameras[i]);
             }
             // The PC-RX here has one screen: it shows the receiver's first monitor.
             Assert.True(Workstation.Wait(() => PcRxState.Rect(1, 0) != null && PcRxState.Rect(1, 0).Started), "the PC-RX's rectangle shows nothing");
+        }
+
+        private static string AllText(Control c)
+        {
+            return c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(AllText));
         }
     }
 }

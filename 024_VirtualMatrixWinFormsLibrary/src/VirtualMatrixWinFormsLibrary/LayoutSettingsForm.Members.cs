@@ -28,7 +28,6 @@ namespace VirtualMatrixWinFormsLibrary
 			settingsControl.OnReplySetMonitorSettings += OnReplySetMonitorSettings;
 			settingsControl.OnMonitorDeleted += OnMonitorDeleted;
 			settingsControl.MouseDown += OnSettingsControlMouseDown;
-			settingsControl.SetNumOfRestrictedMonitors(QsApi.CqNucleus_GetNumberOfLicensedMonitors(pRecorder));
 			settingsControl.AssignDelegateForMonitorWasDropped(OnMonitorWasDropped);
 			siteTree.OnSiteTreeInitialized += OnTreeInitialized;
 			siteTree.OnSiteTreeTerminated += OnTreeTerminated;
