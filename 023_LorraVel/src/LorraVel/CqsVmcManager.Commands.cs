@@ -157,13 +157,33 @@ namespace LorraVel
                 return StartDisplay(pRect, camera, nQuality, nMode, MQS_StreamType.LIVEVIDEO, pRequest);
             }
 
+            // Once the receiver shows the source, its list of connections gives the source's name.
             private unsafe MQS_RESULT StartDisplay(CqsRect* pRect, s_QS_DeviceAddress source, uint nQuality, uint nMode, MQS_StreamType eStreamType, CqsRequest pRequest)
             {
                 CqsMonitor* pMonitor = pRect->pMonitor;
+                string sName = "";
                 return Send(pRequest, delegate(QsApi.ResultReply reply)
                 {
                     s_QS_DeviceAddress sent = source;
-                    return QsApi.Rx_StartDisplay(m_pRecorder->pRecorder, &pMonitor->devAddr, PackRect(pMonitor->eMode, pRect->nIndex), GetNumberOfRects(pMonitor->eMode), &sent, nQuality, nMode, reply);
+                    return QsApi.Rx_StartDisplay(m_pRecorder->pRecorder, &pMonitor->devAddr, PackRect(pMonitor->eMode, pRect->nIndex), GetNumberOfRects(pMonitor->eMode), &sent, nQuality, nMode, delegate(e_CQ_RESULT eShown)
+                    {
+                        if (eShown != e_CQ_RESULT.isS_OK || !QsApi.CqNucleus_GetListOfConnections(m_pRecorder->pRecorder, delegate(e_CQ_RESULT eListed, s_QS_MoreInfoGetListOfConnections* pList)
+                        {
+                            s_QS_DeviceAddress shown = source;
+                            for (uint i = 0; eListed == e_CQ_RESULT.isS_OK && i < pList->nConnections; i++)
+                            {
+                                byte* pRecord = (byte*)(pList->pConnections + i);
+                                if (CqsMonitorsManager.IsSameDevice((s_QS_DeviceAddress*)(pRecord + 284), &shown))
+                                {
+                                    sName = new string((sbyte*)(pRecord + 304));
+                                }
+                            }
+                            reply(eShown);
+                        }))
+                        {
+                            reply(eShown);
+                        }
+                    });
                 }, delegate
                 {
                     s_QS_DeviceAddress shown = source;
@@ -171,6 +191,7 @@ namespace LorraVel
                     pRect->bDisplaying = true;
                     pRect->eStreamType = eStreamType;
                     pRect->source = source;
+                    pRect->SourceName = sName;
                     pRect->nQuality = nQuality;
                     pRect->nMode = nMode;
                     if (!bSameStream)

@@ -80,6 +80,7 @@ namespace LorraVel
                             pRect->bDisplaying = true;
                             pRect->eStreamType = MQS_StreamType.PLAYBACK;
                             pRect->source = shownCamera;
+                            pRect->SourceName = "";
                             pRect->nStreamContext = ++m_nStreamCounter;
                             lock (m_Playbacks)
                             {

@@ -338,7 +338,11 @@ namespace VirtualMatrixWinFormsLibrary
             }
         }
 
-        /// <summary>Puts the monitor back in the mode and live streams it had; false for an unknown monitor.</summary>
+        /// <summary>
+        /// Puts the monitor back in the mode and live streams it had; false for an unknown monitor. After a mode change
+        /// the streams are those of the info as it was asked (the host's info follows the monitor, which the new mode
+        /// empties first).
+        /// </summary>
         public bool RestoreMonitorState(MonitorRestoreInfo pInfo)
         {
             VirtualMatrixMonitor pMonitor = pInfo == null ? null : FindMonitor(pInfo.DeviceAddress);
@@ -349,7 +353,9 @@ namespace VirtualMatrixWinFormsLibrary
             MQS_MonitorMode eMode = (MQS_MonitorMode)pInfo.Mode;
             if (pMonitor.Data.Mode != eMode)
             {
-                return m_pRequestsManager.RequestChangeMode(pMonitor.Data.devAddr, eMode, MQS_MonitorRect.MONITORRECT_ALL, OnChangeModeCompletedForRestoreMonitorState, new object[] { pMonitor, eMode, MQS_MonitorRect.MONITORRECT_ALL, pInfo, pMonitor }) == MQS_RESULT.MQS_OK;
+                MonitorRestoreInfo pAsked = new MonitorRestoreInfo();
+                pAsked.LiveStream = new SortedDictionary<int, MonitorLiveStream>(pInfo.LiveStream);
+                return m_pRequestsManager.RequestChangeMode(pMonitor.Data.devAddr, eMode, MQS_MonitorRect.MONITORRECT_ALL, OnChangeModeCompletedForRestoreMonitorState, new object[] { pMonitor, eMode, MQS_MonitorRect.MONITORRECT_ALL, pAsked, pMonitor }) == MQS_RESULT.MQS_OK;
             }
             RestoreMonitorStateLiveStreams(pInfo, pMonitor);
             return true;
@@ -437,7 +443,7 @@ namespace VirtualMatrixWinFormsLibrary
                     {
                         pStream = new VirtualMatrixMonitor.MonitorStream();
                         pStream.devAddr = pDevAddr;
-                        pStream.devName = new string((sbyte*)(pRecord + 304));
+                        pStream.devName = SourceName(pState, i);
                         pStream.eStreamType = pState.aStreamTypes[i];
                     }
                     pStream.nStreamContext = pState.aStreamContexts[i];
@@ -447,6 +453,18 @@ namespace VirtualMatrixWinFormsLibrary
                 pMonitor.AssignDeviceToSelectedArea(pStream, true, (MQS_MonitorRect)i);
             }
             raise_MonitorUpdated(pMonitor, aOldStreams, pMonitor.GetCurrentStreams(), IntPtr.Zero);
+        }
+
+        // The name of the source that the state shows on the rectangle (@304 of its record), null where none shows.
+        private static unsafe string SourceName(CwsMonitorState pState, int nRect)
+        {
+            s_QS_DisplayOnMonitor display;
+            if (pState.aMonitorDisplays[nRect] == null)
+            {
+                return null;
+            }
+            pState.aMonitorDisplays[nRect].Extract(&display);
+            return new string((sbyte*)&display + 304);
         }
 
         private unsafe void FillMonitorAndRectStructure(VirtualMatrixMonitor pMonitor, MQS_MonitorRect eRect, ref MQS_MonitorAndRectBuffer pMonitorAndRect)
@@ -616,6 +634,7 @@ namespace VirtualMatrixWinFormsLibrary
                     if (m_hCommandService.GetMonitorState(pInfo.pMonitor.Data.devAddr, ref pState) == MQS_RESULT.MQS_OK)
                     {
                         pInfo.pStream.nStreamContext = pState.aStreamContexts[(int)pInfo.eRect];
+                        pInfo.pStream.devName = pInfo.pStream.devName ?? SourceName(pState, (int)pInfo.eRect);
                     }
                     pInfo.pMonitor.AssignDeviceToSelectedArea(pInfo.pStream, true, pInfo.eRect);
                     if (eType != OperationType.LiveSwitch)

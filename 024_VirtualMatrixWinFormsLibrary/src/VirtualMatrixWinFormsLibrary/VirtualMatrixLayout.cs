@@ -1537,13 +1537,13 @@ namespace VirtualMatrixWinFormsLibrary
             pChangeModeResult = (CqsResult)@object;
             // A five-item array carries the restore info at index 3 and the target monitor at
             // index 4. Live streams are restored only after the mode-change completion has been
-            // handled.
+            // handled: on the UI thread, after the monitor has taken the new mode.
             userObjects = (object[])pChangeModeResult.pUserObject;
             if (userObjects.Length == 5 && userObjects[3] != null && userObjects[4] != null)
             {
                 pRestoreInfo = (MonitorRestoreInfo)userObjects[3];
                 pMonitor = (VirtualMatrixMonitor)userObjects[4];
-                RestoreMonitorStateLiveStreams(pRestoreInfo, pMonitor);
+                BeginInvoke((MethodInvoker)delegate { RestoreMonitorStateLiveStreams(pRestoreInfo, pMonitor); });
             }
         } // private void OnChangeModeCompletedForRestoreMonitorState(Object @object)
 

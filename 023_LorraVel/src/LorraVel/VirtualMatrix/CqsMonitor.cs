@@ -26,8 +26,8 @@ namespace LorraVel.VirtualMatrix
         }
     }
 
-    // One display area of a monitor: what it shows (stream type, source, quality and mode, the stream's
-    // context), its text and its mask.
+    // One display area of a monitor: what it shows (stream type, source and its name, quality and mode, the
+    // stream's context), its text and its mask.
     public unsafe struct CqsRect
     {
         public const int MaxTextLength = 255;
@@ -44,6 +44,7 @@ namespace LorraVel.VirtualMatrix
         public bool bMasked;
         public MQS_TextType eTextType;
         public fixed sbyte szText[MaxTextLength + 1];
+        public fixed sbyte szSourceName[MaxTextLength + 1];
 
         public void Clear()
         {
@@ -57,6 +58,12 @@ namespace LorraVel.VirtualMatrix
         {
             get { fixed (sbyte* p = szText) return new string(p); }
             set { fixed (sbyte* p = szText) NativeArena.PutString(p, value ?? "", MaxTextLength + 1); }
+        }
+
+        public string SourceName
+        {
+            get { fixed (sbyte* p = szSourceName) return new string(p); }
+            set { fixed (sbyte* p = szSourceName) NativeArena.PutString(p, value ?? "", MaxTextLength + 1); }
         }
     }
 

@@ -158,6 +158,7 @@ namespace LorraVel.VirtualMatrix
                 pRect->bDisplaying = true;
                 pRect->eStreamType = MQS_StreamType.LIVEVIDEO;
                 pRect->source = *(s_QS_DeviceAddress*)(pRecord + 284);
+                pRect->SourceName = new string((sbyte*)(pRecord + 304));
                 pRect->nQuality = *(uint*)(pRecord + 1412);
                 pRect->nMode = *(uint*)(pRecord + 1436);
             }

@@ -40,7 +40,7 @@ namespace LorraVel.VirtualMatrix
             return MQS_RESULT.MQS_OK;
         }
 
-        // Each showing rectangle as an s_QS_DisplayOnMonitor record: source device @284, monitor device
+        // Each showing rectangle as an s_QS_DisplayOnMonitor record: source device @284 (its name @304), monitor device
         // @1128, rectangle @1404 (mode << 16 | rect), quality @1412, stream mode @1436.
         private unsafe CwsMonitorState MonitorState(CqsMonitor* pMonitor)
         {
@@ -66,6 +66,7 @@ namespace LorraVel.VirtualMatrix
                     pRecord[b] = 0;
                 }
                 *(s_QS_DeviceAddress*)(pRecord + 284) = pRect->source;
+                NativeArena.PutString(pRecord + 304, pRect->SourceName, CqsRect.MaxTextLength + 1);
                 *(s_QS_DeviceAddress*)(pRecord + 1128) = pMonitor->devAddr;
                 *(uint*)(pRecord + 1404) = PackRect(pMonitor->eMode, i);
                 *(uint*)(pRecord + 1412) = pRect->nQuality;
