@@ -154,6 +154,7 @@ internal unsafe struct CVirtualMatrixWorkstationDlg
         internal void OnShowAlarmDlgRequest(IntPtr p1, IntPtr p2) { Module1.auxw(Dlg, p1, p2); }
         internal void OnMonitorMaskingStateChanged(VirtualMatrixMonitor pMonitor, MQS_MonitorRect eRect) { Module1.ausz(Dlg, pMonitor, eRect); }
         internal void OnOperationCompleted(VirtualMatrixLayout.OperationType eType, VirtualMatrixLayout.MoreInfoOperationCompleted pMoreInfo) { Module1.OnLayoutOperationCompleted(Dlg, eType, pMoreInfo); }
+        internal void OnLiveDeviceDroppedOnMonitor(VirtualMatrixMonitor pMonitor, VirtualMatrixMonitor.MonitorStream pStream) { Module1.Dlg_OnLiveDeviceDropped(Dlg, pStream); }
 
         // The VMC's events (from the events manager's thread, handled on the dialog's).
         internal void OnMonitorStateChanged(MQS_DeviceAddressBuffer pDevAddr, CwsMonitorState pState) { OnUi(() => Module1.auvm(Dlg, pDevAddr, pState)); }

@@ -157,6 +157,16 @@ auuf(b);
     }
 
      /// <summary>
+     /// A live camera dropped on a monitor is asked at the requested live quality (the last one that Quality… asked
+     /// or showed; before any, the live video request's own default) and the rate type of the quality requests.
+     /// </summary>
+     internal static unsafe void Dlg_OnLiveDeviceDropped(CVirtualMatrixWorkstationDlg *b, VirtualMatrixMonitor.MonitorStream stream)
+    {
+	stream.nStreamQuality = b->m_nRequestLiveVideoQuality != 0 ? (uint)b->m_nRequestLiveVideoQuality : new ApiWinFormsBase.CqwActivateLiveVideoRequest().Quality;
+	stream.nMode = 82u;
+    }
+
+     /// <summary>
      /// Enables the quality shuttle control and shows the quality of the selected item. Without the
      /// eLockmon permission the control is disabled and nothing else is done.
      /// </summary>

@@ -93,6 +93,7 @@ internal unsafe partial class Module1
         layout.ShowAlarmDlgRequest += proxy.OnShowAlarmDlgRequest;
         layout.MonitorMaskingStateChanged += proxy.OnMonitorMaskingStateChanged;
         layout.OperationCompleted += proxy.OnOperationCompleted;
+        layout.LiveDeviceDroppedOnMonitor += proxy.OnLiveDeviceDroppedOnMonitor;
 
         CqwSiteTree tree = new CqwSiteTree();
         Host(b, CVirtualMatrixWorkstationDlg.SiteTreeBlock, tree, IDC_AREA_TREE);
