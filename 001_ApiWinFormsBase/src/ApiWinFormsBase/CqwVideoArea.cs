@@ -315,10 +315,11 @@ namespace ApiWinFormsBase
                     BeginInvokeIfCreated(new MethodInvoker(delegate { RemoveWindow(iRect); }));
                 OnWindowReply(iRect, eResult);
             };
+            // The window goes before the next request runs (OnWindowReply queues it), so that one may use its rectangle.
             window.OnDeactivated += delegate (object sender, e_CQ_RESULT eResult)
             {
-                OnWindowReply(iRect, eResult);
                 BeginInvokeIfCreated(new MethodInvoker(delegate { RemoveWindow(iRect); }));
+                OnWindowReply(iRect, eResult);
             };
             window.MouseDown += delegate (object sender, MouseEventArgs e) { SelectedRectangle = iRect; window.HandleMouseDown(e); };
             window.MouseMove += delegate (object sender, MouseEventArgs e) { window.HandleMouseMove(e); };
