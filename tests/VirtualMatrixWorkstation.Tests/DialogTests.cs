@@ -12,7 +12,7 @@ using Xunit;
 namespace VirtualMatrixWorkstation.Tests
 {
     // Issue 25: the main dialog's own dialogs, the settings hub, the playback time, the layout's save and reset.
-    public unsafe class DialogTests
+    public unsafe partial class DialogTests
     {
         private readonly Workstation m_Ws = Workstation.Instance;
         private static readonly MQS_DeviceAddressBuffer WallLeft = Workstation.Device(300, 6, 1);
@@ -34,12 +34,12 @@ namespace VirtualMatrixWorkstation.Tests
             return monitor;
         }
 
-        private static MQS_DeviceAddressBuffer Source(MQS_DeviceAddressBuffer monitor)
+        private static MQS_DeviceAddressBuffer Source(MQS_DeviceAddressBuffer monitor, int nRect = 0)
         {
             CwsMonitorState state = Workstation.State(monitor);
-            if (state.aMonitorDisplays[0] == null) return null;
+            if (state.aMonitorDisplays[nRect] == null) return null;
             s_QS_DisplayOnMonitor display;
-            state.aMonitorDisplays[0].Extract(&display);
+            state.aMonitorDisplays[nRect].Extract(&display);
             MQS_DeviceAddressBuffer source = new MQS_DeviceAddressBuffer();
             source.Fill((s_QS_DeviceAddress*)((byte*)&display + 284));
             return source;
@@ -94,13 +94,14 @@ namespace VirtualMatrixWorkstation.Tests
             m_Ws.OnUi(() => CWnd.ShowWindow(quality, 0));
         }
 
-        // A live camera on the left wall monitor, its rect right-clicked, the menu's edge playback, and in the time
-        // selection that comes up for that camera a date and a time, then Play.
-        private CWnd* ChoosePlaybackTime(DateTime time)
+        // A live camera (North gate unless named) on the left wall monitor, its rect right-clicked, the menu's edge
+        // playback, and in the time selection that comes up for that camera a date and a time, then Play.
+        private CWnd* ChoosePlaybackTime(DateTime time, MQS_DeviceAddressBuffer camera = null, string name = "North gate")
         {
-            Workstation.SwitchLive(NorthGate, WallLeft, 4);
+            camera = camera ?? NorthGate;
+            Workstation.SwitchLive(camera, WallLeft, 4);
             VirtualMatrixMonitor monitor = SelectWallLeft();
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(NorthGate))));
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(camera))));
             Point at = m_Ws.OnUi(() => monitor.PointToScreen(new Point(monitor.Width / 2, monitor.Height / 2)));
             Workstation.XDoTool("mousemove " + at.X + " " + at.Y + " click 3");
             ContextMenuStrip menu = null;
@@ -110,7 +111,7 @@ namespace VirtualMatrixWorkstation.Tests
             m_Ws.ClickAt(menu, m_Ws.OnUi(() => new Point(edge.Bounds.Left + edge.Bounds.Width / 2, edge.Bounds.Top + edge.Bounds.Height / 2)));
             Assert.True(Workstation.Wait(() => Module1.s_pTimeSelection != null && m_Ws.OnUi(() => CWnd.GetControl((CWnd*)Module1.s_pTimeSelection).Visible)), "the playback time selection did not come");
             CWnd* dialog = (CWnd*)Module1.s_pTimeSelection;
-            Assert.Equal("North gate", m_Ws.OnUi(() => CWnd.GetControl(CWnd.GetDlgItem(dialog, (int)Module1.IDC_PT_DEVICE)).Text));
+            Assert.Equal(name, m_Ws.OnUi(() => CWnd.GetControl(CWnd.GetDlgItem(dialog, (int)Module1.IDC_PT_DEVICE)).Text));
             m_Ws.OnUi(() =>
             {
                 ((DateTimePicker)CWnd.GetControl(CWnd.GetDlgItem(dialog, (int)Module1.IDC_PT_DATE))).Value = time.Date;
@@ -125,8 +126,7 @@ namespace VirtualMatrixWorkstation.Tests
         {
             CqwVideoArea area = m_Ws.OnUi(() => Dlg->m_cqPlaybackVideoArea);
             ChoosePlaybackTime(new DateTime(2026, 1, 10, 9, 0, 0));
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => area.GetVideoWindow(0) is CqwPlaybackVideo && ((CqwPlaybackVideo)area.GetVideoWindow(0)).IsPlaying())), "the recording does not play");
-            Assert.Equal("North gate", m_Ws.OnUi(() => area.GetVideoWindow(0).GetDeviceName()));
+            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => area.GetVideoWindow(0) is CqwPlaybackVideo && ((CqwPlaybackVideo)area.GetVideoWindow(0)).IsPlaying() && area.GetVideoWindow(0).GetDeviceName() == "North gate")), "the recording does not play");
         }
 
         [Fact]

@@ -30,14 +30,7 @@ namespace VirtualMatrixWorkstation.Tests
                 monitor = dlg->m_cqLiveVideoArea.FindMonitor(Workstation.Device(300, 6, 2));
                 to = monitor.PointToScreen(new Point(monitor.Width / 2, monitor.Height / 2));
             });
-            Workstation.XDoTool("mousemove " + from.X + " " + from.Y);
-            Workstation.XDoTool("mousedown 1");
-            for (int i = 1; i <= 10; i++)
-            {
-                Workstation.XDoTool("mousemove " + (from.X + (to.X - from.X) * i / 10) + " " + (from.Y + (to.Y - from.Y) * i / 10));
-                Thread.Sleep(100);
-            }
-            Workstation.XDoTool("mouseup 1");
+            ws.Drag(from, to);
 
             Assert.True(Workstation.Wait(() => Workstation.State(Workstation.Device(300, 6, 2)).aStreamTypes[0] == MQS_StreamType.LIVEVIDEO), "the VMC's monitor shows no live camera");
             Assert.True(Workstation.Wait(() => ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(Workstation.Device(100, 1, 2)))));
