@@ -1,7 +1,4 @@
 using System;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using ApiWinFormsBase;
 using LorraVel.ManagedUtil;
 using VirtualMatrixWinFormsLibrary;
@@ -63,25 +60,11 @@ namespace VirtualMatrixWorkstation.Tests
         [Fact]
         public void ACameraDroppedOnAMonitorRunsAtTheRequestedQuality()
         {
-            Workstation.SwitchLive(NorthGate, WallLeft, 5);
             Workstation.SwitchLive(SouthEntrance, WallRight, 1);
-            VirtualMatrixMonitor monitor = SelectWallLeft();
-            Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null)));
-            m_Ws.Click((CWnd*)Dlg, Module1.IDC_QUALITY);
-            CWnd* quality = (CWnd*)Dlg->m_nShuttlerQuality;
-            m_Ws.Click(quality, 49009);
+            CWnd* quality = PressQuality(49009);
             m_Ws.OnUi(() => CWnd.ShowWindow(quality, 0));
 
-            Point from = Point.Empty, to = Point.Empty;
-            m_Ws.OnUi(() =>
-            {
-                ((Form)CWnd.GetControl((CWnd*)Dlg)).Activate();
-                TreeNode node = Workstation.Find(Dlg->m_liveTVWallWidget, "North parking");
-                from = node.TreeView.PointToScreen(new Point(node.Bounds.Left + 10, node.Bounds.Top + node.Bounds.Height / 2));
-                VirtualMatrixMonitor right = Dlg->m_cqLiveVideoArea.FindMonitor(WallRight);
-                to = right.PointToScreen(new Point(right.Width / 2, right.Height / 2));
-            });
-            m_Ws.Drag(from, to);
+            m_Ws.DragOntoMonitor("North parking", WallRight);
             Assert.True(Workstation.Wait(() => NorthParking.Equals(Source(WallRight) ?? WallRight)), "the dropped camera is not on the monitor");
             Assert.Equal(7u, Workstation.Quality(WallRight, 0));
         }

@@ -81,15 +81,22 @@ namespace VirtualMatrixWorkstation.Tests
             m_Ws.OnUi(() => CWnd.ShowWindow(rects, 0));
         }
 
-        [Fact]
-        public void TheQualityDialogChangesTheSelectedLiveStreamsQuality()
+        // North gate live on the left wall monitor, selected, and in Quality… a quality's button pressed; the dialog.
+        private CWnd* PressQuality(uint nButton)
         {
             Workstation.SwitchLive(NorthGate, WallLeft, 5);
             VirtualMatrixMonitor monitor = SelectWallLeft();
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null)));
             m_Ws.Click((CWnd*)Dlg, Module1.IDC_QUALITY);
             CWnd* quality = (CWnd*)Dlg->m_nShuttlerQuality;
-            m_Ws.Click(quality, 49011);
+            m_Ws.Click(quality, nButton);
+            return quality;
+        }
+
+        [Fact]
+        public void TheQualityDialogChangesTheSelectedLiveStreamsQuality()
+        {
+            CWnd* quality = PressQuality(49011);
             Assert.True(Workstation.Wait(() => Workstation.Quality(WallLeft, 0) == 3), "the VMC's stream keeps quality " + Workstation.Quality(WallLeft, 0));
             m_Ws.OnUi(() => CWnd.ShowWindow(quality, 0));
         }

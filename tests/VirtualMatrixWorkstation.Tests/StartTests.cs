@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -18,19 +17,7 @@ namespace VirtualMatrixWorkstation.Tests
         public void ACameraDraggedFromTheSiteTreeOntoAMonitorIsSwitchedLive()
         {
             Workstation ws = Workstation.Instance;
-            CVirtualMatrixWorkstationDlg* dlg = ws.Dlg;
-            VirtualMatrixMonitor monitor = null;
-            Point from = Point.Empty, to = Point.Empty;
-            ws.OnUi(() =>
-            {
-                Form form = (Form)CWnd.GetControl((CWnd*)dlg);
-                form.Activate();
-                TreeNode node = Workstation.Find(dlg->m_liveTVWallWidget, "North parking");
-                from = node.TreeView.PointToScreen(new Point(node.Bounds.Left + 10, node.Bounds.Top + node.Bounds.Height / 2));
-                monitor = dlg->m_cqLiveVideoArea.FindMonitor(Workstation.Device(300, 6, 2));
-                to = monitor.PointToScreen(new Point(monitor.Width / 2, monitor.Height / 2));
-            });
-            ws.Drag(from, to);
+            VirtualMatrixMonitor monitor = ws.DragOntoMonitor("North parking", Workstation.Device(300, 6, 2));
 
             Assert.True(Workstation.Wait(() => Workstation.State(Workstation.Device(300, 6, 2)).aStreamTypes[0] == MQS_StreamType.LIVEVIDEO), "the VMC's monitor shows no live camera");
             Assert.True(Workstation.Wait(() => ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL) != null && monitor.GetStreamAt(MQS_MonitorRect.MONITORRECT_ALL).devAddr.Equals(Workstation.Device(100, 1, 2)))));
