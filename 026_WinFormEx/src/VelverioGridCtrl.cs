@@ -682,7 +682,7 @@ namespace WinFormEx
 
             SuspendLayout();
 
-            m_listCtrl.Anchor = AnchorStyles.None;
+            m_listCtrl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             m_listCtrl.Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Regular, GraphicsUnit.Point, 0xb1);
             m_listCtrl.FullRowSelect = true;
             m_listCtrl.GridLines = true;

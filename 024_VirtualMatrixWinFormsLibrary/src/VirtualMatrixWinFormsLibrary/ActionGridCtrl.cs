@@ -570,12 +570,11 @@ namespace VirtualMatrixWinFormsLibrary
 		        int coll, pair;
 		        if (m_listCtrl != null)
 		        {
-                    IntPtr itemHandle = m_listCtrl.Handle;
-			        if (IntPtr.Zero != itemHandle)
+			        if (m_listCtrl.IsHandleCreated)
 			        {
                         if (m_pGridPair != null)
 				        {
-                            if (m_pGridPair.m_listCtrl.Handle != IntPtr.Zero)
+                            if (m_pGridPair.m_listCtrl.IsHandleCreated)
                             {
                                 Rectangle rC = m_listCtrl.ClientRectangle;
                                 coll = rC.Height;
