@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -242,6 +243,34 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog = Open(new AuthorizationForm(Recorder, false, Attributes(), "Authorization"));
             print = (VelverioGridItem.VelverioGridSubItem)dialog.GetRightActionGridCtrl().Actions[2].SubItems[2];
             Assert.Equal(1, *(int*)((IntPtr)print.Tag).ToPointer());
+            dialog.Close();
+        }
+
+        // The groups grid shows its header (the grid's list is not moved over it) with each group's name in the
+        // header colour of the attributes the dialog is given.
+        [UiFact]
+        public void AuthorizationFormShowsTheGroupsNamesInTheGridsHeader()
+        {
+            VelverioAttributes hAttributes = Attributes();
+            hAttributes.m_listHeaderTextColor = Color.Black;
+            AuthorizationForm dialog = Open(new AuthorizationForm(Recorder, false, hAttributes, "Authorization"));
+            ActionGridCtrl groups = dialog.GetRightActionGridCtrl();
+            ListView list = groups.GetListView();
+            Pump(() => false, 300);
+            Rectangle header = list.RectangleToScreen(new Rectangle(list.Columns[0].Width, 0, list.Columns[1].Width, list.Items[0].Bounds.Top));
+            header.Intersect(groups.RectangleToScreen(groups.ClientRectangle));
+            Assert.True(header.Height == list.Items[0].Bounds.Top, "the grid hides its header");
+            int nTextPixels = 0;
+            using (Bitmap shot = new Bitmap(header.Width, header.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(header.Location, Point.Empty, header.Size);
+                for (int x = 0; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                        if (shot.GetPixel(x, y).ToArgb() == Color.Black.ToArgb())
+                            nTextPixels++;
+            }
+            Assert.True(nTextPixels > 0, "the header of \"" + list.Columns[1].Text + "\" shows no text");
             dialog.Close();
         }
 
