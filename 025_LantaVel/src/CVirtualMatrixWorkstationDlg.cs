@@ -168,6 +168,8 @@ internal unsafe struct CVirtualMatrixWorkstationDlg
 
         // The video areas.
         internal void OnVideoAreaSelectionChanged(CqwVideoArea sender, int iRect) { Module1.avcz(Dlg, sender, EventArgs.Empty); }
+        internal void OnVideoAreaDragEnter(object sender, DragEventArgs e) { Module1.aurn(Dlg, sender, e); }
+        internal void OnVideoAreaDragDrop(object sender, DragEventArgs e) { Module1.Dlg_OnVideoAreaDrop(Dlg, (CqwVideoArea)sender, e); }
         internal void OnVideoAreaRequestCompleted(CqwVideoArea sender, CqwVideoAreaRequest request, int iRect, e_CQ_RESULT eResult) { Module1.OnVideoAreaRequestCompleted(Dlg, sender, request, iRect, eResult); }
     }
 }

@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     internal const uint IDC_TAB_TVWALL = 48001, IDC_TAB_LOCALDISPLAY = 48002, IDC_TAB_LIVEDISPCAMS = 48003, IDC_TAB_PLAYBACK = 48007, IDC_TAB_SETTINGS = 48008;
     internal const uint IDC_EXIT = 48009, IDC_LAYOUTS = 48010, IDC_QUALITY = 48011, IDC_SAVE_LAYOUT = 48012, IDC_RESET_LAYOUT = 48013;
     internal const uint IDC_STOP = 48014, IDC_STOP_ALL = 48015, IDC_RESTART = 48018;
-    internal const uint IDC_SEARCH_PREV = 48205, IDC_SEARCH_NEXT = 48206, IDC_LONG_WALL = 49510;
+    internal const uint IDC_SEARCH_PREV = 48205, IDC_SEARCH_NEXT = 48206, IDC_SEARCH_FIND = 48211, IDC_LONG_WALL = 49510;
 
     private static CWnd.Vtbl s_dlgVtbl;
     private static AFX_MSGMAP* s_dlgMap;
@@ -85,6 +85,7 @@ internal unsafe partial class Module1
         CqRecorder* pRecorder = AppRecorder(app);
         CVirtualMatrixWorkstationDlg.delegate_proxy_type proxy = DlgProxy(b);
         VelverioAttributes attributes = Attributes();
+        CWinFormsLibLoader.GetInstance(pRecorder, null);
 
         VirtualMatrixLayout layout = new VirtualMatrixLayout(attributes, pRecorder);
         Host(b, CVirtualMatrixWorkstationDlg.LayoutBlock, layout, IDC_AREA_MAIN);
@@ -105,12 +106,20 @@ internal unsafe partial class Module1
         }
         SiteGroup group = new SiteGroup(pRecorder, attributes);
         Host(b, CVirtualMatrixWorkstationDlg.SiteGroupBlock, group, IDC_AREA_GROUP);
+        group.InitializeGroupTree();
 
         CqwVideoArea longArea = new CqwVideoArea(pRecorder);
         Host(b, CVirtualMatrixWorkstationDlg.LongAreaBlock, longArea, IDC_AREA_MAIN);
         longArea.OnSelectedRectangleChanged += proxy.OnVideoAreaSelectionChanged;
         longArea.OnRequestCompleted += proxy.OnVideoAreaRequestCompleted;
-        Host(b, CVirtualMatrixWorkstationDlg.LiveDispCamsAreaBlock, new CqwVideoArea(pRecorder), IDC_AREA_MAIN);
+        CqwVideoArea liveCamsArea = new CqwVideoArea(pRecorder);
+        Host(b, CVirtualMatrixWorkstationDlg.LiveDispCamsAreaBlock, liveCamsArea, IDC_AREA_MAIN);
+        foreach (CqwVideoArea area in new[] { longArea, liveCamsArea })
+        {
+            area.AllowDrop = true;
+            area.DragEnter += proxy.OnVideoAreaDragEnter;
+            area.DragDrop += proxy.OnVideoAreaDragDrop;
+        }
         CqwVideoArea playbackArea = new CqwVideoArea(pRecorder);
         Host(b, CVirtualMatrixWorkstationDlg.PlaybackAreaBlock, playbackArea, IDC_AREA_MAIN);
         playbackArea.OnRequestCompleted += proxy.OnVideoAreaRequestCompleted;
@@ -157,6 +166,8 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SAVE_LAYOUT, p => Dlg_OnSaveLayout((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_RESET_LAYOUT, p => Dlg_OnResetLayout((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_STOP_ALL, p => ((CVirtualMatrixWorkstationDlg*)p)->m_cqLiveVideoArea.StopAllStreams()),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_FIND, p => Dlg_OnSearch((CVirtualMatrixWorkstationDlg*)p, true)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_NEXT, p => Dlg_OnSearch((CVirtualMatrixWorkstationDlg*)p, false)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_PREV, p => auyx((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LONG_WALL, p => avag((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5010, (p, w, l) => auud((CVirtualMatrixWorkstationDlg*)p, w, l)),
@@ -173,6 +184,21 @@ internal unsafe partial class Module1
     {
         b->m_eSelectedTab = eTab;
         autc(b);
+    }
+
+    /// <summary>
+    /// Find (and Next): the page's site tree (as auyx steps back in it) selects the next item whose text holds the
+    /// find box's text; Find starts the search over.
+    /// </summary>
+    internal static void Dlg_OnSearch(CVirtualMatrixWorkstationDlg* b, bool bForceReset)
+    {
+        CVirtualMatrixWorkstationDlg.eTabPageType tab = b->m_eSelectedTab;
+        CqwSiteTree tree = tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabTVWall ? b->m_liveTVWallWidget
+            : tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabLocalDisplayTVWall ? b->m_localDisplayWidget
+            : tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabLiveDispCams ? b->m_liveDispCamsWidget : null;
+        string text = CWnd.GetControl(CWnd.GetDlgItem((CWnd*)b, (int)IDC_SEARCH_FIND - 1)).Text.Trim();
+        CxTreeItem* pItem = tree == null || text.Length == 0 ? null : tree.GetNextItemInSearch(text, bForceReset);
+        if (pItem != null) tree.Select(pItem);
     }
 
     /// <summary>
@@ -211,6 +237,8 @@ internal unsafe partial class Module1
         b->m_bLongWallTabSelected = local ? 1 : 0;
         if (tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabClientSettings)
             Dlg_ShowSettingsHub(b);
+        else if (s_pHub != null)
+            CWnd.ShowWindow((CWnd*)s_pHub, 0);
         avco(b);
     }
 
@@ -297,6 +325,24 @@ internal unsafe partial class Module1
         stream.devAddr.Fill(&pItem->m_deviceAddress);
         stream.eStreamType = MQS_StreamType.LIVEVIDEO;
         layout.AssignLiveDevice(stream, monitor, true, eRect, false);
+    }
+
+    /// <summary>A camera dropped on the video area of the local display or of the live cameras: it goes live in the rect under the point.</summary>
+    internal static void Dlg_OnVideoAreaDrop(CVirtualMatrixWorkstationDlg* b, CqwVideoArea area, DragEventArgs e)
+    {
+        area.Cursor = Cursors.Default;
+        if (!e.Data.GetDataPresent(typeof(IntPtr).FullName)) return;
+        CxTreeItem* pItem = (CxTreeItem*)((IntPtr)e.Data.GetData(typeof(IntPtr).FullName)).ToPointer();
+        if (pItem == null || pItem->m_eType != CxTreeItem.ItemType.eDEVICE) return;
+        System.Drawing.Point point = area.PointToClient(new System.Drawing.Point(e.X, e.Y));
+        CqwActivateLiveVideoRequest live = new CqwActivateLiveVideoRequest();
+        live.RectIndex = area.SelectedRectangle;
+        for (int i = 0; i < area.NumberOfRectangles; i++)
+            if (area.GetRectangleBounds(i).Contains(point)) live.RectIndex = i;
+        live.SetDeviceAddress(&pItem->m_deviceAddress);
+        live.SetDeviceName(pItem->m_name);
+        live.SiteType = pItem->m_deviceAddress.site.eSiteType;
+        area.AddRequest(live);
     }
 
     // gcroot helpers of the dialog's delegate map (+440) and of the restore record's map (+8).

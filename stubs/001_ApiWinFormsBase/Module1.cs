@@ -283,9 +283,15 @@ internal static unsafe partial class Module1
 			state.Selected = null;
 	}
 
+	// The search's step back: the match before the current one of the tree's last search, selected; null before the first.
 	internal static CxTreeItem* GetPrevItemInSearch(CqxSiteTree* p)
 	{
-		return null;
+		SiteTreeState state = State(p);
+		ApiWinFormsBase.CqwSiteTree tree = state == null ? null : state.Listener as ApiWinFormsBase.CqwSiteTree;
+		CxTreeItem* pItem = tree == null ? null : tree.StepBackInSearch();
+		if (pItem != null)
+			SelectItem(p, pItem);
+		return pItem;
 	}
 
 	internal static CxTreeItem* GetTreeRootItem(CqxSiteTree* p)

@@ -19,7 +19,11 @@ namespace ApiWinFormsBase
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool InitializeGroupsTree()
 		{
-			return Initialize(CqwRecorder.GetCqRecorder(), false, "Groups") == e_CQ_RESULT.eCQ_SUCCEED;
+			// The session's recorder: the one the host started the library with, else this library's own.
+			CqRecorder* pRecorder = CqwLoader.GetInstance((sbyte*)null).Recorder;
+			if (pRecorder == null)
+				pRecorder = CqwRecorder.GetCqRecorder();
+			return Initialize(pRecorder, false, "Groups") == e_CQ_RESULT.eCQ_SUCCEED;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -100,6 +104,14 @@ namespace ApiWinFormsBase
 			this.EnsureVisible(pItem);
 			this.UpdateTreeNode(pItem);
 			return pItem;
+		}
+
+		// The match before the current one of the last search (the native tree's step back); null before the first.
+		internal unsafe CxTreeItem* StepBackInSearch()
+		{
+			if (m_lstSearchResult == null || m_nSearchIndex <= 0)
+				return null;
+			return (CxTreeItem*)m_lstSearchResult[--m_nSearchIndex].ToPointer();
 		}
 	}
 }
