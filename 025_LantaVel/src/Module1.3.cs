@@ -135,6 +135,11 @@ internal partial class Module1
         // dialog through atkp instead.
         aunr(pThis, 5);
         auod((adn*)((nint)pThis + unchecked((nint)52308))).Stop();
+        // A restart that was asked for (52300, as aumy reads it) runs before the program ends.
+        if (*(int*)((nint)pThis + unchecked((nint)52300)) != 0)
+        {
+            aunw(pThis);
+        }
         CDummyDialog* pMainWnd = *(CDummyDialog**)((nint)pThis + unchecked((nint)32));
         atkp(pMainWnd, eResult);
     }

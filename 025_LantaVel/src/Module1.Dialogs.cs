@@ -42,6 +42,7 @@ internal unsafe partial class Module1
         if (s_fullScreenMap == null)
             s_fullScreenMap = AFX_MSGMAP.Create(CmxDialogBox_GetThisMessageMap(),
                 AFX_MSGMAP_ENTRY.ON_WM_SIZE((p, nType, cx, cy) => CqwFullScreen_OnSize((CqwFullScreen*)p, nType, cx, cy)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(49507, p => CqwFullScreen_OnClose((CqwFullScreen*)p)),
                 AFX_MSGMAP_ENTRY.ON_WM_CLOSE(p => CqwFullScreen_OnClose((CqwFullScreen*)p)));
         return s_fullScreenMap;
     }

@@ -170,6 +170,7 @@ internal unsafe partial class Module1
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_NEXT, p => Dlg_OnSearch((CVirtualMatrixWorkstationDlg*)p, false)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_SEARCH_PREV, p => auyx((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_COMMAND(IDC_LONG_WALL, p => avag((CVirtualMatrixWorkstationDlg*)p)),
+                AFX_MSGMAP_ENTRY.ON_COMMAND(49507, p => avaf((CVirtualMatrixWorkstationDlg*)p)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5010, (p, w, l) => auud((CVirtualMatrixWorkstationDlg*)p, w, l)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5011, (p, w, l) => Dlg_OnRectsLayout((CVirtualMatrixWorkstationDlg*)p, w, l)),
                 AFX_MSGMAP_ENTRY.ON_MESSAGE(5012, (p, w, l) => Dlg_OnCustomLayout((CVirtualMatrixWorkstationDlg*)p, w, l)),

@@ -102,9 +102,55 @@ internal unsafe partial class Module1
         }
     }
 
-    // The checkboxes of the control types' rows (+24444, +25240) going off: their pages follow.
+    // The check button 49508 (+24444): nothing in the files names what it opens; its page follows.
     internal static void avae(CVirtualMatrixWorkstationDlg* b) { autc(b); }
-    internal static void avaf(CVirtualMatrixWorkstationDlg* b) { autc(b); }
+
+    internal static CqwFullScreen* s_pFullScreen;
+    private static CWnd.Vtbl s_fullScreenVtbl;
+
+    /// <summary>
+    /// Full screen (49507, +25240): checked, the page's video area (the monitors layout on the TV wall) fills a
+    /// full-screen dialog that keeps its former parent (+1232), the area (+1236) and its place (+1240); unchecked, that
+    /// dialog closes and gives the area back (CqwFullScreen_OnClose), as its own 49507 or its closing does.
+    /// </summary>
+    internal static void avaf(CVirtualMatrixWorkstationDlg* b)
+    {
+        CButton* button = (CButton*)((byte*)b + 25240);
+        Control open = s_pFullScreen == null ? null : CWnd.GetControl((CWnd*)s_pFullScreen);
+        if (CButton.GetCheck(button) == 0 || open != null && open.Visible)
+        {
+            if (open != null && open.Visible) CWnd.SendMessage((CWnd*)s_pFullScreen, CWnd.WM_CLOSE, 0, 0);
+            return;
+        }
+        CVirtualMatrixWorkstationDlg.eTabPageType tab = b->m_eSelectedTab;
+        int block = tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabTVWall ? CVirtualMatrixWorkstationDlg.LayoutBlock
+            : tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabLocalDisplayTVWall ? CVirtualMatrixWorkstationDlg.LongAreaBlock
+            : tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabLiveDispCams ? CVirtualMatrixWorkstationDlg.LiveDispCamsAreaBlock
+            : tab == CVirtualMatrixWorkstationDlg.eTabPageType.eTabPlaybackTVWall ? CVirtualMatrixWorkstationDlg.PlaybackAreaBlock : 0;
+        if (block == 0) { CButton.SetCheck(button, 0); return; }
+        if (s_fullScreenVtbl == null)
+            s_fullScreenVtbl = new CWnd.Vtbl
+            {
+                GetMessageMap = p => (IntPtr)CqwFullScreen_GetMessageMap((CqwFullScreen*)p),
+                DoDataExchange = (p, pDX) => CqwFullScreen_DoDataExchange((CqwFullScreen*)p, (CDataExchange*)pDX),
+            };
+        if (open != null) CWnd.DestroyWindow((CWnd*)s_pFullScreen);
+        CqwFullScreen* fs = s_pFullScreen = (CqwFullScreen*)NativeArena.Alloc(sizeof(CqwFullScreen));
+        CWnd.SetVtbl((CWnd*)fs, s_fullScreenVtbl);
+        CDialog.Create((CDialog*)fs, IDD_FULLSCREEN, (CWnd*)b);
+        Form form = (Form)CWnd.GetControl((CWnd*)fs);
+        Control area = CWinFormsControl.GetControl(Block(b, block));
+        *(int*)((byte*)fs + 1232) = (int)CWnd.GetParent(Block(b, block));
+        *(int*)((byte*)fs + 1236) = (int)Block(b, block);
+        *(tagRECT*)((byte*)fs + 1240) = new tagRECT { left = area.Left, top = area.Top, right = area.Right, bottom = area.Bottom };
+        CWnd.SetParent(Block(b, block), (CWnd*)fs);
+        form.VisibleChanged += delegate { if (!form.Visible) CButton.SetCheck(button, 0); };
+        CWnd.ForwardSize((CWnd*)fs);
+        *((byte*)fs + 432) = 1;
+        form.FormBorderStyle = FormBorderStyle.None;
+        form.Bounds = Screen.FromControl(form).Bounds;
+        atrv(fs);
+    }
 
     // The streams' info is cleared (the layout operation that follows starts from it).
     internal static void aury(CVirtualMatrixWorkstationDlg* b) { avew(b->m_nBwManager, null, -1, 0); }

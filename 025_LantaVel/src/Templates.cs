@@ -6,7 +6,7 @@ using System.Windows.Forms;
 internal unsafe partial class Module1
 {
     internal const uint IDC_AREA_MAIN = 1100, IDC_AREA_TREE = 1101, IDC_AREA_GROUP = 1102;
-    internal const uint IDD_RECTS = 103, IDD_QUALITY = 104, IDD_SETTINGS_HUB = 105, IDD_PLAYBACK_TIME = 106;
+    internal const uint IDD_RECTS = 103, IDD_QUALITY = 104, IDD_SETTINGS_HUB = 105, IDD_PLAYBACK_TIME = 106, IDD_FULLSCREEN = 107;
 
     private static Func<Control> Push() { return () => new Button(); }
     private static Func<Control> Toggle() { return () => new CheckBox { Appearance = Appearance.Button, AutoCheck = false, TextAlign = System.Drawing.ContentAlignment.MiddleCenter }; }
@@ -26,6 +26,7 @@ internal unsafe partial class Module1
             .Add((int)IDC_TAB_LIVEDISPCAMS, Toggle(), 236, 8, 110, 28, "Live cameras")
             .Add((int)IDC_TAB_PLAYBACK, Toggle(), 350, 8, 110, 28, "Playback")
             .Add((int)IDC_TAB_SETTINGS, Toggle(), 464, 8, 110, 28, "Settings")
+            .Add(49507, () => new CheckBox { Appearance = Appearance.Button, TextAlign = System.Drawing.ContentAlignment.MiddleCenter }, 796, 8, 100, 28, "Full screen")
             .Add((int)IDC_RESTART, Push(), 904, 8, 90, 28, "Restart")
             .Add((int)IDC_EXIT, Push(), 1002, 8, 90, 28, "Exit")
             .Add((int)IDC_AREA_TREE, Frame(), 8, 44, 260, 280)
@@ -54,7 +55,6 @@ internal unsafe partial class Module1
             .Add(49003, Hidden(), 0, 0, 0, 0)
             .Add(49004, Hidden(), 0, 0, 0, 0)
             .Add(49016, Hidden(), 0, 0, 0, 0)
-            .Add(49507, Hidden(), 0, 0, 0, 0)
             .Add(49508, Hidden(), 0, 0, 0, 0)
             .Add(49509, Hidden(), 0, 0, 0, 0)
             .Add(49511, Hidden(), 0, 0, 0, 0));
@@ -97,6 +97,10 @@ internal unsafe partial class Module1
         foreach (int id in new[] { 48031, 48032, 48033, 48034, 48035, 48037, 5501, 5503, 5504 })
             hub.Add(id, Hidden(), 0, 0, 0, 0);
         DialogResource.Register(IDD_SETTINGS_HUB, hub);
+
+        // The full-screen dialog: the video area that it shows fills it; its Full screen button (over the area) leaves.
+        DialogResource.Register(IDD_FULLSCREEN, new DialogResource { Caption = "Full screen", ClientSize = new System.Drawing.Size(800, 600) }
+            .Add(49507, Push(), 8, 8, 100, 28, "Full screen"));
 
         // The playback time selection: the camera, a date, a time, Play and Cancel.
         DialogResource.Register(IDD_PLAYBACK_TIME, new DialogResource { Caption = "Playback time", ClientSize = new System.Drawing.Size(300, 134) }
