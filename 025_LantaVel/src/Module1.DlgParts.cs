@@ -288,7 +288,6 @@ internal unsafe partial class Module1
     internal static void aujm(int hPreset) { if (hPreset != 0) NativeArena.Free((void*)hPreset); }
     internal static void bejj(int hWnd) { if (hWnd != 0) CWnd.DestroyWindow((CWnd*)hWnd); }
     internal static void atul(int hWnd) { if (hWnd != 0) CWnd.DestroyWindow((CWnd*)hWnd); }
-    internal static void begy(CqmAlarmNotification* pNotification, int bIsTab) { }
     internal static bool bdfs(CqmDialogBox* b) { return CWnd.IsWindowEnabled((CWnd*)b) == 0; }
 
     // The live cameras' window (m_nLiveDispCamArea, a CVideoWindow): its stream stopped, shown, its quality.
