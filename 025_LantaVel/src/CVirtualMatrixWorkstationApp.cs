@@ -32,7 +32,8 @@ internal unsafe struct CVirtualMatrixWorkstationApp
         private CVirtualMatrixWorkstationApp* App { get { return (CVirtualMatrixWorkstationApp*)m_pNativeTarget; } }
 
         internal void OnTerminationTimerTick(object o, EventArgs e) { Module1.aumy(App, o, e); }
-        internal void OnVmcTerminated(MQS_RESULT eResult, IntPtr ptrNotUsed) { Module1.aumx(App, eResult, ptrNotUsed); }
+        // The VMC's reply comes on a pool thread: the end of the shutdown runs on the UI thread.
+        internal void OnVmcTerminated(MQS_RESULT eResult, IntPtr ptrNotUsed) { CVirtualMatrixWorkstationApp* app = App; Module1.Post(app, () => Module1.aumx(app, eResult, ptrNotUsed)); }
         internal void OnRecorderTerminated(e_QS_RESULT eResult, IntPtr ptrNotUsed) { Module1.aumt(App, eResult, ptrNotUsed); }
         internal void OnRecorderInitialized(e_QS_RESULT eResult, IntPtr ptrNotUsed) { Module1.App_OnConnectResult(App, eResult, ptrNotUsed); }
         internal void OnExitRequested(object sender, EventArgs e) { Module1.App_OnExitRequested(App, sender, e); }

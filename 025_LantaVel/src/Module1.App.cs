@@ -21,7 +21,7 @@ internal unsafe partial class Module1
     internal static CVirtualMatrixWorkstationDlg* MainDialog(CDummyDialog* dummy) { return dummy == null ? null : (CVirtualMatrixWorkstationDlg*)*(int*)((byte*)dummy + 148); }
 
     /// <summary>Runs on the UI thread (the hidden main window's), later.</summary>
-    private static void Post(CVirtualMatrixWorkstationApp* app, Action work)
+    internal static void Post(CVirtualMatrixWorkstationApp* app, Action work)
     {
         Control ui = CWnd.GetControl((CWnd*)MainWnd(app));
         if (ui != null && !ui.IsDisposed) ui.BeginInvoke(work);
