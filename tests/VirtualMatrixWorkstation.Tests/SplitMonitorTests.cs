@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Reflection;
-using System.Threading;
 using LorraVel.ManagedUtil;
 using LorraVel.VirtualMatrix;
 using VirtualMatrixWinFormsLibrary;
@@ -13,20 +12,6 @@ namespace VirtualMatrixWorkstation.Tests
     {
         private readonly Workstation m_Ws = Workstation.Instance;
         private static readonly MQS_DeviceAddressBuffer WallRight = Workstation.Device(300, 6, 2);
-
-        private static void SwitchLive(MQS_DeviceAddressBuffer camera, uint nRect)
-        {
-            s_QS_MonitorAndRect monitorAndRect = new s_QS_MonitorAndRect();
-            WallRight.Extract(&monitorAndRect.monitor);
-            monitorAndRect.nRectIndex = nRect;
-            MQS_MonitorAndRectBuffer target = new MQS_MonitorAndRectBuffer();
-            target.Fill(&monitorAndRect);
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                Assert.Equal(MQS_RESULT.MQS_OK, new CwsVirtualMatrix().BeginSwitchLive(camera, target, 4, 82, o => done.Set(), null));
-                Assert.True(done.WaitOne(10000));
-            }
-        }
 
         // The monitor's split set with the Layouts dialog's button, once the monitor is selected with a click.
         private void SetSplit(VirtualMatrixMonitor monitor, uint nButton)
@@ -49,8 +34,8 @@ namespace VirtualMatrixWorkstation.Tests
             try
             {
                 Assert.True(Workstation.Wait(() => Workstation.State(WallRight).eMode != MQS_MonitorMode.SINGLE && m_Ws.OnUi(() => monitor.Data.Mode) == Workstation.State(WallRight).eMode), "the monitor is not split");
-                SwitchLive(Workstation.Device(100, 1, 1), 1);
-                SwitchLive(Workstation.Device(200, 1, 1), 5);
+                Workstation.SwitchLive(Workstation.Device(100, 1, 1), WallRight, 4, 1);
+                Workstation.SwitchLive(Workstation.Device(200, 1, 1), WallRight, 4, 5);
                 Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => monitor.GetStreamAt(MQS_MonitorRect.MONITOR_RECT_1) != null && monitor.GetStreamAt((MQS_MonitorRect)5) != null)));
 
                 RectangleF middle = m_Ws.OnUi(() => (RectangleF)typeof(VirtualMatrixMonitor).GetMethod("GetTotalRect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(monitor, new object[] { (MQS_MonitorRect)5 }));
