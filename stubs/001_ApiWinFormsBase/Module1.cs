@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Stand-in for 001's Module1 glue to the native client SDK: the C++ heap, the SDK's debug output
 /// and tick count, and the native site tree (CqxSiteTree) behind CqwSiteTree. The native tree
-/// loads the tree of the system from the SDK's tree controller on the SDK's worker thread and
+/// loads the tree of the system (a groups tree: its device groups) from the SDK's tree controller on the SDK's worker thread and
 /// hands each item, the selection and the end of loading to its ISiteTree listener, as the
 /// native object did.
 /// </summary>
@@ -18,6 +18,7 @@ internal static unsafe partial class Module1
 		public CxTreeItem* Root;
 		public CxTreeItem* Selected;
 		public bool Active;
+		public bool Groups;
 	}
 
 	private static readonly Dictionary<IntPtr, int> s_itemHandles = new Dictionary<IntPtr, int>();
@@ -94,9 +95,10 @@ internal static unsafe partial class Module1
 		return NativeObject.State<SiteTreeState>(p);
 	}
 
-	internal static CqxSiteTree* CreateSiteTree(CqxSiteTree.ISiteTree listener, CqRecorder* pRecorder)
+	/// <summary>A native tree for the listener on the recorder's session; bGroups makes it a groups tree.</summary>
+	internal static CqxSiteTree* CreateSiteTree(CqxSiteTree.ISiteTree listener, CqRecorder* pRecorder, bool bGroups)
 	{
-		return (CqxSiteTree*)NativeObject.New(sizeof(CqxSiteTree), new SiteTreeState { Listener = listener, Recorder = new QsApi.RecorderCheck(pRecorder) });
+		return (CqxSiteTree*)NativeObject.New(sizeof(CqxSiteTree), new SiteTreeState { Listener = listener, Recorder = new QsApi.RecorderCheck(pRecorder), Groups = bGroups });
 	}
 
 	internal static void DeleteSiteTree(CqxSiteTree* p)
@@ -121,8 +123,9 @@ internal static unsafe partial class Module1
 				state.Listener.OnInitialized(e_CQ_RESULT.eCQ_NOTAUTHORIZED);
 				return;
 			}
-			state.Root = CxTreeController.BuildRootItem();
-			AddMaps(state.Root);
+			state.Root = CxTreeController.BuildRootItem(state.Groups);
+			if (!state.Groups)
+				AddMaps(state.Root);
 			state.Active = true;
 			state.Listener.OnPreCreation(state.Root, 0, ESelectionMode.eSingleSelection);
 			state.Listener.OnCreate();

@@ -1,9 +1,11 @@
+using System.Linq;
 using System.Runtime.InteropServices;
 
 /// <summary>
 /// Stand-in for the native SDK's tree controller: it builds the tree of the system (the Nucleus,
-/// its sites, and under each site its devices, databases and drives) with unique IDs numbered in
-/// that order, all children loaded.
+/// its sites, and under each site its devices, databases and drives), or the groups tree (the
+/// Nucleus, its device groups and their devices), with unique IDs numbered in that order, all
+/// children loaded.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 public unsafe struct CxTreeController
@@ -30,10 +32,29 @@ public unsafe struct CxTreeController
             QsSystem.Post(() => state.post(pItem, nEventData, false));
     }
 
-    public static CxTreeItem* BuildRootItem()
+    /// <summary>
+    /// The tree of the system; a groups tree (bGroups) holds instead the system's device groups
+    /// under the Nucleus, each with its devices.
+    /// </summary>
+    public static CxTreeItem* BuildRootItem(bool bGroups = false)
     {
         uint id = 0;
         CxTreeItem* root = NewItem(ref id, CxTreeItem.ItemType.eNUCLEUS, QsSystem.Nucleus.Name, null);
+        if (bGroups)
+        {
+            SetChildren(root, QsSystem.Groups.Count);
+            for (int g = 0; g < QsSystem.Groups.Count; g++)
+            {
+                QsSystem.Group group = QsSystem.Groups[g];
+                CxTreeItem* groupItem = NewItem(ref id, CxTreeItem.ItemType.eGROUP, group.Name, null);
+                groupItem->m_pParent = root;
+                root->m_pChildren[g] = groupItem;
+                SetChildren(groupItem, group.Devices.Count);
+                for (int d = 0; d < group.Devices.Count; d++)
+                    groupItem->m_pChildren[d] = DeviceItem(ref id, QsSystem.Sites.First(x => x.Devices.Contains(group.Devices[d])), group.Devices[d], groupItem);
+            }
+            return root;
+        }
         SetChildren(root, QsSystem.Sites.Count);
         for (int s = 0; s < QsSystem.Sites.Count; s++)
         {
@@ -47,19 +68,7 @@ public unsafe struct CxTreeController
             SetChildren(siteItem, site.Devices.Count + site.Databases.Count + site.Drives.Count);
             int c = 0;
             foreach (QsSystem.Device dev in site.Devices)
-            {
-                CxTreeItem* item = NewItem(ref id, CxTreeItem.ItemType.eDEVICE, dev.Name, dev.Type + "." + dev.Id);
-                item->m_deviceAddress.site.eSiteType = (e_QS_SiteType)site.Type;
-                item->m_deviceAddress.site.SiteID.part1 = site.Part1;
-                item->m_deviceAddress.site.SiteID.part2 = site.Part2;
-                item->m_deviceAddress.eDeviceType = dev.Type;
-                item->m_deviceAddress.nDeviceID = dev.Id;
-                item->m_isPtz = dev.Ptz ? 1 : 0;
-                item->m_isDeviceConnected = 1;
-                item->m_isActive = 1;
-                item->m_pParent = siteItem;
-                siteItem->m_pChildren[c++] = item;
-            }
+                siteItem->m_pChildren[c++] = DeviceItem(ref id, site, dev, siteItem);
             foreach (QsSystem.Database db in site.Databases)
             {
                 CxTreeItem* item = NewItem(ref id, CxTreeItem.ItemType.eDB, db.Name, null);
@@ -74,6 +83,21 @@ public unsafe struct CxTreeController
             }
         }
         return root;
+    }
+
+    private static CxTreeItem* DeviceItem(ref uint id, QsSystem.QsSite site, QsSystem.Device dev, CxTreeItem* parent)
+    {
+        CxTreeItem* item = NewItem(ref id, CxTreeItem.ItemType.eDEVICE, dev.Name, dev.Type + "." + dev.Id);
+        item->m_deviceAddress.site.eSiteType = (e_QS_SiteType)site.Type;
+        item->m_deviceAddress.site.SiteID.part1 = site.Part1;
+        item->m_deviceAddress.site.SiteID.part2 = site.Part2;
+        item->m_deviceAddress.eDeviceType = dev.Type;
+        item->m_deviceAddress.nDeviceID = dev.Id;
+        item->m_isPtz = dev.Ptz ? 1 : 0;
+        item->m_isDeviceConnected = 1;
+        item->m_isActive = 1;
+        item->m_pParent = parent;
+        return item;
     }
 
     private static CxTreeItem* NewItem(ref uint id, CxTreeItem.ItemType type, string name, string secondaryID)

@@ -354,16 +354,16 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.True(Pump(() => Field<bool>(group, "m_bInitialized")));
             TreeView tree = Field<TreeView>(Field<CqwSiteTree>(group, "m_treeSiteGroup"), "Tree");
             Func<string[]> devices = () => tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).Take(2).ToArray();
-            Assert.Equal(new[] { "North gate", "North parking" }, devices());
+            Assert.Equal(new[] { "North gate", "South entrance" }, devices());
             object panel = Field<object>(group, "m_pSortAndDisplayControl");
             Click(Field<Control>(panel, "m_RadioID"));
-            Assert.Equal(new[] { "1.1", "1.2" }, devices());
+            Assert.Equal(new[] { "1.1", "1.1" }, devices());
             Click(Field<Control>(panel, "m_RadioNameID"));
-            Assert.Equal(new[] { "North gate - 1.1", "North parking - 1.2" }, devices());
+            Assert.Equal(new[] { "North gate - 1.1", "South entrance - 1.1" }, devices());
             Click(Field<Control>(panel, "m_RadioIDName"));
-            Assert.Equal(new[] { "1.1 - North gate", "1.2 - North parking" }, devices());
+            Assert.Equal(new[] { "1.1 - North gate", "1.1 - South entrance" }, devices());
             Click(Field<Control>(panel, "m_RadioName"));
-            Assert.Equal(new[] { "North gate", "North parking" }, devices());
+            Assert.Equal(new[] { "North gate", "South entrance" }, devices());
             form.Close();
         }
 

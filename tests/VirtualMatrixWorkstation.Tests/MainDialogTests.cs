@@ -50,6 +50,7 @@ namespace VirtualMatrixWorkstation.Tests
             Control group = Hosted(CVirtualMatrixWorkstationDlg.SiteGroupBlock);
             CqwSiteTree tree = m_Ws.OnUi(() => group.Controls.OfType<CqwSiteTree>().Single());
             Assert.True(Workstation.Wait(() => m_Ws.OnUi(() => Workstation.Find(tree, "South entrance") != null)), "the site group's tree is empty");
+            Assert.True(m_Ws.OnUi(() => Workstation.Find(tree, "Entrances") != null), "the site group's tree holds no group Entrances");
             Assert.True(m_Ws.OnUi(() => group.Controls.Cast<Control>().All(c => c.Bottom <= group.Height && c.Right <= group.Width)), "the site group's children overflow it");
         }
 

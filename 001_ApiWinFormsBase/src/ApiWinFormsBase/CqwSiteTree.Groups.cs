@@ -23,6 +23,8 @@ namespace ApiWinFormsBase
 			CqRecorder* pRecorder = CqwLoader.GetInstance((sbyte*)null).Recorder;
 			if (pRecorder == null)
 				pRecorder = CqwRecorder.GetCqRecorder();
+			// A groups tree: the native tree serves it the system's device groups with their devices.
+			m_eTreeType = TreeType.Groups;
 			return Initialize(pRecorder, false, "Groups") == e_CQ_RESULT.eCQ_SUCCEED;
 		}
 

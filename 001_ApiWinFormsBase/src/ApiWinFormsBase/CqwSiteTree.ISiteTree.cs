@@ -29,7 +29,7 @@ namespace ApiWinFormsBase
 			if (!IsHandleCreated)
 				CreateHandle();
 
-			m_pCqxSiteTree = Module1.CreateSiteTree(this, pRecorder);
+			m_pCqxSiteTree = Module1.CreateSiteTree(this, pRecorder, m_eTreeType == TreeType.Groups);
 			if (m_pCqxSiteTree == null)
 				return e_CQ_RESULT.eCQ_UNAVAILABLE;
 
