@@ -38,10 +38,18 @@ namespace TestApplication.Tests
         readonly Test m_Test;
         readonly StringWriter m_Console = new StringWriter();
         readonly TextWriter m_OldConsole = Console.Out;
+        TextWriter m_SyncConsole;
+
+        // The console's text so far, read under the lock that the synchronized writer takes (the poll thread writes too).
+        string ConsoleText()
+        {
+            lock (m_SyncConsole)
+                return m_Console.ToString();
+        }
 
         public TesterTests(ServerFixture fixture)
         {
-            Console.SetOut(TextWriter.Synchronized(m_Console));
+            Console.SetOut(m_SyncConsole = TextWriter.Synchronized(m_Console));
             m_Test = new Test(m_Form);
             m_Test.CreateFullTest("127.0.0.1:" + fixture.Server.Port);
             m_Test.LayoutTheControls(m_Form);
@@ -67,9 +75,9 @@ namespace TestApplication.Tests
             var row = Row<T>();
             if (parameters != null)
                 row.Controls.OfType<TextBox>().Single().Text = parameters;
-            int start = m_Console.ToString().Length;
+            int start = ConsoleText().Length;
             row.Controls.OfType<Button>().Single().PerformClick();
-            return (row.Controls.OfType<Label>().Single().Text, m_Console.ToString().Substring(start));
+            return (row.Controls.OfType<Label>().Single().Text, ConsoleText().Substring(start));
         }
 
         SessionContext Session => Row<LoginRequest>().GlobalSessionContext;
@@ -145,9 +153,9 @@ namespace TestApplication.Tests
             Assert.DoesNotContain("POST ", bad.console);
             Click<PollEventsServer>();
             Assert.StartsWith("0:", Click<AddEventsServer>("eventdb://1/1|door & gate|<Bookmark><Note>A&amp;B</Note></Bookmark>").result);
-            for (int i = 0; i < 100 && !m_Console.ToString().Contains("<Alarms><Alarm"); i++)
+            for (int i = 0; i < 100 && !ConsoleText().Contains("<Alarms><Alarm"); i++)
                 Thread.Sleep(50);
-            Assert.Contains("Description=\"door &amp; gate\"><Bookmark><Note>A&amp;B</Note></Bookmark></Alarm></Alarms>", m_Console.ToString());
+            Assert.Contains("Description=\"door &amp; gate\"><Bookmark><Note>A&amp;B</Note></Bookmark></Alarm></Alarms>", ConsoleText());
         }
 
         [Fact]
