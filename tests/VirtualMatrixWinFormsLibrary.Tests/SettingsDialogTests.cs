@@ -95,19 +95,14 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 dialog.Show();
                 CheckBox grid = (CheckBox)Find(dialog, "m_chkGridToggle");
                 bShowGrid = !grid.Checked;
-                System.Reflection.MethodInfo click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Button ok = (Button)Find(dialog, "btnOk");
-                DateTime end = DateTime.Now.AddSeconds(10);
-                // Until the layout is got (and locked) OK does nothing; then it saves the flags and the layout and closes.
-                while (dialog.Visible && DateTime.Now < end)
-                {
-                    // A click turns the grid flag over (and marks the layout modified).
-                    grid.Checked = !bShowGrid;
-                    click.Invoke(grid, new object[] { EventArgs.Empty });
-                    ok.PerformClick();
+                // Once the layout is got (and locked), a click turns the grid flag over (and marks the layout
+                // modified), and OK saves the flags and the layout and closes.
+                Assert.True(WaitLocked(dialog, 10));
+                grid.Checked = !bShowGrid;
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+                ((Button)Find(dialog, "btnOk")).PerformClick();
+                for (DateTime end = DateTime.Now.AddSeconds(10); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
                     Application.DoEvents();
-                    Thread.Sleep(10);
-                }
                 Assert.False(dialog.Visible);
             }
             LayoutSettingsControl control = new LayoutSettingsControl();
@@ -140,18 +135,21 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         // 2 s), so that a lock it took (the VMC's layout or text settings) is given back for the other tests.
         static void CloseWithCancel(Form dialog)
         {
-            System.Reflection.FieldInfo locked = typeof(ApiWinFormsBase.CqwSettings).GetField("m_bRecordLocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            DateTime end = DateTime.Now.AddSeconds(2);
-            while (!(bool)locked.GetValue(dialog) && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            WaitLocked(dialog, 2);
             Control cancel = dialog.Controls.Find("btnCancel", true).Concat(dialog.Controls.Find("m_btnCancel", true)).FirstOrDefault();
             if (cancel != null)
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(cancel, new object[] { EventArgs.Empty });
-            for (end = DateTime.Now.AddSeconds(2); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
+            for (DateTime end = DateTime.Now.AddSeconds(2); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
                 Application.DoEvents();
+        }
+
+        // Waits (pumping) until the dialog has got its record locked, at most the given seconds.
+        static bool WaitLocked(Form dialog, int nSeconds)
+        {
+            System.Reflection.FieldInfo locked = typeof(ApiWinFormsBase.CqwSettings).GetField("m_bRecordLocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            for (DateTime end = DateTime.Now.AddSeconds(nSeconds); !(bool)locked.GetValue(dialog) && DateTime.Now < end; Thread.Sleep(10))
+                Application.DoEvents();
+            return (bool)locked.GetValue(dialog);
         }
 
         static void AssertLaidOut(Control parent)

@@ -418,10 +418,13 @@ namespace VirtualMatrixWinFormsLibrary
                 pHubResult = m_delegateCancel.EndInvoke(result);
             }
 
-            if (pHubResult == MQS_RESULT.MQS_OK)
-                raise_OnReplySetMonitorSettings(e_CQ_RESULT.CQ_SUCCESS);
+            e_CQ_RESULT eResult = pHubResult == MQS_RESULT.MQS_OK ? e_CQ_RESULT.CQ_SUCCESS : e_CQ_RESULT.eCQ_ERROR;
+            // A set's reply closes the dialog or shows its error: it is raised on the UI thread, as the get's is.
+            // A cancel's reply, which no dialog waits for (it may be closed already), is raised here.
+            if (result.AsyncState != null)
+                BeginInvoke(new WaitCallback(o => raise_OnReplySetMonitorSettings((e_CQ_RESULT)o)), eResult);
             else
-                raise_OnReplySetMonitorSettings(e_CQ_RESULT.eCQ_ERROR);
+                raise_OnReplySetMonitorSettings(eResult);
         }
         private void OnRemoteGetMonitorState(IAsyncResult result)
         {
