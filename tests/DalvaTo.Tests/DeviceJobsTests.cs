@@ -166,7 +166,7 @@ namespace DalvaTo.Tests
             using (var status = new CvnGettingStatusRequester(session.Recorder))
             {
                 var sites = new List<string>();
-                var all = new System.Threading.CountdownEvent(2);
+                var all = new System.Threading.CountdownEvent(3);
                 status.SiteStatusEvent += (what, site) => { lock (sites) sites.Add(what + " " + site.info.siteName); all.Signal(); };
                 Assert.Equal(MqsResult.OK, Session.Wait(status.SetGettingStatus(MqsStatusEventFlags.Site | MqsStatusEventFlags.Device)));
                 Assert.True(all.Wait(Session.WaitMs));
