@@ -174,8 +174,15 @@ namespace VirtualMatrixWorkstation.Tests
                 Workstation.XDoTool("mousemove --window " + first + " 949 22 click 1");
                 Assert.True(p.WaitForExit(30000), "the program is still running");
             }
-            // The program that Restart started logs in as the same user and opens its main dialog.
-            Assert.True(Workstation.Wait(() => (second = windows().FirstOrDefault(w => !mine.Contains(w) && w != first)) != null, 60), "the workstation did not start again");
+            // The program that Restart started logs in as the same user and opens its main dialog, once the first
+            // one's is gone (the X server may hand the new program the ended one's window IDs).
+            bool bFirstGone = false;
+            Assert.True(Workstation.Wait(() =>
+            {
+                string[] now = windows();
+                bFirstGone |= !now.Contains(first);
+                return bFirstGone && (second = now.FirstOrDefault(w => !mine.Contains(w))) != null;
+            }, 60), "the workstation did not start again");
             Thread.Sleep(2000);
             Workstation.XDoTool("mousemove --window " + second + " 1047 22 click 1");
             Assert.True(Workstation.Wait(() => !windows().Contains(second), 30), "the restarted workstation did not exit");
