@@ -166,23 +166,29 @@ namespace VirtualMatrixWorkstation.Tests
             Func<string[]> windows = () => Workstation.XDoTool("search --onlyvisible --name \"^Virtual Matrix Workstation$\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string[] mine = windows();
             string first = null, second = null;
+            // The restarted program writes to the output it inherits from the first: it is read until the end.
+            System.Text.StringBuilder output = new System.Text.StringBuilder();
             using (Process p = Workstation.Start("/user:admin /password:admin", log))
             {
+                p.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+                p.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+                p.BeginOutputReadLine();
+                p.BeginErrorReadLine();
                 Assert.True(Workstation.Wait(() => (first = windows().FirstOrDefault(w => !mine.Contains(w))) != null, 60), "no window came");
                 Thread.Sleep(2000);
                 // The Restart button (904, 8, 90 x 28 in the dialog's template).
                 Workstation.XDoTool("mousemove --window " + first + " 949 22 click 1");
                 Assert.True(p.WaitForExit(30000), "the program is still running");
+                // The program that Restart started logs in as the same user and opens its main dialog, once the first
+                // one's is gone (the X server may hand the new program the ended one's window IDs).
+                bool bFirstGone = false;
+                Assert.True(Workstation.Wait(() =>
+                {
+                    string[] now = windows();
+                    bFirstGone |= !now.Contains(first);
+                    return bFirstGone && (second = now.FirstOrDefault(w => !mine.Contains(w))) != null;
+                }, 60), "the workstation did not start again: " + output + File.ReadAllText(log));
             }
-            // The program that Restart started logs in as the same user and opens its main dialog, once the first
-            // one's is gone (the X server may hand the new program the ended one's window IDs).
-            bool bFirstGone = false;
-            Assert.True(Workstation.Wait(() =>
-            {
-                string[] now = windows();
-                bFirstGone |= !now.Contains(first);
-                return bFirstGone && (second = now.FirstOrDefault(w => !mine.Contains(w))) != null;
-            }, 60), "the workstation did not start again");
             Thread.Sleep(2000);
             Workstation.XDoTool("mousemove --window " + second + " 1047 22 click 1");
             Assert.True(Workstation.Wait(() => !windows().Contains(second), 30), "the restarted workstation did not exit");
