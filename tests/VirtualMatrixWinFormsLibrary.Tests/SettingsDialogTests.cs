@@ -101,9 +101,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
                 grid.Checked = !bShowGrid;
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
                 ((Button)Find(dialog, "btnOk")).PerformClick();
-                for (DateTime end = DateTime.Now.AddSeconds(10); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
-                    Application.DoEvents();
-                Assert.False(dialog.Visible);
+                Assert.True(SiteSettingsDialogTests.Pump(() => !dialog.Visible, 10000));
             }
             LayoutSettingsControl control = new LayoutSettingsControl();
             control.ShowGrid = !bShowGrid;
@@ -139,17 +137,13 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Control cancel = dialog.Controls.Find("btnCancel", true).Concat(dialog.Controls.Find("m_btnCancel", true)).FirstOrDefault();
             if (cancel != null)
                 typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(cancel, new object[] { EventArgs.Empty });
-            for (DateTime end = DateTime.Now.AddSeconds(2); dialog.Visible && DateTime.Now < end; Thread.Sleep(10))
-                Application.DoEvents();
+            SiteSettingsDialogTests.Pump(() => !dialog.Visible, 2000);
         }
 
         // Waits (pumping) until the dialog has got its record locked, at most the given seconds.
         static bool WaitLocked(Form dialog, int nSeconds)
         {
-            System.Reflection.FieldInfo locked = typeof(ApiWinFormsBase.CqwSettings).GetField("m_bRecordLocked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            for (DateTime end = DateTime.Now.AddSeconds(nSeconds); !(bool)locked.GetValue(dialog) && DateTime.Now < end; Thread.Sleep(10))
-                Application.DoEvents();
-            return (bool)locked.GetValue(dialog);
+            return SiteSettingsDialogTests.Pump(() => SiteSettingsDialogTests.Field<bool>(dialog, "m_bRecordLocked"), nSeconds * 1000);
         }
 
         static void AssertLaidOut(Control parent)
