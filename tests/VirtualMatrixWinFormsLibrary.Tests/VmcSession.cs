@@ -130,14 +130,16 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         // Mono's X11 driver has one X connection, and two threads reading it take each other's events).
         public static bool Wait(Func<bool> condition)
         {
+            // What the condition last said is the answer (asked again, a state seen may have moved on).
             DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < end)
+            bool bMet;
+            while (!(bMet = condition()) && DateTime.Now < end)
             {
                 if (Thread.CurrentThread == s_uiThread)
                     Application.DoEvents();
                 Thread.Sleep(10);
             }
-            return condition();
+            return bMet;
         }
 
         // A VMC command: its answer when it was refused, else its reply.
