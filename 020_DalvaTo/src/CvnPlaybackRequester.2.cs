@@ -20,7 +20,7 @@ namespace DalvaTo
 		internal unsafe bool RequestActivate(MqsSiteAddress dbSite, IPAddress dbSiteIP, MqsDBInformation dbInfo, MqsDeviceAddress device, DateTime initTime,
 			IntPtr targetWinHandle, MqsWinRect targetRectangle, ReplyCbk<MqsResult> callback)
 		{
-			return Module1.PlaybackPerformer_RequestActivate((PlaybackPerformer*)m_performer, dbSite, dbSiteIP, dbInfo, device, initTime, targetWinHandle, targetRectangle, true, callback);
+			return Module1.PlaybackPerformer_RequestActivate((PlaybackPerformer*)m_performer, dbSite, dbSiteIP, dbInfo, device, initTime, targetWinHandle, targetRectangle, null, true, callback);
 		}
 	}
 }

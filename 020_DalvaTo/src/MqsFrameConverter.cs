@@ -15,5 +15,14 @@ namespace DalvaTo
             width = frameWidth;
             height = frameHeight;
         }
+
+        /// <summary>The native converter that the SDK's live video or playback is activated with.</summary>
+        internal unsafe s_QS_ConvertToFrame* GetNative(s_QS_ConvertToFrame* p)
+        {
+            p->eStyle = (int)style;
+            p->nWidth = width;
+            p->nHeight = height;
+            return p;
+        }
     }
 }

@@ -37,9 +37,12 @@ namespace DalvaTo
             SetAuxilliaryParams(videoFormat, fpsRequest);
             m_targetWinHandle = targetWinHandle;
             AskResizeVideoOutput(targetRectangle);
+            s_QS_ConvertToFrame converter;
             m_activateReplier.Register(callback);
-            return Sent(m_activateReplier, QsApi.Device_Activate(m_pLiveVideo, &dev, (int)MqsDeviceType.Camera,
-                r => OnActivateLiveVideoReply(pVideo, r, null)));
+            return Sent(m_activateReplier, QsApi.Live_Activate(m_pLiveVideo, &dev, frameConverter == null ? null : frameConverter.GetNative(&converter),
+                r => OnActivateLiveVideoReply(pVideo, r, null),
+                pMoreInfo => OnNewLiveVideoFrameEvent(pVideo, e_CQ_RESULT.isS_OK, pMoreInfo),
+                pMoreInfo => OnNewConvertedVideoFrameEvent(pVideo, e_CQ_RESULT.isS_OK, pMoreInfo)));
         }
 
         public unsafe bool RequestDeactivate(ReplyCbk<MqsResult> callback)

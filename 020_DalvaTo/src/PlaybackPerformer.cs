@@ -61,7 +61,7 @@ internal unsafe partial class Module1
             mi.hFrame = (int)hFrame;
             mi.position = *CqPlayback_GetPosition(&pb->playback.core);
             PlaybackPerformer_OnPlayFrame(c, pb, &mi);
-        });
+        }, pMoreInfo => PlaybackPerformer_OnConvertedPlayFrame(c, pb, pMoreInfo));
         c->pPlayback = (int)pb;
         return c;
     }
@@ -107,10 +107,11 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Opens the device's recordings in the database of the given site; a video playback is
-    /// drawn into the given window and rectangle, an audio playback's output is switched as asked.
+    /// drawn into the given window and rectangle, an audio playback's output is switched as asked;
+    /// with a frame converter the playback sends converted frames while it plays.
     /// </summary>
     internal static bool PlaybackPerformer_RequestActivate(PlaybackPerformer* c, MqsSiteAddress dbSite, IPAddress dbSiteIP, MqsDBInformation dbInfo,
-        MqsDeviceAddress device, DateTime initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle, bool useAudio, ReplyCbk<MqsResult> callback)
+        MqsDeviceAddress device, DateTime initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle, MqsFrameConverter frameConverter, bool useAudio, ReplyCbk<MqsResult> callback)
     {
         CqxAVPlayback* pb = PlaybackOf(c);
         if (c->deviceType == MqsDeviceType.Microphone)
@@ -125,13 +126,14 @@ internal unsafe partial class Module1
         s_QS_SiteAddress site;
         s_QS_DBInformation nativeDbInfo;
         s_QS_DeviceAddress dev;
+        s_QS_ConvertToFrame converter;
         dbSite.GetNative(&site);
         dbInfo.GetNative(&nativeDbInfo);
         device.GetNative(&dev);
         CbkReplier<MqsResult> replier = ResultReplierRoot_Get(&c->activateReplier);
         replier.Register(callback);
         bool sent = QsApi.Playback_Activate(pb, &site, dbSiteIP == null ? null : dbSiteIP.ToString(), &nativeDbInfo, &dev, initTime,
-            r => PlaybackPerformer_OnFirstReply(c, pb, r));
+            r => PlaybackPerformer_OnFirstReply(c, pb, r), frameConverter == null ? null : frameConverter.GetNative(&converter));
         if (!sent)
             replier.Cancel();
         return sent;

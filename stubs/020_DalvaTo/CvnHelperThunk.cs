@@ -20,7 +20,7 @@ internal static unsafe class CvnHelperThunk
     public static Status Perform_PlaybackPerformer_GetActivationStatus(IntPtr h) { return Module1.PlaybackPerformer_GetActivationStatus(P(h)); }
     public static bool Perform_PlaybackPerformer_RequestActivate(IntPtr h, DBDeviceDescriptor dbDevice, DateTime initTime, IntPtr targetWinHandle, MqsWinRect targetRectangle, MqsFrameConverter frameConverter, bool useAudio, ReplyCbk<MqsResult> callback)
     {
-        return Module1.PlaybackPerformer_RequestActivate(P(h), dbDevice.DB.Site, null, dbDevice.DB.DBInfo, dbDevice.Device, initTime, targetWinHandle, targetRectangle, useAudio, callback);
+        return Module1.PlaybackPerformer_RequestActivate(P(h), dbDevice.DB.Site, null, dbDevice.DB.DBInfo, dbDevice.Device, initTime, targetWinHandle, targetRectangle, frameConverter, useAudio, callback);
     }
     public static bool Perform_PlaybackPerformer_RequestDeactivate(IntPtr h, ReplyCbk<MqsResult> callback) { return Module1.PlaybackPerformer_RequestDeactivate(P(h), callback); }
     public static bool Perform_PlaybackPerformer_RequestGetTimeLimits(IntPtr h, uint nRequestID, ReplyCbk<ContextDataReply<TimePair, uint>> callback) { return Module1.PlaybackPerformer_RequestGetTimeLimits(P(h), nRequestID, callback); }

@@ -22,6 +22,7 @@ public static unsafe partial class QsApi
         public QsSystem.QsSite Site;
         public int StatusOffset;
         public uint StatusEventFlags;
+        public System.Threading.Timer LiveFrames;
     }
 
     public static void* Device_Create(void* pRecorder, int size, int statusOffset = 0)
@@ -59,6 +60,41 @@ public static unsafe partial class QsApi
             reply(e_CQ_RESULT.isS_OK);
         });
         return true;
+    }
+
+    public delegate void LiveFrameEvent(s_QS_MoreInfoLiveFrame* pMoreInfo);
+    private const int LiveFrameMs = 250;
+
+    /// <summary>
+    /// Activates a live video on a camera (as Device_Activate). While it is on, the camera sends its picture
+    /// (QsWindowVideo.DrawLive) four times a second on the SDK's thread: as a frame to onFrame and, with a
+    /// converter, converted to onConvertedFrame.
+    /// </summary>
+    public static bool Live_Activate(void* p, s_QS_DeviceAddress* pDev, s_QS_ConvertToFrame* pConverter, ResultReply reply,
+        LiveFrameEvent onFrame, QsFrame.ConvertedFrameEvent onConvertedFrame)
+    {
+        DeviceState state = Device_GetState(p);
+        s_QS_ConvertToFrame? converter = pConverter == null ? (s_QS_ConvertToFrame?)null : *pConverter;
+        return Device_Activate(p, pDev, 1, r =>
+        {
+            System.Threading.Timer frames = null;
+            if (r == e_CQ_RESULT.isS_OK)
+                frames = new System.Threading.Timer(_ => QsSystem.Post(() =>
+                {
+                    Bitmap picture = Device_GetState(p) == state && state.LiveFrames == frames ? QsWindowVideo.DrawLive(p) : null;
+                    if (picture == null) { frames.Dispose(); return; }
+                    s_QS_Time now;
+                    PutTime(&now, DateTime.Now);
+                    using (picture)
+                    {
+                        QsFrame.Send(picture, now, hFrame => { s_QS_MoreInfoLiveFrame mi; mi.hFrame = (int)hFrame; onFrame(&mi); });
+                        if (converter.HasValue)
+                            QsFrame.SendConverted(picture, converter.Value, now, onConvertedFrame);
+                    }
+                }), null, LiveFrameMs, LiveFrameMs);
+            state.LiveFrames = frames;
+            reply(r);
+        });
     }
 
     /// <summary>Activates an object that needs only a logged-in user.</summary>

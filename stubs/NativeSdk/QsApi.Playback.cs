@@ -23,9 +23,9 @@ public static unsafe partial class QsApi
         }
     }
 
-    public static CqxAVPlayback* Playback_Create(void* pRecorder, Action onEof, Action<IntPtr> onFrame)
+    public static CqxAVPlayback* Playback_Create(void* pRecorder, Action onEof, Action<IntPtr> onFrame, QsFrame.ConvertedFrameEvent onConvertedFrame = null)
     {
-        var playback = new QsPlayback(pRecorder) { OnEof = onEof, OnFrame = onFrame };
+        var playback = new QsPlayback(pRecorder) { OnEof = onEof, OnFrame = onFrame, OnConvertedFrame = onConvertedFrame };
         return playback.Native;
     }
 
@@ -36,13 +36,15 @@ public static unsafe partial class QsApi
 
     /// <summary>
     /// Opens the device's recordings in the database of the given site; an unknown device or
-    /// database answers eCQ_NOT_FOUND, a start time outside the recordings eCQ_NOT_VALID.
+    /// database answers eCQ_NOT_FOUND, a start time outside the recordings eCQ_NOT_VALID. With a converter
+    /// the playback sends converted frames while it plays.
     /// </summary>
     public static bool Playback_Activate(CqxAVPlayback* p, s_QS_SiteAddress* pDbSite, string dbSiteIP, s_QS_DBInformation* pDbInfo,
-        s_QS_DeviceAddress* pDev, DateTime initTime, ResultReply reply)
+        s_QS_DeviceAddress* pDev, DateTime initTime, ResultReply reply, s_QS_ConvertToFrame* pConverter = null)
     {
         QsPlayback pb = Playback_Get(p);
         if (pb == null || pb.IsOpen) return false;
+        pb.Converter = pConverter == null ? (s_QS_ConvertToFrame?)null : *pConverter;
         CqxPlayback* n = &p->playback;
         n->dbSite = *pDbSite;
         System.Net.IPAddress ip;

@@ -8,8 +8,8 @@ using System.Threading;
 /// <summary>
 /// Stand-in for the recorder's playback engine behind one native playback (CqxPlayback): it
 /// plays the device's recordings of one database, keeps the position and play state in the
-/// native object, and raises play-EOF and frame events. Frames are drawn test pictures that show
-/// the camera and the time.
+/// native object, and raises play-EOF and frame events, and converted frames while it plays when it
+/// has a converter. Frames are drawn test pictures that show the camera and the time.
 /// </summary>
 public sealed unsafe class QsPlayback
 {
@@ -18,7 +18,6 @@ public sealed unsafe class QsPlayback
     // Position status, numbered as MqsDBPositionStatus.
     private const int PosFirst = 2, PosMiddle = 3, PosLast = 4;
     private const int TickMs = 40;
-    private const int EncodingMJpeg = 3;
     // Frame flags, numbered as MqsFrameFlags: digitally signed, and the signature checks good or bad.
     private const uint FlagHasAuthentication = 0x1000, FlagGoodAuthentication = 0x2000, FlagBadAuthentication = 0x4000;
 
@@ -27,6 +26,9 @@ public sealed unsafe class QsPlayback
     public List<QsSystem.Recording> Recordings = new List<QsSystem.Recording>();
     public Action OnEof;
     public Action<IntPtr> OnFrame;
+    /// <summary>The converter that the playback was activated with (none: no converted frames), and its event.</summary>
+    public s_QS_ConvertToFrame? Converter;
+    public QsFrame.ConvertedFrameEvent OnConvertedFrame;
     public QsApi.RecorderCheck Recorder;
 
     private Timer m_timer;
@@ -143,28 +145,16 @@ public sealed unsafe class QsPlayback
         Position = next;
         if (m_frames && OnFrame != null)
             SendFrame();
+        if (Converter.HasValue && OnConvertedFrame != null)
+            using (var bmp = DrawFrame())
+                QsFrame.SendConverted(bmp, Converter.Value, P->position.time, OnConvertedFrame);
     }
 
-    /// <summary>Hands the current frame, drawn and JPEG-encoded, to the frame event.</summary>
+    /// <summary>Hands the current frame, drawn, to the frame event.</summary>
     private void SendFrame()
     {
-        byte[] jpeg;
         using (var bmp = DrawFrame())
-        using (var stream = new System.IO.MemoryStream())
-        {
-            bmp.Save(stream, ImageFormat.Jpeg);
-            jpeg = stream.ToArray();
-        }
-        s_QS_Frame* frame = (s_QS_Frame*)NativeArena.Alloc(sizeof(s_QS_Frame));
-        frame->pBuffer = (byte*)NativeArena.Alloc(jpeg.Length);
-        System.Runtime.InteropServices.Marshal.Copy(jpeg, 0, (IntPtr)frame->pBuffer, jpeg.Length);
-        frame->nBufferSize = (uint)jpeg.Length;
-        frame->eEncoding = EncodingMJpeg;
-        frame->time = P->position.time;
-        frame->isFullFrame = 1;
-        OnFrame((IntPtr)frame);
-        NativeArena.Free(frame->pBuffer);
-        NativeArena.Free(frame);
+            QsFrame.Send(bmp, P->position.time, OnFrame);
     }
 
     /// <summary>Moves as the move types of the SDK: first, last, next, previous, next episode.</summary>

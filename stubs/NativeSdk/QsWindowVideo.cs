@@ -150,6 +150,7 @@ public sealed unsafe class QsWindowVideo
         QsSystem.Device device = state == null ? null : state.Device;
         if (device == null || *QsApi.Device_Status(pLiveVideo, state) != QsApi.StatusOn) return null;
         var bmp = new Bitmap(320, 240);
+        lock (QsPlayback.TextDrawLock)
         using (Graphics g = Graphics.FromImage(bmp))
         using (var font = new Font(FontFamily.GenericSansSerif, 14))
         {

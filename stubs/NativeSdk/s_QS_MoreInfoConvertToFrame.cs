@@ -1,7 +1,8 @@
 using System.Runtime.InteropServices;
 
-// Stand-in for the native SDK's s_QS_MoreInfoConvertToFrame: opaque, with only the members that the code names.
+// Stand-in for the native SDK's s_QS_MoreInfoConvertToFrame: the converted frame's handle (a 32-bit address).
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 public unsafe struct s_QS_MoreInfoConvertToFrame
 {
+    public int hFrame;
 }

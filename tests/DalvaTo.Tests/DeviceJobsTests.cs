@@ -130,6 +130,59 @@ namespace DalvaTo.Tests
             }
         }
 
+        // A frame's data, copied while its event runs (the SDK frees it afterwards).
+        internal static byte[] Data(IValnebexFrame frame)
+        {
+            byte[] data = null;
+            ValnebexFrameTools.FillFrameBuffer(frame, ref data);
+            return data;
+        }
+
+        [Fact]
+        public void LiveVideoWithAConverterSendsCameraAndConvertedFrames()
+        {
+            using (var session = Session.LoggedIn())
+            using (var video = new CvnLiveVideoRequester(session.Recorder))
+            using (var unconverted = new CvnLiveVideoRequester(session.Recorder))
+            {
+                var frames = new List<byte[]>();
+                var converted = new System.Collections.Concurrent.BlockingCollection<byte[]>();
+                int unconvertedFrames = 0, unconvertedConverted = 0;
+                video.NewLiveFrameEvent += frame => { lock (frames) frames.Add(Data(frame)); };
+                video.NewConvertedLiveFrameEvent += frame => converted.Add(Data(frame));
+                unconverted.NewLiveFrameEvent += frame => System.Threading.Interlocked.Increment(ref unconvertedFrames);
+                unconverted.NewConvertedLiveFrameEvent += frame => System.Threading.Interlocked.Increment(ref unconvertedConverted);
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Activate(NorthGate, IntPtr.Zero, null, null, null, new MqsFrameConverter(MqsConverterStyle.ToBitmap, 160, 120))));
+                Assert.Equal(MqsResult.OK, Session.Wait(unconverted.Activate(NorthParking, IntPtr.Zero, null, null, null, null)));
+
+                // Bitmaps of the converter's size, showing the camera's picture, until the picture changes (its clock).
+                byte[] first = null, data;
+                do
+                {
+                    Assert.True(converted.TryTake(out data, Session.WaitMs), "no converted frame");
+                    using (var bitmap = new Bitmap(new MemoryStream(data)))
+                    {
+                        Assert.Equal(new Size(160, 120), bitmap.Size);
+                        Assert.Equal(Color.MidnightBlue.ToArgb(), bitmap.GetPixel(2, 2).ToArgb());
+                    }
+                    first = first ?? data;
+                } while (data.SequenceEqual(first));
+                Assert.Equal(MqsResult.OK, Session.Wait(video.Deactivate()));
+                lock (frames)
+                {
+                    // The camera's own frames: JPEG pictures of 320x240.
+                    Assert.True(frames.Count >= 2);
+                    using (var bitmap = new Bitmap(new MemoryStream(frames[0])))
+                        Assert.Equal(new Size(320, 240), bitmap.Size);
+                }
+                Assert.True(unconvertedFrames > 0);
+                Assert.Equal(0, unconvertedConverted);
+                // None after the deactivation.
+                while (converted.TryTake(out data)) { }
+                Assert.False(converted.TryTake(out data, 600));
+            }
+        }
+
         [Fact]
         public void OldStyleLiveVideoActivatesSynchronously()
         {

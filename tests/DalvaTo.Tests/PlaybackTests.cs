@@ -157,6 +157,35 @@ namespace DalvaTo.Tests
         }
     
         [Fact]
+        public void PlaybackWithAConverterSendsConvertedFramesWhileItPlays()
+        {
+            using (var session = Session.LoggedIn())
+            using (var playback = new CvnPlaybackRequester(session.Recorder, MqsDeviceType.Camera))
+            {
+                var converted = new BlockingCollection<Tuple<DateTime, byte[]>>();
+                playback.ConvertedPlayFrameEvent += frame => converted.Add(Tuple.Create(frame.Timestamp, DeviceJobsTests.Data(frame)));
+                var device = new DBDeviceDescriptor(new DatabaseDescriptor(new MqsSiteAddress(SiteType, North), NorthDb), Camera(1));
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.Activate(device, Start, IntPtr.Zero, null, new MqsFrameConverter(MqsConverterStyle.ToBitmap, 160, 120))));
+                Tuple<DateTime, byte[]> frame;
+                Assert.False(converted.TryTake(out frame, 300), "a converted frame before play");
+
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.StartPlay(1, 10000, false, false)));
+                var times = new List<DateTime>();
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.True(converted.TryTake(out frame, Session.WaitMs), "no converted frame");
+                    times.Add(frame.Item1);
+                    using (var bitmap = new Bitmap(new MemoryStream(frame.Item2)))
+                        Assert.Equal(new Size(160, 120), bitmap.Size);
+                }
+                Assert.True(times[0] > Start && times[1] > times[0] && times[2] > times[1]);
+                Assert.Equal(MqsResult.OK, Session.Wait(playback.StopPlay()));
+                while (converted.TryTake(out frame)) { }
+                Assert.False(converted.TryTake(out frame, 300), "a converted frame after stop");
+            }
+        }
+
+        [Fact]
         public void BookmarkRecordSetSendsTheBookmarksThatThePlaybackPasses()
         {
             using (var session = Session.LoggedIn())
