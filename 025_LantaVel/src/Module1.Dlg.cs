@@ -315,7 +315,7 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>A camera dropped on a PC-RX monitor: switched live on the VMC's monitor of that screen, at the rect under the point.</summary>
+    /// <summary>A camera dropped on a PC-RX monitor: switched live on the VMC's monitor of that screen, at the rect under the point, as a drop on its tile.</summary>
     internal static void auro(CVirtualMatrixWorkstationDlg* b, object sender, DragEventArgs e)
     {
         PcrxMonitor pcrx = (PcrxMonitor)sender;
@@ -331,7 +331,7 @@ internal unsafe partial class Module1
         stream.devAddr = new MQS_DeviceAddressBuffer();
         stream.devAddr.Fill(&pItem->m_deviceAddress);
         stream.eStreamType = MQS_StreamType.LIVEVIDEO;
-        layout.AssignLiveDevice(stream, monitor, true, eRect, false);
+        layout.PerformSwitch(monitor, stream, true, eRect, false);
     }
 
     /// <summary>A camera dropped on the video area of the local display or of the live cameras: it goes live in the rect under the point.</summary>

@@ -316,7 +316,7 @@ namespace VirtualMatrixWinFormsLibrary
         }
 
         /// <summary>The drop's checks (local access, a macro on the monitor), then the live switch.</summary>
-        private bool PerformSwitch(VirtualMatrixMonitor pMonitor, VirtualMatrixMonitor.MonitorStream pStream, bool bUseRect, MQS_MonitorRect eRect, bool bIsRequestFromControl)
+        public bool PerformSwitch(VirtualMatrixMonitor pMonitor, VirtualMatrixMonitor.MonitorStream pStream, bool bUseRect, MQS_MonitorRect eRect, bool bIsRequestFromControl)
         {
             if (pMonitor == null || !CheckIsCanDropToMonitor(pMonitor.Data.devAddr))
             {
