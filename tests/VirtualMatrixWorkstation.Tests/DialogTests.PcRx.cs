@@ -14,7 +14,8 @@ namespace VirtualMatrixWorkstation.Tests
         [Fact]
         public void ACameraDroppedOnThePcRxWindowGoesLiveOnTheRectUnderThePointAtTheRequestedQuality()
         {
-            m_Ws.OnUi(() => CWnd.ShowWindow(PressQuality(49009), 0));
+            CWnd* quality = PressQuality(49009);
+            m_Ws.OnUi(() => CWnd.ShowWindow(quality, 0));
             m_Ws.Click((CWnd*)Dlg, Module1.IDC_LAYOUTS);
             CWnd* rects = (CWnd*)Module1.s_pRectsDialog;
             try
