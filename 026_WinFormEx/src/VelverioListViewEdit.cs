@@ -173,13 +173,11 @@ namespace WinFormEx
 
 		/// <summary>
 		/// Edit an item, usually the sub item of the ListView; open a textbox and select
-		/// all of the content of the string. Return or leaving the box ends it through
-		/// OnAfterLabelEdit, as a label edit.
+		/// all of the content of the string.
 		/// </summary>
 		/// <param name="iItemInd"></param>
 		public void EditItem(Int32 iItemInd)
 		{
-			m_bIsLableEdit = true;
 			CreateSelection( iItemInd);
 
 			m_TextBox.SelectionStart = 0;

@@ -31,7 +31,7 @@ namespace WinFormEx.Tests
             list.OnItemTextChanged += i => changed = changed.Concat(new[] { i }).ToArray();
             using (Form form = Ui.Show(list))
             {
-                list.SelectItem(0);
+                list.EditItem(0);
                 MaskedTextBox box = Ui.Find<MaskedTextBox>(list, b => true);
                 Assert.True(box.Visible);
                 Assert.Equal("Camera 1", box.Text);
