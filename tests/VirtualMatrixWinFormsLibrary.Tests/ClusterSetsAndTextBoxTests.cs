@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using WinFormEx;
@@ -34,15 +35,31 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         {
             if (name != null)
                 Set(dialog, name).Selected = true;
-            Click(Field<Control>(dialog, button));
+            Field<Button>(dialog, button).PerformClick();
         }
 
+        // xdotool's mouse or keys under the test's X display, then the messages pumped past a double click's time.
+        static void Xdotool(string arguments)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+                p.WaitForExit();
+            Pump(() => false, SystemInformation.DoubleClickTime + 100);
+        }
+
+        // The mouse clicks the middle of the rectangle (in the control's client coordinates).
+        static void ClickAt(Control c, Rectangle r)
+        {
+            Point p = c.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            Xdotool($"mousemove {p.X} {p.Y} click 1");
+        }
+
+        // The name typed on the keyboard into the list's open box, and Return.
         static void TypeAndReturn(ClusterSettings dialog, string text)
         {
             MaskedTextBox box = Sets(dialog).Controls.OfType<MaskedTextBox>().Single();
-            Assert.True(box.Visible);
-            box.Text = text;
-            Win32Util.SendMessage(box.Handle, 0x0100, (IntPtr)(int)Keys.Return, IntPtr.Zero);
+            Assert.True(box.Visible && box.Focused);
+            Xdotool($"type --delay 20 \"{text}\"");
+            Xdotool("key Return");
         }
 
         static void WaitFor(ClusterSettings dialog, Func<bool> condition)
@@ -62,7 +79,10 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Press(dialog, null, "m_ButtonAdd");
             TypeAndReturn(dialog, "Weekend");
             WaitFor(dialog, () => Set(dialog, "Weekend") != null);
-            Press(dialog, "Weekend", "m_ButtonRename");
+            // Rename as a user: the row clicked, then the button.
+            ClickAt(Sets(dialog), Set(dialog, "Weekend").Bounds);
+            Button rename = Field<Button>(dialog, "m_ButtonRename");
+            ClickAt(rename, rename.ClientRectangle);
             TypeAndReturn(dialog, "Weekend shift");
             WaitFor(dialog, () => Set(dialog, "Weekend shift") != null);
             Press(dialog, "Weekend shift", "m_ButtonSetWorkingSet");
@@ -92,9 +112,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             dialog.Show();
             TextBox text = Field<TextBox>(dialog, "m_text");
             Assert.True(Pump(() => dialog.Visible && text.Focused));
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", "key Return") { UseShellExecute = false }))
-                p.WaitForExit();
-            Pump(() => false, 500);
+            Xdotool("key Return");
             Assert.Equal("", text.Text);
             Assert.False(Field<Control>(dialog, "m_btnSend").Enabled);
             dialog.Close();

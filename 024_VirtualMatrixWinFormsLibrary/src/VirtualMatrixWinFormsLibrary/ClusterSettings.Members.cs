@@ -203,15 +203,29 @@ namespace VirtualMatrixWinFormsLibrary
 		/// <summary>A new row whose name is edited in place; OnAfterLabelEdit adds it.</summary>
 		private void OnAddClusterClick(object sender, EventArgs e)
 		{
-			m_ListOfSets.Items.Add("");
-			m_ListOfSets.EditItem(m_ListOfSets.Items.Count - 1);
+			EditName(m_ListOfSets.Items.Add(""));
 		}
 
 		/// <summary>Opens the selected set's name for editing; OnAfterLabelEdit saves it.</summary>
 		private void OnRenameClusterClick(object sender, EventArgs e)
 		{
 			if (m_ListOfSets.SelectedIndices.Count == 1)
-				m_ListOfSets.EditItem(m_ListOfSets.SelectedIndices[0]);
+				EditName(m_ListOfSets.SelectedItems[0]);
+		}
+
+		/// <summary>Opens the set's name in the list's label edit: BeginEdit reaches VelverioListViewEdit.OnBeforeLabelEdit,
+		/// which opens its box for a label edit (Return or leaving the box ends it through OnAfterLabelEdit). Mono's BeginEdit
+		/// focuses a label box of its own first and ends it when the list's box takes the focus, focusing the list: the
+		/// list's selection is dropped first (the box's leave ends no label edit without one), and EditItem gives the box
+		/// the focus with its text selected. The label edit is on for this call only: on, Mono begins one at a click on
+		/// a row and fails in it.</summary>
+		private void EditName(ListViewItem item)
+		{
+			m_ListOfSets.Unselect();
+			m_ListOfSets.LabelEdit = true;
+			item.BeginEdit();
+			m_ListOfSets.LabelEdit = false;
+			m_ListOfSets.EditItem(item.Index);
 		}
 
 		private void OnDeleteClusterClick(object sender, EventArgs e)
