@@ -406,6 +406,7 @@ namespace WinFormEx
 			m_TextBox.Size = size;
 
 			m_TextBox.Visible	= true;
+			Win32Util.SetWindowPos(m_TextBox.Handle, Win32Util.HWND_TOP, 0, 0, 0, 0, Win32Util.SWP_NOMOVE | Win32Util.SWP_NOSIZE);
 			m_TextBox.Focus();
 			m_TextBox.SelectionStart = 0;
 			m_TextBox.SelectionLength = 0;

@@ -48,6 +48,7 @@ namespace WinFormEx
         public const int GWL_STYLE = -16;
         public const uint SWP_NOSIZE = 0x0001;
         public const uint SWP_NOMOVE = 0x0002;
+        public static readonly IntPtr HWND_TOP = IntPtr.Zero;
 
         [StructLayout(LayoutKind.Sequential)]
         public struct RECT
@@ -295,6 +296,11 @@ namespace WinFormEx
                 int nIndex = siblings.GetChildIndex(control);
                 siblings.SetChildIndex(control, nIndex < nAfter ? nAfter : nAfter + 1);
             }
+            // HWND_TOP: above all the parent's windows, its own inner ones too (a child shown in Mono's list goes
+            // below the list's item area, which covers it); Mono's driver does it, SetChildIndex does not.
+            else if (hWndInsertAfter == HWND_TOP)
+                typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetZOrder", BindingFlags.Static | BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { hWnd, IntPtr.Zero, true, false });
             return true;
         }
 

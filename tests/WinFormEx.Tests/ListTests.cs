@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,6 +15,24 @@ namespace WinFormEx.Tests
         {
             Win32Util.SendMessage(control.Handle, WM_KEYDOWN, (IntPtr)(int)key, IntPtr.Zero);
             Ui.Pump();
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11.so.6")] static extern bool XTranslateCoordinates(IntPtr display, IntPtr src, IntPtr dest, int x, int y, out int destX, out int destY, out IntPtr child);
+
+        // The X server's topmost window at the control's middle on the screen: the one the user sees there.
+        static IntPtr WindowOnTopAt(Control control)
+        {
+            Point pt = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            IntPtr root = XDefaultRootWindow(display), window = root, child;
+            int x, y;
+            while (XTranslateCoordinates(display, root, window, pt.X, pt.Y, out x, out y, out child) && child != IntPtr.Zero)
+                window = child;
+            XCloseDisplay(display);
+            return window;
         }
 
         [Fact]
@@ -35,6 +54,9 @@ namespace WinFormEx.Tests
                 MaskedTextBox box = Ui.Find<MaskedTextBox>(list, b => true);
                 Assert.True(box.Visible);
                 Assert.Equal("Camera 1", box.Text);
+                // On screen: not under the list's own item area (Mono's list keeps it above the children added to it).
+                Ui.Pump();
+                Assert.Equal(box.Handle, WindowOnTopAt(box));
 
                 box.Text = "Gate";
                 Key(box, Keys.Down);
