@@ -143,18 +143,21 @@ public sealed unsafe class QsPlayback
             next = m_step > 0 ? rec.Start : rec.End;
         }
         Position = next;
-        if (m_frames && OnFrame != null)
-            SendFrame();
-        if (Converter.HasValue && OnConvertedFrame != null)
-            using (var bmp = DrawFrame())
-                QsFrame.SendConverted(bmp, Converter.Value, P->position.time, OnConvertedFrame);
+        SendFrames();
     }
 
-    /// <summary>Hands the current frame, drawn, to the frame event.</summary>
-    private void SendFrame()
+    /// <summary>Hands the current frame, drawn once, to the frame event and, with a converter, converted to its event.</summary>
+    private void SendFrames()
     {
+        bool frame = m_frames && OnFrame != null, converted = Converter.HasValue && OnConvertedFrame != null;
+        if (!frame && !converted) return;
         using (var bmp = DrawFrame())
-            QsFrame.Send(bmp, P->position.time, OnFrame);
+        {
+            if (frame)
+                QsFrame.Send(bmp, P->position.time, OnFrame);
+            if (converted)
+                QsFrame.SendConverted(bmp, Converter.Value, P->position.time, OnConvertedFrame);
+        }
     }
 
     /// <summary>Moves as the move types of the SDK: first, last, next, previous, next episode.</summary>

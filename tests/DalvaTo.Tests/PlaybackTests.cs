@@ -136,9 +136,7 @@ namespace DalvaTo.Tests
                 var two = new CountdownEvent(2);
                 playback.PlayFrameEvent += frame =>
                 {
-                    byte[] data = null;
-                    ValnebexFrameTools.FillFrameBuffer(frame, ref data);
-                    lock (frames) frames.Add(Tuple.Create(frame.Timestamp, data));
+                    lock (frames) frames.Add(Tuple.Create(frame.Timestamp, DeviceJobsTests.Data(frame)));
                     if (two.CurrentCount > 0) two.Signal();
                 };
                 var device = new DBDeviceDescriptor(new DatabaseDescriptor(new MqsSiteAddress(SiteType, North), NorthDb), Camera(1));
