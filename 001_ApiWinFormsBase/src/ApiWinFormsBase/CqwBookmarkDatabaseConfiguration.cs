@@ -89,6 +89,12 @@ namespace ApiWinFormsBase
 			e_CQ_RESULT eSdkResult;
             sbyte* pConfigXml;
 
+			if( eResult != e_CQ_RESULT.eCQ_SUCCEED )
+			{
+				this.OnSetRecord( eResult );
+				return;
+			}
+
             // The ANSI copy is made from m_xDocument, not from the XML built in RequestSetRecord,
             // so nnq receives the document held by this dialog. The buffer is unmanaged and must
             // be freed once nnq returns.
@@ -691,6 +697,16 @@ namespace ApiWinFormsBase
             }
 		}
 
+		private static List<XmlNode> CopyNodeList( XmlNodeList pNodeList )
+		{
+			List<XmlNode> aNodes = new List<XmlNode>();
+			foreach( XmlNode pNode in pNodeList )
+			{
+				aNodes.Add( pNode );
+			}
+			return aNodes;
+		}
+
 		private void RemoveFieldFromQueries( BookmarkDbField pBookmarkDbField )
 		{
 			XmlNodeList pQueryDialogList = null;
@@ -700,10 +716,10 @@ namespace ApiWinFormsBase
 			// Each query dialog left with no children after its conditions are removed is itself
 			// removed from the document.
 			pQueryDialogList = m_xDocument.DocumentElement.SelectNodes( "QueryDialog" );
-			foreach( XmlNode pQueryDialog in pQueryDialogList )
+			foreach( XmlNode pQueryDialog in CopyNodeList( pQueryDialogList ) )
 			{
 				pConditionList = pQueryDialog.SelectNodes( "BookmarkCondition" );
-				foreach( XmlNode pCondition in pConditionList )
+				foreach( XmlNode pCondition in CopyNodeList( pConditionList ) )
 				{
 					pBookmarkCondition = new BookmarkCondition();
 					pBookmarkCondition.FromXml( pCondition );
