@@ -102,6 +102,8 @@ namespace ApiWinFormsBase
 			// register for builder events
 			this.m_UserControlBuilder.MouseDown += new MouseEventHandler(this.OnBuilderMouseClick);
 			this.m_UserControlBuilder.MouseClick += new MouseEventHandler(this.OnBuilderMouseClick);
+			this.m_UserControlBuilder.ControlAdded += new ControlEventHandler(this.OnControlAddedToUserControl);
+			this.m_UserControlBuilder.ControlRemoved += new ControlEventHandler(this.OnControlRemovedFromUserControl);
 		}
 
 		/// <summary>
@@ -127,6 +129,8 @@ namespace ApiWinFormsBase
 			// register for builder events
 			this.m_UserControlBuilder.MouseDown += new MouseEventHandler(this.OnBuilderMouseClick);
 			this.m_UserControlBuilder.MouseClick += new MouseEventHandler(this.OnBuilderMouseClick);
+			this.m_UserControlBuilder.ControlAdded += new ControlEventHandler(this.OnControlAddedToUserControl);
+			this.m_UserControlBuilder.ControlRemoved += new ControlEventHandler(this.OnControlRemovedFromUserControl);
 		}
 
 		/// <summary>
@@ -821,7 +825,7 @@ namespace ApiWinFormsBase
 				// input.
 				if (dbField.sFieldName == sDBName)
 				{
-					ipc.EnableOperator = true;
+					ipc.EnableOperator = this.m_bEnableInputOperator;
 					// set allowed input depending on db field type
 					switch (dbField.eFieldType)
 					{
