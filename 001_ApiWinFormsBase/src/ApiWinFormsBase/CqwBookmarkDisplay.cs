@@ -121,9 +121,22 @@ namespace ApiWinFormsBase
 		{
 			foreach( Control pSnapshot in m_SnapshotsPanel.Controls )
 			{
-				// Moves every snapshot 5 pixels per tick with no wrap-around, so the row keeps
-				// moving left for as long as the timer runs.
+				// Moves every snapshot 5 pixels per tick; a snapshot that leaves the left edge is
+				// placed again after the rightmost one, so the row keeps cycling.
 				pSnapshot.Left -= 5;
+			}
+
+			foreach( Control pSnapshot in m_SnapshotsPanel.Controls )
+			{
+				if( pSnapshot.Right < 0 )
+				{
+					int nMaxRight = 0;
+					foreach( Control pOther in m_SnapshotsPanel.Controls )
+					{
+						nMaxRight = Math.Max( nMaxRight, pOther.Right );
+					}
+					pSnapshot.Left = nMaxRight + 2;
+				}
 			}
 		}
 
