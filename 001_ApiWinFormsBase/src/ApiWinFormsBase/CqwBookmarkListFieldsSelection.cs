@@ -60,6 +60,9 @@ namespace ApiWinFormsBase
         m_btnLeft.Enabled = false;
         m_btnRight.Enabled = false;
 
+        // add the db fields marked to be shown
+        AddDbFields();
+
         // load settings from the current configuration file
         LoadFromXml();
 
