@@ -20,6 +20,7 @@ namespace ApiWinFormsBase
         private unsafe s_QS_MoreInfoGetListOfMacros* m_pMoreInfoGetListOfMacros = null;
         private CqwBookmarkAlarmMacrosWizard m_pWizardManager = null;
         private DialogMode m_eCurrentMode = CqwBookmarkMacros.DialogMode.eReady;
+        private ListViewItem m_pEditedItem = null;
 
         /// <summary>
         /// If InitializeComponent throws, the partly built form is disposed before the exception
@@ -202,6 +203,7 @@ namespace ApiWinFormsBase
                     m_pListOfDbFields, m_pMoreInfoGetListOfMacros, m_pRecorder);
 
                 m_pWizardManager.OnQueryTriggerNameExistance += new CqwBookmarkAlarmMacrosWizard.QueryTriggerNameExistanceHandler(OnValidateTriggerName);
+                m_pEditedItem = pItem;
 
                 eRes = m_pWizardManager.ShowDialog(this);
                 if (eRes == DialogResult.OK)
@@ -230,6 +232,7 @@ namespace ApiWinFormsBase
                 // wizard or this dialog.
                 m_pWizardManager.Dispose();
                 m_pWizardManager = null;
+                m_pEditedItem = null;
             }
 
             SetReadyMode();
@@ -251,9 +254,9 @@ namespace ApiWinFormsBase
             // follows the list view order. Other children of the root are left untouched.
             System.Xml.XmlNodeList xALMacroConditionNodes = this.m_xDocument.DocumentElement.SelectNodes("AlarmAndMacroCondition");
 
-            foreach (System.Xml.XmlNode xAlarmAndMacroCondition in xALMacroConditionNodes)
+            for (int i = xALMacroConditionNodes.Count - 1; i >= 0; i--)
             {
-                m_xDocument.DocumentElement.RemoveChild(xAlarmAndMacroCondition);
+                m_xDocument.DocumentElement.RemoveChild(xALMacroConditionNodes[i]);
             }
 
             foreach (ListViewItem pItem in m_listDefinitions.Items)
@@ -532,8 +535,8 @@ namespace ApiWinFormsBase
 
         /// <summary>
         /// Returns true when the name counts as already taken. In add mode, any existing item with
-        /// the name counts. In edit mode, the item being edited carries the name once, so true
-        /// needs at least two matches. An empty list always gives false.
+        /// the name counts. In edit mode, the item being edited is skipped, so any other item
+        /// with the name counts. An empty list always gives false.
         /// </summary>
         private bool OnValidateTriggerName(string sTriggerName)
         {
@@ -544,13 +547,17 @@ namespace ApiWinFormsBase
             ListViewItem pItem = null;
             foreach (ListViewItem p in m_listDefinitions.Items)
             {
+                if ((m_eCurrentMode == DialogMode.eEdit) && (p == m_pEditedItem))
+                {
+                    continue;
+                }
                 pItem = (ListViewItem)p;
                 sTempXml = (string)pItem.Tag;
                 xTempDocument = new System.Xml.XmlDocument();
                 xTempDocument.LoadXml(sTempXml);
                 pCondition = CqwBookmarkUtil.ConvertXmlNodeToBookmarkAlarmAndMacroCondition(xTempDocument.DocumentElement);
 
-                if (sTriggerName == pCondition.sTriggerName)
+                if ((pCondition != null) && (sTriggerName == pCondition.sTriggerName))
                 {
                     iNumTrName++;
                 }
@@ -565,7 +572,7 @@ namespace ApiWinFormsBase
             }
             else
             {
-                if ((iNumTrName > 1) && (m_eCurrentMode == DialogMode.eEdit))
+                if ((iNumTrName > 0) && (m_eCurrentMode == DialogMode.eEdit))
                 {
                     return true;
                 }
