@@ -101,6 +101,7 @@ namespace ApiWinFormsBase
             if ( m_pCqxBookmarkDatabase != null )
             {
                 ApiBookmarkDatabase.DeleteBookmarkDatabase( m_pCqxBookmarkDatabase );
+                m_pCqxBookmarkDatabase = null;
             }
             // The configuration info was allocated by the recorder API, so it goes back through
             // FreeMoreInfo with the same recorder and the same numeric code rather than being
@@ -108,6 +109,7 @@ namespace ApiWinFormsBase
             if ( m_pMoreInfoGetBookmarkDatabaseConfiguration != null )
             {
                 ApiRecorderCommands.FreeMoreInfo(m_pRecorder, 8060u, m_pMoreInfoGetBookmarkDatabaseConfiguration );
+                m_pMoreInfoGetBookmarkDatabaseConfiguration = null;
             }
 
             // Components are disposed here, inside the disposing branch, and not in a separate
