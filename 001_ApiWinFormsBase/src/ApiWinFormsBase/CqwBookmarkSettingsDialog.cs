@@ -122,16 +122,19 @@ namespace ApiWinFormsBase
 			if (m_pMoreInfoGetBookmarkSettings != null)
 			{
 				ManagedUtil.Module1.qna(m_pRecorder, 8050u, m_pMoreInfoGetBookmarkSettings);
+				m_pMoreInfoGetBookmarkSettings = null;
 			}
 
 			if (m_pMoreInfoGetBookmarkDatabaseConfiguration != null)
 			{
 				ManagedUtil.Module1.qna(m_pRecorder, 8060u, m_pMoreInfoGetBookmarkDatabaseConfiguration);
+				m_pMoreInfoGetBookmarkDatabaseConfiguration = null;
 			}
 			
 			if (m_pCqxBookmarkDatabase != null)
 			{
 				ManagedUtil.Module1.lrl(m_pCqxBookmarkDatabase);
+				m_pCqxBookmarkDatabase = null;
 			}
 		}
 
