@@ -106,8 +106,8 @@ namespace ApiWinFormsBase
         {
             DataHasBeenModified(false);
             Color redColor;
-            // Only the seconds part is saved, so any nonzero minute or second turns the note red.
-            // For example, 00:01:30 is saved as 30.
+            // Any nonzero minute or second turns the note red.
+            // For example, 00:01:30 is saved as 90.
             if(m_pickerTimeBefore.Value.Minute !=0 || m_pickerTimeBefore.Value.Second !=0 )
             {
                 redColor = Color.Red;
@@ -197,9 +197,9 @@ namespace ApiWinFormsBase
 
             // write PlaybackSnapshotTime
             toAddNode = m_xDocument.CreateElement("PlaybackSnapshotTime");
-            // Only the Second component is stored, so minutes and hours are lost. For example,
-            // 00:02:10 is saved as "10".
-            Int32 iSeconds =  m_pickerTimeBefore.Value.Second ;
+            // The whole time of day is stored as a count of seconds. For example,
+            // 00:02:10 is saved as "130".
+            Int32 iSeconds =  (Int32)m_pickerTimeBefore.Value.TimeOfDay.TotalSeconds ;
             toAddNode.InnerText = iSeconds.ToString();   
             currentNode.AppendChild(toAddNode);
  
