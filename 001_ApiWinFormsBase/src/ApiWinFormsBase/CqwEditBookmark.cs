@@ -170,7 +170,7 @@ namespace ApiWinFormsBase
 				if( pBookmarkNavigator.MoveToChild( strFieldDatabaseName, "") )
 				{
 					//Field already exist - update it
-					pBookmarkNavigator.InnerXml = pCurControl.FieldValue;
+					pBookmarkNavigator.SetValue( pCurControl.FieldValue );
 
 					pBookmarkNavigator.MoveToParent();
 				}
