@@ -275,25 +275,34 @@ namespace ApiWinFormsBase
 
                 // The caption is expected as the first child and the bound control as the second.
                 // A pair with fewer than two children, or with an element name other than Label or
-                // TextBox, gives a null control, and the calls below are then made on null.
-                pFieldNameLabel = (System.Windows.Forms.Label)ParseControlFromXml(xCtrlPair.ChildNodes[0]);
+                // TextBox, gives a null control. A pair without a caption is skipped, and a caption
+                // without a bound control is kept unbound.
+                pFieldNameLabel = ParseControlFromXml(xCtrlPair.ChildNodes[0]) as System.Windows.Forms.Label;
                 pFieldControl = ParseControlFromXml(xCtrlPair.ChildNodes[1]);
+                if (pFieldNameLabel == null)
+                    continue;
 
                 RegisterChangeEvents(pFieldNameLabel);
-                RegisterChangeEvents(pFieldControl);
+                if (pFieldControl != null)
+                    RegisterChangeEvents(pFieldControl);
 
                 this.Controls.Add(pFieldNameLabel);
-                this.Controls.Add(pFieldControl);
+                if (pFieldControl != null)
+                    this.Controls.Add(pFieldControl);
 
                 m_listFieldsNamsLabels.Add(new FieldNameLabel(sFieldName, pFieldNameLabel));
                 pFieldNameLabel.Tag = pFieldControl;
-                pFieldControl.Tag = pFieldNameLabel;
+                if (pFieldControl != null)
+                    pFieldControl.Tag = pFieldNameLabel;
             }
         }
 
         protected Control ParseControlFromXml(XmlNode xControlNode)
         {
             Control newControl;
+
+            if (xControlNode == null)
+                return null;
 
             // The control type is chosen by matching the element name to the short WinForms type
             // names "Label" or "TextBox". Any other name gives null.
