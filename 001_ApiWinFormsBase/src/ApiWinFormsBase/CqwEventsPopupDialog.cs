@@ -525,7 +525,7 @@ namespace ApiWinFormsBase
         }
 
         /// <summary>
-        /// For fields of Numeric type, any character that is not a digit is swallowed. Text boxes
+        /// For fields of Numeric type, any character that is neither a digit nor Backspace is swallowed. Text boxes
         /// whose field name is not in the field list are not filtered.
         /// </summary>
         private void OnTextBoxKeyPress(object sender, KeyPressEventArgs e)
@@ -540,7 +540,7 @@ namespace ApiWinFormsBase
                     bookmarkDbField = enumerator.Current;
                     if (bookmarkDbField.sFieldName == text)
                     {
-                        if (bookmarkDbField.eFieldType == BookmarkDbFieldType.Numeric && !char.IsDigit(e.KeyChar))
+                        if (bookmarkDbField.eFieldType == BookmarkDbFieldType.Numeric && !char.IsDigit(e.KeyChar) && e.KeyChar != '\b')
                             e.Handled = true;
                         break;
                     }
