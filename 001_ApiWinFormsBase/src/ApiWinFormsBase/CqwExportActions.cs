@@ -267,10 +267,11 @@ namespace ApiWinFormsBase
             }
 
             // The native interface is disposed only when the pointer is non-null. The pointer is
-            // not cleared afterwards, so a second __Dispose would dispose it again.
+            // cleared afterwards, so a second __Dispose does not dispose it again.
             if ((IntPtr)m_pCqxExportActions != IntPtr.Zero)
             {
                 m_pCqxExportActions->Dispose();
+                m_pCqxExportActions = null;
             }
         }
         #endregion
