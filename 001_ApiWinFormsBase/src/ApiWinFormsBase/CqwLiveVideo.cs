@@ -829,10 +829,11 @@ namespace ApiWinFormsBase
     #region Cleanup
     private unsafe void ReleaseLiveVideo()
     {
-      // The pointer field is left as it is after deletion; Dispose is the only caller shown.
+      // The pointer field is cleared after deletion; Dispose is the only caller shown.
       if (m_pCqxiLiveVideo != null)
       {
         quadro_quadro_DeleteLiveVideo(m_pCqxiLiveVideo);
+        m_pCqxiLiveVideo = null;
       }
     }
 
