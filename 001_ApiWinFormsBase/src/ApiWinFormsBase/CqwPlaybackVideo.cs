@@ -19,17 +19,19 @@ namespace ApiWinFormsBase
 
         /// <summary>
         /// Releases the native playback group, then the nucleus, then the init parameters. The
-        /// pointer fields are not cleared afterwards, so this must run only once.
+        /// pointer fields are cleared afterwards, so a second call does nothing more.
         /// </summary>
         private unsafe void Dispose1()
         {
             if (m_pCqxiAVPlaybackGroup != null)
             {
                 Destroy_i_CqxiAVPlaybackGroup(m_pCqxiAVPlaybackGroup);
+                m_pCqxiAVPlaybackGroup = null;
             }
             if (m_pCqiNucleus != null)
             {
                 Destroy_i_CqiNucleus(m_pCqiNucleus);
+                m_pCqiNucleus = null;
             }
             if (m_initParams != null)
             {
