@@ -250,7 +250,7 @@ namespace ApiWinFormsBase
 		private unsafe void OnPostConnectToRectangle(s_QS_MoreInfoConnectToRectangle* pMoreInfo)
 		{
 			raise_OnRecorderConnectToRectangle(pMoreInfo);
-			m_pRecorder->ReleaseMoreInfo((UInt32)e_QS.QS_MSG_STOP_DISPLAY_ON_RX_RECTANGLE, pMoreInfo);
+			m_pRecorder->ReleaseMoreInfo((UInt32)e_QS.QS_MSG_CONNECT_TO_RECTANGLE, pMoreInfo);
 		}
 
 		private unsafe void OnPostClearFrameFromRxRectangle(s_QS_MoreInfoClearFrameFromRxRectangle* pMoreInfo)
