@@ -154,6 +154,10 @@ namespace ApiWinFormsBase {
       public MQS_SiteIDBuffer siteID;
       public MQS_IpAddressBuffer siteIP;
       public string siteName;
+
+      public override string ToString() {
+        return siteName;
+      }
     }
 
     private void InitializeComponent() {
@@ -194,9 +198,12 @@ namespace ApiWinFormsBase {
       if (components != null)
         ((IDisposable)components).Dispose();
 
-      // After this call the pointer is not cleared, so nothing may use m_pCqxSettings once the
+      // After this call the pointer is cleared, so nothing may use m_pCqxSettings once the
       // dialog is disposed.
-      Module1.DeleteSettings(m_pCqxSettings);
+      if (m_pCqxSettings != null) {
+        Module1.DeleteSettings(m_pCqxSettings);
+        m_pCqxSettings = null;
+      }
     }
 
     /// <summary>
