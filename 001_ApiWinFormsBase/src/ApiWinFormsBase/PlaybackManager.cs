@@ -217,6 +217,7 @@ namespace ApiWinFormsBase
 		/// </summary>
 		protected override void OnSizeChanged(EventArgs e)
 		{
+			base.OnSizeChanged(e);
 			if (m_bInitialized)
 			{
 				MatchSize();
