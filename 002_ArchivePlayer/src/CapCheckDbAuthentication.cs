@@ -65,8 +65,7 @@ namespace ArchivePlayer
 
         /// <summary>
         /// Starts a checker for the next device, or reports success and closes after the last one.
-        /// If a device's request fails, that device is skipped without a message and the next one
-        /// is tried recursively.
+        /// If a device's request fails, the check ends with a failure message.
         /// </summary>
         private void ActivateNextDevice()
         {
@@ -88,7 +87,8 @@ namespace ArchivePlayer
             {
                 m_CurrentChecker.Dispose();
                 m_CurrentChecker = null;
-                ActivateNextDevice();
+                CapMessageBox.Show("Failed to check authentication flags", m_DialogHeader.Title, MessageBoxButton.OK, MessageBoxImage.Stop, this);
+                Close();
             }
         }
 
