@@ -44,7 +44,26 @@ namespace ArchivePlayer
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                if (DeviceAddress != null)
+                {
+                    hash = hash * 31 + HashOf(DeviceAddress.deviceAddress.deviceID);
+                    hash = hash * 31 + HashOf(DeviceAddress.deviceAddress.deviceType);
+                }
+                if (SiteAddress != null)
+                {
+                    hash = hash * 31 + HashOf(SiteAddress.name);
+                    hash = hash * 31 + HashOf(SiteAddress.siteType);
+                }
+                return hash;
+            }
+        }
+
+        private static int HashOf(object value)
+        {
+            return value == null ? 0 : value.GetHashCode();
         }
 
 		/// <summary>
