@@ -51,6 +51,9 @@ namespace BravoDex
             catch (Exception esception)
             {
                 exceptionT = esception;
+                WebException webExceptionT = esception as WebException;
+                if (webExceptionT != null && webExceptionT.Response != null)
+                    webExceptionT.Response.Close();
                 setm_ptOldSokDebugEntity((gcroot_HttpWebRequest*)&((CqhGarnelioHttpClient*)_this)->m_ptOldSokDebugEntity, null);
 
                 setm_strLastErrMsg(_this, exceptionT.Message);
@@ -698,9 +701,14 @@ namespace BravoDex
         [System.Runtime.CompilerServices.SpecialName]
         internal static unsafe boost.detail.shared_count* operator_assign(boost.detail.shared_count* _this, boost.detail.shared_count* r)
         {
-            ((boost.detail.shared_count*)_this)->pi_ = ((boost.detail.shared_count*)r)->pi_;
-            if (((boost.detail.shared_count*)_this)->pi_ != null) 
-                boost_detail_sp_counted_base_add_ref_copy(((boost.detail.shared_count*)_this)->pi_);
+            if (((boost.detail.shared_count*)r)->pi_ != ((boost.detail.shared_count*)_this)->pi_)
+            {
+                if (((boost.detail.shared_count*)r)->pi_ != null) 
+                    boost_detail_sp_counted_base_add_ref_copy(((boost.detail.shared_count*)r)->pi_);
+                if (((boost.detail.shared_count*)_this)->pi_ != null)
+                    boost_detail_sp_counted_base_release(((boost.detail.shared_count*)_this)->pi_);
+                ((boost.detail.shared_count*)_this)->pi_ = ((boost.detail.shared_count*)r)->pi_;
+            }
             return _this;
         }
 
