@@ -71,8 +71,8 @@ namespace Valnebex.Web.Silverlight.Client
                 {
                     // This is the load address up to, but not including,
                     // "ClientBin/ElleTor.Client.xap", so it keeps the trailing slash.
-                    int i = Application.Current.Host.Source.AbsoluteUri.IndexOf( "ClientBin/ElleTor.Client.xap" );
-                    string source = Application.Current.Host.Source.AbsoluteUri.Remove( i );
+                    int i = Application.Current.Host.Source.AbsoluteUri.IndexOf( "ClientBin/ElleTor.Client.xap", StringComparison.OrdinalIgnoreCase );
+                    string source = i >= 0 ? Application.Current.Host.Source.AbsoluteUri.Remove( i ) : new Uri( Application.Current.Host.Source, "../" ).AbsoluteUri;
                     return source;
                 }
             }
