@@ -382,7 +382,14 @@ namespace Client
                 // field.
                 sbyte2 = Module1.strchr(pszCurrent, 0);
                 num = (uint)((nint)sbyte2 - (nint)pszCurrent);
-                Module1.strncpy_s(pszParameters, lenParameter, pszCurrent, num);
+                if (lenParameter < num)
+                {
+                    return false;
+                }
+                if (Module1.strncpy_s(pszParameters, lenParameter, pszCurrent, num) != 0)
+                {
+                    return false;
+                }
                 num2++;
                 *pParametersNum = num2;
                 flag = true;
