@@ -93,6 +93,7 @@ namespace ElleTor.Controls.Tester
 
             Valnebex.Web.Silverlight.Controls.Video.VideoControl vid = sender as Valnebex.Web.Silverlight.Controls.Video.VideoControl;
             _bIsMouseDown = true;
+            vid.CaptureMouse();
             // The zoom box is 20% of the view's current size on each axis, so it grows and shrinks
             // with the control.
             if (GeneratePtzCommand(e.GetPosition(vid), vid.ActualWidth, vid.ActualHeight, vid.ActualWidth * 0.2, vid.ActualHeight * 0.2, out cmd, out nP1, out nP2))
@@ -109,6 +110,7 @@ namespace ElleTor.Controls.Tester
             // Releasing the button always sends a stop, even if the press began on the other view,
             // because the flag is shared by both views.
             vid.PerformPtzCommand(PtzCommand.Ptz_Move_Stop, 0, 0);
+            vid.ReleaseMouseCapture();
             return;
 
         }
