@@ -152,8 +152,8 @@ namespace MIVAFEN
 				    m_hSelection = (ISelectionService) m_hSurface.GetService(typeof(ISelectionService));
 				    if (m_hSelection != null)
 				    {
-					    // Subscribed on each rebuild; the old surface is discarded by Clear, so
-					    // handlers on it are not removed explicitly.
+					    // Subscribed on each rebuild; Clear removes the handler from the old
+					    // surface and disposes it.
 					    m_hSelection.SelectionChanged += new EventHandler(this.SelectionChanged);
 				    }
 
@@ -243,9 +243,16 @@ namespace MIVAFEN
 				}
 			}
 
-			// Removes the previous designer view from this control; the surface itself is not
-			// disposed here.
+			// Removes the previous designer view from this control and disposes the surface.
 			Controls.Clear();
+			if (m_hSelection != null)
+			{
+				m_hSelection.SelectionChanged -= new EventHandler(this.SelectionChanged);
+			}
+			if (m_hSurface != null)
+			{
+				m_hSurface.Dispose();
+			}
 			m_hSurface = null;
 			m_hHost = null;
 			m_hSelection = null;
