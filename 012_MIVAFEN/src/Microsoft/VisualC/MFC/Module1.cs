@@ -343,6 +343,7 @@ namespace MIVAFEN
                   {
                      bufferSize = Marshal.SystemDefaultCharSize * 260;
                      pathBuffer = Marshal.AllocHGlobal(bufferSize);
+                     Marshal.WriteInt16(pathBuffer, 0);
                      gotPath = BrowseForFolderEx.Win32API.SHGetPathFromIDListW(pidl, pathBuffer);
                      // The selection is stored while the dialog is still open, so after a cancel
                      // SelectedPath keeps the last highlighted folder rather than the value it had
