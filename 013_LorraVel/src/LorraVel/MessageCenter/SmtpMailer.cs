@@ -135,7 +135,7 @@ namespace LorraVel.MessageCenter
         // This function will start an asynchronized thread that sent all of the mails in the queue
         public void RequestSendAllMessagesInQueue()
         {
-            if (m_pSendingThread != null && m_pSendingThread.ThreadState == System.Threading.ThreadState.Running)
+            if (m_pSendingThread != null && m_pSendingThread.IsAlive)
             {
                 // Last process have not finish yet
                 return;
