@@ -357,6 +357,11 @@ namespace PcRXWinForms
         {
             CqxPcRxRectangle cqxPcRxRectangle = null;
             CqxPcRxMonitor cqxPcRxMonitor = null;
+
+            if (m_bTerminate)
+            {
+                return;
+            }
             
             cqxPcRxMonitor = m_pMonitorManager.FindMonitor(pMoreInfo->nMonitorDeviceID);
             if (cqxPcRxMonitor != null)
