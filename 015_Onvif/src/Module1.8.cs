@@ -43,11 +43,17 @@ internal partial class Module1 {
             var nodeIT = node.Select("./*", nsm);
             
             //for each TopicSet element, get the namespace prefix (e.x.: "tns1" from "http://www.onvif.org/ver10/topics") and followed to collect the EventTopic
-            foreach(XPathNavigator subnav in nodeIT)
+            var pending = new List<KeyValuePair<XPathNavigator, List<MessageTopic>>>();
+            foreach(XPathNavigator top in nodeIT)
             {
+                pending.Add(new KeyValuePair<XPathNavigator, List<MessageTopic>>(top.Clone(), new List<MessageTopic>()));
+            }
+            for(int i = 0; i < pending.Count; i++)
+            {
+                XPathNavigator subnav = pending[i].Key;
                 //keep following the hierarchy of topics until we reach the end, to get the EventTopic
                 var workingNav = subnav;
-                var textList = new List<MessageTopic>();
+                var textList = new List<MessageTopic>(pending[i].Value);
                 
                 // The first child is always added to the path. Descent continues while the next
                 // child is marked wstop:topic="true", so the element that stops the loop is not
@@ -58,6 +64,15 @@ internal partial class Module1 {
                     textList.Add(text);
                     // If a topic has no child element, workingNav becomes null; the exception that
                     // follows aborts the whole parse through the catch.
+                    bool isFirstChild = true;
+                    foreach(XPathNavigator childNav in workingNav.Select("./*"))
+                    {
+                        if(!isFirstChild && childNav.GetAttribute("topic", wsntns) == "true")
+                        {
+                            pending.Add(new KeyValuePair<XPathNavigator, List<MessageTopic>>(childNav.Clone(), new List<MessageTopic>(textList)));
+                        }
+                        isFirstChild = false;
+                    }
                     workingNav = workingNav.SelectSingleNode("./*");
                 }while(workingNav.GetAttribute("topic", wsntns) == "true");
                 //go to the next topic in the hierarchy until we get to the EventTopic ('topic' is false or MessageDescription case).
@@ -204,7 +219,7 @@ internal partial class Module1 {
         // When the returned pointer is null, nothing is copied and the caller's buffer keeps its
         // previous contents.
         if (pNative != null) {
-            strncpy_s(aszStrBuf, (uint)nStrBufSize, pNative, (uint)nStrBufSize);
+            strncpy_s(aszStrBuf, (uint)nStrBufSize, pNative, (uint)(nStrBufSize - 1));
             
             IntPtr ptrToFree = new IntPtr(pNative);
             Marshal.FreeHGlobal(ptrToFree);
