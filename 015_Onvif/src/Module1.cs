@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
 using OnvifWcfLib.Event;
@@ -195,7 +196,7 @@ internal unsafe partial class Module1
 		{
 			return topicElem.NamespaceURI;
 		}
-		foreach (XmlElement xmlElement in topicElem)
+		foreach (XmlElement xmlElement in topicElem.ChildNodes.OfType<XmlElement>())
 		{
 			string text = FindTopicNSInsideElement(xmlElement, topicPrefix);
 			if (text != null)
@@ -236,7 +237,7 @@ internal unsafe partial class Module1
 		MessageTopic messageTopic = new MessageTopic(topicElem.NamespaceURI, topicElem.Prefix, topicElem.LocalName);
 		// The returned path is passed down so each child extends its own copy of the chain.
 		TopicsPath topicsPath = accumulatedChain.Add(messageTopic);
-		foreach (XmlElement xmlElement in topicElem)
+		foreach (XmlElement xmlElement in topicElem.ChildNodes.OfType<XmlElement>())
 		{
 			AddFullTopics(xmlElement, topicsPath, fullTopicsList);
 		}
