@@ -345,6 +345,7 @@ class ActionHelper : IDisposable
         if (pFunc_ != null)
         {
             std.ke* t = pFunc_;
+            pFunc_ = null;
             if (t != null)
                 Module1.bnk(t, 1u);
         }
