@@ -75,13 +75,12 @@ namespace TestApplication
             StreamReader _reader = new StreamReader(_input);
             char[] _buffer = new char[2];
             // read 2 first characters and see if it's empty or not!=
-            _reader.Read(_buffer, 0, 2);
+            int _count = _reader.Read(_buffer, 0, 2);
             if (new String(_buffer) != "\r\n")
             {
-                _input.Seek(0, SeekOrigin.Begin);
-                _input.Position = 0;
+                string _text = new String(_buffer, 0, _count) + _reader.ReadToEnd();
                 XmlSerializer s = XmlSerializerCache.GetResponseSerializer();
-                Response event_data = (Response)s.Deserialize(_input);
+                Response event_data = (Response)s.Deserialize(new StringReader(_text));
                 return event_data;
             }
             else
@@ -124,13 +123,12 @@ namespace TestApplication
             StreamReader _reader = new StreamReader(_input);
             char[] _buffer = new char[2];
             // read 2 first characters and see if it's empty or not!=
-            _reader.Read(_buffer, 0, 2);
+            int _count = _reader.Read(_buffer, 0, 2);
             if (new String(_buffer) != "\r\n")
             {
-                _input.Seek(0, SeekOrigin.Begin);
-                _input.Position = 0;
+                string _text = new String(_buffer, 0, _count) + _reader.ReadToEnd();
                 XmlSerializer s = new XmlSerializer(type);
-                return s.Deserialize(_input);
+                return s.Deserialize(new StringReader(_text));
             }
             else
             {
