@@ -14,16 +14,13 @@ namespace TestApplication
 
         public static XmlSerializer GetSerializer(Type type)
         {
-            if (!s_serializers.ContainsKey(type))
+            lock (s_locker)
             {
-                lock (s_locker)
-                {
-                    if (!s_serializers.ContainsKey(type))
-                        s_serializers.Add(type, new XmlSerializer(type));
-                }
-            }
+                if (!s_serializers.ContainsKey(type))
+                    s_serializers.Add(type, new XmlSerializer(type));
 
-            return s_serializers[type];
+                return s_serializers[type];
+            }
         }
 
         public static XmlSerializer GetResponseSerializer()
