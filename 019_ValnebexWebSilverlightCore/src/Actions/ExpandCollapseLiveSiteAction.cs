@@ -31,8 +31,8 @@ namespace Valnebex.Web.Silverlight.Core.Actions
                 // The node expands at once, before any devices arrive.
                 if (treeViewItem.IsExpanded == false && _liveSite.Devices.Count == 0)
                 {
-                    // Handlers are attached for each request. Both completion and failure detach
-                    // both of them, so each request's outcome is handled once.
+                    // Handlers are attached for each request. Both this site's completion and failure
+                    // detach both of them, so each request's outcome is handled once.
                     LiveTreeService.RequestDevicesCompleted += LiveTreeService_RequestDevicesCompleted;
                     LiveTreeService.RequestFailed += LiveTreeService_RequestFailed;
                     LiveTreeService.RequestSiteDevicesAsynchronous(_liveSite.Name, _liveSite.Id);
@@ -47,6 +47,10 @@ namespace Valnebex.Web.Silverlight.Core.Actions
         
         private void LiveTreeService_RequestDevicesCompleted(object sender, RequestLiveSiteDevicesAsyncEventArgs e)
         {
+            var requestedSite = _liveSite;
+            if (requestedSite == null || requestedSite.Id != e.SiteId)
+                return;
+
             LiveTreeService.RequestDevicesCompleted -= LiveTreeService_RequestDevicesCompleted;
             LiveTreeService.RequestFailed -= LiveTreeService_RequestFailed;
 
