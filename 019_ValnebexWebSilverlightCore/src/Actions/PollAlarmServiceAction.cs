@@ -13,7 +13,6 @@ namespace Valnebex.Web.Silverlight.Core.Actions
     {
         public PollAlarmServiceAction()
         {
-            AlarmService.RequestAlarmsCompleted += OnRequestAlarmsCompleted;
         }
 
         ~PollAlarmServiceAction()
@@ -22,17 +21,23 @@ namespace Valnebex.Web.Silverlight.Core.Actions
         }
 
         /// <summary>
-        /// Each trigger sends one request. Results arrive through the handler attached in the
-        /// constructor.
+        /// Each trigger sends one request. Results arrive through the handler attached while the
+        /// request is pending.
         /// </summary>
         protected override void Invoke(object parameter)
         {
+            AlarmService.RequestAlarmsCompleted -= OnRequestAlarmsCompleted;
+            AlarmService.RequestAlarmsCompleted += OnRequestAlarmsCompleted;
             AlarmService.RequestAlarmsAsynchronous();
         }
 
         void OnRequestAlarmsCompleted(object sender, RequestAlarmsAsyncEventArgs e)
         {
+            AlarmService.RequestAlarmsCompleted -= OnRequestAlarmsCompleted;
+
             var mainViewModel = ApplicationDataManager.Instance.ApplicationModel.CurrentMasterViewModel as MainViewModel;
+            if (mainViewModel == null)
+                return;
 
             _dispatcherContext.Post(delegate(Object arg) {
                 foreach (DomainModel.Alarms.Alarm alarm in e.Alarms)
