@@ -1077,6 +1077,7 @@ namespace Valnebex.Web.Silverlight.Core.Events
                 if (_bRestarting)
                 {
                     LogService.LogInfo("Eventsmanager::OnReplyGetStreamOfData: Waiting for the previous thread to end");
+                    _bRunning = false;
                     _eventsThreadEvent.WaitOne();
                     LogService.LogInfo("Eventsmanager::OnReplyGetStreamOfData: Previous thread ended");
                     _eventsThreadEvent.Set();
