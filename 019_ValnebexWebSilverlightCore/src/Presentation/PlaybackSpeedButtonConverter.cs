@@ -26,7 +26,11 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
             PlaybackSpeedEnum selectedPlaySpeed = (PlaybackSpeedEnum)value;
             string buttonPlaySpeedValue = parameter as string;
 
-            float.TryParse(buttonPlaySpeedValue, out parsedSiblingValue);
+            float.TryParse(
+                buttonPlaySpeedValue,
+                global::System.Globalization.NumberStyles.Float | global::System.Globalization.NumberStyles.AllowThousands,
+                global::System.Globalization.CultureInfo.InvariantCulture,
+                out parsedSiblingValue);
             // The parameter is scaled by 100 and truncated. For example, "0.5" gives 50 and "2"
             // gives 200. A missing or unparseable parameter gives 0.
             PlaybackSpeedEnum buttonPlaySpeed = (PlaybackSpeedEnum)((int)(parsedSiblingValue * 100.0f));
