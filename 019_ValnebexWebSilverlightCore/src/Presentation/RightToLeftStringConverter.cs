@@ -4,8 +4,8 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
     using global::System.Windows.Data;
 
     /// <summary>
-    /// Flips words that start with a right-to-left character. Text with delimiters is split one
-    /// delimiter at a time, and when the first character is right-to-left the order of the pieces
+    /// Flips words that start with a right-to-left character. Text with delimiters is split on the
+    /// first delimiter it contains, and when the first character is right-to-left the order of the pieces
     /// is also reversed.
     /// </summary>
     public class RightToLeftStringConverter : IValueConverter
@@ -74,8 +74,8 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
                                     strTempOneString += Delimiter;
                                 }
 
-                                // Each later pass works on the result of the earlier passes, so
-                                // pieces may be flipped again for a later delimiter.
+                                // Flipping a whole piece also reverses any other delimiters
+                                // inside it, so only the first delimiter found is split on.
                                 strTempOneString += ConvertToRtl(strWord);
                                 bFirstDelimiter = false;
                             }
@@ -108,6 +108,7 @@ namespace Valnebex.Web.Silverlight.Core.Presentation
                     }
 
                     strFinalString = strTempOneString;
+                    break;
                 }
             }
 
