@@ -17,20 +17,14 @@ namespace Valnebex.Web.Silverlight.Core.Services
 
         public static XmlSerializer GetSerializer(Type type)
         {
-            if (!s_serializers.ContainsKey(type))
+            lock (s_locker)
             {
-                // A second ContainsKey check inside the lock keeps two callers that both missed
-                // the first check from adding the same key twice, since Add throws on a duplicate
-                // key.
-                lock (s_locker)
+                if (!s_serializers.ContainsKey(type))
                 {
-                    if (!s_serializers.ContainsKey(type))
-                    {
-                        s_serializers.Add(type, new XmlSerializer(type));
-                    }
+                    s_serializers.Add(type, new XmlSerializer(type));
                 }
+                return s_serializers[type];
             }
-            return s_serializers[type];
         }
 
         public static XmlSerializer GetResponseSerializer()
