@@ -455,7 +455,9 @@ namespace Valnebex.Web.Silverlight.Core.Streams
                 }
 
                 lock (_framesQueue)
-                    pendingFrame = (Frame)_framesQueue.Dequeue();
+                    pendingFrame = _framesQueue.Count > 0 ? (Frame)_framesQueue.Dequeue() : null;
+                if (pendingFrame == null)
+                    continue;
 
                 frameDiffValue = pendingFrame.DiffFromLastTimestamp;
                 // Fractional milliseconds are truncated, e.g. 33.9 becomes 33. Gaps under 1 ms
