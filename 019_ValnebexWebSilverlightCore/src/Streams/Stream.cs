@@ -1030,7 +1030,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams
 		private void DecomposeFrame(VideoFrame frame)
 		{
 			uint nalusize;
-			var nalusArray = new Stack<VideoFrame>();
+			var nalusArray = new Queue<VideoFrame>();
 			int pos = 0;
 			int nCurrentFramePos = 0;
 			while (pos < frame.FrameBytes.Length)
@@ -1053,7 +1053,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams
                     IsAckNeeded = false
 				};
 				Array.Copy(frame.FrameBytes, pos, nalu.FrameBytes, 0, (int)nalusize);
-				nalusArray.Push(nalu);
+				nalusArray.Enqueue(nalu);
 				// pos now points at the next 16-byte tag. The loop stops at the first size that
 				// IsNaluSizeInRange rejects, keeping the NALUs parsed before it.
 				pos += (int)nalusize;
@@ -1061,7 +1061,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams
 			}
 			if (nalusArray.Count > 0)
 			{
-			    // Only the NALU parsed last inherits the frame's ack flag. The others were created
+			    // Only the NALU parsed first inherits the frame's ack flag. The others were created
 			    // with IsAckNeeded false, so the whole frame is acknowledged once.
 			    nalusArray.Peek().IsAckNeeded = frame.IsAckNeeded;
 			}
@@ -1074,10 +1074,10 @@ namespace Valnebex.Web.Silverlight.Core.Streams
 			{
 				while (nalusArray.Count > 0)
 				{
-					var nalu = nalusArray.Pop();
+					var nalu = nalusArray.Dequeue();
 					// The frame's timestamp gap is split evenly over its NALUs so pacing stays the
 					// same overall. Example: a 40 ms gap over 4 NALUs gives each one 10 ms.
-					// Popping the stack enqueues the NALUs in reverse of their order in the frame.
+					// The NALUs are enqueued in their order in the frame.
 					nalu.DiffFromLastTimestamp = frame.DiffFromLastTimestamp / nCurrentFramePos;
 					_bufferedFrames.Enqueue(nalu);
 				}
