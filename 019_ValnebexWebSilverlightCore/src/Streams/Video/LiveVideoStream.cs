@@ -42,6 +42,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
                 else
                 {
                     _bDelayActivate = false;
+                    _bDelayDeactivate = false;
                 }
 
                 _bIsVideoFormatSupported = true;
@@ -293,9 +294,10 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
                 }
 
                 MasterViewModel masterVM = ApplicationDataManager.Instance.ApplicationModel.CurrentMasterViewModel;
-                masterVM.RemoveOperation(this);
+                if (masterVM != null)
+                    masterVM.RemoveOperation(this);
 
-                if (startCameraResponse.Header.Result != 0)
+                if (masterVM != null && startCameraResponse.Header.Result != 0)
                 {
                     if (!string.IsNullOrEmpty(startCameraResponse.Header.Description))
                     {
@@ -360,9 +362,9 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
 					LogService.LogInfo("LiveVideoStream::StopCameraResponse: decrementing - " + liveDevice.Name);
 					masterVM.RemoveOperation(this);
 
-					if (_bIsVideoFormatSupported && !_bIsVideoDown && stopCameraResponse.Header.Result != 0)
+					if (_bIsVideoFormatSupported && !_bIsVideoDown && (stopCameraResponse == null || stopCameraResponse.Header.Result != 0))
 					{
-						if (!string.IsNullOrEmpty(stopCameraResponse.Header.Description))
+						if (stopCameraResponse != null && !string.IsNullOrEmpty(stopCameraResponse.Header.Description))
 						{
 							masterVM.AddError(stopCameraResponse.Header.Description);
 						}
