@@ -127,6 +127,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
                 this.SetImageSource(null);
                 this.SetImageSize(new Size());
                 this._bDelayActivate = false;
+                this._bDelayDeactivate = false;
                 
                 // Both init flags are reset so that GoOnActivate starts again from the camera.
                 this._bIsCameraInitialized = this._bIsMicrophoneInitialized = false;
@@ -986,6 +987,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
                     {
                         masterViewModel.AddOperation(this, string.Format(OperationsStringTable.ChangingGroupPlaybackSpeed, playbackGroup.Camera.Name, playbackGroup.Microphone.Name, playbackGroup.Camera.AssistantName));
                     }
+                    playbackGroup.IsPaused = false;
                     return true;
                 }
                 else
