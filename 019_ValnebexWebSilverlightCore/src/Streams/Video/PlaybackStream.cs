@@ -51,6 +51,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
 				// Clear flags from the previous session so the next stop reply reports server
 				// errors again.
 				_bDelayActivate = false;
+				_bDelayDeactivate = false;
 				_bIsVideoFormatSupported = true;
 				_bIsPlaybackDown = false;
 
@@ -132,10 +133,13 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Video
 				}
 
 				MasterViewModel vm = ApplicationDataManager.Instance.ApplicationModel.CurrentMasterViewModel;
-				vm.RemoveOperation(this);
-				if (!ResponseHelper.IsResponseOk(response))
+				if (vm != null)
 				{
-					vm.AddError(response.Header.Description);
+					vm.RemoveOperation(this);
+					if (!ResponseHelper.IsResponseOk(response))
+					{
+						vm.AddError(response.Header.Description);
+					}
 				}
 
 				// Result 0 means started; anything else returns the stream to Deactivated.
