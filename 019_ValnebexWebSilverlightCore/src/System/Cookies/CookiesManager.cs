@@ -122,7 +122,14 @@ namespace Valnebex.Web.Silverlight.Core.System.Cookies
             //we have now decoded from hex to byte, and stored it in the represend index in byteArray, now we must convert the byteArray object to a string
             //using UTF8, but it also need g64 decoding
             string result = Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
-            result = ConvertFromBase64String(result);
+            try
+            {
+                result = ConvertFromBase64String(result);
+            }
+            catch (FormatException)
+            {
+                return string.Empty;
+            }
             return result;
         }
 
