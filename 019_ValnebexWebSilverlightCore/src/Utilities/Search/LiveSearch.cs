@@ -174,7 +174,7 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Search
                 return;
             }
 
-            var liveDevice = FindDevice(liveSite);
+            var liveDevice = liveSite != null ? FindDevice(liveSite) : null;
             if (liveDevice == null)
             {
                 _handler(null);
