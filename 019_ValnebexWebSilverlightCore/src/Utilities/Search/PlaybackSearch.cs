@@ -45,8 +45,8 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Search
             PlaybackTreeService.RequestFailed -= PlaybackTreeService_RequestFailed;
             PlaybackTreeService.RequestPlaybackSitesCompleted -= PlaybackTreeService_RequestPlaybackSitesCompleted;
 
-            // On failure, or when no site matches, the handler is never called and the caller gets
-            // no reply.
+            // On failure, or when no site matches, the handler is called with null so the caller
+            // still gets a reply.
             if (playbackSites != null)
             {
                 foreach (PlaybackSite s in playbackSites)
@@ -56,11 +56,14 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Search
                     {
                         if (_handler != null)
                             _handler(s);
-                        break;
+                        return;
                     }
                 }
 
             }
+
+            if (_handler != null)
+                _handler(null);
         }
     }
 }
