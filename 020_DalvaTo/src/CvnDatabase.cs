@@ -40,6 +40,7 @@ namespace DalvaTo
         if (m_pDatabase != null)
         {
           Module1.mad(m_pDatabase);
+          m_pDatabase = null;
         }
       }
     }
