@@ -52,6 +52,7 @@ namespace DalvaTo
 			if (m_pReport != null)
 			{
 				Module1.njc(m_pReport);
+				m_pReport = null;
 			}
 		}
 
