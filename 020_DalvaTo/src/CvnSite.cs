@@ -35,6 +35,7 @@ namespace DalvaTo
         if (m_pSite != null)
         {
           Module1.mrt(m_pSite);
+          m_pSite = null;
         }
       }
     }
