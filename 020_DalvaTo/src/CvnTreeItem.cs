@@ -124,7 +124,10 @@ namespace DalvaTo
             // Runs from the finalizer as well, so an owning wrapper frees the native item even
             // without an explicit Dispose.
             if (m_bOwnerResponsibility && m_pItem != null)
+            {
                 CxTreeItem.Release(m_pItem);
+                m_pItem = null;
+            }
         }
 
         public void Dispose()
