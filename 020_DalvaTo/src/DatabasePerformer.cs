@@ -58,6 +58,7 @@ namespace DalvaTo
         {
             // With no native object there is nothing to destroy.
             if (m_pDatabase != null) Native.CqDatabase_dtor(m_pDatabase);
+            m_pDatabase = null;
         }
         #endregion
 
