@@ -55,7 +55,11 @@ namespace DalvaTo
         private void PVT_DisposeRecorder()
         {
             // With no native object there is nothing to destroy.
-            if (m_pBase != null) Native.CqDeviceGroups_dtor(m_pBase);
+            if (m_pBase != null)
+            {
+                Native.CqDeviceGroups_dtor(m_pBase);
+                m_pBase = null;
+            }
         }
         #endregion
 
