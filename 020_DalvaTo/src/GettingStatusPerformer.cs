@@ -28,6 +28,7 @@ namespace DalvaTo
         if (m_pGettingStatus != null)
         {
           Module1.mdj(m_pGettingStatus);
+          m_pGettingStatus = null;
         }
       }
     }
