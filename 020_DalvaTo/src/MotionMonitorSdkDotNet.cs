@@ -946,15 +946,15 @@ namespace DalvaTo
 			this.additionalString = new string((sbyte*)pData + 20);
 			int num = ((*(int*)((byte*)pData + 1044) != 0) ? 1 : 0);
 			this.hasAdditionalValue = (byte)num != 0;
-			// The string is kept only when the flag at 1044 is nonzero. Otherwise additionalString
-			// ends up null rather than empty.
+			// The value at 1048 is read only when the flag at 1044 is nonzero. Otherwise
+			// additionalValue stays 0.
 			if (*(int*)((byte*)pData + 1044) != 0)
 			{
-				this.additionalString = new string((sbyte*)pData + 20);
+				this.additionalValue = (uint)*(int*)((byte*)pData + 1048);
 			}
 			else
 			{
-				this.additionalString = null;
+				this.additionalValue = 0u;
 			}
 		}
 	}
@@ -1000,15 +1000,15 @@ namespace DalvaTo
 			this.additionalString = new string((sbyte*)pData + 20);
 			int num = ((*(int*)((byte*)pData + 1044) != 0) ? 1 : 0);
 			this.hasAdditionalValue = (byte)num != 0;
-			// additionalString is null whenever the flag at 1044 is zero, so callers must handle
-			// null.
+			// additionalValue is read from 1048 only when the flag at 1044 is nonzero, and is 0
+			// otherwise.
 			if (*(int*)((byte*)pData + 1044) != 0)
 			{
-				this.additionalString = new string((sbyte*)pData + 20);
+				this.additionalValue = (uint)*(int*)((byte*)pData + 1048);
 			}
 			else
 			{
-				this.additionalString = null;
+				this.additionalValue = 0u;
 			}
 		}
 	}
