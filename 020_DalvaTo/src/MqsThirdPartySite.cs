@@ -141,10 +141,10 @@ namespace DalvaTo
             *(int*)(tps) = 1112; // QS structure must set size
             *(int*)((byte*)tps + 4) = (int)uniqueID;
 
-            // Each string is written into a 256-byte field. The password field shares its span
-            // with siteName, so write order matters; siteName is written last.
+            // Each string is written into its fixed-size field. The password field is only 16
+            // bytes, ending where siteName starts.
             Converter.GetNativeString(userName, (sbyte*)((byte*)tps + 8), 256);
-            Converter.GetNativeString(password, (sbyte*)((byte*)tps + 264), 256);
+            Converter.GetNativeString(password, (sbyte*)((byte*)tps + 264), 16);
             Converter.GetNativeString(siteName, (sbyte*)((byte*)tps + 280), 256);
 
             siteID.GetNative((s_QS_SiteID*)((byte*)(tps) + 536));
