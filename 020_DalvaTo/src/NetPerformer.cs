@@ -33,10 +33,12 @@ namespace DalvaTo
             if (m_pNucleus != null)
             {
                 NativeBridge.CqiNucleus_CleanUp(m_pNucleus);
+                m_pNucleus = null;
             }
             if (m_pLogin != null)
             {
                 NativeBridge.CqiLogin_CleanUp(m_pLogin);
+                m_pLogin = null;
             }
         }
 
