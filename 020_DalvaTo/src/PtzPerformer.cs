@@ -29,6 +29,7 @@ namespace DalvaTo
             if (m_pPtz != null)
             {
                 NativeBridge.CqxiPtz_CleanUp(m_pPtz);
+                m_pPtz = null;
             }
         }
 
