@@ -176,7 +176,7 @@ namespace LorraVel
                 try
                 {
                     serverProvider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
-                    serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                    serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
                     m_TcpChannel = new System.Runtime.Remoting.Channels.Tcp.TcpServerChannel("VMC_RemoteSettings", RemoteSettingsPort(13001), serverProvider);
                     System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(m_TcpChannel, false);
 
@@ -474,6 +474,7 @@ namespace LorraVel
                                 CqsDBMonitorsSettings pMonitorsResult = new CqsDBMonitorsSettings();
                                 CqsDBMonitorsSettings pMonitorsInput = (CqsDBMonitorsSettings)pQueuedRequest.pMoreInfo;
                                 pMonitorsResult.eReturnValue = SetMonitorsSettings(pMonitorsInput.aMonitorsSettings, pMonitorsInput.nKey);
+                                pMonitorsResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pMonitorsResult);
                                 break;
                             }
@@ -482,6 +483,7 @@ namespace LorraVel
                                 CqsDBRecordingSiteSettings pSiteResult = new CqsDBRecordingSiteSettings();
                                 CqsDBRecordingSiteSettings pSiteInput = (CqsDBRecordingSiteSettings)pQueuedRequest.pMoreInfo;
                                 pSiteResult.eReturnValue = SetRecordingSiteSettings(pSiteInput.pSettings, pSiteInput.nKey);
+                                pSiteResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pSiteResult);
                                 break;
                             }
@@ -490,6 +492,7 @@ namespace LorraVel
                                 CqsDBTextSettings pTextResult = new CqsDBTextSettings();
                                 CqsDBTextSettings pTextInput = (CqsDBTextSettings)pQueuedRequest.pMoreInfo;
                                 pTextResult.eReturnValue = SetTextSettings(pTextInput.aTextSettings, pTextInput.nKey);
+                                pTextResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pTextResult);
                                 break;
                             }
@@ -498,6 +501,7 @@ namespace LorraVel
                                 CqsDBMonitorsSettings pMonitorsResult = new CqsDBMonitorsSettings();
                                 CqsDBMonitorsSettings pMonitorsInput = (CqsDBMonitorsSettings)pQueuedRequest.pMoreInfo;
                                 pMonitorsResult.eReturnValue = CancelMonitorsSettingsUpdate(pMonitorsInput.nKey);
+                                pMonitorsResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pMonitorsResult);
                                 break;
                             }
@@ -506,6 +510,7 @@ namespace LorraVel
                                 CqsDBRecordingSiteSettings pSiteResult = new CqsDBRecordingSiteSettings();
                                 CqsDBRecordingSiteSettings pSiteInput = (CqsDBRecordingSiteSettings)pQueuedRequest.pMoreInfo;
                                 pSiteResult.eReturnValue = CancelRecordingSiteSettingsUpdate(pSiteInput.nKey);
+                                pSiteResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pSiteResult);
                                 break;
                             }
@@ -514,6 +519,7 @@ namespace LorraVel
                                 CqsDBTextSettings pTextResult = new CqsDBTextSettings();
                                 CqsDBTextSettings pTextInput = (CqsDBTextSettings)pQueuedRequest.pMoreInfo;
                                 pTextResult.eReturnValue = CancelTextSettingsUpdate(pTextInput.nKey);
+                                pTextResult.pUserObject = pQueuedRequest.pRequest.pUserObject;
                                 ThreadPool.QueueUserWorkItem(pQueuedRequest.pRequest.pUserCallback, pTextResult);
                                 break;
                             }
