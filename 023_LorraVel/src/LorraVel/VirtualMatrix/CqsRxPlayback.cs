@@ -474,6 +474,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetPointMap(innerResult, pmi);
                 return true;
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {                
