@@ -65,7 +65,7 @@ internal static unsafe PlaybackCurrentState qhr(int nPlayStep, unsigned nPlaySpe
             case -1:
                 if (nPlaySpeedPercent <= 100)
                 {
-                    calc_deref = PlaybackCurrentState.TX_SpeedGT100;
+                    calc_deref = PlaybackCurrentState.TX_SpeedLT100;
                     return calc_deref;
                 }
                 break;
