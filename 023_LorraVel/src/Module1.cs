@@ -20,7 +20,7 @@ internal partial class Module1
 	/// hour off. A false result leaves the output unset; read the cause with
 	/// Marshal.GetLastWin32Error, which SetLastError makes available.
 	/// </summary>
-	[DllImport("Kernel32.dll", ExactSpelling = true, EntryPoint = "FileTimeToLocalFileTime", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, SetLastError = true)]
+	[DllImport("Kernel32.dll", ExactSpelling = true, EntryPoint = "FileTimeToLocalFileTime", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, SetLastError = true)]
 	public unsafe static extern bool FileTimeToLocalFileTime(FILETIME* lpFileTime, FILETIME* lpLocalFileTime);
 
 	/// <summary>
@@ -38,7 +38,7 @@ internal partial class Module1
 	/// One second is 10,000,000 units, so two readings 5 s apart differ by 50,000,000. The value is
 	/// split into low and high 32-bit halves, and both halves are needed to rebuild it.
 	/// </summary>
-	[DllImport("Kernel32.dll", ExactSpelling = true, EntryPoint = "GetSystemTimeAsFileTime", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, SetLastError = true)]
+	[DllImport("Kernel32.dll", ExactSpelling = true, EntryPoint = "GetSystemTimeAsFileTime", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, SetLastError = true)]
 	public unsafe static extern void GetSystemTimeAsFileTime(FILETIME* lpSystemTimeAsFileTime);
 
 	/// <summary>
