@@ -667,7 +667,7 @@ namespace VirtualMatrixWinFormsLibrary
         {
 	        // Returns whether the parent row's cell in the same column is active; false when any
 	        // link is missing.
-	        if(pSubItem == null || pSubItem.OwnerItem == null)
+	        if(pSubItem == null || pSubItem.OwnerItem == null || pSubItem.OwnerItem.Parent == null)
 	        {
 				return false;
 	        }
