@@ -213,15 +213,20 @@ namespace VirtualMatrixWinFormsLibrary {
                         // a server has no remote address to enter.
                         if (((nCapability & CONTROLCAPABILITY_NET_CLIENT_CONTROL) != 0)
                             && ((nCapability & CONTROLCAPABILITY_NET_SERVER_CONTROL) != 0)) {
+                            m_radioNetClient.Enabled = true;
+                            m_radioNetServer.Enabled = true;
                             m_radioNetClient.Checked = true;
+                            m_IpControl.Enabled = true;
                         }
                         else if ((nCapability & CONTROLCAPABILITY_NET_SERVER_CONTROL) != 0) {
                             m_radioNetClient.Enabled = false;
+                            m_radioNetServer.Enabled = true;
                             m_radioNetServer.Checked = true;
                             m_IpControl.Enabled = false;
                         }
                         else {
                             m_radioNetServer.Enabled = false;
+                            m_radioNetClient.Enabled = true;
                             m_radioNetClient.Checked = true;
                             m_IpControl.Enabled = true;
                         }
