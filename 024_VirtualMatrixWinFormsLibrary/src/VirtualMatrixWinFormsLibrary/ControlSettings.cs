@@ -226,10 +226,13 @@ namespace VirtualMatrixWinFormsLibrary
                     // radios left enabled. A server-only driver disables the client radio and the
                     // IP box, because a server has no remote IP. A client-only driver does the
                     // opposite.
+                    m_radioNetClient.Enabled = true;
+                    m_radioNetServer.Enabled = true;
                     if (((pDriver->eDeviceMode & e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_CLIENT) == e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_CLIENT)
                        && ((pDriver->eDeviceMode & e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_SERVER) == e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_SERVER))
                     {
                         m_radioNetClient.Checked = true;
+                        m_IpControl.Enabled = true;
                     }
                     else if ((pDriver->eDeviceMode & e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_SERVER) == e_QS_DeviceCommType.QS_COMM_MODE_NETWORK_SERVER)
                     {
