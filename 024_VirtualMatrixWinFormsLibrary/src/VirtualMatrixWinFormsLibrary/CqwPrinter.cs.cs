@@ -111,11 +111,14 @@ namespace VirtualMatrixWinFormsLibrary
       // If nMinPage exceeds nMaxPage, nothing is drawn and HasMorePages keeps its default of
       // false, ending the job.
       if (this.m_nCurrentPage > this.m_printInfo.nMaxPage)
+      {
+        this.bFirstPageToPrint = true;
         return;
-      this.m_printer.OnPrinting(this.m_printInfo);
-      // nCurrentPage is written after OnPrinting, so during the callback it still holds the
-      // previous page number.
+      }
+      // nCurrentPage is written before OnPrinting, so during the callback it holds the page
+      // being printed.
       this.m_printInfo.nCurrentPage = this.m_nCurrentPage;
+      this.m_printer.OnPrinting(this.m_printInfo);
       ++this.m_nCurrentPage;
       // With nMinPage 1 and nMaxPage 3, pages 1, 2, 3 print and HasMorePages is false after page
       // 3.
@@ -129,7 +132,11 @@ namespace VirtualMatrixWinFormsLibrary
         this.m_printInfo.e.HasMorePages = true;
     }
 
-    private void EventHendler_EndPrinting(object sender, PrintEventArgs e) => this.m_printer.OnEndPrinting(this.m_printInfo);
+    private void EventHendler_EndPrinting(object sender, PrintEventArgs e)
+    {
+      this.bFirstPageToPrint = true;
+      this.m_printer.OnEndPrinting(this.m_printInfo);
+    }
 
     public interface IPrinter
     {
