@@ -400,7 +400,7 @@ namespace VirtualMatrixWinFormsLibrary
                     nMultipler = 2.0f;
                 }
                 else
-                    nMultipler = 4f;
+                    nMultipler = 3f;
 
                 for (int loopIdx = 0; loopIdx < m_aMonitorsList.Count; loopIdx++)
                 {
