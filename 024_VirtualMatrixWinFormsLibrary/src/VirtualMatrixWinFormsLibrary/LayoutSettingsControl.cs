@@ -380,7 +380,18 @@ namespace VirtualMatrixWinFormsLibrary
             CwsMonitorSettings[] aMonitorsSettings = null;
             // This runs on a remoting worker thread. EndInvoke fills the settings and stores the
             // lock key in m_LockKey for later set or cancel calls.
-            MQS_RESULT pHubResult = m_delegateGet.EndInvoke(ref aMonitorsSettings, ref m_LockKey, result);
+            MQS_RESULT pHubResult;
+            try
+            {
+                pHubResult = m_delegateGet.EndInvoke(ref aMonitorsSettings, ref m_LockKey, result);
+            }
+            catch (Exception)
+            {
+                ReplyGetMonitorSettingsEventHandler handler = OnReplyGetMonitorSettings;
+                if (handler != null)
+                    BeginInvoke(handler, e_CQ_RESULT.eCQ_ERROR);
+                return;
+            }
 
             CqsDBMonitorsSettings dbSettings = new CqsDBMonitorsSettings();
             dbSettings.nKey = m_LockKey;
@@ -728,7 +739,7 @@ namespace VirtualMatrixWinFormsLibrary
                                 Point point = new Point(newX, newY);
                                 newMonitor.Location = point;
 
-                                Point monitorLocation = oneMonitor.Location;
+                                Point monitorLocation = new Point(newX - DisplayRectangle.Location.X, newY - DisplayRectangle.Location.Y);
                                 newMonitor.Data.layoutLocation = monitorLocation;
 
                                 // Add new monitor to drawing area
