@@ -394,11 +394,18 @@ namespace VirtualMatrixWinFormsLibrary
                     settingsControl.ResetDraggingState();
                     return;
                 }
-                Int32.Parse(txtSecondaryID.Text);
+                int nParsed;
+                if (!Int32.TryParse(txtSecondaryID.Text, out nParsed))
+                {
+                    uint storedValue = currentData.secondaryId;
+                    txtSecondaryID.Text = (storedValue != 0) ? storedValue.ToString() : "";
+                    settingsControl.ResetDraggingState();
+                    return;
+                }
                 // Parsing as Int32 and casting to uint turns a negative result into a large
-                // unsigned value. Digits that overflow Int32 make Parse throw, because the key
-                // filter does not limit length.
-                uint nValue = (uint)(Int32.Parse(txtSecondaryID.Text));
+                // unsigned value. Digits that overflow Int32 are refused and the box is restored,
+                // because the key filter does not limit length.
+                uint nValue = (uint)nParsed;
 
                 if (0 == nValue)
                 {
