@@ -372,8 +372,12 @@ namespace VirtualMatrixWinFormsLibrary
                 settingsControl.ResetDraggingState();
                 return;
             }
-            int tmp = Int32.Parse(txtSecondaryID.Text);
-            uint id = (uint)Int32.Parse(txtSecondaryID.Text);
+            int tmp;
+            if (!Int32.TryParse(txtSecondaryID.Text, out tmp))
+            {
+                tmp = 0;
+            }
+            uint id = (uint)tmp;
             string s;
             string sCaption;
             if (id == 0)
@@ -609,6 +613,10 @@ namespace VirtualMatrixWinFormsLibrary
             }
             // This is asynchronous command. The answer to this command will come through OnReplySetMonitorSettings event
             e_CQ_RESULT cqResult = settingsControl.SaveLayout(bDeleteAll);
+            if (cqResult != e_CQ_RESULT.CE_ECode_Success)
+            {
+                OnSetRecord(cqResult);
+            }
         }
 
         private void EnableMonitorDetailsGroupBox(bool bEnable)
