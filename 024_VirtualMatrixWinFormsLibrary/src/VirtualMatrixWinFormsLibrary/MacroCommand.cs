@@ -490,7 +490,7 @@ namespace VirtualMatrixWinFormsLibrary
 			// therefore becomes a large number, which yields no items and no selection, the same
 			// result as 0.
 			uint nUserPriority = (uint) (*(int*) ((byte*) pUserDetails + UserDetailsPriorityOffset));
-			if (nUserPriority > 0U)
+			if (nUserPriority > 0U && nUserPriority < 11U)
 			{
 				for (uint nPriority = nUserPriority; nPriority < 11U; nPriority++)
 				{
