@@ -78,10 +78,16 @@ namespace VirtualMatrixWinFormsLibrary
 
         } // END - class ManualRecordSite
 
+        private bool m_bDmcgDisposed = false;
+
         // -------------------------------------------------------------
         private unsafe void DmcgDispose()
         // -------------------------------------------------------------
         {
+            if (m_bDmcgDisposed)
+                return;
+            m_bDmcgDisposed = true;
+
             // Release selected combo items
             if (!IsLocal())
             if (m_pTcpChannel != null)
@@ -99,6 +105,7 @@ namespace VirtualMatrixWinFormsLibrary
             // cleared.
             if (m_pMoreInfo != null)
                 Module1.DmcgFree(m_pRecorder, 225u, m_pMoreInfo);
+            m_pMoreInfo = null;
             m_pRecorder = null;
         } // END - private unsafe void DmcgDispose()
 
