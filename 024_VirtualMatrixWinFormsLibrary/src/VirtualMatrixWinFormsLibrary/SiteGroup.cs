@@ -497,6 +497,10 @@ namespace VirtualMatrixWinFormsLibrary
 
         void m_btnSortDisplay_Click(object sender, System.EventArgs e)
         {
+            if (m_pHideSortAndDisplayTimer != null)
+            {
+                m_pHideSortAndDisplayTimer.Stop();
+            }
             if (m_pShowSortAndDisplayTimer != null)
             {
                 m_pShowSortAndDisplayTimer.Start();
@@ -662,6 +666,7 @@ namespace VirtualMatrixWinFormsLibrary
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Showing the panel puts focus in the number box, so digits can be typed at once.
             if (Visible)
             {
