@@ -45,6 +45,7 @@ namespace VirtualMatrixWinFormsLibrary
 			}
 			if (pMoreInfo != null) {
 				Module1.FreeRecorderData(m_pRecorder, 2130u, pMoreInfo);
+				m_pMoreInfo = null;
 			}
 		}
 		/// <summary>
