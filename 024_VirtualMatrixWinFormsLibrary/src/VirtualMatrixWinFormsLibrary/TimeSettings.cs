@@ -32,7 +32,10 @@ namespace VirtualMatrixWinFormsLibrary
                 components.Dispose();
             }
             if (m_pMoreInfo != null)
+            {
                 Module1.DmcgFree(m_pRecorder, 2130u, m_pMoreInfo);
+                m_pMoreInfo = null;
+            }
         } // END - private unsafe void DmcgFinalizer()
 
 
