@@ -1661,7 +1661,7 @@ namespace VirtualMatrixWinFormsLibrary
             CqsVMCAsyncResult message;
             message = new CqsVMCAsyncResult();
             message.AsyncState = @object;
-            NotifyOperationCompleted(OperationType.DisplayFreeText, null);
+            NotifyOperationCompleted(OperationType.ClearText, null);
         } // private void OnClearTextCompleted(Object @object)
 
 		/// <summary>
@@ -2044,7 +2044,13 @@ namespace VirtualMatrixWinFormsLibrary
                 pStreamContext = IntPtr.Zero;
             // The dragged data is read as an IntPtr stream context. Only items accepted by
             // IsItemCanBeDropped get the Link effect and the camera cursor.
-            pStreamContext = (IntPtr)e.Data.GetData(((object)pStreamContext).GetType());
+            object pData = e.Data.GetData(((object)pStreamContext).GetType());
+            if (pData == null)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
+            pStreamContext = (IntPtr)pData;
             if (!IsItemCanBeDropped(pStreamContext))
 			{
 				e.Effect = DragDropEffects.None;
