@@ -60,9 +60,8 @@ namespace VirtualMatrixWinFormsLibrary
 			nTop = (int)((visibleRect.Top - totalLayoutRect.Top) * fVert);
 
 			ptMoveTo = new Point(nLeft, nTop);
-			// Offset adds to the sight's current position and does not replace it, so the position
-			// left over from the previous call stays in the result.
-			m_rectSight.Offset(ptMoveTo);
+			// Sets the sight's position, replacing the one left over from the previous call.
+			m_rectSight.Location = ptMoveTo;
 
 			m_visibleRect		= visibleRect;
 			m_totalLayoutRect	= totalLayoutRect;
