@@ -234,7 +234,7 @@ namespace VirtualMatrixWinFormsLibrary
 
             // The enable state follows the VIRTUAL_MATRIX choice, and it is recomputed on every
             // change of the target selection.
-            pResolutionCombo = (ComboBox)pItemEx.AttachedControls[2].AssociatedControl;
+            pResolutionCombo = (ComboBox)pItemEx.AttachedControls[1].AssociatedControl;
             pResolutionCombo.Enabled = bEnableResAndAspect;
             pAspectRatioCheck = (CheckBox)pItemEx.AttachedControls[3].AssociatedControl;
             pAspectRatioCheck.Enabled = bEnableResAndAspect;
