@@ -427,8 +427,12 @@ namespace LantaVel
 			// with a 200x100 box in slot 2 gives x = 0+400-100+40 = 340 and y = 0+300-50+40 = 290.
 			pPoint->x=rectParent->left+(rectParent->right-rectParent->left)/2-nWidth/2+i*0x14;
 			pPoint->y=rectParent->top+(rectParent->bottom-rectParent->top)/2-nHeight/2+i*0x14;
-			((byte*)&b->Used.e0)[i]=1;
-			return i;
+			if (i<0x19)
+			{
+				((byte*)&b->Used.e0)[i]=1;
+				return i;
+			}
+			return -1;
 		}
 		
 		// CmxMsgBox.cpp
