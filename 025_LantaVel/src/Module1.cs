@@ -938,10 +938,14 @@ internal unsafe partial class Module1
 
     internal static ATL.CComBSTR* CComBSTR_Assign(ATL.CComBSTR* self, ATL.CComBSTR* src)
     {
-        *(char**)self = CComBSTR_Copy(src);
-        if (!CComBSTR_IsNull(src) && CComBSTR_IsNull(self))
+        if (*(char**)self != *(char**)src)
         {
-            aubj(-2147024882);
+            SysFreeString(*(char**)self);
+            *(char**)self = CComBSTR_Copy(src);
+            if (!CComBSTR_IsNull(src) && CComBSTR_IsNull(self))
+            {
+                aubj(-2147024882);
+            }
         }
         return self;
     }

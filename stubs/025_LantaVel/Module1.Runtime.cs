@@ -87,6 +87,8 @@ internal unsafe partial class Module1
 
     internal static uint SysStringByteLen(char* bstr) { return bstr == null ? 0 : *(uint*)((byte*)bstr - 4); }
 
+    internal static void SysFreeString(char* bstr) { if (bstr != null) NativeArena.Free((byte*)bstr - 4); }
+
     /// <summary>VARIANT copy: the 16 bytes; a BSTR (VT_BSTR, 8) gets its own copy.</summary>
     internal static int VariantCopy(tagVARIANT* dst, tagVARIANT* src)
     {
