@@ -236,9 +236,9 @@ namespace WinFormEx
             // different PreviousCheckState values.
             get
             {
-                // In three-state mode Checked true cannot tell Checked from Indeterminate, so the
-                // stored value is kept. Only a cleared Checked, for example from the user clicking
-                // the box, forces Unchecked.
+                // In three-state mode Checked true cannot tell Checked from Indeterminate, so a
+                // stored Checked or Indeterminate value is kept. A cleared Checked, for example from
+                // the user clicking the box, forces Unchecked; a set Checked over Unchecked gives Checked.
                 if (m_bThreeState == true)
                 {
                     if (Checked == false)
@@ -246,6 +246,12 @@ namespace WinFormEx
                         //Set the previous check state
                         m_ePreviousCheckState = m_eCheckState;
                         m_eCheckState = System.Windows.Forms.CheckState.Unchecked;
+                    }
+                    else if (m_eCheckState == System.Windows.Forms.CheckState.Unchecked)
+                    {
+                        //Set the previous check state
+                        m_ePreviousCheckState = m_eCheckState;
+                        m_eCheckState = System.Windows.Forms.CheckState.Checked;
                     }
                 }
                 else
