@@ -303,7 +303,9 @@ namespace WinFormEx
                     if (!bmpRectangle.IsEmpty)
                     {
                         Size sz = new Size(bmpRectangle.Width, bmpRectangle.Height);
-                        icon = new Bitmap(icon, sz);
+                        Bitmap scaledIcon = new Bitmap(icon, sz);
+                        icon.Dispose();
+                        icon = scaledIcon;
                         pControlGraphics.DrawImage(icon, bmpRectangle);
                     }
                 }
