@@ -284,6 +284,7 @@ namespace WinFormEx
             m_listCtrl.Width = Width;
             // The list keeps a 10-pixel strip free below it inside the control.
             m_listCtrl.Height = Height - 10;
+            base.OnSizeChanged(e);
         }
         #endregion
 
@@ -440,13 +441,19 @@ namespace WinFormEx
 
             if (pItem.Selected)
             {
-                graphics.FillRectangle(new SolidBrush(Color.FromArgb(49, 106, 197)),
-                    pItem.Bounds);
+                using (SolidBrush pSelBrush = new SolidBrush(Color.FromArgb(49, 106, 197)))
+                {
+                    graphics.FillRectangle(pSelBrush,
+                        pItem.Bounds);
+                }
             }
             else
             {
-                graphics.FillRectangle(new SolidBrush(Color.White),
-                    pItem.Bounds);
+                using (SolidBrush pWhiteBrush = new SolidBrush(Color.White))
+                {
+                    graphics.FillRectangle(pWhiteBrush,
+                        pItem.Bounds);
+                }
             }
             // IndentCount is added as pixels, so deeper rows start their expander glyph further
             // right.
@@ -476,11 +483,17 @@ namespace WinFormEx
             }
             if (pItem.Selected)
             {
-                graphics.DrawString(pItem.Text, pItem.Font, new SolidBrush(Color.WhiteSmoke), (PointF)drawpoint);
+                using (SolidBrush pTextBrush = new SolidBrush(Color.WhiteSmoke))
+                {
+                    graphics.DrawString(pItem.Text, pItem.Font, pTextBrush, (PointF)drawpoint);
+                }
             }
             else
             {
-                graphics.DrawString(pItem.Text, pItem.Font, new SolidBrush(pItem.ForeColor), (PointF)drawpoint);
+                using (SolidBrush pTextBrush = new SolidBrush(pItem.ForeColor))
+                {
+                    graphics.DrawString(pItem.Text, pItem.Font, pTextBrush, (PointF)drawpoint);
+                }
             }
             #endregion
         }
@@ -527,11 +540,15 @@ namespace WinFormEx
                 }
                graphics.FillRectangle(pBackGroundColorBrush,
                     pSubItem.Bounds);
+                pBackGroundColorBrush.Dispose();
                 // A cell with an image draws no text.
                 if (pSubItem.ImageIndex == -1)
                 {
-                    graphics.DrawString(pSubItem.Text, pSubItem.Font, new SolidBrush(pSubItem.ForeColor)
-                        , (PointF)drawpoint);
+                    using (SolidBrush pTextBrush = new SolidBrush(pSubItem.ForeColor))
+                    {
+                        graphics.DrawString(pSubItem.Text, pSubItem.Font, pTextBrush
+                            , (PointF)drawpoint);
+                    }
                 }
                 else
                 {
