@@ -109,9 +109,9 @@ namespace WinFormEx
                         for (int yBmpPos = 0; yBmpPos < hBitmap.Height; yBmpPos++)
                         {
                             hPixel = hBitmap.GetPixel(xBmpPos, yBmpPos);
-                            // Color equality compares the whole Color value, not only the ARGB
-                            // numbers.
-                            if (hPixel != hRemovedColor)
+                            // The comparison uses only the ARGB numbers, not the whole Color
+                            // value.
+                            if (hPixel.ToArgb() != hRemovedColor.ToArgb())
                             {
                                 Rectangle hTmpRect = new Rectangle(xBmpPos, yBmpPos, 1, 1);
                                 hPath.AddRectangle(hTmpRect);
@@ -205,6 +205,7 @@ namespace WinFormEx
             System.Drawing.Rectangle drawRect = hLabel.ClientRectangle;
             //draw the Label Control to the Bitmap
             hLabel.DrawToBitmap(pTextBitmap, drawRect);
+            hLabel.Dispose();
 
             //Return the bitmap
             return pTextBitmap;
