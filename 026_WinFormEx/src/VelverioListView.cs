@@ -215,6 +215,11 @@ namespace WinFormEx
 		/// <param name="e">Contains the event data.</param>
 		protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
 		{
+			if(m_pAttributes == null)
+			{
+				e.DrawDefault = true;
+				return;
+			}
 			Pen pTopLeftPen = null;
 			Pen pBottomRightPen = null;
 			SolidBrush pBrushText = null;
@@ -518,6 +523,12 @@ namespace WinFormEx
 			ListViewItem item = Items[e.Item];
 			ColumnHeader col = Columns[0];
 
+			base.OnBeforeLabelEdit(e);
+			if (e.CancelEdit)
+			{
+				return;
+			}
+
 			e.CancelEdit = true;
 
 			m_bIsLabelEdit = true;
@@ -535,7 +546,6 @@ namespace WinFormEx
             m_LabelEditTextBox.SelectionStart = 0;
             m_LabelEditTextBox.SelectionLength = m_LabelEditTextBox.Text.Length;
 
-			base.OnBeforeLabelEdit(e);
 		}
         /// <summary>
         /// This customized function is called when leaves the text box. The new label is displayed.
