@@ -193,11 +193,11 @@ namespace WinFormEx
 		/// <returns>ListViewItem*, NULL if no selection</returns>
 		public ListViewItem	GetSelectedItem()
 		{
-			if( -1 == m_iCurrentSelection)
+			if( -1 == m_iCurrentSelection || m_iCurrentSelection >= Items.Count)
 				return null;
 
-			// m_iCurrentSelection is not reset when items are removed, so a stale index can throw
-			// here.
+			// m_iCurrentSelection is not reset when items are removed, so a stale index past the
+			// end returns null here.
 			return Items[ m_iCurrentSelection];
 		}
 
