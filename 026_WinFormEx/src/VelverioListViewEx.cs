@@ -492,10 +492,13 @@ namespace WinFormEx
             {
                 while ( myEnumerator.MoveNext() )
                 {
-                    // This direct cast means every item must be a ListViewItemEx; a plain
-                    // ListViewItem throws InvalidCastException here and in the other helpers that
-                    // cast the same way.
-                    pItem = (ListViewItemEx)myEnumerator.Current;
+                    // Plain ListViewItem entries have no attached controls and are skipped here
+                    // and in the other helpers.
+                    pItem = myEnumerator.Current as ListViewItemEx;
+                    if ( pItem == null )
+                    {
+                        continue;
+                    }
                     foreach (ListViewItemControl iterControl in pItem.AttachedControls)
                     {
                         pControl = iterControl;
@@ -545,7 +548,11 @@ namespace WinFormEx
             {
                 while ( myEnumerator.MoveNext() )
                 {
-                    pItem = (ListViewItemEx)myEnumerator.Current;
+                    pItem = myEnumerator.Current as ListViewItemEx;
+                    if ( pItem == null )
+                    {
+                        continue;
+                    }
                     foreach (ListViewItemControl iterControl in pItem.AttachedControls)
                     {
                         pControl = iterControl;
@@ -595,7 +602,11 @@ namespace WinFormEx
             {
                 while ( myEnumerator.MoveNext() )
                 {
-                    pItem = (ListViewItemEx)myEnumerator.Current;
+                    pItem = myEnumerator.Current as ListViewItemEx;
+                    if ( pItem == null )
+                    {
+                        continue;
+                    }
                     foreach (ListViewItemControl iterControl in pItem.AttachedControls)
                     {
                         pControl = iterControl;
@@ -644,7 +655,11 @@ namespace WinFormEx
             {
                 while ( myEnumerator.MoveNext() )
                 {
-                    pItem = (ListViewItemEx)myEnumerator.Current;                
+                    pItem = myEnumerator.Current as ListViewItemEx;
+                    if ( pItem == null )
+                    {
+                        continue;
+                    }
                     // Same work as RecalcControlsSizes; both reposition horizontally and apply
                     // stretch widths.
                     CalcAttachedControlLocation( pItem );
@@ -673,7 +688,11 @@ namespace WinFormEx
             {
                 while ( myEnumerator.MoveNext() )
                 {
-                    pItem = (ListViewItemEx)myEnumerator.Current;
+                    pItem = myEnumerator.Current as ListViewItemEx;
+                    if ( pItem == null )
+                    {
+                        continue;
+                    }
                     CalcAttachedControlLocation( pItem );
                 }
             }
@@ -709,9 +728,9 @@ namespace WinFormEx
                 {    
                     continue;
                 }                
-                // Offset from the list view's left edge, adding the widths of the columns before
-                // this one in index order.
-                nExeptedLeft = GetColumnLeft( pControl.ColumnIndex );
+                // Offset from the row's left edge, which follows horizontal scrolling, adding the
+                // widths of the columns before this one in index order.
+                nExeptedLeft = pListViewItemEx.Bounds.Left + GetColumnLeft( pControl.ColumnIndex );
                 nColumnWidth = Columns[ pControl.ColumnIndex ].Width;
                             
                 if (pControl.Stretch != 0)
@@ -725,14 +744,13 @@ namespace WinFormEx
                     switch (pControl.Alignment)
                     {  
                         case System.Drawing.ContentAlignment.MiddleCenter:
-                            System.Drawing.Rectangle rBounds = pListViewItemEx.Bounds;
-                            // Centred controls also add the row's Bounds.Left, which follows
+                            // The offset already includes the row's Bounds.Left, which follows
                             // horizontal scrolling. Example: a column at offset 100 with width 80
                             // and a control of width 40 gives 100 + 40 - 20 = 120, plus
                             // Bounds.Left.
-                            nExeptedLeft = rBounds.Left + nExeptedLeft + ((nColumnWidth / 2) - (pControl.AssociatedControl.Width / 2));
+                            nExeptedLeft = nExeptedLeft + ((nColumnWidth / 2) - (pControl.AssociatedControl.Width / 2));
                             break;
-                        // Right and left alignment use the column offset only, without
+                        // Right and left alignment use the same offset, including
                         // Bounds.Left. Example: offset 100, column width 80 and control width 30
                         // give Left 150.
                         case System.Drawing.ContentAlignment.MiddleRight:
