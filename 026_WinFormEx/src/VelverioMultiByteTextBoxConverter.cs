@@ -31,8 +31,10 @@ namespace WinFormEx
             KeyPressEventArgs e
             )
         {
-            // Only the low byte of the typed char is kept and decoded as the ANSI code page of the
-            // current input language, so a char above 255 loses its high byte.
+            // A typed char up to 255 is taken as a single byte and decoded as the ANSI code page of the
+            // current input language; a char above 255 is already a full character and is left as is.
+            if (e.KeyChar > (char)255)
+                return;
             Encoding encoding = Encoding.GetEncoding(InputLanguage.CurrentInputLanguage.Culture.TextInfo.ANSICodePage);
             byte[] bytes = new byte[2];
             bytes[0] = (byte)e.KeyChar;
