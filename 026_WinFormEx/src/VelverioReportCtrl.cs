@@ -138,8 +138,8 @@ namespace WinFormEx
 				// A disabled control gets no fill here, so the default background stays.
 				if(this.Enabled)
 				{
-					Brush brush = new SolidBrush(this.BackColor);
-					e.Graphics.FillRectangle(brush, rect);
+					using(Brush brush = new SolidBrush(this.BackColor))
+						e.Graphics.FillRectangle(brush, rect);
 				}
 
 				if(e.ColumnIndex == 0 && !string.IsNullOrEmpty(e.Item.ImageKey))
