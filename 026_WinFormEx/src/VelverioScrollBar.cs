@@ -102,7 +102,7 @@ namespace WinFormEx
 			{
 				rect.Height --;
 			}
-			Rectangle	rectAll = Bounds;
+			Rectangle	rectAll = ClientRectangle;
 			SolidBrush  brush = new SolidBrush(m_hAttributes.m_scrollBarColor);
 			graph.FillRectangle(brush,rectAll);
 			//out up scrollbar
@@ -262,8 +262,11 @@ namespace WinFormEx
 				}
 				else
 				{
-					IntPtr wParam = Win32Util.MakeWparam(Win32Util.SB_THUMBPOSITION,m_nCurrentPos);
-					Win32Util.SendMessage(m_pParent.Handle,Win32Util.WM_HSCROLL,wParam,IntPtr.Zero);
+					if(!IsParentListView())
+					{
+						IntPtr wParam = Win32Util.MakeWparam(Win32Util.SB_THUMBPOSITION,m_nCurrentPos);
+						Win32Util.SendMessage(m_pParent.Handle,Win32Util.WM_HSCROLL,wParam,IntPtr.Zero);
+					}
 					IntPtr		endscroll = Win32Util.MakeWparam(Win32Util.SB_ENDSCROLL,0);
 					Win32Util.SendMessage(m_pParent.Handle,Win32Util.WM_HSCROLL,endscroll,IntPtr.Zero);
 				}
