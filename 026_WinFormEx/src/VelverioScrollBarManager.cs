@@ -353,6 +353,7 @@ namespace WinFormEx
             {
                 return; 
             }
+            pInfo.cbSize = (uint)Marshal.SizeOf(pInfo);
             Win32Util.GetWindowInfo(m_pScrollableControl.Handle, ref pInfo);
             SetScrolls(pInfo.dwStyle);
         }
@@ -363,6 +364,7 @@ namespace WinFormEx
             {
                 return;
             }
+            pInfo.cbSize = (uint)Marshal.SizeOf(pInfo);
             Win32Util.GetWindowInfo(m_pScrollableControl.Handle, ref pInfo);
             SetScrolls(pInfo.dwStyle);
         }
