@@ -177,10 +177,8 @@ namespace WinFormEx
         private void OnButtonSave(object sender, System.EventArgs e)
         {
             raise_OnSave(this, new EventArgs());
+            // The flag is cleared only when the file is actually written.
             Save();
-            // The flag is cleared even when the save dialog is cancelled, so later New or Open
-            // will not ask again.
-            m_bNeedSave = false;
         }
 
         private void OnButtonFont(object sender, System.EventArgs e)
@@ -215,7 +213,10 @@ namespace WinFormEx
             dialog.Filter = "rtf files (*.rtf)|*.rtf";
             dialog.OverwritePrompt = true;
             if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
                 m_RichTextBox.SaveFile(dialog.FileName);
+                m_bNeedSave = false;
+            }
         }
 
         private void AskForSave()
