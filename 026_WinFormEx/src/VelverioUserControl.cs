@@ -284,8 +284,9 @@ namespace WinFormEx
 		#region Private Methods
 
 		/// <summary>
-		/// The non-client handlers run first, then the scroll bar manager, and base.WndProc always
-		/// runs last, including for messages the handlers already answered.
+		/// The non-client handlers run first, then the scroll bar manager, and base.WndProc runs
+		/// last for every message but WM_NCACTIVATE, whose handler answers it and calls the default
+		/// procedure itself when the parent form is minimized.
 		/// </summary>
 		protected override void WndProc(ref Message m)
 		{
@@ -327,7 +328,10 @@ namespace WinFormEx
 				}
 			}
 
-			base.WndProc (ref m);
+			if(WM_NCACTIVATE != m.Msg)
+			{
+				base.WndProc (ref m);
+			}
 		}
 
 		protected override void OnHandleCreated(EventArgs e)
