@@ -701,12 +701,20 @@ namespace WinFormEx
 
                 // GetArrowByType creates a new plus or minus bitmap on every paint, sized to the
                 // current client area. This keeps the buttons matched to the tile after a resize.
-                // The previously held bitmap is replaced by that assignment.
+                // The previously held bitmap is released before it is replaced.
+                if (m_pPlusBmp != null)
+                {
+                    m_pPlusBmp.Dispose();
+                }
                 m_pPlusBmp = GetArrowByType(ArrowType.ArrowPlus);
                 matchingLocation = GetMatchingArrowLocation(ArrowType.ArrowPlus);
                 rectToDraw = new Rectangle(matchingLocation, plusMinusSize);
                 g.DrawImage(m_pPlusBmp, rectToDraw);
 
+                if (m_pMinusBmp != null)
+                {
+                    m_pMinusBmp.Dispose();
+                }
                 m_pMinusBmp = GetArrowByType(ArrowType.ArrowMinus);
                 matchingLocation = GetMatchingArrowLocation(ArrowType.ArrowMinus);
                 rectToDraw = new Rectangle(matchingLocation, plusMinusSize);
@@ -1071,6 +1079,11 @@ namespace WinFormEx
             if (pMatchingArrow == null)
             {
                 return matchingArrowLocation;
+            }
+
+            if (eType == ArrowType.ArrowPlus || eType == ArrowType.ArrowMinus)
+            {
+                pMatchingArrow.Dispose();
             }
 
             GetPtzBandWidths(out nHorBandWidth, out nVertBandWidth);
