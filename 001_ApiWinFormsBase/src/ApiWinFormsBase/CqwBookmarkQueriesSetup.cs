@@ -73,9 +73,10 @@ namespace ApiWinFormsBase
 
 		private void OnButtonDeleteAll(object sender, EventArgs e)
 		{
-			foreach (XmlNode xQuery in m_xDocument.DocumentElement.SelectNodes("QueryDialog"))
+			XmlNodeList xQueries = m_xDocument.DocumentElement.SelectNodes("QueryDialog");
+			for (int i = xQueries.Count - 1; i >= 0; i--)
 			{
-				m_xDocument.DocumentElement.RemoveChild(xQuery);
+				m_xDocument.DocumentElement.RemoveChild(xQueries[i]);
 			}
 			m_QueriesList.Items.Clear();
 			SaveDeletion();
