@@ -215,6 +215,11 @@ namespace ApiWinFormsBase
             public MQS_SiteIDBuffer siteID;
             public MQS_IpAddressBuffer siteIP;
             public string siteName;
+
+            public override string ToString()
+            {
+                return siteName;
+            }
         };
 
 
