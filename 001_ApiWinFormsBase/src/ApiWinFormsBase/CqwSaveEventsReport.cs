@@ -45,6 +45,7 @@ namespace ApiWinFormsBase
                 // The native distribution block is handed back through the recorder only when one
                 // was obtained.
                 Module1.qna(m_pRecorder, 5910u, (void*)m_pMoreInfoGetAlarmDistribution);
+                m_pMoreInfoGetAlarmDistribution = null;
             }
             if (components != null)
             {
