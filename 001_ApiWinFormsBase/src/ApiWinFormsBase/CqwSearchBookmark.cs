@@ -171,6 +171,7 @@ namespace ApiWinFormsBase
 				// m_pRecorder has to stay valid until this control is disposed, because it is used
 				// here to release the settings block.
 				Module1.qna(m_pRecorder, 8050, m_pMoreInfoGetBookmarkSettings);
+				m_pMoreInfoGetBookmarkSettings = null;
 			}
 		}
 
