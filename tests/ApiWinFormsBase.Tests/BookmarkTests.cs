@@ -169,11 +169,13 @@ namespace ApiWinFormsBase.Tests
             var dialog = new CqwBookmarksSnapshots(Host.Recorder, Attributes());
             Open(dialog);
             Field<CheckBox>(dialog, "m_chkAddSnapshot").Checked = true;
+            Field<DateTimePicker>(dialog, "m_pickerTimeBefore").Value = new DateTime(2000, 1, 1, 0, 2, 10);
             Host.Click(Field<Control>(dialog, "m_btnOk"));
             Assert.True(Host.Pump(() => dialog.IsDisposed));
             XmlDocument x = new XmlDocument();
             x.LoadXml(QsSystem.BookmarkSettingsXml);
             Assert.Equal("True", x.DocumentElement.SelectSingleNode("Snapshots/AddSnapshotToBookmark").InnerText);
+            Assert.Equal("130", x.DocumentElement.SelectSingleNode("Snapshots/PlaybackSnapshotTime").InnerText);
         }
 
         /// <summary>Closes the message boxes that the dialog shows while the action runs, and returns how many there were.</summary>
@@ -322,6 +324,21 @@ namespace ApiWinFormsBase.Tests
                 e_CQ_RESULT eReply;
                 Assert.True(Host.Pump(() => Search("Bookmark[Operator='Ann']", out eReply).SequenceEqual(new[] { "Van at the gate" })));
             });
+        }
+
+        [Fact]
+        public void Edited_bookmark_field_keeps_an_ampersand_as_text()
+        {
+            string sItem = CqwBookmarkUtil.CreateBookmarkItem("2", "<Bookmark><id>2</id><Text>Delivery</Text><Reason>Parcel</Reason></Bookmark>");
+            var dialog = new CqwEditBookmark(Host.Recorder, Attributes(), sItem);
+            dialog.Show();
+            Assert.Equal(e_CQ_RESULT.eCQ_SUCCEED, dialog.Activate((e_QS_SiteType)1014, Site(100)));
+            WinFormEx.VelverioUserControl panel = Field<WinFormEx.VelverioUserControl>(dialog, "m_ControlsPanel");
+            Assert.True(Host.Pump(() => panel.Controls.OfType<WinFormEx.VelverioInputControl>().Any()));
+            panel.Controls.OfType<WinFormEx.VelverioInputControl>().First(c => c.FieldName == "Reason").FieldValue = "Parcel & mail";
+            DismissMessageBoxes(dialog, () => Host.Click(Field<Control>(dialog, "m_btnOk")));
+            e_CQ_RESULT eReply;
+            Assert.True(Host.Pump(() => Search("Bookmark[Reason='Parcel & mail']", out eReply).SequenceEqual(new[] { "Delivery" })));
         }
 
         [Fact]

@@ -93,6 +93,15 @@ namespace ApiWinFormsBase.Tests
             Assert.True(Host.Pump(() => QsSystem.BookmarkSettingsXml.Contains("<TriggerName>Gate alarm</TriggerName>")));
             add("Gate alarm", 1);
             Assert.Equal(1, Field<ListView>(dialog, "m_listDefinitions").Items.Count);
+            // Renaming another trigger to the taken name is refused too.
+            add("Yard alarm", 0);
+            Field<ListView>(dialog, "m_listDefinitions").Items[1].Selected = true;
+            WithModal<CqwBookmarkAlarmMacrosWizard>(w =>
+            {
+                Field<TextBox>(w, "m_txtName").Text = "Gate alarm";
+                Assert.Equal(1, DismissMessageBoxes(w, () => Host.Click(Field<Control>(w, "m_btnFinish"))));
+                Host.Click(Field<Control>(w, "m_btnCancel"));
+            }, () => Host.Click(Field<Control>(dialog, "m_chkEdit")));
             Assert.False(dialog.IsDisposed);
             Host.Click(Field<Control>(dialog, "m_btnOk"));
             Assert.True(Host.Pump(() => dialog.IsDisposed));
