@@ -45,6 +45,11 @@ namespace ApiWinFormsBase.Tests
                 Host.Click(Field<Control>(f, "m_btnOk"));
             }, () => Host.Click(Field<Control>(dialog, "m_btnAdd")));
             Assert.Equal(nFields + 1, Field<ListView>(dialog, "m_DbFieldsList").Items.Count);
+            WithModal<CqwBookmarkListFieldsSelection>(f =>
+            {
+                Assert.Contains(CqwBookmarkUtil.GetFieldDisplayName("Text"), Field<ListView>(f, "m_ListViewFields").Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                Host.Click(Field<Control>(f, "m_btnCancel"));
+            }, () => Host.Click(Field<Control>(dialog, "m_btnDesignList")));
             Host.Click(Field<Control>(dialog, "m_btnOk"));
             Assert.True(Host.Pump(() => dialog.IsDisposed));
             string sConfig = QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 100, 1)).ConfigurationXml;
