@@ -56,4 +56,21 @@ public class EventTests
         Assert.Equal("Changed", message.PropertyOperation);
         Assert.Equal(new System.DateTime(2026, 1, 2, 3, 4, 5, System.DateTimeKind.Utc), message.UtcTime.ToUniversalTime());
     }
+
+    // A topic with several child topics gives a signature and a full topic for each; a comment among them is passed over.
+    [Fact]
+    public unsafe void EachChildTopicOfATopicIsRead()
+    {
+        string response = PropertiesResponse.Replace("</tns1:MotionDetection>",
+            "</tns1:MotionDetection><!-- tamper --><tns1:Tamper wstop:topic='true'><tt:MessageDescription IsProperty='false'/></tns1:Tamper>");
+        s_DebugEntity dbg = default(s_DebugEntity);
+        GetEventPropertiesData props = Module1.ReadAndParseGetEventPropertiesResponse(new StringReader(response), &dbg);
+        Assert.Equal(new[] { "MotionDetection", "Tamper" }, props.Signatures.Select(s => s.TopicPath.Last().Name));
+
+        var doc = new XmlDocument();
+        doc.LoadXml(response);
+        var topicSet = (XmlElement)doc.GetElementsByTagName("TopicSet", "http://docs.oasis-open.org/wsn/t-1")[0];
+        var info = new EventPropertiesInfo { Topics = topicSet.ChildNodes.OfType<XmlElement>().ToArray() };
+        Assert.Equal(new[] { "MotionDetection", "Tamper" }, Module1.GetAllEventFullTopics(info).Select(t => t.Last().Name));
+    }
 }
