@@ -53,6 +53,22 @@ namespace LorraVel.ManagedUtil.Tests
         }
 
         [Fact]
+        public void ARequestWhileSendingStartsNoSecondSend()
+        {
+            int ends = 0;
+            using (StartServer(""))
+            using (var mailer = new SmtpMailer("127.0.0.1", m_port, false, null, null, "vmc@site.example"))
+            {
+                mailer.OnOperationEnd += (sender, r) => Interlocked.Increment(ref ends);
+                mailer.AddMailMessageToList("guard@site.example", "Guard", "Alarm", "Motion on camera 3");
+                mailer.RequestSendAllMessagesInQueue();
+                Assert.Equal(e_QS_RESULT.QS_SUCCESS, SendAll(mailer));
+                Thread.Sleep(500);
+            }
+            Assert.Equal(1, ends);
+        }
+
+        [Fact]
         public void RefusedLoginEndsTheOperationWithFailure()
         {
             string cert = Path.Combine(Root, "cert.pem"), key = Path.Combine(Root, "key.pem");
