@@ -42,6 +42,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams.Audio
                     return true;
                 }
                 _bDelayActivate = false;
+                _bDelayDeactivate = false;
                 _bIsAudioDown = false;
 
                 var liveDevice = Device as LiveDevice;
