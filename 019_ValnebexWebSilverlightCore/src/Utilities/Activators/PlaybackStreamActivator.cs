@@ -62,6 +62,12 @@ namespace Valnebex.Web.Silverlight.Core.Utilities.Activators
 
         private void OnAssistantFound(PlaybackSite playbackSite)
         {
+            if (playbackSite == null)
+            {
+                LiveStreamActivator.ReportError(OperationsStringTable.FailedFindSite);
+                RaiseActivated(false);
+                return;
+            }
             StartPlayback(playbackSite.Name);
         }
 
