@@ -33,6 +33,7 @@ namespace DalvaTo
             if (m_pLiveVideo != null)
             {
                 NativeBridge.CqxiLiveVideo_CleanUp(m_pLiveVideo);
+                m_pLiveVideo = null;
             }
         }
 
