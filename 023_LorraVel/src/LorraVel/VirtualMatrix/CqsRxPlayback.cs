@@ -641,6 +641,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetFrame(innerResult, hFrame, bFoundExact, m_playbackGroup.GetPos(pFoundPos));
                 return true;
             }
+            if (m_playback == null)
+                return false;
            int num = 0;
             while (num < 3000)
             {                
@@ -795,6 +797,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetRecordingSite(innerResult,pMoreInfo);
                 return true;
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {               
@@ -949,6 +953,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetLayout(innerResult,pMoreInfo);
                 return true;
             }
+            if (m_playback == null)
+                return false;
            int num = 0;
             while (num < 3000)
             {                
@@ -1109,6 +1115,8 @@ namespace LorraVel.VirtualMatrix
                     return true;
                 }
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {                
@@ -1264,6 +1272,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetMedicalSlice(innerResult, medical);
                 return true;
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {
@@ -1419,6 +1429,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetTrigger(innerResult, triggers);
                 return true;
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {                
@@ -1575,6 +1587,8 @@ namespace LorraVel.VirtualMatrix
                 OnGetContinuousData(innerResult, continuousList);
                 return true;
             }
+            if (m_playback == null)
+                return false;
             int num = 0;
             while (num < 3000)
             {                
