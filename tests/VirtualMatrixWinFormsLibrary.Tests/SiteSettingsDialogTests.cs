@@ -378,6 +378,25 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Assert.True(Pump(() => pSettings.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey) == MQS_RESULT.MQS_OK));
             Assert.Equal(MQS_RESULT.MQS_OK, pSettings.CancelMonitorsSettingsUpdate(nKey));
         }
+
+        [UiFact]
+        public void LayoutRestoresASecondaryIdTooLargeToRead()
+        {
+            CqsDBSettingsManager pSettings = CqsVmcManager.Instance().DBSettingsManager;
+            CwsMonitorSettings[] aSettings = null;
+            int nKey = 0;
+            Assert.True(Pump(() => pSettings.GetMonitorsSettingsForUpdate(ref aSettings, ref nKey) == MQS_RESULT.MQS_OK));
+            CwsMonitorSettings hall = new CwsMonitorSettings { monitorName = "Hall", secondaryId = 7, layoutLocation = new Point(4, 4) };
+            Assert.Equal(MQS_RESULT.MQS_OK, pSettings.SetMonitorsSettings(new[] { hall }, nKey));
+            LayoutSettingsForm dialog = Open(new LayoutSettingsForm(Recorder, false, Attributes()));
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Control>(dialog, "settingsControl"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+            TextBox id = Field<TextBox>(dialog, "txtSecondaryID");
+            Assert.Equal("7", id.Text);
+            id.Text = "9999999999";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(id, new object[] { EventArgs.Empty });
+            Assert.Equal("7", id.Text);
+            Click(Field<Control>(dialog, "btnCancel"));
+        }
     }
 
     static class SettingsExtensions
