@@ -2080,7 +2080,13 @@ namespace VirtualMatrixWinFormsLibrary
             // The sender is always a monitor, since this handler is used for monitors only. A
             // drop-capable item switches that monitor's cursor.
             pMonitor = (VirtualMatrixMonitor)sender;
-            pStreamContext = (IntPtr)e.Data.GetData(((object)pStreamContext).GetType());
+            object pData = e.Data.GetData(((object)pStreamContext).GetType());
+            if (pData == null)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
+            pStreamContext = (IntPtr)pData;
             if (!IsItemCanBeDropped(pStreamContext))
 			{
 				e.Effect = DragDropEffects.None;
