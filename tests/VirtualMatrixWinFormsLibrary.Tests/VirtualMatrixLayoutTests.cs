@@ -127,6 +127,20 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         }
 
         [Fact]
+        public void TextDraggedOverTheLayoutIsRefused()
+        {
+            OpenLayout();
+            VirtualMatrixMonitor monitor = OnUi(() => m_Layout.FindMonitor(VmcSession.Device(300, 6, 1)));
+            foreach (Control target in new Control[] { monitor, SiteSettingsDialogTests.Field<Control>(m_Layout, "m_pMonitorsPanel") })
+            {
+                DragEventArgs e = new DragEventArgs(new DataObject("North gate"), 0, 0, 0, DragDropEffects.All, DragDropEffects.Link);
+                OnUi(() => typeof(Control).GetMethod("OnDragEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e }));
+                Assert.Equal(DragDropEffects.None, e.Effect);
+            }
+            OnUi(() => { m_Host.Close(); return 0; });
+        }
+
+        [Fact]
         public void ADropOnAMonitorWhereAMacroRunsIsRefusedWithoutStreamOverMacro()
         {
             OpenLayout();
