@@ -27,8 +27,8 @@ namespace WinFormEx.Tests
                 var box = new TypingTextBox();
                 inner.Controls.Add(box);
                 Assert.Equal('A', box.Type('A'));
-                // Only the low byte is kept: U+0141 becomes 0x41.
-                Assert.Equal('A', box.Type('\u0141'));
+                // A char above 255 is already whole and is kept as typed.
+                Assert.Equal('\u0141', box.Type('\u0141'));
             }
         }
     }
