@@ -319,13 +319,15 @@ namespace WinFormEx
 				Rectangle rect=e.Bounds;
 				Color clrOld=System.Drawing.SystemColors.Highlight;
 
-				g.FillRectangle(new SolidBrush(clrOld), rect);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.FillRectangle(brush, rect);
 			}
 			else
 			{
 				Rectangle rect=e.Bounds;
 				Color clrOld=e.Item.BackColor;
-				g.FillRectangle(new SolidBrush(clrOld), rect);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.FillRectangle(brush, rect);
 			}
 		}
 		/// <summary>
@@ -354,13 +356,15 @@ namespace WinFormEx
 				Rectangle rect=e.Bounds;
 				Color clrOld=System.Drawing.SystemColors.Highlight;
 
-				g.FillRectangle(new SolidBrush(clrOld), rect);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.FillRectangle(brush, rect);
 			}
 			else
 			{
 				Rectangle rect=e.Bounds;
 				Color clrOld=e.Item.BackColor;
-				g.FillRectangle(new SolidBrush(clrOld), rect);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.FillRectangle(brush, rect);
 			}
 
 			switch(e.Header.TextAlign)
@@ -442,14 +446,16 @@ namespace WinFormEx
 				RectangleF layoutRectangle = rc; 
 				Color clrOld = System.Drawing.SystemColors.HighlightText;
 
-				g.DrawString(strText, e.Item.Font, new SolidBrush(clrOld), layoutRectangle, pStringFormat);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.DrawString(strText, e.Item.Font, brush, layoutRectangle, pStringFormat);
 			}
 			else
 			{
 				RectangleF layoutRectangle = rc; 
 				Color clrOld = e.Item.ForeColor;
 
-				g.DrawString(strText, e.Item.Font, new SolidBrush(clrOld), layoutRectangle, pStringFormat);
+				using(Brush brush = new SolidBrush(clrOld))
+					g.DrawString(strText, e.Item.Font, brush, layoutRectangle, pStringFormat);
 			}
 		}
 		/// <summary>
