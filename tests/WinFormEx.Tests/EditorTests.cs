@@ -68,6 +68,9 @@ namespace WinFormEx.Tests
             {
                 RichTextBox text = Ui.Find<RichTextBox>(editor, r => true);
                 text.Text = "Unsaved notes";
+                // A save cancelled in its file dialog leaves the text unsaved.
+                Ui.WhenOpen<Form>(f => f.Text == "Save As", dialog => dialog.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick());
+                Ui.Find<VelverioShadeButton>(editor, b => b.Name == "m_btnSave").PerformClick();
                 string strCaption = null;
                 Ui.WhenOpen<VelverioMsgBox>(box =>
                 {

@@ -98,6 +98,24 @@ namespace WinFormEx.Tests
         }
 
         [Fact]
+        public void ListViewEditClickBelowTheRowsAfterTheSelectedRowWasRemoved()
+        {
+            VelverioListViewEdit list = new VelverioListViewEdit(Ui.Attributes());
+            list.SetBounds(10, 10, 300, 200);
+            list.View = View.Details;
+            list.Columns.Add("Camera", 100);
+            foreach (string s in new[] { "1", "2", "3" })
+                list.Items.Add(s);
+            using (Form form = Ui.Show(list))
+            {
+                list.SelectItem(2);
+                list.Items.RemoveAt(2);
+                Ui.Click(list, new Point(50, 180));
+                Assert.Null(list.GetSelectedItem());
+            }
+        }
+
+        [Fact]
         public void ListViewExKeepsEmbeddedControlsOnTheirRowsWhenSorted()
         {
             VelverioListViewEx list = new VelverioListViewEx(Ui.Attributes());
@@ -111,6 +129,8 @@ namespace WinFormEx.Tests
             {
                 list.AddItem(new ListViewItemEx(new[] { "B", "" }, new ListViewItemControl(checkB, 1)));
                 list.AddItem(new ListViewItemEx(new[] { "A", "" }, new ListViewItemControl(checkA, 1)));
+                // A plain row without controls sorts among them.
+                list.Items.Add("C");
                 Ui.Pump();
 
                 Assert.Same(list, checkB.Parent);
