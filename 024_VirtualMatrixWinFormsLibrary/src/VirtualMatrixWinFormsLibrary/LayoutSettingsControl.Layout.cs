@@ -118,7 +118,10 @@ namespace VirtualMatrixWinFormsLibrary
         protected override unsafe void OnDragDrop(DragEventArgs e)
         {
             base.OnDragDrop(e);
-            CxTreeItem* pItem = (CxTreeItem*)((IntPtr)e.Data.GetData(typeof(IntPtr))).ToPointer();
+            object pData = e.Data.GetData(typeof(IntPtr));
+            if (pData == null)
+                return;
+            CxTreeItem* pItem = (CxTreeItem*)((IntPtr)pData).ToPointer();
             if (pItem == null || pItem->m_eType != CxTreeItem.ItemType.eDEVICE || pItem->m_deviceAddress.eDeviceType != (int)e_QS_DeviceType.QS_DEVICE_MONITOR)
                 return;
             VirtualMatrixMonitor.MonitorData data = new VirtualMatrixMonitor.MonitorData();
