@@ -8,7 +8,7 @@ using MFC = Microsoft.VisualC.MFC;
 
 // The tool's main frame and its views over the MFC stand-in (stubs/NativeSdk): their construction, creation,
 // message maps and command and event handlers, which the first commit calls or names but does not hold (its
-// members of the frame, the list, the property view and the preview are in Module1.2.cs and Module1.3.cs). The
+// members of the frame, the list, the property view and the preview are in Module1.FramePreview.cs and Module1.ResourceViews.cs). The
 // frame's client is a splitter of the resource list (left) and of the property view over the preview (right),
 // under a toolbar of the commands and over a status bar. Commands that the frame does not take go on to the
 // document's map, then the application's, as MFC's frame routes them.
