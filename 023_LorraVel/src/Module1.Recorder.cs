@@ -1,6 +1,6 @@
 // The part's own native functions that built code calls, moved here from the decompiled Module1 files
-// that stay out of the build (module1.4.cs: nra, odd, ode; Module1.2.cs: mmn, mqw, msk, msz, mta;
-// Module1.8.cs: qtq), with the globals they read (kdp, ocx).
+// that stay out of the build (Module1.PlaybackGroups.cs: nra, odd, ode; Module1.SiteAndDatabase.cs: mmn, mqw, msk, msz, mta;
+// Module1.LiveAndGroupPlayback.cs: qtq), with the globals they read (kdp, ocx).
 using LorraVel.VirtualMatrix;
 
 internal unsafe partial class Module1
