@@ -8,7 +8,7 @@ using WinFormEx;
 /// <summary>
 /// The macro glue that 024's macro editor calls: native macro commands to the managed command list
 /// and back, their labels, and the device and display records inside them (moved here from the
-/// left-out Module1.3.cs and VirtualMatrixWinFormsLibrary/Module1.cs, whose other functions are
+/// left-out Module1.RecorderInternals.cs and VirtualMatrixWinFormsLibrary/Module1.cs, whose other functions are
 /// native STL glue); the SDK's monitor-rect helpers.
 /// </summary>
 internal partial class Module1
