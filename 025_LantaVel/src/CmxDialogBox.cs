@@ -1,5 +1,5 @@
 // The base dialog of the Cmx MFC kit (CmxDialogBox) as far as 004's message box calls it: its data exchange and
-// its mouse-button release. Moved here from src/Module1.6.cs and src/LantaVel/Module1.cs (where the second was
+// its mouse-button release. Moved here from src/Module1.GatewayCallbacks.cs and src/LantaVel/Module1.cs (where the second was
 // named DialogOnLButtonUp) so that 004 (CmxControls) builds them; out of this part's build as a duplicate.
 internal partial class Module1
 {

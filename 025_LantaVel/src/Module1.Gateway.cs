@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-// The SDK gateway's replies (the Cgw* callbacks of Module1.6.cs) handed on to the managed object that owns the
+// The SDK gateway's replies (the Cgw* callbacks of Module1.GatewayCallbacks.cs) handed on to the managed object that owns the
 // gateway: hClassPointer is the GCHandle of that owner, a settings dialog (CqxSettings.ISettings), a Nucleus
 // listener (CqiNucleus.INucleusListener) or a status listener (CqiGettingStatus.IGettingStatusListener). A
 // reply that the owner's listener has no member for, or that comes for no owner, is written to the SDK's log.

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// The native SDK's gateway requests that 025's Cgw* wrappers send (Module1.6.cs), forwarded to the SDK stand-in's
+// The native SDK's gateway requests that 025's Cgw* wrappers send (Module1.GatewayCallbacks.cs), forwarded to the SDK stand-in's
 // gateway (QsApi.Gateway.cs); the SDK's helpers for site IDs, device addresses and device maps; its result
 // conversion; its log (ODS) with the workstation's debug entity.
 internal unsafe partial class Module1
