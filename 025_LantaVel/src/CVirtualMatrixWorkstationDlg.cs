@@ -141,9 +141,9 @@ internal unsafe struct CVirtualMatrixWorkstationDlg
         private CVirtualMatrixWorkstationDlg* Dlg { get { return (CVirtualMatrixWorkstationDlg*)m_pNativeTarget; } }
 
         // PC-RX monitors (local screens): a camera dragged over and dropped on one.
-        internal void OnPcrxMonitorDragEnter(object sender, DragEventArgs e) { Module1.aurn(Dlg, sender, e); }
-        internal void OnPcrxMonitorDragDrop(object sender, DragEventArgs e) { Module1.auro(Dlg, sender, e); }
-        internal void OnPcrxMonitorDragLeave(object sender, EventArgs e) { Module1.aurp(Dlg, sender, e); }
+        internal void OnPcrxMonitorDragEnter(object sender, DragEventArgs e) { Module1.Dlg_OnCameraDragEnter(Dlg, sender, e); }
+        internal void OnPcrxMonitorDragDrop(object sender, DragEventArgs e) { Module1.Dlg_OnPcrxMonitorDrop(Dlg, sender, e); }
+        internal void OnPcrxMonitorDragLeave(object sender, EventArgs e) { Module1.Dlg_OnPcrxMonitorDragLeave(Dlg, sender, e); }
 
         // The site trees: a camera's drag starts.
         internal void OnItemBeginDrag(CqwSiteTree sender, CxTreeItem* pItem) { CWnd.SendMessage((CWnd*)Dlg, Module1.WM_TREE_ITEM_BEGIN_DRAG, (uint)pItem, 0); }
@@ -169,7 +169,7 @@ internal unsafe struct CVirtualMatrixWorkstationDlg
 
         // The video areas.
         internal void OnVideoAreaSelectionChanged(CqwVideoArea sender, int iRect) { Module1.avcz(Dlg, sender, EventArgs.Empty); }
-        internal void OnVideoAreaDragEnter(object sender, DragEventArgs e) { Module1.aurn(Dlg, sender, e); }
+        internal void OnVideoAreaDragEnter(object sender, DragEventArgs e) { Module1.Dlg_OnCameraDragEnter(Dlg, sender, e); }
         internal void OnVideoAreaDragDrop(object sender, DragEventArgs e) { Module1.Dlg_OnVideoAreaDrop(Dlg, (CqwVideoArea)sender, e); }
         internal void OnVideoAreaRequestCompleted(CqwVideoArea sender, CqwVideoAreaRequest request, int iRect, e_CQ_RESULT eResult) { Module1.OnVideoAreaRequestCompleted(Dlg, sender, request, iRect, eResult); }
     }

@@ -306,7 +306,7 @@ internal unsafe partial class Module1
     }
 
     // PC-RX monitors: a camera dragged from a site tree and dropped on one (the drag enter shows it is taken).
-    internal static void aurn(CVirtualMatrixWorkstationDlg* b, object sender, DragEventArgs e)
+    internal static void Dlg_OnCameraDragEnter(CVirtualMatrixWorkstationDlg* b, object sender, DragEventArgs e)
     {
         if (e.Data.GetDataPresent(typeof(IntPtr).FullName))
         {
@@ -316,7 +316,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A camera dropped on a PC-RX monitor: switched live on the VMC's monitor of that screen, at the rect under the point, as a drop on its tile.</summary>
-    internal static void auro(CVirtualMatrixWorkstationDlg* b, object sender, DragEventArgs e)
+    internal static void Dlg_OnPcrxMonitorDrop(CVirtualMatrixWorkstationDlg* b, object sender, DragEventArgs e)
     {
         PcrxMonitor pcrx = (PcrxMonitor)sender;
         pcrx.Cursor = Cursors.Default;

@@ -806,7 +806,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void aurp(CVirtualMatrixWorkstationDlg* pThis, object sender, global::System.EventArgs e)
+    internal static unsafe void Dlg_OnPcrxMonitorDragLeave(CVirtualMatrixWorkstationDlg* pThis, object sender, global::System.EventArgs e)
     {
 
         // Mouse left our window set to default cursor
