@@ -33,19 +33,13 @@ namespace DalvaTo
 		/// </summary>
 		public unsafe MqsArchiveSettings(s_QS_ArchiveSettings* A_0)
 		{
-			int num = ((*(int*)A_0 != 0) ? 1 : 0);
 			bool flag;
-			this.useAdvancedMode = (byte)num != 0;
-			int num2 = ((*(int*)((byte*)A_0 + 4) != 0) ? 1 : 0);
-			this.useArchiveWizard = (byte)num2 != 0;
-			int num3 = ((*(int*)((byte*)A_0 + 8) != 0) ? 1 : 0);
-			this.checkDBAuthentication = (byte)num3 != 0;
-			int num4 = ((*(int*)((byte*)A_0 + 12) != 0) ? 1 : 0);
-			this.showAuthenticationMark = (byte)num4 != 0;
-			int num5 = ((*(int*)((byte*)A_0 + 16) != 0) ? 1 : 0);
-			this.startPlayingDataAutomatically = (byte)num5 != 0;
-			int num6 = ((*(int*)((byte*)A_0 + 20) != 0) ? 1 : 0);
-			this.userMustLogin = (byte)num6 != 0;
+			this.useAdvancedMode = *(int*)A_0 != 0;
+			this.useArchiveWizard = *(int*)((byte*)A_0 + 4) != 0;
+			this.checkDBAuthentication = *(int*)((byte*)A_0 + 8) != 0;
+			this.showAuthenticationMark = *(int*)((byte*)A_0 + 12) != 0;
+			this.startPlayingDataAutomatically = *(int*)((byte*)A_0 + 16) != 0;
+			this.userMustLogin = *(int*)((byte*)A_0 + 20) != 0;
 			if (*(int*)((byte*)A_0 + 24) != 0)
 			{
 				flag = true;
@@ -187,8 +181,7 @@ namespace DalvaTo
 
 		internal unsafe MqsClusterSettings(s_QS_ClusterSettings* pSettings)
 		{
-			int num = ((*(int*)((byte*)pSettings + 4) != 0) ? 1 : 0);
-			this.isCurrentCollectionFromLocal = (byte)num != 0;
+			this.isCurrentCollectionFromLocal = *(int*)((byte*)pSettings + 4) != 0;
 			this.currentCollectionID = new MqsClusterCollectionID((s_QS_ClusterCollectionID*)((byte*)pSettings + 8));
 		}
 
@@ -295,8 +288,7 @@ namespace DalvaTo
 
 		internal unsafe MqsNetworkAdapter(s_QS_NetworkAdapter* pNetworkAdapter)
 		{
-			int num = ((*(int*)((byte*)pNetworkAdapter + 4) != 0) ? 1 : 0);
-			this.bDhcp = (byte)num != 0;
+			this.bDhcp = *(int*)((byte*)pNetworkAdapter + 4) != 0;
 			this.adapterName = new string((sbyte*)pNetworkAdapter + 8);
 			this.adapterType = AdapterTypeBuilder.ToManaged((e_QS_AdapterType)(*(int*)((byte*)pNetworkAdapter + 264)));
 			// The MAC address and each IP address below use fixed 16-byte slots laid out back to
@@ -354,12 +346,9 @@ namespace DalvaTo
 			// The computer name and both DNS names use 256-byte buffers. The flags are 4-byte ints
 			// at 260 to 276, and the two IP slots are 16 bytes each.
 			this.localComputerName = new string((sbyte*)pNetworkSettings + 4);
-			int num = ((*(int*)((byte*)pNetworkSettings + 260) != 0) ? 1 : 0);
-			this.isMasterNucleusHere = (byte)num != 0;
-			int num2 = ((*(int*)((byte*)pNetworkSettings + 264) != 0) ? 1 : 0);
-			this.isBackupNucleusHere = (byte)num2 != 0;
-			int num3 = ((*(int*)((byte*)pNetworkSettings + 268) != 0) ? 1 : 0);
-			this.isMasterNucleusDnsUsed = (byte)num3 != 0;
+			this.isMasterNucleusHere = *(int*)((byte*)pNetworkSettings + 260) != 0;
+			this.isBackupNucleusHere = *(int*)((byte*)pNetworkSettings + 264) != 0;
+			this.isMasterNucleusDnsUsed = *(int*)((byte*)pNetworkSettings + 268) != 0;
 			bool flag;
 			if (*(int*)((byte*)pNetworkSettings + 272) != 0)
 			{
@@ -370,8 +359,7 @@ namespace DalvaTo
 				flag = false;
 			}
 			this.isBackupNucleusDnsUsed = flag;
-			int num4 = ((*(int*)((byte*)pNetworkSettings + 276) != 0) ? 1 : 0);
-			this.isTimeSynhcronizationWanted = (byte)num4 != 0;
+			this.isTimeSynhcronizationWanted = *(int*)((byte*)pNetworkSettings + 276) != 0;
 			this.masterNucleusIP = Module1.mtm((byte*)pNetworkSettings + 280, 16);
 			this.backupNucleusIP = Module1.mtm((byte*)pNetworkSettings + 296, 16);
 			this.masterNucleusDnsName = new string((sbyte*)pNetworkSettings + 312);
@@ -537,8 +525,7 @@ namespace DalvaTo
 			// bMayNeedToConvertToNewNucleusID follows the native rule that any nonzero value means
 			// true.
 			this.userPriority = nPriority;
-			int num = ((bMayNeedToConvertToNewNucleusID != 0) ? 1 : 0);
-			this.needsConvertToNewNucleusID = (byte)num != 0;
+			this.needsConvertToNewNucleusID = bMayNeedToConvertToNewNucleusID != 0;
 			actions = new MqsAction[nActionsCount];
 			uint num2 = 0u;
 			while (true)
@@ -575,8 +562,7 @@ namespace DalvaTo
 			this.drivePath = new string((sbyte*)pDb + 4);
 			this.name = new string((sbyte*)pDb + 260);
 			this.fullPath = new string((sbyte*)pDb + 516);
-			int num = ((*(int*)((byte*)pDb + 772) != 0) ? 1 : 0);
-			this.isArchive = (byte)num != 0;
+			this.isArchive = *(int*)((byte*)pDb + 772) != 0;
 		}
 
 		public MqsDBInformation(string sDrivePath, string sname, string sFullPath, [MarshalAs(UnmanagedType.U1)] bool bIsArchive)
@@ -944,8 +930,7 @@ namespace DalvaTo
 			this.msgLevel = NotificationLevelBuilder.ToManaged((e_QS_NotificationLevel)(*(int*)((byte*)pData + 12)));
 			this.senderApplType = ApplicationTypeBuilder.ToManaged((e_QS_ApplicationType)(*(int*)((byte*)pData + 16)));
 			this.additionalString = new string((sbyte*)pData + 20);
-			int num = ((*(int*)((byte*)pData + 1044) != 0) ? 1 : 0);
-			this.hasAdditionalValue = (byte)num != 0;
+			this.hasAdditionalValue = *(int*)((byte*)pData + 1044) != 0;
 			// The value at 1048 is read only when the flag at 1044 is nonzero. Otherwise
 			// additionalValue stays 0.
 			if (*(int*)((byte*)pData + 1044) != 0)
@@ -998,8 +983,7 @@ namespace DalvaTo
 			// The device address occupies offsets 0 to 19. The text starts right after it at 20.
 			this.devAddr = new MqsDeviceAddress((s_QS_DeviceAddress*)pData);
 			this.additionalString = new string((sbyte*)pData + 20);
-			int num = ((*(int*)((byte*)pData + 1044) != 0) ? 1 : 0);
-			this.hasAdditionalValue = (byte)num != 0;
+			this.hasAdditionalValue = *(int*)((byte*)pData + 1044) != 0;
 			// additionalValue is read from 1048 only when the flag at 1044 is nonzero, and is 0
 			// otherwise.
 			if (*(int*)((byte*)pData + 1044) != 0)
