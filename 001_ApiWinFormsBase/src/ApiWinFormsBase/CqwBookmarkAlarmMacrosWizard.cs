@@ -76,11 +76,11 @@ namespace ApiWinFormsBase
 
         }
         // destructor
-        protected override void Dispose(Boolean A_0)
+        protected override void Dispose(Boolean disposing)
         {
             // Designer components are released only on explicit disposal. The base is disposed
             // even if DisposeComponents throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -120,9 +120,9 @@ namespace ApiWinFormsBase
 			return Module1.CqxBookmarkDatabase_Activate(m_pCqxBookmarkDatabase, eSiteType, siteID.part1, siteID.part2);
 		}
 
-		public void OnReplyActivateBookmarkDatabase(e_CQ_RESULT A_0)
+		public void OnReplyActivateBookmarkDatabase(e_CQ_RESULT eResult)
 		{
-			BeginInvoke(new ResultDelegate(this.OnPostActivateBookmarkDatabase), A_0);
+			BeginInvoke(new ResultDelegate(this.OnPostActivateBookmarkDatabase), eResult);
 		}
 
 		private void OnPostActivateBookmarkDatabase(e_CQ_RESULT eResult)
@@ -133,17 +133,17 @@ namespace ApiWinFormsBase
 			}
 		}
 
-		public unsafe void OnReplyGetBookmarkDatabaseConfiguration(e_CQ_RESULT A_0, s_QS_MoreInfoGetBookmarkDatabaseConfiguration* A_1)
+		public unsafe void OnReplyGetBookmarkDatabaseConfiguration(e_CQ_RESULT eResult, s_QS_MoreInfoGetBookmarkDatabaseConfiguration* pMoreInfo)
 		{
-			if (A_0 == e_CQ_RESULT.eCQ_SUCCEED && A_1 != null)
+			if (eResult == e_CQ_RESULT.eCQ_SUCCEED && pMoreInfo != null)
 			{
 				if (m_pMoreInfoGetBookmarkDatabaseConfiguration != null)
 				{
 					ManagedUtil.Module1.qna(m_pRecorder, 8060u, m_pMoreInfoGetBookmarkDatabaseConfiguration);
 				}
-				m_pMoreInfoGetBookmarkDatabaseConfiguration = A_1;
+				m_pMoreInfoGetBookmarkDatabaseConfiguration = pMoreInfo;
 			}
-			BeginInvoke(new ResultDelegate(this.OnPostGetBookmarkDatabaseConfiguration), A_0);
+			BeginInvoke(new ResultDelegate(this.OnPostGetBookmarkDatabaseConfiguration), eResult);
 		}
 
 		private void OnPostGetBookmarkDatabaseConfiguration(e_CQ_RESULT eResult)

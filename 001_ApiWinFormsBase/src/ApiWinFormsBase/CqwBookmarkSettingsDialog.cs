@@ -141,20 +141,20 @@ namespace ApiWinFormsBase
 		/// <summary>
 		/// The reply to a settings write is handled like any other record write.
 		/// </summary>
-		public override void OnReplySetBookmarkSettings(e_CQ_RESULT A_0)
+		public override void OnReplySetBookmarkSettings(e_CQ_RESULT eResult)
 		{
-			OnSetRecord(A_0);
+			OnSetRecord(eResult);
 		}
 		
 		/// <summary>
 		/// This reply can arrive off the UI thread. The result is marshalled to the form through
 		/// BeginInvoke, boxed as Int32 for the ResultDelegate parameter.
 		/// </summary>
-		public void OnReplyDeactivateBookmarkDatabase(e_CQ_RESULT A_0)
+		public void OnReplyDeactivateBookmarkDatabase(e_CQ_RESULT eResult)
 		{	
 			Object [] aoParams = null;
 			aoParams = new Object [1];
-			aoParams[0] = (Int32)A_0;			
+			aoParams[0] = (Int32)eResult;			
 			BeginInvoke(new ResultDelegate(this.OnPostDeactivateBookmarkDatabase), aoParams);
 		}
 
@@ -162,27 +162,27 @@ namespace ApiWinFormsBase
 		/// The reply handlers below are empty here so that derived dialogs override only the ones
 		/// they use.
 		/// </summary>
-		public virtual void OnReplySetBookmarkDatabaseConfiguration(e_CQ_RESULT A_0)
+		public virtual void OnReplySetBookmarkDatabaseConfiguration(e_CQ_RESULT eResult)
 		{	
 		}
 
-		public virtual void OnReplyDeleteBookmarks(e_CQ_RESULT A_0)
+		public virtual void OnReplyDeleteBookmarks(e_CQ_RESULT eResult)
 		{	
 		}
 
-		public virtual unsafe void OnReplyAddBookmark(e_CQ_RESULT A_0, s_QS_MoreInfoAddBookmark* A_1)
+		public virtual unsafe void OnReplyAddBookmark(e_CQ_RESULT eResult, s_QS_MoreInfoAddBookmark* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplyModifyBookmarks(e_CQ_RESULT A_0)
+		public virtual void OnReplyModifyBookmarks(e_CQ_RESULT eResult)
 		{	
 		}
 
-		public virtual unsafe void OnReplyGetCurrentBitmap(e_CQ_RESULT A_0, s_QS_MoreInfoGetCurrentBitmap* A_1)
+		public virtual unsafe void OnReplyGetCurrentBitmap(e_CQ_RESULT eResult, s_QS_MoreInfoGetCurrentBitmap* pMoreInfo)
 		{
 		}
 		
-		public virtual unsafe void OnReplyGetBookmarkList(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfBookmarks* A_1)
+		public virtual unsafe void OnReplyGetBookmarkList(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfBookmarks* pMoreInfo)
 		{
 		}
 		
@@ -322,9 +322,9 @@ namespace ApiWinFormsBase
 		/// even if the native release throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(Boolean A_0)
+		protected override void Dispose(Boolean disposing)
 		{
-			if (A_0 == true)
+			if (disposing == true)
 			{
 				try
 				{

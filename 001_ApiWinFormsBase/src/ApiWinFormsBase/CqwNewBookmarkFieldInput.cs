@@ -94,9 +94,9 @@ namespace ApiWinFormsBase
 		/// The base class is disposed even if releasing the components throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(Boolean A_0)
+		protected override void Dispose(Boolean disposing)
 		{
-			if (A_0 == true)
+			if (disposing == true)
 			{	
 				try
 				{

@@ -34,7 +34,7 @@ namespace ApiWinFormsBase
 		/// The pointer belongs to this control and is released in _Dispose. Handlers must not keep
 		/// it past this control's lifetime.
 		/// </summary>
-		public unsafe delegate void ActivatedEventHandler(e_CQ_RESULT A_0, s_QS_MoreInfoGetBookmarkSettings* A_1);
+		public unsafe delegate void ActivatedEventHandler(e_CQ_RESULT eResult, s_QS_MoreInfoGetBookmarkSettings* pMoreInfo);
 		protected unsafe void raise_Activated(e_CQ_RESULT value0, s_QS_MoreInfoGetBookmarkSettings* value1)
 		{
 			ActivatedEventHandler handler = null;
@@ -144,9 +144,9 @@ namespace ApiWinFormsBase
 		/// with true. The base disposal runs in a finally block even if that release throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try { _Dispose(); }
 				finally { base.Dispose(true); }
@@ -175,195 +175,195 @@ namespace ApiWinFormsBase
 			}
 		}
 
-		public virtual unsafe void OnReplyGetListOfSites(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfSites* A_1)
+		public virtual unsafe void OnReplyGetListOfSites(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfSites* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetManualRecordingSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetManualRecordingSettings* A_1)
+		public virtual unsafe void OnReplyGetManualRecordingSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetManualRecordingSettings* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetTxDeviceMap(e_CQ_RESULT A_0, s_QS_MoreInfoGetTxDeviceMap* A_1)
+		public virtual unsafe void OnReplyGetTxDeviceMap(e_CQ_RESULT eResult, s_QS_MoreInfoGetTxDeviceMap* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetNetworkSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetNetworkSettings* A_1)
+		public virtual unsafe void OnReplyGetNetworkSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetNetworkSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetNetworkSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetNetworkSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyCheckNetworkSettings(e_CQ_RESULT A_0, s_QS_MoreInfoCheckNetworkSettings* A_1)
+		public virtual unsafe void OnReplyCheckNetworkSettings(e_CQ_RESULT eResult, s_QS_MoreInfoCheckNetworkSettings* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfNetworkAdapters(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfNetworkAdapters* A_1)
+		public virtual unsafe void OnReplyGetListOfNetworkAdapters(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfNetworkAdapters* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetSELMEVIASettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetSELMEVIASettings* A_1)
+		public virtual unsafe void OnReplyGetSELMEVIASettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetSELMEVIASettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetSELMEVIASettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetSELMEVIASettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetTimeSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetTimeSettings* A_1)
+		public virtual unsafe void OnReplyGetTimeSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetTimeSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetTimeSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetTimeSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetRegistrationDetails(e_CQ_RESULT A_0, s_QS_MoreInfoGetRegistrationDetails* A_1)
+		public virtual unsafe void OnReplyGetRegistrationDetails(e_CQ_RESULT eResult, s_QS_MoreInfoGetRegistrationDetails* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplySetRegistrationDetails(e_CQ_RESULT A_0, s_QS_MoreInfoSetRegistrationDetails* A_1)
+		public virtual unsafe void OnReplySetRegistrationDetails(e_CQ_RESULT eResult, s_QS_MoreInfoSetRegistrationDetails* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfMacros(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfMacros* A_1)
+		public virtual unsafe void OnReplyGetListOfMacros(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfMacros* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetMacro(e_CQ_RESULT A_0, s_QS_MoreInfoGetMacro* A_1)
+		public virtual unsafe void OnReplyGetMacro(e_CQ_RESULT eResult, s_QS_MoreInfoGetMacro* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetMacro(e_CQ_RESULT A_0)
+		public virtual void OnReplySetMacro(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetCurrentUserDetails(e_CQ_RESULT A_0, s_QS_MoreInfoGetCurrentUserDetails* A_1)
+		public virtual unsafe void OnReplyGetCurrentUserDetails(e_CQ_RESULT eResult, s_QS_MoreInfoGetCurrentUserDetails* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfAlarmSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfAlarmSettings* A_1)
+		public virtual unsafe void OnReplyGetListOfAlarmSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfAlarmSettings* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetAlarmSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetAlarmSettings* A_1)
+		public virtual unsafe void OnReplyGetAlarmSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetAlarmSettings* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplySetAlarmSettings(e_CQ_RESULT A_0, s_QS_DeviceAddress* A_1, s_QS_MoreInfoSetAlarmSettings* A_2)
+		public virtual unsafe void OnReplySetAlarmSettings(e_CQ_RESULT eResult, s_QS_DeviceAddress* pDeviceAddress, s_QS_MoreInfoSetAlarmSettings* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetAlarmDistribution(e_CQ_RESULT A_0, s_QS_MoreInfoGetAlarmDistribution* A_1)
+		public virtual unsafe void OnReplyGetAlarmDistribution(e_CQ_RESULT eResult, s_QS_MoreInfoGetAlarmDistribution* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetAlarmDistribution(e_CQ_RESULT A_0)
+		public virtual void OnReplySetAlarmDistribution(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfSchedules(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfSchedules* A_1)
+		public virtual unsafe void OnReplyGetListOfSchedules(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfSchedules* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetSchedule(e_CQ_RESULT A_0, s_QS_MoreInfoGetSchedule* A_1)
+		public virtual unsafe void OnReplyGetSchedule(e_CQ_RESULT eResult, s_QS_MoreInfoGetSchedule* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetSchedule(e_CQ_RESULT A_0)
+		public virtual void OnReplySetSchedule(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetSchedulerState(e_CQ_RESULT A_0, s_QS_MoreInfoGetSchedulerState* A_1)
+		public virtual unsafe void OnReplyGetSchedulerState(e_CQ_RESULT eResult, s_QS_MoreInfoGetSchedulerState* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetSchedulerState(e_CQ_RESULT A_0)
+		public virtual void OnReplySetSchedulerState(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfAuthorizationGroups(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfGroups* A_1)
+		public virtual unsafe void OnReplyGetListOfAuthorizationGroups(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfGroups* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetAuthorizationGroupActions(e_CQ_RESULT A_0, s_QS_MoreInfoGetGroupAuthorization* A_1)
+		public virtual unsafe void OnReplyGetAuthorizationGroupActions(e_CQ_RESULT eResult, s_QS_MoreInfoGetGroupAuthorization* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetAuthorizationGroupActions(e_CQ_RESULT A_0)
+		public virtual void OnReplySetAuthorizationGroupActions(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfControls(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfControls* A_1)
+		public virtual unsafe void OnReplyGetListOfControls(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfControls* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetListOfControlDrivers(e_CQ_RESULT A_0, s_QS_MoreInfoGetListOfControlDrivers* A_1)
+		public virtual unsafe void OnReplyGetListOfControlDrivers(e_CQ_RESULT eResult, s_QS_MoreInfoGetListOfControlDrivers* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetControlSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetControlSettings* A_1)
+		public virtual unsafe void OnReplyGetControlSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetControlSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetControlSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetControlSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetClusterSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetClusterSettings* A_1)
+		public virtual unsafe void OnReplyGetClusterSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetClusterSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetClusterSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetClusterSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetClusterCollection(e_CQ_RESULT A_0, s_QS_MoreInfoGetClusterCollection* A_1)
+		public virtual unsafe void OnReplyGetClusterCollection(e_CQ_RESULT eResult, s_QS_MoreInfoGetClusterCollection* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplySetClusterCollection(e_CQ_RESULT A_0, s_QS_MoreInfoSetClusterCollection* A_1)
+		public virtual unsafe void OnReplySetClusterCollection(e_CQ_RESULT eResult, s_QS_MoreInfoSetClusterCollection* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetUserInterfaceSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetUserInterfaceSettings* A_1)
+		public virtual unsafe void OnReplyGetUserInterfaceSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetUserInterfaceSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetUserInterfaceSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetUserInterfaceSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetAutoLoginSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetAutoLoginSettings* A_1)
+		public virtual unsafe void OnReplyGetAutoLoginSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetAutoLoginSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetAutoLoginSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetAutoLoginSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetSSOSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetSSOSettings* A_1)
+		public virtual unsafe void OnReplyGetSSOSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetSSOSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetSSOSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetSSOSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetVideoAnalyticsEngineSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetVideoAnalyticsSettings* A_1)
+		public virtual unsafe void OnReplyGetVideoAnalyticsEngineSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetVideoAnalyticsSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetVideoAnalyticsEngineSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetVideoAnalyticsEngineSettings(e_CQ_RESULT eResult)
 		{
 		}
 
-		public virtual unsafe void OnReplyGetCameraMaskingSettings(e_CQ_RESULT A_0, s_QS_MoreInfoGetCameraMaskingSettings* A_1)
+		public virtual unsafe void OnReplyGetCameraMaskingSettings(e_CQ_RESULT eResult, s_QS_MoreInfoGetCameraMaskingSettings* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetCameraMaskingSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetCameraMaskingSettings(e_CQ_RESULT eResult)
 		{
 		}
 
@@ -371,15 +371,15 @@ namespace ApiWinFormsBase
 		{
 		}
 
-		public virtual unsafe void OnEventSchedulerStatus(e_CQ_RESULT A_0, s_QS_MoreInfoSchedulerStatus* A_1)
+		public virtual unsafe void OnEventSchedulerStatus(e_CQ_RESULT eResult, s_QS_MoreInfoSchedulerStatus* pMoreInfo)
 		{
 		}
 
-		public virtual unsafe void OnEventActionListChanged(e_CQ_RESULT A_0, s_QS_MoreInfoActionListChanged* A_1)
+		public virtual unsafe void OnEventActionListChanged(e_CQ_RESULT eResult, s_QS_MoreInfoActionListChanged* pMoreInfo)
 		{
 		}
 
-		public virtual void OnReplySetBookmarkSettings(e_CQ_RESULT A_0)
+		public virtual void OnReplySetBookmarkSettings(e_CQ_RESULT eResult)
 		{
 		}
 
@@ -387,7 +387,7 @@ namespace ApiWinFormsBase
 		{
 		}
 
-		public virtual void OnReplySetVmcConfiguration(e_CQ_RESULT A_0)
+		public virtual void OnReplySetVmcConfiguration(e_CQ_RESULT eResult)
 		{
 		}
 
