@@ -417,11 +417,11 @@ namespace VirtualMatrixWinFormsLibrary
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // On the finalizer path (false), managed components are not touched and only the base
             // cleanup runs.
-            if (!A_0)
+            if (!disposing)
             {
                 base.Dispose(false);
             }
