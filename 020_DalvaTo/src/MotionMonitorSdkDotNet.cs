@@ -31,16 +31,16 @@ namespace DalvaTo
 		/// Each flag is a 4-byte int where any nonzero value counts as true. There is no size
 		/// header at offset 0, unlike most other blocks here.
 		/// </summary>
-		public unsafe MqsArchiveSettings(s_QS_ArchiveSettings* A_0)
+		public unsafe MqsArchiveSettings(s_QS_ArchiveSettings* pSettings)
 		{
 			bool flag;
-			this.useAdvancedMode = *(int*)A_0 != 0;
-			this.useArchiveWizard = *(int*)((byte*)A_0 + 4) != 0;
-			this.checkDBAuthentication = *(int*)((byte*)A_0 + 8) != 0;
-			this.showAuthenticationMark = *(int*)((byte*)A_0 + 12) != 0;
-			this.startPlayingDataAutomatically = *(int*)((byte*)A_0 + 16) != 0;
-			this.userMustLogin = *(int*)((byte*)A_0 + 20) != 0;
-			if (*(int*)((byte*)A_0 + 24) != 0)
+			this.useAdvancedMode = *(int*)pSettings != 0;
+			this.useArchiveWizard = *(int*)((byte*)pSettings + 4) != 0;
+			this.checkDBAuthentication = *(int*)((byte*)pSettings + 8) != 0;
+			this.showAuthenticationMark = *(int*)((byte*)pSettings + 12) != 0;
+			this.startPlayingDataAutomatically = *(int*)((byte*)pSettings + 16) != 0;
+			this.userMustLogin = *(int*)((byte*)pSettings + 20) != 0;
+			if (*(int*)((byte*)pSettings + 24) != 0)
 			{
 				flag = true;
 			}
@@ -49,27 +49,27 @@ namespace DalvaTo
 				flag = false;
 			}
 			this.loginAutomatically = flag;
-			this.userName = new string((sbyte*)A_0 + 28);
-			this.password = new string((sbyte*)A_0 + 60);
+			this.userName = new string((sbyte*)pSettings + 28);
+			this.password = new string((sbyte*)pSettings + 60);
 		}
 
 		/// <summary>
 		/// The caller must supply at least 76 writable bytes, the end of the 16-byte password
 		/// buffer.
 		/// </summary>
-		public unsafe void GetNative(s_QS_ArchiveSettings* A_0)
+		public unsafe void GetNative(s_QS_ArchiveSettings* pSettings)
 		{
-			*(int*)A_0 = (useAdvancedMode ? 1 : 0);
-			*(int*)((byte*)A_0 + 4) = (useArchiveWizard ? 1 : 0);
-			*(int*)((byte*)A_0 + 8) = (checkDBAuthentication ? 1 : 0);
-			*(int*)((byte*)A_0 + 12) = (showAuthenticationMark ? 1 : 0);
-			*(int*)((byte*)A_0 + 16) = (startPlayingDataAutomatically ? 1 : 0);
-			*(int*)((byte*)A_0 + 20) = (userMustLogin ? 1 : 0);
-			*(int*)((byte*)A_0 + 24) = (loginAutomatically ? 1 : 0);
+			*(int*)pSettings = (useAdvancedMode ? 1 : 0);
+			*(int*)((byte*)pSettings + 4) = (useArchiveWizard ? 1 : 0);
+			*(int*)((byte*)pSettings + 8) = (checkDBAuthentication ? 1 : 0);
+			*(int*)((byte*)pSettings + 12) = (showAuthenticationMark ? 1 : 0);
+			*(int*)((byte*)pSettings + 16) = (startPlayingDataAutomatically ? 1 : 0);
+			*(int*)((byte*)pSettings + 20) = (userMustLogin ? 1 : 0);
+			*(int*)((byte*)pSettings + 24) = (loginAutomatically ? 1 : 0);
 			// The user name buffer spans offsets 28 to 59, which is 32 bytes. The password buffer
 			// that follows spans 60 to 75, which is 16 bytes. Longer values must fit these sizes.
-			Converter.GetNativeString(userName, (sbyte*)A_0 + 28, 32);
-			Converter.GetNativeString(password, (sbyte*)A_0 + 60, 16);
+			Converter.GetNativeString(userName, (sbyte*)pSettings + 28, 32);
+			Converter.GetNativeString(password, (sbyte*)pSettings + 60, 16);
 		}
 	}
 
