@@ -49,16 +49,13 @@ public class BookmarkActivationTime
 		{
 			result = xDoc.CreateElement("ActivationTime");
 			xmlNode3 = xDoc.CreateElement("StartTime");
-			ulong num = this.uStartTimeMiliSecs;
-			xmlNode3.InnerText = num.ToString();
+			xmlNode3.InnerText = this.uStartTimeMiliSecs.ToString();
 			result.AppendChild(xmlNode3);
 			xmlNode = xDoc.CreateElement("EndTime");
-			ulong num2 = this.uEndTimeMiliSecs;
-			xmlNode.InnerText = num2.ToString();
+			xmlNode.InnerText = this.uEndTimeMiliSecs.ToString();
 			result.AppendChild(xmlNode);
 			xmlNode2 = xDoc.CreateElement("DaysOfWeek");
-			uint num3 = this.uWeekDays;
-			xmlNode2.InnerText = num3.ToString();
+			xmlNode2.InnerText = this.uWeekDays.ToString();
 			result.AppendChild(xmlNode2);
 			xmlNode5 = result;
 		}

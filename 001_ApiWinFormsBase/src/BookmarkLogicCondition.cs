@@ -48,10 +48,9 @@ public class BookmarkLogicCondition
 		}
 		xmlNode.AppendChild(xmlNode3);
 		xmlNode4 = xmlDocument.CreateElement("LogicOperator");
-		int num3 = (int)this.eLogicOperator;
 		// The operator is stored as its integer value, e.g. 1 rather than a name, so renumbering
 		// the enum changes how stored XML is read.
-		xmlNode4.InnerText = num3.ToString();
+		xmlNode4.InnerText = ((int)this.eLogicOperator).ToString();
 		xmlNode.AppendChild(xmlNode4);
 		string innerXml = xmlDocument.InnerXml;
 		return innerXml;
