@@ -113,8 +113,8 @@ public class BookmarkLogicCondition
 	public string ToXPathQuery()
 	{
 		string text = null;
-		string text2 = "";
-		string text3 = "";
+		string sAndConditions = "";
+		string sOrConditions = "";
 		string sOperator = "";
 		object[] array = null;
 		BookmarkCondition[] array2;
@@ -131,13 +131,13 @@ public class BookmarkLogicCondition
 			// "and"/"or".
 			if (!string.IsNullOrEmpty(text))
 			{
-				if (text2 == "")
+				if (sAndConditions == "")
 				{
-					text2 = text;
+					sAndConditions = text;
 				}
 				else
 				{
-					text2 = text2 + " and " + text;
+					sAndConditions = sAndConditions + " and " + text;
 				}
 			}
 		}
@@ -149,13 +149,13 @@ public class BookmarkLogicCondition
 			text = bookmarkCondition2.ToString();
 			if (!string.IsNullOrEmpty(text))
 			{
-				if (text3 == "")
+				if (sOrConditions == "")
 				{
-					text3 = text;
+					sOrConditions = text;
 				}
 				else
 				{
-					text3 = text3 + " or " + text;
+					sOrConditions = sOrConditions + " or " + text;
 				}
 			}
 			j++;
@@ -172,7 +172,7 @@ public class BookmarkLogicCondition
 			break;
 		}
 		// With no usable conditions the result is an empty string, not a bare "Bookmark" path.
-		if (string.IsNullOrEmpty(text2) && string.IsNullOrEmpty(text3))
+		if (string.IsNullOrEmpty(sAndConditions) && string.IsNullOrEmpty(sOrConditions))
 		{
 			result = "";
 		}
@@ -180,21 +180,21 @@ public class BookmarkLogicCondition
 		{
 			// When only one group is present, the operator is not used and no parentheses are
 			// added.
-			if (string.IsNullOrEmpty(text2) && !string.IsNullOrEmpty(text3))
+			if (string.IsNullOrEmpty(sAndConditions) && !string.IsNullOrEmpty(sOrConditions))
 			{
-				text = string.Format("{0}[{1}]", "Bookmark", text3);
+				text = string.Format("{0}[{1}]", "Bookmark", sOrConditions);
 			}
-			else if (!string.IsNullOrEmpty(text2) && string.IsNullOrEmpty(text3))
+			else if (!string.IsNullOrEmpty(sAndConditions) && string.IsNullOrEmpty(sOrConditions))
 			{
-				text = string.Format("{0}[{1}]", "Bookmark", text2);
+				text = string.Format("{0}[{1}]", "Bookmark", sAndConditions);
 			}
 			else
 			{
 				array = new object[4];
 				array[0] = "Bookmark";
-				array[1] = text2;
+				array[1] = sAndConditions;
 				array[2] = sOperator;
-				array[3] = text3;
+				array[3] = sOrConditions;
 				text = string.Format("{0}[({1}) {2} ({3})]", array);
 			}
 			result = text;
