@@ -552,26 +552,26 @@ namespace VirtualMatrixWinFormsLibrary
 		/// </summary>
 		public string CheckForIncorrectness ()
 		{
-			string text1;
+			string strError;
 			// TrimEnd with a null argument strips trailing whitespace. A name made only of blanks
 			// counts as empty. Leading blanks are kept.
 			string strTrimmedName = this.m_edMacroName.Text.TrimEnd ((char[]) null);
 			if (string.IsNullOrEmpty (strTrimmedName))
 			{
-				text1 = StringTable.LoadString ("IDS_MACRO_NAME_EMPTY");
+				strError = StringTable.LoadString ("IDS_MACRO_NAME_EMPTY");
 			}
 			else if (this.m_edMacroName.Text.IndexOfAny (new char[9]
 			                                             {'\\', '/', ':', '*', '?', '"', '<', '>', '|'}) != -1)
 			{
-				text1 = StringTable.LoadString ("IDS_INVALID_MACRO_NAME");
+				strError = StringTable.LoadString ("IDS_INVALID_MACRO_NAME");
 			}
 			else if (this.m_cboPriority.SelectedIndex == -1)
 			{
-				text1 = StringTable.LoadString ("IDS_MACRO_NO_PRIORITY");
+				strError = StringTable.LoadString ("IDS_MACRO_NO_PRIORITY");
 			}
 			else if (this.m_commandArray.Count == 0)
 			{
-				text1 = StringTable.LoadString ("IDS_MACRO_NO_COMMANDS");
+				strError = StringTable.LoadString ("IDS_MACRO_NO_COMMANDS");
 			}
 			else
 			{
@@ -587,7 +587,7 @@ namespace VirtualMatrixWinFormsLibrary
 				}
 				if (!bHasDisplayCommand)
 				{
-					text1 = StringTable.LoadString ("IDS_MACRO_ONLY_PAUSE");
+					strError = StringTable.LoadString ("IDS_MACRO_ONLY_PAUSE");
 				}
 				else
 				{
@@ -605,16 +605,16 @@ namespace VirtualMatrixWinFormsLibrary
 					}
 					if (bConsecutiveTexts)
 					{
-						text1 = StringTable.LoadString ("IDS_MACRO_2DISPLAYTEXT");
+						strError = StringTable.LoadString ("IDS_MACRO_2DISPLAYTEXT");
 					}
 					else
 					{
 						this.m_edMacroName.Text = strTrimmedName;
-						text1 = null;
+						strError = null;
 					}
 				}
 			}
-			return text1;
+			return strError;
 		}
 
 		[return: MarshalAs (UnmanagedType.U1)]
@@ -1362,15 +1362,15 @@ namespace VirtualMatrixWinFormsLibrary
             TreeNode node1;
             TreeNode node2;
             TreeNode node3 = null;
-            string text2;
+            string strError;
             cmd1 = null;
             node1 = null;
             node3 = null;
             node2 = null;
-            text2 = m_macroDisplayTextOnMonitor.CheckForIncorrectness();
-            if (null != text2)
+            strError = m_macroDisplayTextOnMonitor.CheckForIncorrectness();
+            if (null != strError)
             {
-                VelverioMsgBox.Show(text2, StringTable.LoadString("IDS_MACRO_EDITOR"), MessageBoxButtons.OK,
+                VelverioMsgBox.Show(strError, StringTable.LoadString("IDS_MACRO_EDITOR"), MessageBoxButtons.OK,
                                MessageBoxIcon.Exclamation, base.FindForm());
                 this.m_commandView.Focus();
                 return;
