@@ -286,7 +286,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams
             mediaStreamDesc.Add(_mediaStreamDescription);
 
             // A live stream: not seekable, with zero duration.
-            mediaSourceAttributes[MediaSourceAttributesKeys.CanSeek] = ((bool)false).ToString();
+            mediaSourceAttributes[MediaSourceAttributesKeys.CanSeek] = false.ToString();
             mediaSourceAttributes[MediaSourceAttributesKeys.Duration] = TimeSpan.FromMilliseconds(0).Ticks.ToString();
 
             _state = MediaStreamSourceState.Active;
@@ -318,7 +318,7 @@ namespace Valnebex.Web.Silverlight.Core.Streams
             _mediaStreamDescription = new MediaStreamDescription(MediaStreamType.Audio, mediaStreamAttributes);
             mediaStreamDesc.Add(_mediaStreamDescription);
 
-            mediaSourceAttributes[MediaSourceAttributesKeys.CanSeek] = ((bool)false).ToString();
+            mediaSourceAttributes[MediaSourceAttributesKeys.CanSeek] = false.ToString();
             mediaSourceAttributes[MediaSourceAttributesKeys.Duration] = TimeSpan.FromMilliseconds(0).Ticks.ToString();
 
             _state = MediaStreamSourceState.Active;
