@@ -685,7 +685,7 @@ namespace ApiWinFormsBase
 			// between the check and the call cannot cause a null invocation.
 			siteTreeItemSelected = m_SiteTreeItemSelected;
 			
-			if ((object)siteTreeItemSelected != (object)null)
+			if (siteTreeItemSelected != null)
 			{
 				siteTreeItemSelected(value0, value1);
 			}
@@ -713,7 +713,7 @@ namespace ApiWinFormsBase
 			// Same copy-then-check pattern as the other raise methods. No handlers means no call.
 			siteTreeReloading = m_SiteTreeReloading;
 			
-			if ((object)siteTreeReloading != (object)null)
+			if (siteTreeReloading != null)
 			{
 				siteTreeReloading(value0);
 			}
@@ -742,7 +742,7 @@ namespace ApiWinFormsBase
 			SiteTreeRightButtonEventHandler siteTreeRightButton;
 			siteTreeRightButton = m_SiteTreeRightButton;
 			
-			if ((object)siteTreeRightButton != (object)null)
+			if (siteTreeRightButton != null)
 			{
 				siteTreeRightButton(value0, value1, value2, value3);
 			}
@@ -784,7 +784,7 @@ namespace ApiWinFormsBase
 			SiteTreeItemChangedEventHandler siteTreeItemChanged;
 			siteTreeItemChanged = m_SiteTreeItemChanged;
 			
-			if ((object)siteTreeItemChanged != (object)null)
+			if (siteTreeItemChanged != null)
 			{
 				siteTreeItemChanged(value0, value1);
 			}
@@ -811,7 +811,7 @@ namespace ApiWinFormsBase
 			SiteTreeDeleteAllItemChildrenEventHandler siteTreeDeleteAllItemChildren;
 			siteTreeDeleteAllItemChildren = m_SiteTreeDeleteAllItemChildren;
 			
-			if ((object)siteTreeDeleteAllItemChildren != (object)null)
+			if (siteTreeDeleteAllItemChildren != null)
 			{
 				siteTreeDeleteAllItemChildren(value0, value1, value2);
 			}
@@ -838,7 +838,7 @@ namespace ApiWinFormsBase
 			SiteTreeItemSelectingEventHanlder siteTreeItemSelecting;
 			siteTreeItemSelecting = m_SiteTreeItemSelecting;
 			
-			if ((object)siteTreeItemSelecting != (object)null)
+			if (siteTreeItemSelecting != null)
 			{
 				siteTreeItemSelecting(value0, value1, value2);
 			}
@@ -865,7 +865,7 @@ namespace ApiWinFormsBase
 			SiteTreeSiteStatusChangedEventHandler siteTreeSiteStatusChanged;
 			siteTreeSiteStatusChanged = m_SiteTreeSiteStatusChanged;
 			
-			if ((object)siteTreeSiteStatusChanged != (object)null)
+			if (siteTreeSiteStatusChanged != null)
 			{
 				siteTreeSiteStatusChanged(value0, value1);
 			}
@@ -892,7 +892,7 @@ namespace ApiWinFormsBase
 			TreeActionNotAuthorizedEventHandler treeActionNotAuthorized;
 			treeActionNotAuthorized = m_TreeActionNotAuthorized;
 			
-			if ((object)treeActionNotAuthorized != (object)null)
+			if (treeActionNotAuthorized != null)
 			{
 				treeActionNotAuthorized(value0, value1);
 			}
@@ -919,7 +919,7 @@ namespace ApiWinFormsBase
 			QuickPlaybackRequestEventHandler quickPlaybackRequest;
 			quickPlaybackRequest = m_QuickPlaybackRequest;
 			
-			if ((object)quickPlaybackRequest != (object)null)
+			if (quickPlaybackRequest != null)
 			{
 				quickPlaybackRequest(value0, value1);
 			}
@@ -948,7 +948,7 @@ namespace ApiWinFormsBase
 			EdgePlaybackRequestEventHandler edgePlaybackRequest;
 			edgePlaybackRequest = m_EdgePlaybackRequest;
 			
-			if ((object)edgePlaybackRequest != (object)null)
+			if (edgePlaybackRequest != null)
 			{
 				edgePlaybackRequest(value0, value1);
 			}
@@ -977,7 +977,7 @@ namespace ApiWinFormsBase
 			CameraPreviewRequestEventHandler cameraPreviewRequest;
 			cameraPreviewRequest = m_CameraPreviewRequest;
 			
-			if ((object)cameraPreviewRequest != (object)null)
+			if (cameraPreviewRequest != null)
 			{
 				cameraPreviewRequest(value0, value1);
 			}
@@ -1004,7 +1004,7 @@ namespace ApiWinFormsBase
 			TxDeviceMapChangedEventHandler txDeviceMapChanged;
 			txDeviceMapChanged = m_TxDeviceMapChanged;
 			
-			if ((object)txDeviceMapChanged != (object)null)
+			if (txDeviceMapChanged != null)
 			{
 				txDeviceMapChanged(value0, value1);
 			}
@@ -1031,7 +1031,7 @@ namespace ApiWinFormsBase
 			ItemDoubleClickEventHandler itemDoubleClick;
 			itemDoubleClick = m_ItemDoubleClick;
 			
-			if ((object)itemDoubleClick != (object)null)
+			if (itemDoubleClick != null)
 			{
 				itemDoubleClick(value0, value1);
 			}
@@ -1058,7 +1058,7 @@ namespace ApiWinFormsBase
 			ItemBeginDragEventHandler itemBeginDrag;
 			itemBeginDrag = m_ItemBeginDrag;
 			
-			if ((object)itemBeginDrag != (object)null)
+			if (itemBeginDrag != null)
 			{
 				itemBeginDrag(value0, value1);
 			}
