@@ -140,7 +140,7 @@ public partial class KeypadTcpSocket : IDisposable {
         byte[] buffer = null;
         readException = null;
         s = null;
-        int num;
+        int nReceived;
         bool bFirst = true;
         if (m_keypadSocket == null) {
             return;
@@ -148,20 +148,20 @@ public partial class KeypadTcpSocket : IDisposable {
         buffer = new byte[2048];
         do {
             try {
-                num = m_keypadSocket.Receive(buffer);
+                nReceived = m_keypadSocket.Receive(buffer);
             }
             catch (Exception ex) {
                 readException = ex;
                 Module1.ODS_BASIC(1u, String.Concat(String.Concat("KeypadTcpSocket::HandleSocketReadEvent: Read data from the socket threw - ", readException.Message), "\n"), 0, 0, 0, null);
                 throw new Exception(readException.Message);
             }
-            if (num <= 0 && bFirst) {
+            if (nReceived <= 0 && bFirst) {
                 Module1.ODS_BASIC(128u, String.Concat(String.Concat("KeypadTcpSocket::HandleSocketReadEvent: Socket disconnected - ", IP), "\n"), 0, 0, 0, null);
                 this.raise_SocketDisconnected(this, new EventArgs());
                 return;
             }
             bFirst = false;
-            s = Encoding.Default.GetString(buffer, 0, num);
+            s = Encoding.Default.GetString(buffer, 0, nReceived);
             Module1.ODS_BASIC(32u, String.Concat(String.Concat(String.Concat(String.Concat("KeypadTcpSocket::HandleSocketReadEvent: Received - ", s), " - Length: "), s.Length), "\n"), 0, 0, 0, null);
             m_sXmlBuffer = String.Concat(m_sXmlBuffer, s);
             ParseRecievedData();

@@ -685,18 +685,18 @@ namespace ApiWinFormsBase
         {
             Rectangle bounds2;
             Rectangle bounds;
-            int num = base.Width / 2;
+            int nCentre = base.Width / 2;
             // The two mode radio buttons sit on either side of the centre with a 2-pixel gap.
-            m_radioPopupDialogMode.Left = num - 1 - m_radioPopupDialogMode.Width;
-            m_radioFullDetailsMode.Left = num + 1;
+            m_radioPopupDialogMode.Left = nCentre - 1 - m_radioPopupDialogMode.Width;
+            m_radioFullDetailsMode.Left = nCentre + 1;
             if (m_bEditMode && AreAnyEditFieldsInDialog())
             {
-                m_btnOK.Left = num - m_btnOK.Width - 5;
-                m_btnCancel.Left = num + 5;
+                m_btnOK.Left = nCentre - m_btnOK.Width - 5;
+                m_btnCancel.Left = nCentre + 5;
             }
             else
             {
-                m_btnOK.Left = num - m_btnOK.Width / 2;
+                m_btnOK.Left = nCentre - m_btnOK.Width / 2;
                 m_btnCancel.Visible = false;
             }
             m_btnOK.Top = base.Height - 10 - m_btnOK.Height;

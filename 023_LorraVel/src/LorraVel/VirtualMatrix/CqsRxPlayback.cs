@@ -476,8 +476,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -507,7 +507,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -643,8 +643,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-           int num = 0;
-            while (num < 3000)
+           int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -668,7 +668,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -799,8 +799,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {               
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -824,7 +824,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -955,8 +955,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-           int num = 0;
-            while (num < 3000)
+           int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -980,7 +980,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -1117,8 +1117,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -1142,7 +1142,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -1274,8 +1274,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -1299,7 +1299,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -1431,8 +1431,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -1456,7 +1456,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
@@ -1589,8 +1589,8 @@ namespace LorraVel.VirtualMatrix
             }
             if (m_playback == null)
                 return false;
-            int num = 0;
-            while (num < 3000)
+            int nTries = 0;
+            while (nTries < 3000)
             {                
                 if (Monitor.TryEnter(m_playback.thisPlaybackLock))
                 {
@@ -1614,7 +1614,7 @@ namespace LorraVel.VirtualMatrix
                         Monitor.Exit(m_playback.thisPlaybackLock);
                     }
                 }
-                ++num;
+                ++nTries;
                 Thread.Sleep(0);
             }
             return false;
