@@ -41,8 +41,7 @@ namespace DalvaTo
 		{
 			// All requests use DefaultContextID (0), so only one pending reply per kind can be
 			// told apart at a time.
-			bool result = this.RegisterNewReply((int)kind, ReplyManager.DefaultContextID, replyCallback);
-			return result;
+			return this.RegisterNewReply((int)kind, ReplyManager.DefaultContextID, replyCallback);
 		}
 		#endregion
 

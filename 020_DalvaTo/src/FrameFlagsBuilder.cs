@@ -49,8 +49,7 @@ namespace DalvaTo
         internal static uint ToNative(MqsFrameFlags flags)
         {
             // Returns the raw bits as they are.
-            uint result = (uint)flags;
-            return result;
+            return (uint)flags;
         }
 	}
 }

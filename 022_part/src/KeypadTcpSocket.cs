@@ -97,8 +97,7 @@ public partial class KeypadTcpSocket : IDisposable {
     
     public int ID {
         get {
-             int num = m_nID;
-             return num;
+             return m_nID;
         }
         set {
             m_nID = value;

@@ -261,8 +261,7 @@ namespace WinFormEx
 
 		public uint GetNumberOfItems()
 		{
-			uint result = (uint)m_ListOfVelverioMsgBox.Count;
-			return result;
+			return (uint)m_ListOfVelverioMsgBox.Count;
 		}
 
 		/// <summary>

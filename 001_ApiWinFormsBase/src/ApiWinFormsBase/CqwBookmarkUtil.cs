@@ -82,8 +82,7 @@ namespace ApiWinFormsBase {
     [return: MarshalAs(UnmanagedType.U1)]
     public static unsafe bool ReadBookmarkDbFromSettings(string strBookmarkSettings, e_QS_SiteType* eSiteType, s_QS_SiteID* pSiteID, sbyte* szSiteName, byte* acIP)
     {
-      bool result = Module1.GetBookmarkDbFromSettings(strBookmarkSettings, eSiteType, pSiteID, szSiteName, acIP);
-      return result;
+      return Module1.GetBookmarkDbFromSettings(strBookmarkSettings, eSiteType, pSiteID, szSiteName, acIP);
     }//ReadBookmarkDbFromSettings
 
     public static string GetFieldNameForTextOnVideo(string sBookmarkSettings, ContentAlignment eAlign)
