@@ -5,7 +5,8 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    // operator new / delete of the C++ runtime: blocks from the low native arena (see PLAN.md, 64-bit notes).
+    // operator new / delete of the C++ runtime: blocks from the low native arena, below 2 GB, as the
+    // 32-bit code keeps pointers in int slots.
     internal static void* @new(uint p0)
     {
         return NativeArena.Alloc((int)p0);

@@ -10,7 +10,7 @@ using static VirtualMatrixWinFormsLibrary.Tests.SiteSettingsDialogTests;
 namespace VirtualMatrixWinFormsLibrary.Tests
 {
     /// <summary>
-    /// Issue 43: the cluster sets changed as a user changes them (the buttons, the edit box and Return) and seen by
+    /// The cluster sets changed as a user changes them (the buttons, the edit box and Return) and seen by
     /// the dialog opened again; Return in the text dialog's empty box.
     /// </summary>
     public unsafe class ClusterSetsAndTextBoxTests

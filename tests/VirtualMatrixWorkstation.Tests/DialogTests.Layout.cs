@@ -6,7 +6,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 42: a four-rect monitor's mode, streams and camera names after Reset layout, a playback that replaces the
+    // A four-rect monitor's mode, streams and camera names after Reset layout, a playback that replaces the
     // one playing, the quality of a camera dropped on a monitor.
     public unsafe partial class DialogTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 49: a camera dropped on the PC-RX's window of a monitor of the layout.
+    // A camera dropped on the PC-RX's window of a monitor of the layout.
     public unsafe partial class DialogTests
     {
         [Fact]

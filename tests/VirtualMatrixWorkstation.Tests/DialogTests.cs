@@ -11,7 +11,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 25: the main dialog's own dialogs, the settings hub, the playback time, the layout's save and reset.
+    // The main dialog's own dialogs, the settings hub, the playback time, the layout's save and reset.
     public unsafe partial class DialogTests
     {
         private readonly Workstation m_Ws = Workstation.Instance;

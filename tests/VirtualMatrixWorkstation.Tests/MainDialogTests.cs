@@ -11,7 +11,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 41: the main dialog's site group, Find/Next/Previous, the hub on other tabs, the drops on the local
+    // The main dialog's site group, Find/Next/Previous, the hub on other tabs, the drops on the local
     // display and live cameras, full screen, alarm details, Restart.
     public unsafe class MainDialogTests
     {

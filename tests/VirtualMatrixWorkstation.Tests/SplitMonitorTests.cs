@@ -7,7 +7,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 43: on a monitor split in nine, the part clicked is the one the main dialog's Stop stops.
+    // On a monitor split in nine, the part clicked is the one the main dialog's Stop stops.
     public unsafe class SplitMonitorTests
     {
         private readonly Workstation m_Ws = Workstation.Instance;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace VirtualMatrixWorkstation.Tests
 {
-    // Issue 24: the workstation's start, its main dialog and its monitors, its shutdown, a refused login.
+    // The workstation's start, its main dialog and its monitors, its shutdown, a refused login.
     public unsafe class StartTests
     {
         [Fact]
