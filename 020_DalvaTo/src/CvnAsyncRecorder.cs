@@ -28,8 +28,7 @@ namespace DalvaTo
 
 		public MqsNucleusInfo GetNucleusInfo()
 		{
-			MqsNucleusInfo isto = m_base.GetNucleusInfo();
-			return isto;
+			return m_base.GetNucleusInfo();
 		}
 
 		/// <summary>
@@ -37,8 +36,7 @@ namespace DalvaTo
 		/// </summary>
 		public ICvnRecorder GetRecorder()
 		{
-			ICvnRecorder isto = m_base;
-			return isto;
+			return m_base;
 		}
 		#endregion
 

@@ -25,8 +25,7 @@ namespace DalvaTo
 		///	</summary>
 		public Status GetActivationStatus()
 		{
-			Status isto = CvnHelperThunk.Perform_PlaybackPerformer_GetActivationStatus(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_GetActivationStatus(m_performer);
 		}
 
 		/// <summary>Initiate activation of Playback instance.</summary>
@@ -36,8 +35,7 @@ namespace DalvaTo
 			// Video activation always asks for audio too; only RequestActivateAudio lets the
 			// caller turn audio output off.
 			bool useAudio = true;
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestActivate(m_performer, dbDevice, initTime, targetWinHandle, targetRectangle, frameConverter, useAudio, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestActivate(m_performer, dbDevice, initTime, targetWinHandle, targetRectangle, frameConverter, useAudio, callback);
 		}
 
 
@@ -49,8 +47,7 @@ namespace DalvaTo
 		{
 			// Audio-only activation gives a zero window handle and a null rectangle and converter,
 			// so the performer gets no video target.
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestActivate(m_performer, dbDevice, initTime, System.IntPtr.Zero, null, null, withAudioOutput, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestActivate(m_performer, dbDevice, initTime, System.IntPtr.Zero, null, null, withAudioOutput, callback);
 		}
 
 
@@ -58,8 +55,7 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestDeactivate(ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestDeactivate(m_performer, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestDeactivate(m_performer, callback);
 		}
 
 
@@ -69,8 +65,7 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestGetTimeLimits(uint nRequestID, ReplyCbk<ContextDataReply<TimePair, uint>> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestGetTimeLimits(m_performer, nRequestID, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestGetTimeLimits(m_performer, nRequestID, callback);
 		}
 
 
@@ -96,8 +91,7 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestMove(MqsMoveType moveType, ReplyCbk<DataReply<EpisodeEndData>> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestMove(m_performer, moveType, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestMove(m_performer, moveType, callback);
 		}
 
 		///	<summary>
@@ -106,8 +100,7 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestMoveToPosition(MqsDBPosition pos, ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestMoveToPosition(m_performer, pos, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestMoveToPosition(m_performer, pos, callback);
 		}
 
 
@@ -117,32 +110,28 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestMoveToTime(DateTime timeValue, ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestMoveToTime(m_performer, timeValue, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestMoveToTime(m_performer, timeValue, callback);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestStartPlay(int nPlayStep, uint nSpeedPercent, [MarshalAs (UnmanagedType.U1)] bool bGetFrameData, [MarshalAs (UnmanagedType.U1)] bool bEpisodesOnly, ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestStartPlay(m_performer, nPlayStep, nSpeedPercent, bGetFrameData, bEpisodesOnly, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestStartPlay(m_performer, nPlayStep, nSpeedPercent, bGetFrameData, bEpisodesOnly, callback);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestStopPlay(ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestStopPlay(m_performer, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestStopPlay(m_performer, callback);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool RequestGetJpegSnapshot(string snapshotFile, ReplyCbk<MqsResult> callback)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_RequestGetJpegSnapshot(m_performer, snapshotFile, callback);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_RequestGetJpegSnapshot(m_performer, snapshotFile, callback);
 		}
 
 
@@ -297,8 +286,7 @@ namespace DalvaTo
 		/// </summary>
 		public IPlaybackData GetPlaybackData()
 		{
-			IPlaybackData isto = CvnHelperThunk.Perform_PlaybackPerformer_GetPlaybackData(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_GetPlaybackData(m_performer);
 		}
 
 		///	<summary>
@@ -306,8 +294,7 @@ namespace DalvaTo
 		/// </summary>
 		public PlaybackPlayParams GetPlaybackPlayParams()
 		{
-			PlaybackPlayParams isto = CvnHelperThunk.Perform_PlaybackPerformer_GetPlaybackPlayParams(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_GetPlaybackPlayParams(m_performer);
 		}
 
 		/// <summary>
@@ -315,16 +302,14 @@ namespace DalvaTo
 		/// </summary>
 		public DateTime GetCurrentPlaybackTime()
 		{
-			DateTime isto = CvnHelperThunk.Perform_PlaybackPerformer_GetCurrentPlaybackTime(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_GetCurrentPlaybackTime(m_performer);
 		}
 
 
 		///	<summary> Return the current playback DB position </summary>
 		public MqsDBPosition GetCurrentPlaybackPosition()
 		{
-			MqsDBPosition isto = CvnHelperThunk.Perform_PlaybackPerformer_GetCurrentPlaybackPosition(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_GetCurrentPlaybackPosition(m_performer);
 		}
 
 
@@ -332,24 +317,21 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool IsPlayStarted()
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_IsPlayStarted(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_IsPlayStarted(m_performer);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool AskRefreshVideoOutput()
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_AskRefreshVideoOutput(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_AskRefreshVideoOutput(m_performer);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool AskResizeVideoOutput(MqsWinRect targetRectangle)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_AskResizeVideoOutput(m_performer, targetRectangle);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_AskResizeVideoOutput(m_performer, targetRectangle);
 		}
 
 
@@ -359,16 +341,14 @@ namespace DalvaTo
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool AskClearVideoOutput()
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_AskClearVideoOutput(m_performer);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_AskClearVideoOutput(m_performer);
 		}
 
 
 		[return:MarshalAs (UnmanagedType.U1)]
 		public bool AskZoomDigitally(int xMouse, int yMouse, int nZoomPercentFactor)
 		{
-			bool isto = CvnHelperThunk.Perform_PlaybackPerformer_AskZoomDigitally(m_performer, xMouse, yMouse, nZoomPercentFactor);
-			return isto;
+			return CvnHelperThunk.Perform_PlaybackPerformer_AskZoomDigitally(m_performer, xMouse, yMouse, nZoomPercentFactor);
 		}
 
 
