@@ -97,6 +97,28 @@ namespace ApiWinFormsBase.Tests
         }
 
         [Fact]
+        public void Condition_shown_in_an_input_control_keeps_its_comparison_and_range()
+        {
+            // 09:00 lies between the van (08:15) and the delivery (11:02).
+            string sNine = ((long)(new DateTime(2026, 1, 10, 9, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds).ToString();
+            var later = new BookmarkCondition { sFieldName = "ShortLocalTime", eOperator = e_BookmarkOperator.higherThan, sValue = sNine };
+            var input = CqwBookmarkUtil.BookmarkConditionToInputControl(Attributes(), later);
+            input.AllowedInput = WinFormEx.VelverioInputControl.InputType.eNumeric;
+            Assert.Equal(WinFormEx.VelverioInputControl.OperatorType.eBiggerThan, input.Operator);
+            e_CQ_RESULT eReply;
+            string[] aFound = Search("Bookmark[" + CqwBookmarkUtil.InputControlToBookmarkCondition(input) + "]", out eReply);
+            Assert.Contains("Delivery", aFound);
+            Assert.DoesNotContain("Van at the gate", aFound);
+
+            var range = new BookmarkCondition { sFieldName = "ShortLocalTime", eOperator = e_BookmarkOperator.between, sValue = "0", sSecondValue = sNine };
+            input = CqwBookmarkUtil.BookmarkConditionToInputControl(Attributes(), range);
+            input.AllowedInput = WinFormEx.VelverioInputControl.InputType.eNumeric;
+            aFound = Search("Bookmark[" + CqwBookmarkUtil.InputControlToBookmarkCondition(input) + "]", out eReply);
+            Assert.Contains("Van at the gate", aFound);
+            Assert.DoesNotContain("Delivery", aFound);
+        }
+
+        [Fact]
         public void Quick_playback_menu_raises_the_chosen_item_and_needs_device_and_time()
         {
             string sBookmark = "<Bookmark><QS_DeviceAddress>1014.100.1.1.1</QS_DeviceAddress><ShortLocalTime>1768032905</ShortLocalTime></Bookmark>";

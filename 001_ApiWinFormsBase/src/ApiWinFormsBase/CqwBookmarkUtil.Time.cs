@@ -69,10 +69,10 @@ namespace ApiWinFormsBase {
           pBookmarkCondition.eOperator = e_BookmarkOperator.contains;
           break;
         case WinFormEx.VelverioInputControl.OperatorType.eSmallerThan:
-          pBookmarkCondition.eOperator = e_BookmarkOperator.higherThan;
+          pBookmarkCondition.eOperator = e_BookmarkOperator.lowerThan;
           break;
         case WinFormEx.VelverioInputControl.OperatorType.eBiggerThan:
-          pBookmarkCondition.eOperator = e_BookmarkOperator.lowerThan;
+          pBookmarkCondition.eOperator = e_BookmarkOperator.higherThan;
           break;
         case WinFormEx.VelverioInputControl.OperatorType.eWithinRange:
           pBookmarkCondition.eOperator = e_BookmarkOperator.between;

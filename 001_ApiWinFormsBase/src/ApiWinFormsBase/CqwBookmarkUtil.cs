@@ -605,13 +605,13 @@ namespace ApiWinFormsBase {
           pInputControl.Operator = VelverioInputControl.OperatorType.eContains;
           break;
         case e_BookmarkOperator.higherThan:
-          pInputControl.Operator = VelverioInputControl.OperatorType.eSmallerThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eBiggerThan;
           break;
         case e_BookmarkOperator.lowerThan:
-          pInputControl.Operator = VelverioInputControl.OperatorType.eBiggerThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eSmallerThan;
           break;
         case e_BookmarkOperator.between:
-          pInputControl.Operator = VelverioInputControl.OperatorType.eBiggerThan;
+          pInputControl.Operator = VelverioInputControl.OperatorType.eWithinRange;
           pInputControl.FieldSecondValue = pBookmarkCondition.sSecondValue;
           break;
       }//switch
