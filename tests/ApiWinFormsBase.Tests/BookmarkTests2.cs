@@ -55,6 +55,30 @@ namespace ApiWinFormsBase.Tests
             string sConfig = QsBookmarkDatabase.Of(QsSystem.FindSite(1014, 100, 1)).ConfigurationXml;
             Assert.Contains("Plate", sConfig);
         }
+
+        [Fact]
+        public void List_columns_moved_then_cancelled_are_saved_when_the_user_answers_yes()
+        {
+            XmlDocument xSettings = new XmlDocument();
+            xSettings.LoadXml("<BookmarksDatabaseConfiguration/>");
+            var listFields = new System.Collections.Generic.List<BookmarkDbField> {
+                new BookmarkDbField { sFieldName = "Text", bShowInList = true },
+                new BookmarkDbField { sFieldName = "Plate", bShowInList = true } };
+            var dialog = new CqwBookmarkListFieldsSelection(Host.Recorder, Attributes(), "Site North", xSettings, listFields);
+            DialogResult eResult = DialogResult.None;
+            WithModal<CqwBookmarkListFieldsSelection>(f =>
+            {
+                ListView list = Field<ListView>(f, "m_ListViewFields");
+                typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { new ColumnClickEventArgs(0) });
+                Host.Click(Field<Control>(f, "m_btnRight"));
+                WithModal<WinFormEx.VelverioMsgBox>(box => Host.Click(Field<Control>(box, "m_btnLeft")),
+                    () => Host.Click(Field<Control>(f, "m_btnCancel")));
+            }, () => eResult = dialog.ShowDialog());
+            Assert.Equal(DialogResult.OK, eResult);
+            Assert.Equal(new[] { "Plate", "Text" }, xSettings.DocumentElement.SelectNodes("BookmarkList/BookmarkListColumn")
+                .Cast<XmlElement>().Select(x => x.GetAttribute("FieldName")));
+        }
     
 
         [Fact]

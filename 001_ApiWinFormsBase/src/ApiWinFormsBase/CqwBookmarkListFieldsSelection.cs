@@ -265,9 +265,8 @@ namespace ApiWinFormsBase
           MessageBoxButtons.YesNo,
           MessageBoxIcon.Question,
           this);
-        // The box offers only Yes and No, so this branch is entered only if VelverioMsgBox maps those
-        // answers to OK. Otherwise the changes are dropped and the dialog closes with Cancel.
-        if (dlgResult == DialogResult.OK)
+        // Yes saves the changes and closes with OK; No drops them and the dialog closes with Cancel.
+        if (dlgResult == DialogResult.Yes)
         {
           WriteToXml();
           DialogResult = System.Windows.Forms.DialogResult.OK;
