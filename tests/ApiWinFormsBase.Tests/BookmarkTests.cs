@@ -111,6 +111,7 @@ namespace ApiWinFormsBase.Tests
             Assert.DoesNotContain("Van at the gate", aFound);
 
             var range = new BookmarkCondition { sFieldName = "ShortLocalTime", eOperator = e_BookmarkOperator.between, sValue = "0", sSecondValue = sNine };
+            Assert.Equal("0 < 'Short Local Time' < " + sNine, CqwBookmarkUtil.ConditionToString(range));
             input = CqwBookmarkUtil.BookmarkConditionToInputControl(Attributes(), range);
             input.AllowedInput = WinFormEx.VelverioInputControl.InputType.eNumeric;
             aFound = Search("Bookmark[" + CqwBookmarkUtil.InputControlToBookmarkCondition(input) + "]", out eReply);

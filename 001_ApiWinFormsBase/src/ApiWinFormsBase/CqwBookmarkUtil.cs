@@ -537,7 +537,7 @@ namespace ApiWinFormsBase {
           sResult += " < " + pBookmarkCondition.sValue;
           break;
         case e_BookmarkOperator.between:
-          sResult += pBookmarkCondition.sValue + " < " + pBookmarkCondition.sSecondValue;
+          sResult = pBookmarkCondition.sValue + " < " + sResult + " < " + pBookmarkCondition.sSecondValue;
           break;
       }//switch
 
