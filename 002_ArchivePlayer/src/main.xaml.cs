@@ -736,6 +736,14 @@ namespace ArchivePlayer
 
 		void TerminateVideoArea()
 		{
+			// Termination can start before the VideoArea step has created the video area.
+			if (m_VideoArea == null)
+			{
+				m_eTerminationState = (TerminationState)((int)(m_eTerminationState) + 1);
+				GoOnTerminate();
+				return;
+			}
+
 			// A successful request completes in OnReplyTerminateVideoArea, which advances the
 			// state. Any other result advances here directly.
 			MqsResult result = m_VideoArea.RequestTerminate(OnReplyTerminateVideoArea);
