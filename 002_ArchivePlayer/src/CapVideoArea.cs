@@ -2092,14 +2092,14 @@ namespace ArchivePlayer
         /// <summary>
         /// Widens the cached range with each reply to the union of all playbacks. For example,
         /// 10:00–11:00 and 10:30–12:00 give 10:00–12:00. Listeners get the range as it stands after
-        /// every reply, not only after the last.
+        /// every reply from the first that gave limits on, not only after the last.
         /// </summary>
         private void OnReplyGetPlaybackLimits(uint nPlaybackID, MqsResult eResult, uint nRequestID, TimePair playbackLimits)
         {
             m_Logger.ErrorInfo("CapVideoArea.OnReplyGetPlaybackLimits()\n", m_DebugEntity);
 
-            // A failed or empty reply leaves the range unchanged but is still reported, and the
-            // queue still continues.
+            // A failed or empty reply leaves the range unchanged; it is still reported once a reply
+            // has given limits, and the queue still continues.
             if (eResult == MqsResult.OK && playbackLimits != null)
             {
                 // take the union of all the playback limits
@@ -2116,13 +2116,16 @@ namespace ArchivePlayer
 
             }
 
-            TimePair timePair   = new TimePair();
-            timePair.time1      = m_StartTime.Value;
-            timePair.time2      = m_EndTime.Value;
-
-            if (PlaybackLimitsChanged != null)
+            if (m_StartTime.HasValue)
             {
-                PlaybackLimitsChanged(timePair);
+                TimePair timePair   = new TimePair();
+                timePair.time1      = m_StartTime.Value;
+                timePair.time2      = m_EndTime.Value;
+
+                if (PlaybackLimitsChanged != null)
+                {
+                    PlaybackLimitsChanged(timePair);
+                }
             }
  
             HandleReply();
