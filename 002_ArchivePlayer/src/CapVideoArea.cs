@@ -211,6 +211,7 @@ namespace ArchivePlayer
             if (this.ProccessRequests())
             {
                 StartWaitAnimation();
+                return MqsResult.OK;
             }
 
             return MqsResult.CanNotMeetCondition;
