@@ -133,10 +133,9 @@ namespace ArchivePlayer
                 return false;
             if (m_Timer.Enabled)
                 m_Timer.Stop();
-            // An animation that is still hidden was never shown, so it is dropped without calling
-            // Close.
-            if(m_WaitAnimation.Visibility != Visibility.Hidden)
-                m_WaitAnimation.Close();
+            // Closed even while still hidden, so the window leaves the owner's and the
+            // application's window lists.
+            m_WaitAnimation.Close();
             m_WaitAnimation = null;
             IsLocked = false;
             // Gives focus back to this window after the animation window had it.
