@@ -286,11 +286,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Status is written at offset 8, but GetRectStatus reads it from offset 4.
+    /// Status is written at offset 4, where GetRectStatus reads it.
     /// </summary>
     internal static unsafe void SetRectStatus(CqRect* rect, CqRect.Status status)
     {
-        *(int*)((byte*)rect + 8) = (int)status;
+        *(int*)((byte*)rect + 4) = (int)status;
     }
 
     internal static unsafe void CqxRectIgnoreNotification(CqxRect* rect)
