@@ -289,7 +289,7 @@ internal partial class Module1
             VelverioStringTable.ConvertToCharArray(displayOnMonitor.sourceDevice.strDevName, (sbyte*)(target + SourceDevice + DeviceName), 256u);
         }
 
-        // The assistant site type is never written, unlike the Tx and monitor site types.
+        *(int*)(target + AssistantSite) = (int)displayOnMonitor.Assistant.eSiteType;
         if ((displayOnMonitor.Assistant.ip != null))
         {
             System.Runtime.InteropServices.Marshal.Copy((displayOnMonitor.Assistant.ip), 0, new IntPtr(target + AssistantSite + SiteIp), 16);

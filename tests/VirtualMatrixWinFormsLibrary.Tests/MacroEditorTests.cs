@@ -249,5 +249,21 @@ namespace VirtualMatrixWinFormsLibrary.Tests
             Click(Find<Button>(editor, "m_btnClose"));
             Assert.True(Pump(() => editor.IsDisposed));
         }
+
+        delegate bool DisplayToNative(DisplayOnMonitor display, s_QS_DisplayOnMonitor* pNative);
+        delegate DisplayOnMonitor DisplayFromNative(s_QS_DisplayOnMonitor* pNative);
+
+        [Fact]
+        public void DisplayCopiedToTheNativeCommandAndBackKeepsItsAssistantSiteType()
+        {
+            Type module1 = typeof(MacroEditor).Assembly.GetType("Module1");
+            var toNative = (DisplayToNative)Delegate.CreateDelegate(typeof(DisplayToNative), module1, "VirtualMatrixSiteProcessTransmitDataToNative_CopyFromManaged");
+            var fromNative = (DisplayFromNative)Delegate.CreateDelegate(typeof(DisplayFromNative), module1, "CreateDisplayOnMonitor");
+            DisplayOnMonitor display = new DisplayOnMonitor();
+            display.Assistant.eSiteType = e_QS_SiteType.QS_MONITOR;
+            s_QS_DisplayOnMonitor* pNative = (s_QS_DisplayOnMonitor*)NativeArena.Alloc(1460);
+            Assert.True(toNative(display, pNative));
+            Assert.Equal(e_QS_SiteType.QS_MONITOR, fromNative(pNative).Assistant.eSiteType);
+        }
     }
 }
