@@ -746,8 +746,8 @@ internal partial class Module1
 	}
 	internal static unsafe void DestroyCompressedLambda(std.lf* d)
 	{
-		// Destroying the stored lambda calls it, so the runner's bny runs once at destruction.
-		InvokeRunnerLambda(GetCompressedLambda((std.le*)d));
+		// The stored lambda holds only the runner's pointer (InitRunnerLambda), so destroying it
+		// releases nothing and does not call it.
 	}
 	internal static unsafe std.lc* AllocateFuncImpls(uint _Count, std.lc* __unnamed001)
 	{
