@@ -358,9 +358,8 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe std.jo* AssignClientPtr(std.jo* d, std.jo* _Other)
 	{
-		// The target is nulled first so ResetClientPtrBase releases nothing when the target holds
-		// no pointer.
-		InitClientPtrBase((std.jt*)d);
+		// ResetClientPtrBase releases the client that the target held, so the target must hold a
+		// pointer, if only a null one.
 		ResetClientPtrBase((std.jt*)d, (std.jt*)_Other);
 		return d;
 	}

@@ -37,6 +37,7 @@ internal unsafe partial class Module1
     internal static IfpClientProcess* NewClientProcess(std.jo* spClient)
     {
         var p = (std.jo*)@new(8);
+        InitClientPtrBase((std.jt*)p);
         AssignClientPtr(p, spClient);
         return (IfpClientProcess*)p;
     }
