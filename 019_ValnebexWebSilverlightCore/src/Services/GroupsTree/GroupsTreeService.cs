@@ -68,7 +68,7 @@ namespace Valnebex.Web.Silverlight.Core.Services.GroupsTree
           {
             _synchronizationContext.Send(delegate(object state)
             {
-              RaiseRequestFailed(RequestFailedEventArgs.Create(response.Header));
+              RaiseRequestFailed(RequestFailedEventArgs.Create(response == null ? ResponseHelper.CreateErrorResponse(string.Empty).Header : response.Header));
             }, null);
             return;
           }
