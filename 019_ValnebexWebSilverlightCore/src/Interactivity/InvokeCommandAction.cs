@@ -67,8 +67,8 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity
     protected override void OnAttached() {
       base.OnAttached();
 
-      if (!typeof(Behavior).IsAssignableFrom(AssociatedObject.GetType())) {
-        throw new InvalidOperationException(ExceptionStringTable.InvokeActionCommandMustBeHostedOnBehaviorExceptionMessage);
+      if (!typeof(FrameworkElement).IsAssignableFrom(AssociatedObject.GetType())) {
+        throw new InvalidOperationException(ExceptionStringTable.InvokeActionCommandMustBeHostedOnFrameworkElementExceptionMessage);
       }
     }
   }

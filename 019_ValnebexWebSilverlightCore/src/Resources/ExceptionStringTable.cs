@@ -15,9 +15,9 @@ namespace Valnebex.Web.Silverlight.Core.Resources
             get { return "{0} has no visual state groups."; }
         }
 
-        internal static string InvokeActionCommandMustBeHostedOnBehaviorExceptionMessage
+        internal static string InvokeActionCommandMustBeHostedOnFrameworkElementExceptionMessage
         {
-            get { return "InvokeCommandAction must be hosted on a Behavior."; }
+            get { return "InvokeCommandAction must be hosted on a FrameworkElement."; }
         }
     }
 }
