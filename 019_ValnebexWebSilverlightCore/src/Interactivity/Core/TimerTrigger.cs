@@ -88,9 +88,9 @@ namespace Valnebex.Web.Silverlight.Core.Interactivity.Core
         {
             if (TotalTicks > 0)
             {
-                // The tick that passes the limit stops the timer but still invokes the actions.
-                // With TotalTicks = 3, the actions run 4 times.
-                if (++tickCount > TotalTicks)
+                // The tick that reaches the limit stops the timer but still invokes the actions.
+                // With TotalTicks = 3, the actions run 3 times.
+                if (++tickCount >= TotalTicks)
                 {
                     timer.Stop();
                 }
