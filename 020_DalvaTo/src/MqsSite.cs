@@ -58,9 +58,11 @@ namespace DalvaTo
             subType = SiteSubTypeBuilder.ToManaged((e_QS_SiteSubType)(*(int*)((byte*)qsSite + 304)));
             deviceTypeFlags = DeviceTypeFlagBuilder.ToManaged(*(uint*)((byte*)qsSite + 308));
             numberOfControls = *(uint*)((byte*)qsSite + 312);
+            accessPortNumber = *(uint*)((byte*)qsSite + 316);
             // Only one byte is read for the property flags, so flag bits above the low eight are
             // dropped.
             propertyFlags = SitePropertyFlagBuilder.ToManaged(*(byte*)((byte*)qsSite + 320));
+            mediaWriterVersion = *(uint*)((byte*)qsSite + 324);
             // Both strings are read up to the first zero byte. The native buffer must therefore be
             // zero-terminated within its field.
             accessUser = new string((sbyte*)((byte*)qsSite + 328));

@@ -162,7 +162,9 @@ public static unsafe partial class QsApi
         foreach (QsSystem.Device d in site.Devices) flags |= 1u << (d.Type - 1);
         *(uint*)(p + 308) = flags;
         *(uint*)(p + 312) = 0;
+        *(uint*)(p + 316) = site.AccessPort;
         *(p + 320) = 0;
+        *(uint*)(p + 324) = 0;
         NativeArena.PutString(p + 328, site.AccessUser, 32);
         PutSite((s_QS_SiteAddress*)(p + 360), site);
         NativeArena.PutString(p + 584, "", 256);

@@ -63,6 +63,7 @@ namespace DalvaTo.Tests
                 Assert.Equal("Site North", sites.Data[0].info.siteName);
                 Assert.Equal(100, sites.Data[0].info.siteID.part1);
                 Assert.Equal("playback", sites.Data[0].accessUser);
+                Assert.Equal(5050u, sites.Data[0].accessPortNumber);
                 Assert.Equal(MqsResult.OK, recorder.Logout());
                 Assert.Equal(MqsResult.OK, recorder.Terminate());
             }
