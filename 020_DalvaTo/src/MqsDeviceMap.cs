@@ -51,8 +51,8 @@ namespace DalvaTo
         public uint authorizedDeviceTypeBits;
 
         /// <summary>
-        /// Copies the device array from the native map. The count is at offset 4 and the array
-        /// pointer at 8.
+        /// Copies the device array from the native map. The count is at offset 4, the array
+        /// pointer (32 bits) at 8, and the site ID and type at 12 and 20.
         /// </summary>
         internal unsafe MqsDeviceMap(s_QS_DeviceMap* pDeviceMap)
         {
@@ -66,9 +66,10 @@ namespace DalvaTo
             {
                 // Indexes each device by a 472-byte stride from the native array pointer. For
                 // example, device 2 starts at base + 944.
-                devices[c] = new MqsDevice((s_QS_Device*)((byte*)(*((s_QS_Device**)((byte*)pDeviceMap + 8))) + (int)c * 472));
+                devices[c] = new MqsDevice((s_QS_Device*)((byte*)(*(int*)((byte*)pDeviceMap + 8)) + (int)c * 472));
             }
-            // siteID and siteType are never read here and stay null.
+            siteID = new MqsSiteID((s_QS_SiteID*)((byte*)pDeviceMap + 12));
+            siteType = new MqsSiteType((e_QS_SiteType)(*(int*)((byte*)pDeviceMap + 20)));
             siteHwVersion = *(uint*)((byte*)pDeviceMap + 24);
             numberOfControls = *(uint*)((byte*)pDeviceMap + 28);
             deviceTypeBits = *(uint*)((byte*)pDeviceMap + 32);

@@ -63,7 +63,9 @@ public static unsafe partial class QsApi
         for (int i = 0; i < sizeof(s_QS_DeviceMap); i++) m[i] = 0;
         byte* records = (byte*)NativeArena.Alloc(472 * Math.Max(1, site.Devices.Count));
         *(int*)(m + 4) = site.Devices.Count;
-        *(byte**)(m + 8) = records;
+        *(int*)(m + 8) = (int)records;
+        *(s_QS_SiteID*)(m + 12) = new s_QS_SiteID { part1 = site.Part1, part2 = site.Part2 };
+        *(int*)(m + 20) = site.Type;
         uint bits = 0;
         for (int i = 0; i < site.Devices.Count; i++)
         {

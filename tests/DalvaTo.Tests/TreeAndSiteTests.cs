@@ -48,6 +48,8 @@ namespace DalvaTo.Tests
 
                 var map = site.GetSiteDeviceMap();
                 Assert.Equal(MqsResult.OK, map.Result);
+                Assert.Equal(new MqsSiteID(100, 1), map.Data.siteID);
+                Assert.Equal(new MqsSiteType(1014u), map.Data.siteType);
                 Assert.Equal(new[] { "North gate", "North parking", "North lobby microphone" }, map.Data.devices.Select(d => d.name).ToArray());
                 Assert.True(map.Data.devices[0].isPtz);
                 Assert.Equal(MqsDeviceType.Microphone, map.Data.devices[2].devAddr.deviceType);
