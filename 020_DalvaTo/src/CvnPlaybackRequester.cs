@@ -185,8 +185,8 @@ namespace DalvaTo
 			task2 = null;
 			task = GetTimeLimits(nRequestID);
 			// ContinueWith runs whether or not the GetTimeLimits task faulted, and
-			// TransformTimeLimitsReply turns a faulted or unsuccessful request into a null
-			// TimeLimitsPair.
+			// TransformTimeLimitsReply turns a faulted, canceled, refused or unsuccessful request
+			// into a null TimeLimitsPair.
 			task2 = task.ContinueWith<TimeLimitsPair>(TransformTimeLimitsReply);
 			Task<TimeLimitsPair> isto = task2;
 
@@ -375,14 +375,14 @@ namespace DalvaTo
 
 
 		/// <summary>
-		/// Yields null unless the task did not fault and the reply's result is Res_Success; time1
-		/// becomes the first limit and time2 the second.
+		/// Yields null unless the task ran to completion with a reply whose result is Res_Success;
+		/// time1 becomes the first limit and time2 the second.
 		/// </summary>
 		private TimeLimitsPair TransformTimeLimitsReply(Task<ContextDataReply<TimePair, uint>> t)
 		{
 			TimeLimitsPair isto;
 			TimeLimitsPair reply = null;
-			if (!t.IsFaulted && t.Result.Result == MqsResult.OK) {
+			if (t.Status == TaskStatus.RanToCompletion && t.Result != null && t.Result.Result == MqsResult.OK) {
 				reply = new TimeLimitsPair(t.Result.Data.time1, t.Result.Data.time2);
 				isto = reply;
 			}

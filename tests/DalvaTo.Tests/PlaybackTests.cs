@@ -127,6 +127,24 @@ namespace DalvaTo.Tests
         }
     
         [Fact]
+        public void RefusedTimeLimitsPairIsNull()
+        {
+            using (var session = Session.LoggedIn())
+            using (var playback = new CvnPlaybackRequester(session.Recorder, MqsDeviceType.Camera))
+            using (var entered = new ManualResetEventSlim())
+            using (var gate = new ManualResetEventSlim())
+            {
+                // The first reply holds the SDK's thread, so request 2 stays pending and a second request 2 is refused.
+                Assert.True(playback.RequestGetTimeLimits(1u, r => { entered.Set(); gate.Wait(); }));
+                Assert.True(entered.Wait(Session.WaitMs));
+                Assert.True(playback.RequestGetTimeLimits(2u, r => { }));
+                var pair = playback.GetTimeLimitsPair(2u);
+                gate.Set();
+                Assert.Null(Session.Wait(pair));
+            }
+        }
+
+        [Fact]
         public void PlayWithFrameDataSendsDrawnFrames()
         {
             using (var session = Session.LoggedIn())
