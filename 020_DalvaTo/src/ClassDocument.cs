@@ -59,6 +59,7 @@ namespace DalvaTo
 			// Dropping the nested walk before resetting the children makes the next pass start
 			// again from the first child.
 			m_childDescendants = null;
+			m_onChild = false;
 			m_children.Reset();
 		}
 
@@ -69,6 +70,12 @@ namespace DalvaTo
 		public virtual bool MoveNext()
 		{
 			bool success;
+			// The walk enters a child's descendants when it moves on from the child, so reading
+			// Current never moves the walk.
+			if (m_childDescendants == null && m_onChild)
+			{
+				m_childDescendants = new DalvaTo.TreeItemRangeEnumerator0(m_children.Current);
+			}
 			// An active descendant walk takes priority; only once it is exhausted does the walk
 			// move on to the next sibling.
 			if (m_childDescendants != null)
@@ -95,6 +102,7 @@ namespace DalvaTo
 			{
 				success = false;
 			}
+			m_onChild = success;
 
 			return success;
 		}
@@ -144,8 +152,6 @@ namespace DalvaTo
 			}
 			else
 			{
-				// now we live in the land of descendants
-				m_childDescendants = new DalvaTo.TreeItemRangeEnumerator0(m_children.Current);
 				currentItem = m_children.Current;
 			}
 
@@ -157,6 +163,7 @@ namespace DalvaTo
 
 		private System.Collections.Generic.IEnumerator<CvnTreeItem> m_children;
 		private System.Collections.Generic.IEnumerator<CvnTreeItem> m_childDescendants;
+		private bool m_onChild;
 
 		#endregion
 	}

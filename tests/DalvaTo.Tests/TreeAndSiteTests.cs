@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using DalvaTo;
 using Xunit;
@@ -34,6 +36,25 @@ namespace DalvaTo.Tests
                 Assert.Equal(MqsResult.OK, tree.SetRootItem(south));
                 Assert.Equal("Site South", tree.RootItem.Name);
                 Assert.Null(tree.SearchTreeItem(device.UniqueID));
+            }
+        }
+
+        [Fact]
+        public void DescendantWalkGivesEachItemOnce()
+        {
+            using (var tree = new CvnTreeController(false))
+            {
+                var type = typeof(TreeUtil).Assembly.GetType("DalvaTo.TreeItemRangeEnumerator0");
+                // Advanced without reading Current, the walk still enters each child's descendants.
+                var unread = (IEnumerator<CvnTreeItem>)Activator.CreateInstance(type, tree.RootItem);
+                int count = 0;
+                while (unread.MoveNext()) count++;
+                Assert.Equal(15, count);
+                // Current read twice at each position gives one item, in the range's order without the base.
+                var read = (IEnumerator<CvnTreeItem>)Activator.CreateInstance(type, tree.RootItem);
+                var ids = new List<uint>();
+                while (read.MoveNext()) { ids.Add(read.Current.UniqueID); Assert.Equal(ids.Last(), read.Current.UniqueID); }
+                Assert.Equal(TreeUtil.GetTreeContentItems(tree.RootItem).Skip(1).Select(i => i.UniqueID), ids);
             }
         }
 
