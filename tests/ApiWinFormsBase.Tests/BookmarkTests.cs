@@ -120,6 +120,14 @@ namespace ApiWinFormsBase.Tests
         }
 
         [Fact]
+        public void Parsing_an_item_without_a_bookmark_gives_no_bookmark()
+        {
+            XmlDocument xItem = new XmlDocument();
+            xItem.LoadXml("<Item ID=\"3\" />");
+            Assert.Null(CqwBookmarkUtil.ParseBookmark(xItem.DocumentElement));
+        }
+
+        [Fact]
         public void Quick_playback_menu_raises_the_chosen_item_and_needs_device_and_time()
         {
             string sBookmark = "<Bookmark><QS_DeviceAddress>1014.100.1.1.1</QS_DeviceAddress><ShortLocalTime>1768032905</ShortLocalTime></Bookmark>";

@@ -316,6 +316,9 @@ namespace ApiWinFormsBase {
         return null;
       }
       XmlNode xBookmarkNode = FindBookmarkInXml(xBookmarkItemNode);
+      if (xBookmarkNode == null) {
+        return null;
+      }
       //non-xml-effecting way of setting the inner xml of the node because it contains hex chars
       XmlDocument xDoc = new XmlDocument();
       xDoc.LoadXml(xBookmarkNode.OuterXml);
