@@ -31,7 +31,7 @@ namespace Valnebex.Web.Silverlight.Core.Services.GroupsTree
 
         public static void RequestGetGroupDevices(string sGroupUri)
         {
-          string requestUrl = string.Format("{0}list-group-devices?groupuri={1}", SourceHost.BasicUrl, sGroupUri);
+          string requestUrl = string.Format("{0}list-group-devices?groupuri={1}", SourceHost.BasicUrl, Uri.EscapeDataString(sGroupUri ?? string.Empty));
           HttpWebRequest request = HttpWebRequest.Create(requestUrl) as HttpWebRequest;
           request.BeginGetResponse(OnReplyGetListOfGroupDevices, request);
         }
