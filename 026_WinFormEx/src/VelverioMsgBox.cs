@@ -1074,21 +1074,21 @@ namespace WinFormEx
 				m_icon.Image = null;
 				break;
 			case MessageBoxIcon.Hand:
-				pIcon = SystemIcons.Error;
-				// ToBitmap makes a separate bitmap, and the Icon itself is disposed after the
-				// switch.
+				pIcon = ( Icon ) SystemIcons.Error.Clone();
+				// SystemIcons are shared, so a copy is taken; ToBitmap makes a separate bitmap, and
+				// the copy is disposed after the switch.
 				m_icon.Image = pIcon.ToBitmap();
 				break;
 			case MessageBoxIcon.Question:
-				pIcon = SystemIcons.Question;
+				pIcon = ( Icon ) SystemIcons.Question.Clone();
 				m_icon.Image = pIcon.ToBitmap();
 				break;
 			case MessageBoxIcon.Exclamation:
-				pIcon = SystemIcons.Warning;
+				pIcon = ( Icon ) SystemIcons.Warning.Clone();
 				m_icon.Image = pIcon.ToBitmap();
 				break;
 			case MessageBoxIcon.Asterisk:
-				pIcon = SystemIcons.Information;
+				pIcon = ( Icon ) SystemIcons.Information.Clone();
 				m_icon.Image = pIcon.ToBitmap();
 				break;
 			}
