@@ -382,8 +382,8 @@ namespace WinFormEx
 			ContentAlignment textAlignment, VelverioUserControl parent )
 			: base( ( VelverioAttributes ) null, parent )
 		{
-			// The setup below runs only when the parent supplies attributes.
-			if( ObtainAttributesFromParent( parent ) != false )
+			// The parent's attributes are applied when it has them; the box is built either way.
+			ObtainAttributesFromParent( parent );
 			{
 				InitializeComponent();
 
@@ -428,7 +428,7 @@ namespace WinFormEx
 			MessageBoxIcon icon, uint uTime, VelverioUserControl parent )
 			: base( ( VelverioAttributes ) null, parent )
 		{
-			if( ObtainAttributesFromParent( parent ) != false )
+			ObtainAttributesFromParent( parent );
 			{
 				InitializeComponent();
 
@@ -466,7 +466,7 @@ namespace WinFormEx
 			MessageBoxIcon icon, VelverioUserControl parent )
 			: base( ( VelverioAttributes ) null, parent )
 		{
-			if( ObtainAttributesFromParent( parent ) != false )
+			ObtainAttributesFromParent( parent );
 			{
 				InitializeComponent();
 
@@ -506,9 +506,9 @@ namespace WinFormEx
 			MessageBoxIcon icon, uint uTime, Form parent )
 			: base( ( VelverioAttributes ) null, parent )
 		{
-			// A Form that is not a VelverioWinForm becomes null here, so ObtainAttributesFromParent
-			// returns false for it.
-			if( ObtainAttributesFromParent( parent as VelverioWinForm ) != false )
+			// A Form that is not a VelverioWinForm becomes null here and gives no attributes; the box
+			// keeps the default colours.
+			ObtainAttributesFromParent( parent as VelverioWinForm );
 			{
 				InitializeComponent();
 
@@ -546,7 +546,7 @@ namespace WinFormEx
 			MessageBoxIcon icon, Form parent )
 			: base( ( VelverioAttributes ) null, parent )
 		{
-			if( ObtainAttributesFromParent( parent as VelverioWinForm ) != false )
+			ObtainAttributesFromParent( parent as VelverioWinForm );
 			{
 				InitializeComponent();
 

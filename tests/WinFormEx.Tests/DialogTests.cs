@@ -93,6 +93,20 @@ namespace WinFormEx.Tests
         }
 
         [Fact]
+        public void MsgBoxOverAPlainFormShowsItsButtons()
+        {
+            VelverioUserControl host = new VelverioUserControl(null);
+            using (Form owner = Ui.Show(host))
+            {
+                // Neither an ordinary form nor a control on it has attributes to give the box.
+                Ui.WhenOpen<VelverioMsgBox>(box => Ui.Find<VelverioShadeButton>(box, b => b.Text == "OK" && b.Visible)?.PerformClick());
+                Assert.Equal(DialogResult.OK, VelverioMsgBox.Show("Export finished", "Export", MessageBoxButtons.OKCancel, MessageBoxIcon.Information, owner));
+                Ui.WhenOpen<VelverioMsgBox>(box => Ui.Find<VelverioShadeButton>(box, b => b.Text == "Yes" && b.Visible)?.PerformClick());
+                Assert.Equal(DialogResult.Yes, VelverioMsgBox.Show("Delete camera?", "Cameras", MessageBoxButtons.YesNo, MessageBoxIcon.Question, host));
+            }
+        }
+
+        [Fact]
         public void ForceCloseDialogClosesWithoutAsking()
         {
             VelverioWinForm dialog = new VelverioWinForm(Ui.Attributes());
