@@ -39,7 +39,7 @@ namespace VirtualMatrixWinFormsLibrary.Tests
         }
 
         // xdotool's mouse or keys under the test's X display, then the messages pumped past a double click's time.
-        static void Xdotool(string arguments)
+        internal static void Xdotool(string arguments)
         {
             using (Process p = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
                 p.WaitForExit();

@@ -175,13 +175,16 @@ namespace VirtualMatrixWinFormsLibrary
 
 				rectClient = ClientRectangle;
 
-				// Same layout scale as in CreateOrientation, here applied to the sight's new
-				// position.
-				fHorz = (double)rectClient.Width / (double)m_totalLayoutRect.Width;
-				fVert = (double)rectClient.Height / (double)m_totalLayoutRect.Height;
+				// Client-to-layout scale, the inverse of CreateOrientation's: a sight moved to a left
+				// of 100 in the 200 wide control shows the view from 800 into the 1600 wide layout.
+				fHorz = (double)m_totalLayoutRect.Width / (double)rectClient.Width;
+				fVert = (double)m_totalLayoutRect.Height / (double)rectClient.Height;
 
-				ptMouse2.X = m_visibleRect.Left - (int)(ptMoveTo.X * fHorz);
-				ptMouse2.Y = m_visibleRect.Top - (int)(ptMoveTo.Y * fVert);
+				ptMouse2.X = m_totalLayoutRect.Left + (int)(ptMoveTo.X * fHorz);
+				ptMouse2.Y = m_totalLayoutRect.Top + (int)(ptMoveTo.Y * fVert);
+
+				// The visible area moves with the sight.
+				m_visibleRect.Location = ptMouse2;
 
 				Invalidate();
 			}
